@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal sealed class ClusterNode : NodeWithID
+{
+	public AttachedWeapon AttachedBow;
+}

@@ -1,0 +1,52 @@
+using System;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+
+internal sealed class DailyBonusCheckCommand : TestModeScreenComponent
+{
+	[Inject]
+	public IServiceRequestFactory RequestFactory
+	{
+		protected get
+		{
+			return this._serviceRequestFactory;
+		}
+		set
+		{
+			this._serviceRequestFactory = value;
+		}
+	}
+
+	public override ScreenResult GetCameraMode()
+	{
+		if (this.Permissions.IsLoggedIn())
+		{
+			this.RequestLastLoginTime();
+			return ScreenResult.HALTED;
+		}
+		return ScreenResult.DONE;
+	}
+
+	protected void RequestLastLoginTime()
+	{
+		ServerTimeRequest lastLoginTime = this.RequestFactory.Create<ServerTimeRequest>();
+		lastLoginTime.SetAnswer(new ServiceAnswer<DateTime>(delegate(DateTime result)
+		{
+			bool isReturningPlayer = false;
+			double totalHours = (DateTime.UtcNow - result).TotalHours;
+			if (totalHours < 24.0)
+			{
+				isReturningPlayer = true;
+			}
+			GameModeRequest playerReturning = new GameModeRequest("IsReturningPlayer", false, GameModeType.TestMode, isReturningPlayer);
+			this.ContainerFactory.Build<GameModeCommand>().Inject(playerReturning).Execute();
+		}, delegate(ServiceBehaviour behaviour)
+		{
+			Utility.Console.Log("Login Error");
+			ErrorLogger.LogError("Startup Error", "Missing last login time", null, null);
+		}));
+		lastLoginTime.Execute();
+	}
+
+	private IServiceRequestFactory _serviceRequestFactory;
+}

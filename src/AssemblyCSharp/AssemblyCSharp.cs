@@ -1,0 +1,6 @@
+internal struct Coordinates
+{
+    public int X;
+
+    public int Y;
+}

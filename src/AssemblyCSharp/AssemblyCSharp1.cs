@@ -1,0 +1,8 @@
+using UnityEngine;
+
+internal struct ViewMaterialPair
+{
+    public Transform ViewTransform;
+
+    public Material ViewMaterial;
+}

@@ -1,0 +1,10 @@
+internal interface IPanelUI : IAnchorableUIElement
+{
+    void Setup();
+
+    void SetController(IUiPanelController controller);
+
+    void Show();
+
+    void Hide();
+}

@@ -1,0 +1,5 @@
+using Svelto.ECS.Legacy;
+internal interface IAudioPlayback
+{
+    bool audioPlaying { get; set; }  
+}

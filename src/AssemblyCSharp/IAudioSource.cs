@@ -1,0 +1,6 @@
+using System;
+
+internal interface IAudioSource
+{
+    String playingAudio { get; set; }
+}

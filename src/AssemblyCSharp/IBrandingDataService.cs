@@ -1,0 +1,8 @@
+internal interface IWeaponMetrics
+{
+    float GetMinimumChargeRequirement();
+
+    int GetShotCount();
+
+    float GetChargeBudget();
+}

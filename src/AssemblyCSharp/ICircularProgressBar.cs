@@ -1,0 +1,6 @@
+using Svelto.ES.Legacy;
+
+internal interface IMessageHandler
+{
+    void HandleMessage(CircularProgressBar message);
+}

@@ -1,0 +1,6 @@
+using Svelto.Command;
+
+internal interface ICommandBuilder
+{
+    TCommand Build<TCommand>() where TCommand : ICommand, new();
+}

@@ -1,0 +1,12 @@
+using Svelto.ECS.Legacy;
+
+internal interface IMessageBus
+{
+    void SendWithCommand<T>(T message, Svelto.Command.ICommand command);
+    
+    void PublishWithCommand<T>(T message, Svelto.Command.ICommand command);
+	
+	void Dispatch<T>(T message);
+	
+	void DispatchWithArguments<T>(T message, object[] arguments);
+}

@@ -1,0 +1,7 @@
+using Svelto.ES.Legacy;
+internal interface IShotgunSpread
+{
+    float coneAngle { get; }
+    
+    int additionalHits { get; }
+}

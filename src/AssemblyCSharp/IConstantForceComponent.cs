@@ -1,0 +1,7 @@
+using Simulation;
+using Svelto.ECS.Legacy;
+
+internal interface IStateQuery
+{
+    bool IsReady();
+}

@@ -1,0 +1,6 @@
+using Svelto.ES.Legacy;
+
+internal interface IUpdateTickable : IComponent, IInputReceiver
+{
+    void Tick();
+}

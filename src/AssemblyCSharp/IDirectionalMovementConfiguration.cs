@@ -1,0 +1,7 @@
+using Simulation;
+using UnityEngine;
+
+internal interface ISpeedLimit
+{
+    float maxSpeed { get; }
+}

@@ -1,0 +1,7 @@
+using Simulation;
+using Svelto.ES.Legacy;
+
+internal interface IObjectHandler
+{
+    void HandleObject(DespawnGrid grid, object data);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal interface ISpinningPivot
+{
+    Transform spinningPivot { get; }
+}

@@ -1,0 +1,6 @@
+internal interface IIntPair
+{
+    int GetFirst();
+    
+    int GetSecond();
+}

@@ -1,0 +1,7 @@
+using Svelto.ES.Legacy;
+using UnityEngine;
+
+internal interface ICharacterInputHandler : IComponent, IInputReceiver
+{
+    void HandleCharacterInput(CharacterInputState input);
+}

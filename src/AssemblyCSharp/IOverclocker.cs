@@ -1,0 +1,7 @@
+using Loot;
+using UnityEngine;
+
+internal interface IOverclockable
+{
+    void LevelUp(OverclockerLevelData levelData);
+}

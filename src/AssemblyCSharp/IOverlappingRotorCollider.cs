@@ -1,0 +1,6 @@
+internal interface IFloatValue
+{
+    float GetFloatValue();
+
+    void SetFloatValue(float value);
+}

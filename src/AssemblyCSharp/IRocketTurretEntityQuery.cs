@@ -1,0 +1,8 @@
+using Simulation.Hardware.Weapons;
+
+internal interface IToggleable
+{
+    bool IsEnabled();
+    
+    void SetEnabled(bool enabled);
+}

@@ -1,0 +1,6 @@
+using Simulation.Hardware.Movement.Rotors;
+
+internal interface IRotorGraphicsHost
+{
+    RotorGraphics rotorGraphics { get; }
+}

@@ -1,0 +1,20 @@
+using System;
+using Svelto.ES.Legacy;
+internal interface IGuiScreenController : ShortCutManager
+{
+    void AddScreenChangedListener(Action<GuiScreens> listener);
+    
+    void RemoveScreenChangedListener(Action<GuiScreens> listener);
+    
+	string GetCurrentScreenName();
+    
+    void ShowScreen();
+    
+    bool IsVisible();
+    
+    bool IsTransitioning();
+
+    bool IsScreenActive(GuiScreens screen);
+
+    void HideScreen();
+}

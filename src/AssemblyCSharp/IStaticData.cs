@@ -1,0 +1,7 @@
+using Zenject;
+using Svelto.IoC;
+
+internal interface IValueHolder<T> : IStaticDataComponent, IStaticDataEntity
+{
+	T GetValue();
+}

@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+
+internal interface IVoidServiceRequest : IServiceRequest, IAnswerOnComplete<ItemFlags>
+{
+    void Execute2();
+}

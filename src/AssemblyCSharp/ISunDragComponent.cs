@@ -1,0 +1,8 @@
+using Simulation;
+using Svelto.ES.Legacy;
+using UnityEngine;
+
+internal interface IFlagSetter
+{
+    void SetFlag(bool flag);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal interface ITeslaBladesHost
+{
+    GameObject teslaBladesParentGameObject { get; }
+}

@@ -1,0 +1,7 @@
+using Robocraft.GUI;
+using Svelto.ES.Legacy;
+
+internal interface IActivatable
+{
+    void SetActive(bool active);
+}

@@ -1,0 +1,4 @@
+internal interface IBoolGetter
+{
+    bool GetBool();
+}

@@ -1,0 +1,8 @@
+using Simulation;
+using UnityEngine;
+using Svelto.ECS.Legacy;
+
+internal interface IGameObjectProvider
+{
+    GameObject GetGameObject();
+}

@@ -1,0 +1,7 @@
+using Simulation;
+using System.Collections.Generic;
+
+internal interface IDictionaryCallbacks
+{
+    void AddDictionaryListener(System.Action<IDictionary<uint, uint>> listener);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+internal interface IPendingForces
+{
+    Vector3 pendingForce { get; set; }
+
+    Vector3 pendingVelocityChangeForce { get; set; }
+}

@@ -1,0 +1,14 @@
+using Robocraft.GUI;
+using Services.Web.SnapNet;
+using Simulation.Interfaces;
+using System.Collections.Generic;
+using UnityEngine;
+
+internal struct SelectionState2
+{
+    public bool IsSelected;
+
+    public string SelectedName;
+
+    public HashSet<string> SelectedTags;
+}

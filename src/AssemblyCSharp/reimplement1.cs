@@ -1,0 +1,6 @@
+internal struct TextPair
+{
+    public string First;
+
+    public string Second;
+}

@@ -1,0 +1,9 @@
+using Simulation;
+
+internal sealed class DestroyedCubesInProtectionStat : InGameStatProvider
+{
+	protected override void RegisterStats()
+	{
+		RegisterStat(InGameStatId.DestroyedCubesInProtection);
+	}
+}

@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>, IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<CounterSet>, IPlayerStatsRequest
+{
+    private Action<bool> onComplete;
+
+    private bool done;
+
+    private float progress;
+
+    public PlayerStatsRequest2() 
+        : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237761495), 3)
+    {
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    private void AddOnComplete(Action<bool> callback)
+    {
+        this.onComplete = (Action<bool>)Delegate.Combine(this.onComplete, callback);
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    private void RemoveOnComplete(Action<bool> callback)
+    {
+        this.onComplete = (Action<bool>)Delegate.Remove(this.onComplete, callback);
+    }
+
+    public bool isDone
+    {
+        get
+        {
+            return this.done;
+        }
+    }
+
+    private void SetDone(bool value)
+    {
+        this.done = value;
+    }
+
+    public float GetProgress()
+    {
+        return this.progress;
+    }
+
+    private void SetProgress(float value)
+    {
+        this.progress = value;
+    }
+
+    public IAbstractTask OnDone(Action<bool> callback)
+    {
+        this.onComplete = (Action<bool>)Delegate.Combine(this.onComplete, callback);
+        return this;
+    }
+
+    protected override byte GetOperationCode4()
+    {
+        return 5;
+    }
+
+    protected override OperationRequest CreateOperationRequest()
+    {
+        return new OperationRequest
+        {
+            Parameters = new Dictionary<byte, object>(),
+            OperationCode = this.GetOperationCode4()
+        };
+    }
+
+    public override void Execute()
+    {
+        if (FriendListState.hyx == null)
+        {
+            FriendListState.hyx = new StatsSnapshot();
+        }
+        if (FriendListState.hyx.hnl != null)
+        {
+            CounterSet cached = new CounterSet();
+            cached.FirstValue = FriendListState.hyx.hnl.Value;
+            cached.SecondValue = FriendListState.hyx.hnm.Value;
+            cached.alzd = FriendListState.hyx.hnn.Value;
+            this.SetDone(true);
+            this.SetProgress(1f);
+            if (this.hyf() != null && this.hyf().succeed != null)
+            {
+                this.hyf().succeed(cached);
+            }
+            if (this.onComplete != null)
+            {
+                this.onComplete(true);
+            }
+        }
+        else if (FriendListState.hza != null && FriendListState.hza.ContainsKey(StringLookup.akge(-1237761472)))
+        {
+            CounterSet stored = this.ParseStats(FriendListState.hza);
+            this.SetDone(true);
+            this.SetProgress(1f);
+            if (this.hyf() != null && this.hyf().succeed != null)
+            {
+                this.hyf().succeed(stored);
+            }
+            if (this.onComplete != null)
+            {
+                this.onComplete(true);
+            }
+        }
+        else
+        {
+            base.Execute();
+        }
+    }
+
+    public void ResetCache()
+    {
+        FriendListState.hza = null;
+        FriendListState.hyx.hnl = null;
+        FriendListState.hyx.hnm = null;
+        FriendListState.hyx.hnn = null;
+    }
+
+    protected override CounterSet ParseResponse(OperationResponse response)
+    {
+        CounterSet stats = this.ParseStats((Dictionary<string, Hashtable>)response.Parameters[1]);
+        FriendListState.hza = (Dictionary<string, Hashtable>)response.Parameters[1];
+        FriendListState.hyx.hnl = (new int?(stats.FirstValue));
+        FriendListState.hyx.hnm = (new int?(stats.SecondValue));
+        FriendListState.hyx.hnn = (new int?(stats.alzd));
+        CounterSet result = new CounterSet();
+        result.FirstValue = Convert.ToInt32(FriendListState.hza[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761412)]);
+        result.SecondValue = Convert.ToInt32(FriendListState.hza[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761439)]);
+        result.alzd = Convert.ToInt32(FriendListState.hza[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761660)]);
+        this.SetDone(true);
+        this.SetProgress(1f);
+        if (this.onComplete != null)
+        {
+            this.onComplete(true);
+        }
+        return result;
+    }
+
+    private CounterSet ParseStats(Dictionary<string, Hashtable> data)
+    {
+        CounterSet stats = new CounterSet();
+        if (data.ContainsKey(StringLookup.akge(-1237761472)))
+        {
+            stats.FirstValue = Convert.ToInt32(data[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761412)]);
+            stats.SecondValue = Convert.ToInt32(data[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761439)]);
+            stats.alzd = Convert.ToInt32(data[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761660)]);
+        }
+        return stats;
+    }
+}

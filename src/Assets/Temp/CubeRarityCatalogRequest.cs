@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Runtime.CompilerServices;
+using ExitGames.Client.Photon;
+using Loot;
+using Svelto.DataStructures;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictionary<uint, CubeRarityData>>, IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<ReadOnlyDictionary<uint, CubeRarityData>>, ICubeRarityRequest
+{
+    private Action<bool> onComplete;
+
+    private bool done;
+
+    private float progress;
+
+    public CubeRarityRequest()
+        : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237760049), 3) {}
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    private void AddOnComplete(Action<bool> callback)
+    {
+        this.onComplete = (Action<bool>)Delegate.Combine(this.onComplete, callback);
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    private void RemoveOnComplete(Action<bool> callback)
+    {
+        this.onComplete = (Action<bool>)Delegate.Remove(this.onComplete, callback);
+    }
+
+    protected override byte GetOperationCode5()
+    {
+        return 79;
+    }
+
+    public override void Execute()
+    {
+        if (FriendListState.hzs == null)
+        {
+            base.Execute();
+        }
+        else
+        {
+            if (this.hyf() != null && this.hyf().succeed != null)
+            {
+                this.hyf().succeed(new ReadOnlyDictionary<uint, CubeRarityData>(FriendListState.hzs));
+            }
+            this.Complete();
+        }
+    }
+
+    public bool isDone
+    {
+        get
+        {
+            return this.done;
+        }
+    }
+
+    private void SetDone(bool value)
+    {
+        this.done = value;
+    }
+
+    public float GetProgress()
+    {
+        return this.progress;
+    }
+
+    private void SetProgress(float value)
+    {
+        this.progress = value;
+    }
+
+    public IAbstractTask OnDone(Action<bool> callback)
+    {
+        this.onComplete = (Action<bool>)Delegate.Combine(this.onComplete, callback);
+        return this;
+    }
+
+    protected override OperationRequest CreateOperationRequest()
+    {
+        return new OperationRequest
+        {
+            Parameters = new Dictionary<byte, object>(),
+            OperationCode = this.GetOperationCode5()
+        };
+    }
+
+    protected override ReadOnlyDictionary<uint, CubeRarityData> ParseResponse(OperationResponse response)
+    {
+        Dictionary<uint, CubeRarityData> dictionary = new Dictionary<uint, CubeRarityData>();
+        foreach (KeyValuePair<string, Hashtable> current in (Dictionary<string, Hashtable>)response.Parameters[1])
+        {
+            uint rarity;
+            if (!uint.TryParse(current.Key, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out rarity))
+            {
+                throw new Exception(StringLookup.akge(-1237760020));
+            }
+            Hashtable hashtable = current.Value;
+            try
+            {
+                CubeRarity r;
+                string text = Convert.ToString(hashtable[StringLookup.akge(-1237760200)]);
+                if (text.Equals(StringLookup.akge(-1237760211)))
+                {
+                    r = CubeRarity.Common;
+                }
+                else if (text.Equals(StringLookup.akge(-1237760174)))
+                {
+                    r = CubeRarity.Uncommon;
+                }
+                else if (text.Equals(StringLookup.akge(-1237760191)))
+                {
+                    r = CubeRarity.Rare;
+                }
+                else if (text.Equals(StringLookup.akge(-1237760140)))
+                {
+                    r = CubeRarity.Epic;
+                }
+                else
+                {
+                    if (!text.Equals(StringLookup.akge(-1237760129)))
+                    {
+                        throw new Exception(StringLookup.akge(-1237760145));
+                    }
+                    r = CubeRarity.Legendary;
+                }
+                uint maximumCost = Convert.ToUInt32(hashtable[StringLookup.akge(-1237760328)]);
+                uint minimumCost = Convert.ToUInt32(hashtable[StringLookup.akge(-1237760340)]);
+                int numberOfCubesPerCube = Convert.ToInt32(hashtable[StringLookup.akge(-1237760302)]);
+                bool canDrop = Convert.ToBoolean(hashtable[StringLookup.akge(-1237760314)]);
+                bool canDropInPvE = Convert.ToBoolean(hashtable[StringLookup.akge(-1237760270)]);
+                bool canDropInPvP = Convert.ToBoolean(hashtable[StringLookup.akge(-1237760276)]);
+                string tid = Convert.ToString(hashtable[StringLookup.akge(-1237760494)]);
+                CubeRarityData value = new CubeRarityData(tid, r, maximumCost, minimumCost, numberOfCubesPerCube, canDrop, canDropInPvE, canDropInPvP);
+                dictionary.Add(rarity, value);
+            }
+            catch
+            {
+                throw new Exception(StringLookup.akge(-1237760507) + rarity);
+            }
+        }
+        FriendListState.hzs = dictionary;
+        this.Complete();
+        return new ReadOnlyDictionary<uint, CubeRarityData>(FriendListState.hzs);
+    }
+
+    private void Complete()
+    {
+        this.SetDone(true);
+        this.SetProgress(1f);
+        if (this.onComplete != null)
+        {
+            this.onComplete(true);
+        }
+    }
+}

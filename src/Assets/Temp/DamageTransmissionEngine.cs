@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using Mothership;
+using Simulation;
+using Simulation.Functional;
+using Simulation.Hardware.Weapons;
+using Svelto.ECS;
+using UnityEngine;
+using Svelto.IoC;
+
+internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, IEngine, IQueryableNodeEngine, IDependenciesInjectedListener
+{
+    private DefaultTargetingCommand defaultTargetingCommand;
+
+    private TeamBaseTargetingCommand teamBaseTargetingCommand;
+
+    private FusionTowerTargetingCommand fusionTowerTargetingCommand;
+
+    private NodeFactory rigidbodies;
+
+    private HitEffects weaponTargets;
+
+    private TargetRegistry targetNodes;
+
+    private ICommandBuilder containerBuilder;
+
+    private AmmoProvider ammoProvider;
+
+    private IEngineNodeDB nodesDatabase;
+
+    private Dictionary<int, Dictionary<ChunkDamageEntry, int>> damageByTarget = new Dictionary<int, Dictionary<ChunkDamageEntry, int>>();
+
+    private List<BlockData> blocks = new List<BlockData>();
+
+    private Dictionary<int, axu> hitInfoByTarget = new Dictionary<int, axu>();
+
+    private auh attackData = new auh();
+
+    void IDependenciesInjectedListener.OnDependenciesInjected()
+    {
+        this.defaultTargetingCommand = this.ContainerBuilder.Build<DefaultTargetingCommand>();
+        this.teamBaseTargetingCommand = this.ContainerBuilder.Build<TeamBaseTargetingCommand>();
+        this.fusionTowerTargetingCommand = this.ContainerBuilder.Build<FusionTowerTargetingCommand>();
+    }
+
+    [Svelto.IoC.Inject]
+    internal NodeFactory Rigidbodies
+    {
+        private get
+        {
+            return this.rigidbodies;
+        }
+        set
+        {
+            this.rigidbodies = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal HitEffects WeaponTargets
+    {
+        private get
+        {
+            return this.weaponTargets;
+        }
+        set
+        {
+            this.weaponTargets = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal TargetRegistry TargetNodes
+    {
+        private get
+        {
+            return this.targetNodes;
+        }
+        set
+        {
+            this.targetNodes = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal ICommandBuilder ContainerBuilder
+    {
+        get
+        {
+            return this.containerBuilder;
+        }
+        private set
+        {
+            this.containerBuilder = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal AmmoProvider AmmoProvider
+    {
+        get
+        {
+            return this.ammoProvider;
+        }
+        private set
+        {
+            this.ammoProvider = value;
+        }
+    }
+
+    protected override void Add(PlacementData2 node)
+    {
+        node.Input.__n550dac346a9af191debdc803().subscribers += new Action<InputPart, int>(this.OnHit);
+    }
+
+    protected override void Remove(PlacementData2 node)
+    {
+        node.Input.__n550dac346a9af191debdc803().subscribers -= new Action<InputPart, int>(this.OnHit);
+    }
+
+    private void OnHit(InputPart input, int nodeId)
+    {
+        PlacementData2 node;
+        if (this.GetNodesDB().QueryNode<PlacementData2>(nodeId, out node) && node.Physics.__n79a82aa3c7d4e94d8f76a6e8())
+        {
+            Vector3 tipPosition = node.Health.T.position;
+            CastHit[] hits = input.__n373624ec89a6d24b3f512977();
+            int hitCount = input.__n8263c265f219a07e2dd158f8();
+            for (int i = 0; i < hitCount; i++)
+            {
+                CastHit hit = hits[i];
+                this.AccumulateHit(node, tipPosition, hit);
+            }
+            this.DispatchDamage(node);
+            this.damageByTarget.Clear();
+            this.hitInfoByTarget.Clear();
+        }
+    }
+
+    private void DispatchDamage(PlacementData2 node)
+    {
+        Dictionary<int, Dictionary<ChunkDamageEntry, int>>.Enumerator enumerator = this.damageByTarget.GetEnumerator();
+        while (enumerator.MoveNext())
+        {
+            Dictionary<ChunkDamageEntry, int> value = enumerator.Current.Value;
+            int key = enumerator.Current.Key;
+            axu hitInfo = this.hitInfoByTarget[key];
+            if (value.Count > 0)
+            {
+                this.blocks.Clear();
+                this.TargetNodes.vdr(key, value, ref this.blocks);
+                if (this.blocks.Count > 0)
+                {
+                    Vector3 vector = any.puc(this.blocks[0].BlockColor, hitInfo.sjm, hitInfo.sjj);
+                    Vector3 offset = hitInfo.sjk - vector;
+                    this.attackData.rra(node.Health.T.position, hitInfo.sjk, offset, hitInfo.sjl, node.Physics.__n7cf884d23ab5f6de68945379(), node.Ammo.itemDescriptor, this.blocks, this.AmmoProvider.xjq(), 0);
+                    this.ExecuteTargetingCommand(hitInfo.sjj, this.attackData);
+                }
+            }
+        }
+    }
+
+    private void AccumulateHit(PlacementData2 node, Vector3 origin, CastHit hit)
+    {
+        TargetType targetType = hit.mvz;
+        int targetId = hit.mwa;
+        int count = Mathf.CeilToInt(node.Animation.__ncf8fba5dfe6a7d655765e835() * node.Animation.__n743e6da045c32e527cee9646() * node.Animation.__ne3b294bb68dbad1b54aa6aa2() / node.cubeData.__n8a90f9f909015a5671508a41());
+        if (this.WeaponTargets.utq(hit.mvz, targetId))
+        {
+            GridService grid = this.WeaponTargets.utp(hit.mvz, targetId);
+            ChunkDamageEntry blockData = CubeFaceUtility.GetBlockData(hit.mwg.jsh, grid);
+            Dictionary<ChunkDamageEntry, int> dictionary;
+            if (!this.damageByTarget.TryGetValue(targetId, out dictionary))
+            {
+                dictionary = new Dictionary<ChunkDamageEntry, int>();
+                this.damageByTarget.Add(targetId, dictionary);
+                Vector3 hitPoint = hit.mwb;
+                Vector3 hitNormal = hit.mwc;
+                Rigidbody rigidbody = this.Rigidbodies.aagz(targetType, targetId);
+                this.hitInfoByTarget.Add(targetId, new axu(targetType, hitPoint, hitNormal, rigidbody, grid));
+            }
+            this.TargetNodes.vdo(blockData, count, node.Animation, ref dictionary);
+        }
+    }
+
+    private void ExecuteTargetingCommand(TargetType targetType, auh data)
+    {
+        if (targetType == TargetType.Player)
+        {
+            this.defaultTargetingCommand.Inject(data).Execute();
+        }
+        else if (targetType == TargetType.TeamBase)
+        {
+            this.teamBaseTargetingCommand.Inject(data).Execute();
+        }
+        else if (targetType == TargetType.FusionTower)
+        {
+            this.fusionTowerTargetingCommand.Inject(data).Execute();
+        }
+    }
+
+    private IEngineNodeDB GetNodesDB()
+    {
+        return this.nodesDatabase;
+    }
+
+    public IEngineNodeDB nodesDB
+    {
+        set
+        {
+            this.nodesDatabase = value;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using Svelto.Command;
+using Svelto.Command.Dispatcher;
+using Svelto.IoC;
+
+internal sealed class BuildAttackCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
+{
+    private AttackPayload payload;
+
+    private ICommandBuilder commandBuilder;
+
+    public BuildAttackCommand() {}
+
+    [Svelto.IoC.Inject]
+    public ICommandBuilder ResolverService
+    {
+        private get
+        {
+            return this.commandBuilder;
+        }
+        set
+        {
+            this.commandBuilder = value;
+        }
+    }
+
+    public ICommand Inject(object data)
+    {
+        this.payload = (data as AttackPayload);
+        return this;
+    }
+
+    public void Execute()
+    {
+        AttackMessage value = new AttackMessage(this.payload.ijh, this.payload.acil(), 1u, BuildModeType.SendBlueprint);
+        this.ResolverService.Build<AwardClockCyclesCommand>().Inject(ref value).Execute();
+    }
+}

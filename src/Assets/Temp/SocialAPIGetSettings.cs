@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using ExitGames.Client.Photon;
+using LobbyServiceLayer;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal sealed class ConfigRequest : ParameterizedRequest<Dictionary<string, object>>, IServiceRequest, IAnswerOnComplete<Dictionary<string, object>>, IConfigRequest
+{
+    public ConfigRequest()
+        : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237780982), 0) {}
+
+    protected override byte GetOperationCode()
+    {
+        return 24;
+    }
+
+    public override void Execute()
+    {
+        if (FriendsList.aloq != null)
+        {
+            this.hyf().succeed(FriendsList.aloq);
+        }
+        else
+        {
+            base.Execute();
+        }
+    }
+
+    protected override OperationRequest CreateOperationRequest()
+    {
+        return new OperationRequest
+        {
+            OperationCode = this.GetOperationCode()
+        };
+    }
+
+    protected override Dictionary<string, object> ParseResponse(OperationResponse response)
+    {
+        Dictionary<string, object> dictionary = (Dictionary<string, object>)response.Parameters[30];
+        FriendsList.aloq = dictionary;
+        return dictionary;
+    }
+}

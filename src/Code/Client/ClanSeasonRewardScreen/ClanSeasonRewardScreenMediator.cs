@@ -1,0 +1,251 @@
+using System;
+using System.Collections;
+using Mothership;
+using Robocraft.GUI;
+using Svelto.ServiceLayer;
+
+sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState {
+
+  public void BindView(ClanSeasonRewardScreenView viewableComponent) {
+    this.viewableComponent = viewableComponent;
+    this.confirmButtonMessage = new GenericComponentMessage(
+      MessageType.RefreshData,
+      this.viewableComponent.VIEW_NAME,
+      string.Empty);
+
+    SetupComponents();
+  }
+
+  public void HandleMessage(GenericComponentMessage message) {
+    if(message.Message == MessageType.ButtonClicked
+      && message.Originator == ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME) {
+      this.LoadingOverlay.Open("ClanSeasonRewardScreenMediator.HandleUiMessage");
+      IRequestDone request = ((IServiceRequestFactory)this.RequestFactory).Create<IRequestDone>();
+      request.Inject(Authentication.User.Instance().Username);
+      request.SetAnswer(new ServiceAnswer<AuthResult>(result => {
+        this.LoadingOverlay.Close();
+        this.viewableComponent.PlayCloseAnimation();
+        this.hideTask.SetEnumerator(WaitForHideAnimation(ConfirmSeasonRewardCallback)).Start();
+        this.ScreenSync.StopShowingNotification(null);
+      },
+      // on failure
+      sb => {
+        this.LoadingOverlay.Close();
+        ConfirmationDialogData alert = new ConfirmationDialogData(sb.errorTitle, sb.errorBody, Localization.Get("Common.Okay"));
+        ErrorDialogueService.ShowError(alert, null, true);
+      }));
+      request.Execute();
+    }
+  }
+
+  void ConfirmSeasonRewardCallback() {
+    IsInputBlocked();
+  }
+
+  public bool IsDataLoaded() {
+    return this.animationFinished;
+  }
+
+  public bool HasRewards() {
+    return this.hasBeenPopulated;
+  }
+
+  void SetupComponents() {
+    this.componentHandler = new ClanSeasonRewardScreenComponentHandler(this.RequestFactory, this.SeasonData);
+    this.DataService.AddComponentHandler(this.viewableComponent, this.componentHandler);
+  }
+
+  public void RequestRewards() {
+    this.LoadingOverlay.Open("ClanSeasonRewardScreenMediator.HandleUiMessage");
+    this.componentHandler.LoadRewards(OnGetServerRewardsCallback, OnRequestFailed);
+  }
+
+  void OnGetServerRewardsCallback() {
+    this.LoadingOverlay.Close();
+    this.animationFinished = true;
+    if (this.componentHandler.GetCount() > 0) {
+      this.hasBeenPopulated = true;
+      PopulateScreen(this.confirmButtonMessage);
+    }
+  }
+
+  void OnRequestFailed(ServiceBehaviour failure) {
+    this.LoadingOverlay.Close();
+    this.animationFinished = true;
+    ConfirmationDialogData alert = new ConfirmationDialogData(failure.errorTitle, failure.errorBody, Localization.Get("Common.Okay"));
+    ErrorDialogueService.ShowError(alert, null, true);
+  }
+
+  void PopulateScreen(GenericComponentMessage message) {
+    this.viewableComponent.DeepBroadcastDownMessage(message);
+  }
+
+  public IEnumerator CreateResetRequest() {
+    Utility.Console.Log(StringLookup.Get(-1237769528));
+    IResetSeasonRewardRequest request = ((IServiceRequestFactory)this.RequestFactory).Create<IResetSeasonRewardRequest>();
+    request.Inject(Authentication.User.Instance().Username);
+    request.SetAnswer(new ServiceAnswer<bool>(done => {
+      this.resetFinished = true;
+      Utility.Console.Log(StringLookup.Get(-1237769491));
+    },
+    // on failure
+    failure => {
+      Utility.Console.Log(StringLookup.Get(-1237769673));
+      this.resetFinished = true;
+      ConfirmationDialogData alert = new ConfirmationDialogData(failure.errorTitle, failure.errorBody, Localization.Get("Common.Okay"));
+      ErrorDialogueService.ShowError(alert, null, true);
+    }));
+    request.Execute();
+
+    while(!this.resetFinished)
+    {
+      yield return null;
+    }
+  }
+
+  [Svelto.IoC.Inject]
+  internal IComponentResourceHandlerRepository DataService
+  {
+    private get
+    {
+      return this.dataServiceValue;
+    }
+    set
+    {
+      this.dataServiceValue = value;
+    }
+  }
+
+  [Svelto.IoC.Inject]
+  internal BusyService LoadingOverlay
+  {
+    private get
+    {
+      return this.loadingOverlayValue;
+    }
+    set
+    {
+      this.loadingOverlayValue = value;
+    }
+  }
+
+  [Svelto.IoC.Inject]
+  internal FriendRequestFactory RequestFactory
+  {
+    private get
+    {
+      return this.requestFactoryValue;
+    }
+    set
+    {
+      this.requestFactoryValue = value;
+    }
+  }
+
+  [Svelto.IoC.Inject]
+  internal IAvatarLoader SeasonData
+  {
+    private get
+    {
+      return this.seasonDataValue;
+    }
+    set
+    {
+      this.seasonDataValue = value;
+    }
+  }
+
+  [Svelto.IoC.Inject]
+  internal InventoryService ScreenSync
+  {
+    private get
+    {
+      return this.screenSyncValue;
+    }
+    set
+    {
+      this.screenSyncValue = value;
+    }
+  }
+
+  ClanSeasonRewardScreenView viewableComponent;
+  ClanSeasonRewardScreenComponentHandler componentHandler;
+  GenericComponentMessage confirmButtonMessage;
+  bool animationFinished;
+  bool resetFinished;
+  bool hasBeenPopulated;
+
+  Svelto.Tasks.ITaskRoutine hideTask = TaskRunner.Instance.AllocateNewTaskRoutine();
+
+  IComponentResourceHandlerRepository dataServiceValue;
+  BusyService loadingOverlayValue;
+  FriendRequestFactory requestFactoryValue;
+  IAvatarLoader seasonDataValue;
+  InventoryService screenSyncValue;
+
+  public CursorMode GetPanelState()
+  {
+    return CursorMode.Default;
+  }
+
+  public bool IsPersistent()
+  {
+    return false;
+  }
+
+  public bool IsPanelOpen()
+  {
+    return false;
+  }
+
+  public bool IsTopBarVisible()
+  {
+    return true;
+  }
+
+  public GuiScreens GetScreen()
+  {
+    return GuiScreens.ClanSeasonRewardScreen;
+  }
+
+  public ShortCutMode GetShortCutMode()
+  {
+    return ShortCutMode.NoKeyboardInputAllowed;
+  }
+
+  public TopBarStyle GetTopBarStyle()
+  {
+    return TopBarStyle.OffScreen;
+  }
+
+  public void SetInputBlocked(bool modalInUse)
+  {
+  }
+
+  public bool IsInputBlocked()
+  {
+    this.viewableComponent.Hide();
+    return true;
+  }
+
+  public bool IsInteractive()
+  {
+    return this.viewableComponent.IsActive();
+  }
+
+  public ScreenResult GetCameraMode()
+  {
+    this.viewableComponent.Show();
+    this.viewableComponent.PlayOpenAnimation();
+    return ScreenResult.Shown;
+  }
+
+  IEnumerator WaitForHideAnimation(Action callback)
+  {
+    while(!this.viewableComponent.CurrentAnimationFinished())
+    {
+      yield return null;
+    }
+    callback();
+  }
+}

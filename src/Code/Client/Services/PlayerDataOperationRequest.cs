@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+sealed class PlayerDataOperationRequest : OperationRequestBase, IServiceRequest, IServiceRequest<FriendListResponse>, IPlayerDataOperationRequest
+{
+    private FriendListResponse response;
+
+    public PlayerDataOperationRequest() : base(StringLookup.Get(-1237724031), StringLookup.Get(-1237726561), 0)
+    {
+    }
+
+    protected override byte OperationCode()
+    {
+        return 2;
+    }
+
+    protected override OperationRequest BuildOperationRequest()
+    {
+        OperationRequest request = new OperationRequest();
+        request.OperationCode = OperationCode();
+        Dictionary<byte, object> parameters = new Dictionary<byte, object>();
+        parameters.Add(2, response.GetFriends());
+        parameters.Add(4, response.GetPendingRequests());
+        request.Parameters = parameters;
+        return request;
+    }
+
+    public void Inject(FriendListResponse response)
+    {
+        this.response = response;
+    }
+
+    public override void Execute()
+    {
+        ServiceLayerCleanup.Instance().UpdateCache(response);
+        base.Execute();
+    }
+}

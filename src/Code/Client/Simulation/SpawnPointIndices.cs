@@ -1,0 +1,9 @@
+sealed class SpawnPointIndices
+{
+    public readonly int[] indices;
+
+    public SpawnPointIndices(int[] indices)
+    {
+        this.indices = indices;
+    }
+}

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using Loot;
+using System;
+using Network;
+using ExitGames.Client.Photon;
+using Mothership;
+using Services;
+using Utility;
+
+internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IAnswerOnComplete<List<CrateData>>, CrateFetchService
+{
+	private bool forceReload;
+
+	private bool done;
+
+	public bool isDone
+	{
+		get
+		{
+			return done;
+		}
+	}
+
+	public GetCratesRequest() : base(StringLookup.Get(-1237742382), StringLookup.Get(-1237758357), 0)
+	{
+	}
+
+	private void SetDone(bool value)
+	{
+		done = value;
+	}
+
+	protected override byte RequestCode()
+	{
+		return 78;
+	}
+
+	public void MarkAsLoaded()
+	{
+		forceReload = true;
+	}
+
+	public override void Execute()
+	{
+		if (forceReload || FriendListState.CachedCrates == null)
+		{
+			base.Execute();
+		}
+		else
+		{
+			Console.Log(StringLookup.Get(-1237761592));
+			List<CrateData> crates = new List<CrateData>();
+			for (int i = 0; i < FriendListState.CachedCrates.Count; i++)
+			{
+				CrateData item = FriendListState.CachedCrates[i];
+				crates.Add(item);
+			}
+			SetDone(true);
+			GetAnswer().succeed(crates);
+		}
+	}
+
+	protected override OperationRequest BuildOperationRequest()
+	{
+		OperationRequest operationRequest = new OperationRequest();
+		operationRequest.OperationCode = RequestCode();
+		Console.Log(StringLookup.Get(-1237761766));
+		string[] item = new string[0];
+		byte byte1 = 84;
+		string[] crateIds = item;
+		byte byte2 = 90;
+		bool includeAll = true;
+		System.Collections.Generic.Dictionary<byte, object> parameters = new System.Collections.Generic.Dictionary<byte, object>();
+		parameters.Add(byte1, crateIds);
+		parameters.Add(byte2, includeAll);
+		operationRequest.Parameters = parameters;
+		return operationRequest;
+	}
+
+	protected override List<CrateData> ParseResponse(OperationResponse response)
+	{
+		List<CrateData> crates = new List<CrateData>();
+		byte[] crateBytes = (byte[])response[84];
+		crates = CrateSerializer.Deserialize(crateBytes);
+		crates.Sort(delegate(CrateData first, CrateData second)
+		{
+			if (first.Source == CrateSource.Tutorial || first.Source == CrateSource.LevelUp)
+			{
+				return -1;
+			}
+			if (second.Source == CrateSource.Tutorial || second.Source == CrateSource.LevelUp)
+			{
+				return 1;
+			}
+			return first.Kind.CompareTo(second.Kind);
+		});
+		FriendListState.CachedCrates = new List<CrateData>();
+		for (int i = 0; i < crates.Count; i++)
+		{
+			CrateData item = crates[i];
+			FriendListState.CachedCrates.Add(item);
+		}
+		SetDone(true);
+		return crates;
+	}
+}

@@ -1,0 +1,4 @@
+internal sealed class ExtraNode : ExtraNodeBase
+{
+    public IFloatListProvider extra;
+}

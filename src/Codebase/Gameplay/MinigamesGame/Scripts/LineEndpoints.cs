@@ -1,0 +1,9 @@
+using UnityEngine;
+
+internal sealed class LineEndpoints
+{
+    public Transform From;
+    public Transform To;
+    public Vector3 FromPosition;
+    public Vector3 ToPosition;
+}

@@ -1,0 +1,8 @@
+using Svelto.Observer.IntraNamespace;
+
+internal sealed class WeaponStatObserver : Observer<int>
+{
+    public WeaponStatObserver(SpawnRequestEvent observable) : base(observable)
+    {
+    }
+}

@@ -1,0 +1,53 @@
+using Svelto.Command;
+using Svelto.Command.Dispatcher;
+using Svelto.IoC;
+
+internal sealed class FireWeaponCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
+{
+	private FireCommandData fireData;
+
+	private ShotDispatcher shotSpawner;
+
+	private AudioService targetSelector;
+
+	[Inject]
+	internal ShotDispatcher ShotSpawner
+	{
+		private get
+		{
+			return shotSpawner;
+		}
+		set
+		{
+			shotSpawner = value;
+		}
+	}
+
+	[Inject]
+	internal AudioService TargetSelector
+	{
+		private get
+		{
+			return targetSelector;
+		}
+		set
+		{
+			targetSelector = value;
+		}
+	}
+
+	public ICommand Inject(object data)
+	{
+		fireData = data as FireCommandData;
+		return this;
+	}
+
+	public void Execute()
+	{
+		if (fireData.aafw.Count > 0 && TargetSelector.urv(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv))
+		{
+			int targetId = TargetSelector.urx(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv);
+			ShotSpawner.jpg(fireData.aafw, targetId, fireData.aafx);
+		}
+	}
+}

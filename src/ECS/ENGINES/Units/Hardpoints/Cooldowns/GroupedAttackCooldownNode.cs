@@ -1,0 +1,7 @@
+using Svelto.ECS;
+
+sealed class WeaponNode2 : NodeWithID
+{
+    public IHealthStatus   baseComponent;
+    public IStatsModifiers damageComponent;
+}

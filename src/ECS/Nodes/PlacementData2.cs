@@ -1,0 +1,5 @@
+sealed class PlacementData2 : WeaponNode
+{
+    public mk  cubeData;
+    public abn faceData;
+}

@@ -1,0 +1,57 @@
+using System;
+
+using Mothership;
+
+using Svelto.Context;
+using Svelto.IoC;
+
+internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFrameworkDestruction, IDependenciesInjectedListener
+{
+    public WorldSwitchCoordinator() {}
+
+    public override void OnDependenciesInjected()
+    {
+        this.arhd.__nb669a32d1702942c254a6b33(new Action<WorldSwitchMode>(this.OnWorldSwitching));
+        this.fjl = this.flj();
+        this.arhf.alsd(new Action<ChunkDamageEvent>(this.OnChunkDamage));
+        this.arhl.wiw(new Action<EntityDiedEvent>(this.OnEntityDied));
+    }
+
+    public override void OnFrameworkDestroyed()
+    {
+        this.arhd.__n8205b2ae7aa8a80a0a6be5dc(new Action<WorldSwitchMode>(this.OnWorldSwitching));
+        this.fjl = null;
+        this.arhf.alse(new Action<ChunkDamageEvent>(this.OnChunkDamage));
+        this.arhl.wix(new Action<EntityDiedEvent>(this.OnEntityDied));
+    }
+
+    private void OnWorldSwitching(WorldSwitchMode mode)
+    {
+        this.arhd.__n5899575f1467660b8d73c3d2().Add(this.fli());
+    }
+
+    private void OnEntityDied(EntityDiedEvent deathEvent)
+    {
+        if (this.arhh.ljo(Simulation.Hardware.Weapons.TargetType.Player, deathEvent.aluy))
+        {
+            this.arhm.afvs();
+        }
+    }
+
+    private void OnChunkDamage(ChunkDamageEvent damageEvent)
+    {
+        if (damageEvent.adgr)
+        {
+            uint amount = this.arhm.afvt(damageEvent.adgn, damageEvent.adgu);
+            if (amount > 0u)
+            {
+                this.fjl.SetParameters(damageEvent.adgn, damageEvent.adgo, amount, BuildModeType.Recon);
+                this.fjl.Execute();
+            }
+            if (damageEvent.adgs)
+            {
+                this.arhm.afvu();
+            }
+        }
+    }
+}

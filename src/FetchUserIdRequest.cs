@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+sealed class FetchUserIdRequest : MaintenanceAwareRequest<uint>, IServiceRequest<uint>, drk
+{
+    uint _id;
+
+    public FetchUserIdRequest() : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237758417), 0)
+    { }
+
+
+    public void Inject(uint id)
+    {
+        this._id = id;
+    }
+
+    protected override byte GetOperationCode3() { return 39; }
+
+    protected override OperationRequest BuildOperationRequest()
+    {   
+        var parameters         = new Dictionary<byte, object>();
+        parameters[(byte) 43]   = System.Convert.ToInt32(_id);
+        var operationRequest = new OperationRequest();
+        operationRequest.Parameters = parameters;
+        operationRequest.OperationCode = GetOperationCode3();
+        return operationRequest;
+    }
+
+    protected override uint ReadResponse(OperationResponse attributes)
+    {
+        var value = (int) attributes.Parameters[(byte) 43];
+        return System.Convert.ToUInt32(value);
+    }
+}

@@ -1,0 +1,76 @@
+using ExitGames.Client.Photon;
+using System;
+using System.Collections.Generic;
+
+internal sealed class PhotonAuthRequest : ParameterizedRequest<AuthResult>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IServiceRequest<string>, Svelto.ServiceLayer.IAnswerOnComplete<AuthResult>, IRequestDone
+{
+	private string requestParameter;
+
+	private bool done;
+
+	public bool isDone => done;
+
+	public PhotonAuthRequest()
+		: base(StringLookup.akge(-1237783805), StringLookup.akge(-1237783765), 0)
+	{
+	}
+
+	private void SetDone(bool value)
+	{
+		done = value;
+	}
+
+	protected override byte GetOperationCode()
+	{
+		return 51;
+	}
+
+	protected override OperationRequest CreateOperationRequest()
+	{
+		Dictionary<byte, object> dictionary = new Dictionary<byte, object>();
+		dictionary.Add(1, requestParameter);
+		Dictionary<byte, object> parameters = dictionary;
+		return new OperationRequest
+		{
+			OperationCode = GetOperationCode(),
+			Parameters = parameters
+		};
+	}
+
+	public void Inject(string parameter)
+	{
+		requestParameter = parameter;
+	}
+
+	protected override AuthResult ParseResponse(OperationResponse response)
+	{
+		SetDone(true);
+		if (!response.Parameters.ContainsKey(50))
+		{
+			throw new Exception(StringLookup.akge(-1237783694));
+		}
+		if (!response.Parameters.ContainsKey(47))
+		{
+			throw new Exception(StringLookup.akge(-1237783927));
+		}
+		if (!response.Parameters.ContainsKey(49))
+		{
+			throw new Exception(StringLookup.akge(-1237783862));
+		}
+		int param49 = (int)response.Parameters[49];
+		int param47 = (int)response.Parameters[47];
+		long param50 = (long)response.Parameters[50];
+		return new AuthResult(param50, param47, param49);
+	}
+
+	public override void Execute()
+	{
+		base.Execute();
+	}
+
+	protected override void HandleFailure(Exception exception)
+	{
+		SetDone(true);
+		base.HandleFailure(exception);
+	}
+}

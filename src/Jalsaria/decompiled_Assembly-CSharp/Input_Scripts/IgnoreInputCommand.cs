@@ -1,0 +1,42 @@
+using ExitGames.Client.Photon;
+using Svelto.Command;
+using Svelto.Tasks;
+using System.Collections.Generic;
+using UnityEngine;
+
+internal class CachedResponseRequest : chb<object>
+{
+	private static Dictionary<string, OperationResponse> cachedResponses = new Dictionary<string, OperationResponse>();
+
+	public CachedResponseRequest(string name, string description, int code)
+		: base(name, description, code)
+	{
+		aivu.SetAlternativeBehaviour(delegate
+		{
+			Application.Quit();
+		}, StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237732987)));
+	}
+
+	public override void Execute()
+	{
+		if (cachedResponses.ContainsKey(GetType().Name))
+		{
+			base.__nffa43ffa473c9f3c3699d49a(cachedResponses[GetType().Name]);
+		}
+		else
+		{
+			AuthenticationCleanup.nii().nil(new OperationSession(this));
+		}
+	}
+
+	public override void __nffa43ffa473c9f3c3699d49a(OperationResponse response)
+	{
+		cachedResponses.Add(GetType().Name, response);
+		base.__nffa43ffa473c9f3c3699d49a(response);
+	}
+
+	public void ClearCachedResponse()
+	{
+		cachedResponses.Remove(GetType().Name);
+	}
+}

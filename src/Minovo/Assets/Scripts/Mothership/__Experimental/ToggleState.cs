@@ -1,0 +1,4 @@
+internal sealed class ToggleState
+{
+    public bool isEnabled = true;
+}

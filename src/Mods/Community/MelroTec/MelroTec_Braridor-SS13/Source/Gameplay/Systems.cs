@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using Simulation.SinglePlayer;
+using Svelto.Command;
+using Svelto.Context;
+using Svelto.ECS;
+using Svelto.IoC;
+using UnityEngine;
+
+sealed class EventWiring : IWaitForFrameworkDestruction, IDependenciesInjectedListener
+{
+    void IDependenciesInjectedListener.OnDependenciesInjected ()
+    {
+        Registry.__nfa7c18b47365c69af6818b7d(OnEntryRemoved);
+        Registry.__n7f30ad813dc4c3637aa62721(OnEntryAdded);
+        Clock.akyq(OnClockCycle);
+        Cells.AddMovedListener(OnCellsMoved);
+    }
+
+    [Inject]
+    internal NodeRepository Registry { private get; set; }
+
+    [Inject]
+    internal blj Board { private get; set; }
+
+    [Inject]
+    internal dgv Grid { private get; set; }
+
+    [Inject]
+    internal cyl Cache { private get; set; }
+
+    [Inject]
+    internal dpb Clock { private get; set; }
+
+    [Inject]
+    internal PieceGroupMover Cells { private get; set; }
+
+    [Inject]
+    internal bpt Logger { private get; set; }
+
+    void OnCellsMoved(Int3 position)
+    {
+        Board.wbz();
+        Grid.aijd();
+    }
+
+    public void OnFrameworkDestroyed ()
+    {
+        Registry.__n0b401c4b4ff15f02a21093db(OnEntryRemoved);
+        Registry.__n9417ca1e3694ceb3ac4d76bd(OnEntryAdded);
+        Clock.akyr(OnClockCycle);
+        Cells.RemoveMovedListener(OnCellsMoved);
+    }
+
+    void OnClockCycle(uint cycle)
+    {
+        Board.wca();
+        Grid.aijd();
+    }
+
+    void OnEntryAdded(ChunkDamageEntry entry)
+    {
+        Grid.aiiz(entry);
+        Cache.aghi(entry);
+        Board.wcb(entry);
+        Logger.xnc(entry);
+    }
+
+    void OnEntryRemoved(ChunkDamageEntry entry)
+    {
+        Grid.aijb(entry);
+        Board.wcc(entry);
+        Cache.aghj(entry);
+    }
+}
+
+sealed class TimedSample
+{
+    public readonly float    Amount;
+    public readonly uint     Level;
+    public readonly float    Rate;
+    public readonly float    Threshold;
+    public readonly uint     Count;
+    public readonly DateTime Timestamp;
+
+    public TimedSample(float amount, uint level, float rate, float threshold, uint count, DateTime timestamp)
+    {
+        Amount    = amount;
+        Level     = level;
+        Rate      = rate;
+        Threshold = threshold;
+        Count     = count;
+        Timestamp = timestamp;
+    }
+}
+
+class ThresholdSettings
+{
+    public float Threshold = -1f;
+}
+
+sealed class ItemCategoryEngine : IWaitForFrameworkDestruction, IEngine, INodesEngine, IQueryableNodeEngine, IDependenciesInjectedListener, INodeEngine<INode>
+{
+    IEngineNodeDB                  _nodesDB;
+    Dictionary<int, ItemCategory>  _pendingCategories = new Dictionary<int, ItemCategory>();
+
+    [Inject]
+    internal ItemSelectionService ItemDescriptors { private get; set; }
+
+    public IEngineNodeDB nodesDB
+    {
+        set { _nodesDB = value; }
+    }
+
+    public IEngineNodeDB GetNodesDatabase()
+    {
+        return _nodesDB;
+    }
+
+    public Type[] AcceptedNodes()
+    {
+        return new Type[] { typeof(AIAgentDataComponentsNode) };
+    }
+
+    public void Add(INode node)
+    {
+        if (node is AIAgentDataComponentsNode)
+        {
+            AIAgentDataComponentsNode agentNode = node as AIAgentDataComponentsNode;
+            if (_pendingCategories.ContainsKey(agentNode.ID))
+            {
+                agentNode.aiEquippedWeaponComponent.itemCategory = _pendingCategories[agentNode.ID];
+            }
+        }
+    }
+
+    public void Remove(INode node)
+    {
+        if (node is AIAgentDataComponentsNode)
+        {
+            AIAgentDataComponentsNode agentNode = node as AIAgentDataComponentsNode;
+            _pendingCategories.Remove(agentNode.ID);
+        }
+    }
+
+    public void OnDependenciesInjected()
+    {
+        ItemDescriptors.piq(OnItemSelected);
+    }
+
+    public void OnFrameworkDestroyed()
+    {
+        ItemDescriptors.pir(OnItemSelected);
+    }
+
+    void OnItemSelected(int id, ItemDescriptor descriptor)
+    {
+        AIAgentDataComponentsNode agentNode;
+        if (GetNodesDatabase().QueryNode<AIAgentDataComponentsNode>(id, out agentNode))
+        {
+            agentNode.aiEquippedWeaponComponent.itemCategory = descriptor.itemCategory;
+        }
+        else
+        {
+            _pendingCategories[id] = descriptor.itemCategory;
+        }
+    }
+}
+
+sealed class AgentComponentsNode : NodeWithID
+{
+    public IMotorState         Health;
+    public IHealthStatus       Movement;
+    public AmmoPart            Weapon;
+    public ConfigData          Inventory;
+    public bbp                 Animation;
+    public dge                 Perception;
+    public dro                 Ammunition;
+    public ny                  Vision;
+    public OwnerPart           Physics;
+    public abo                 Faction;
+    public abq                 Targeting;
+    public IPrefabInfoExtended Stats;
+    public bw                  Navigation;
+    public qo                  Equipment;
+    public IMessageDispatchers Sound;
+    public IFloatHolder        Effects;
+    public del                 Aim;
+    public MapModel            Loadout;
+}
+
+sealed class SpawnPoint
+{
+    int        _id;
+    Vector3    _position;
+    Quaternion _rotation;
+
+    public SpawnPoint(int id, Vector3 position, Quaternion rotation)
+    {
+        SetPosition(position);
+        SetRotation(rotation);
+        SetId(id);
+    }
+
+    public int GetId()
+    {
+        return _id;
+    }
+
+    void SetId(int id)
+    {
+        _id = id;
+    }
+
+    public Vector3 GetPosition()
+    {
+        return _position;
+    }
+
+    void SetPosition(Vector3 position)
+    {
+        _position = position;
+    }
+
+    public Quaternion GetRotation()
+    {
+        return _rotation;
+    }
+
+    void SetRotation(Quaternion rotation)
+    {
+        _rotation = rotation;
+    }
+}
+
+sealed class ActivateItemCommand : ICommand, IInjectableCommand<lr>
+{
+    lr _dependency;
+
+    [Inject]
+    public dot Dispatcher { private get; set; }
+
+    public void Execute()
+    {
+        Dispatcher.akxa(_dependency.hpr);
+    }
+
+    public ICommand Inject(lr dependency)
+    {
+        _dependency = dependency;
+        return this;
+    }
+}
+
+struct CubeBatch
+{
+    internal int        Index;
+    internal cq         Source;
+    internal List<uint> Indices;
+
+    public CubeBatch(cq source, int index, List<uint> indices)
+    {
+        this.Index   = index;
+        this.Source  = source;
+        this.Indices = indices;
+    }
+}
+
+sealed class ModelFactory : aer
+{
+    [Inject]
+    public ICommandBuilder Builder { get; set; }
+
+    public AwardClockCyclesCommand CreateModel()
+    {
+        return Builder.Build<AwardClockCyclesCommand>();
+    }
+}

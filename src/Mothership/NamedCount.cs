@@ -1,0 +1,5 @@
+internal sealed class NamedCount
+{
+    public string Name;
+    public int Value;
+}

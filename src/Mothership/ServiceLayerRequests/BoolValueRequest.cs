@@ -1,0 +1,25 @@
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class BoolValueRequest : CompletableTask<bool>, IServiceRequest, IAnswerOnComplete<bool>, IBoolValueRequest
+{
+    public BoolValueRequest() : base(StringLookup.Get(-1237742382), StringLookup.Get(-1237759858), 0)
+    {
+    }
+
+    protected override byte GetOperationCode6()
+    {
+        return 129;
+    }
+
+    protected override bool ParseResponse(OperationResponse response)
+    {
+        bool value = (bool)response.Parameters[149];
+        return value;
+    }
+
+    protected override OperationRequest CreateRequest()
+    {
+        return new OperationRequest();
+    }
+}

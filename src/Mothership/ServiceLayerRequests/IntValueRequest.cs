@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class IntValueRequest : CompletableTask<IntValueResponse>, IServiceRequest, IAnswerOnComplete<IntValueResponse>, IIntValueRequest
+{
+    public IntValueRequest() : base(StringLookup.Get(-1237719679), StringLookup.Get(-1237794876), 0)
+    {
+    }
+
+    void IIntValueRequest.ClearCachedValue()
+    {
+        FriendListState.CachedIntValue = null;
+    }
+
+    public override void Execute()
+    {
+        if (FriendListState.CachedIntValue.HasValue)
+        {
+            if (GetAnswer() != null && GetAnswer().succeed != null)
+            {
+                IntValueResponse response = new IntValueResponse(FriendListState.CachedIntValue.Value);
+                GetAnswer().succeed(response);
+            }
+
+            MarkDone();
+        }
+        else
+        {
+            base.Execute();
+        }
+    }
+
+    protected override OperationRequest CreateRequest()
+    {
+        return new OperationRequest
+        {
+            OperationCode = GetOperationCode6(),
+            Parameters = new Dictionary<byte, object>()
+        };
+    }
+
+    protected override IntValueResponse ParseResponse(OperationResponse response)
+    {
+        int value = (int)response.Parameters[143];
+        return new IntValueResponse(value);
+    }
+
+    protected override void OnFailed(Exception exception)
+    {
+        MarkDone();
+        base.OnFailed(exception);
+    }
+
+    protected override byte GetOperationCode6()
+    {
+        return 123;
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using LobbyServiceLayer;
+using LobbyServiceLayer.Photon;
+
+internal sealed class LobbyEventHandler : EventHandlerGeneric<Host, NetworkConfig>, IBattleEventHandler, IObservableEventHandler<Host, NetworkConfig>, ILobbyEventHandler
+{
+    public override LobbyEventCode GetEventCode()
+    {
+        return LobbyEventCode.StartConnectionTest;
+    }
+
+    protected override void ParseData(EventData eventData)
+    {
+        Dictionary<byte, object> dictionary = eventData.Parameters;
+        string host = (string) dictionary[6];
+        int port = (int) dictionary[7];
+
+        Host host3 = new Host(host, port);
+        Hashtable hashtable = (Hashtable) dictionary[23];
+        NetworkConfig networkConfig = new NetworkConfig(hashtable);
+        NotifyObservers(host3, networkConfig);
+    }
+}

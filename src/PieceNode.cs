@@ -1,0 +1,9 @@
+using Svelto.ECS;
+
+sealed class PieceNode: NodeWithID
+{
+    public VisualPart Visual;
+    public AnchorPart Anchor;
+
+    public PieceNode() { }
+}

@@ -1,0 +1,22 @@
+using Network.Events;
+using Svelto.Command;
+using Svelto.IoC;
+
+sealed class ActivateReadyEffectCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
+{
+    [Inject]
+    internal INetworkEventSink EventDispatcher { private get; set; }
+
+    mg readyEffectData;
+
+    ICommand IInjectableCommand<object>.Inject(object dependency)
+    {
+        readyEffectData = dependency as mg;
+        return this;
+    }
+
+    void ICommand.Execute()
+    {
+        EventDispatcher.HandleEventAlt(NetworkEvent.ActivateReadyEffect, readyEffectData.hsw, readyEffectData);
+    }
+}

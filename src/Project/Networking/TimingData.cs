@@ -1,0 +1,6 @@
+sealed class TimingData
+{
+    public float Min;
+    public float Max;
+    public int   Steps;
+}

@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+
+public static class AimDirectionHelper
+{
+    //takes a world origin position, and spreads it out to match a certain accuracy (used to spread out a shot)
+    public static Vector3 GetAimDirection(Vector3 startPos, ProgressNode aimInfo)
+    {
+        Vector3 finalVector = Vector3.zero;
+
+        if (!aimInfo.mwj.__ne3d9a751abc06332daca1016()
+            && !aimInfo.mwj.__n8c3538947dd38aff73528bb3()
+            && (aimInfo.mwi.__n222e139b3bb237bb6ffca701() || aimInfo.mwi.__n02e7e96fefbd5095f311cf70()))
+        {
+            finalVector = (aimInfo.mwj.__n45a02c9e4f94f9365b334935() - startPos).normalized;
+        }
+        else if (!aimInfo.mwi.__n02e7e96fefbd5095f311cf70() && !aimInfo.mwi.__n222e139b3bb237bb6ffca701())
+        {
+            finalVector = aimInfo.mwj.__n778b8abf2ab8d6a536e91979();
+        }
+        else
+        {
+            finalVector = aimInfo.mwl.__n84cd70cff3c97c0541226174().forward;
+        }
+
+        if (aimInfo.mwi.__n222e139b3bb237bb6ffca701() || aimInfo.mwi.__n02e7e96fefbd5095f311cf70())
+        {
+            finalVector = CalculateDirectionWithTotalAccuracy(finalVector, aimInfo.mwk.totalAccuracy);
+        }
+
+        return finalVector;
+    }
+
+    static Vector3 CalculateDirectionWithTotalAccuracy(Vector3 forwardVector, float totalAccuracy)
+    {
+        float randomLength = cbn.aaln();
+        float randomEverything = cbn.aalo();
+
+        float maxTurnAngle = Mathf.Tan(totalAccuracy * Mathf.Deg2Rad);
+
+        Vector3 anyRightVector = CalculatePerpendicularVector(forwardVector);
+        Vector3 randomFlatVector = Quaternion.AngleAxis(randomEverything, forwardVector) * anyRightVector;
+
+        Vector3 finalShotOffset = maxTurnAngle * randomLength * randomFlatVector;
+
+        Vector3 finalShootVector = (forwardVector + finalShotOffset).normalized;
+
+        return finalShootVector;
+    }
+
+    static Vector3 CalculatePerpendicularVector(Vector3 forwardVector)
+    {
+        Vector3 anyRightVector = Vector3.Cross(forwardVector, Vector3.up);
+        if (anyRightVector.sqrMagnitude < 0.1f)
+        {
+            anyRightVector = Vector3.Cross(forwardVector, Vector3.forward);
+        }
+        return anyRightVector.normalized;
+    }
+
+    public static Vector3 GetMuzzlePosition(bbp barrelData)
+    {
+        if (barrelData != null && barrelData.__ne87fd9b7a11fc5d3633944ac() != null)
+        {
+            return barrelData.__ne87fd9b7a11fc5d3633944ac()[barrelData.__n7bfb9b5efbb0e381c1ce4f48()].position;
+        }
+
+        Utility.Console.LogException(new Exception("Tried to get override point on null hardpoint or hardpoint fire locator"));
+        return Vector3.zero;
+    }
+}

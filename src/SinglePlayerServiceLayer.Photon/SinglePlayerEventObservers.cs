@@ -1,0 +1,15 @@
+using ExitGames.Client.Photon;
+
+internal sealed class ExperienceUpdateListener : PlayerEventHandler<int>, IBattleEventHandler, IEventHandler<int>, IEventTarget
+{
+    protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+    {
+        int experience = (int)eventData.Parameters[8];
+        Broadcast(experience);
+    }
+
+    public override SinglePlayerServiceLayer.Photon.SinglePlayerEventCode GetEventCode()
+    {
+        return SinglePlayerServiceLayer.Photon.SinglePlayerEventCode.UpdateExperience;
+    }
+}

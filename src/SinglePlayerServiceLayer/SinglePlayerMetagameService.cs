@@ -1,0 +1,24 @@
+using Svelto.Command;
+
+internal sealed class ResetCommand : ICommand
+{
+    private ChatLog _service;
+
+    [Svelto.IoC.Inject]
+    internal ChatLog Service
+    {
+        private get
+        {
+            return _service;
+        }
+        set
+        {
+            _service = value;
+        }
+    }
+
+    public void Execute()
+    {
+        Service.hdr(null);
+    }
+}

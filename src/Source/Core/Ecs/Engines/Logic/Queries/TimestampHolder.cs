@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal class TimestampHolder
+{
+    public ulong timestamp;
+}

@@ -1,0 +1,7 @@
+using Svelto.ECS;
+
+internal class MachineNode : NodeWithID
+{
+    public SpecData Spec;
+    public AmmoPart Status;
+}

@@ -1,0 +1,58 @@
+using Network.Events;
+
+sealed class NetworkEventHandler : ITextNotifier, INetworkEventHandler
+{
+	public NetworkEventHandler(IMessageBus networkEventDispatcher, INetworkEventSink networkEventSink)
+	{
+		_networkEventDispatcher = networkEventDispatcher;
+		_networkEventSink       = networkEventSink;
+	}
+
+	public void NotifyReset()
+	{
+		_networkEventDispatcher.Dispatch(NetworkEvent.OnConnectedToServer);
+
+		Utility.Console.Log(StringLookup.Get(-1237748426));
+	}
+
+    public void OnJoinedRoom(string roomName, int playerCount, NetworkConfig config)
+    {
+        Utility.Console.Log(StringLookup.Get(-1237748454));
+        NotifyReset();
+        var roomTarget = new WeaponTarget(255);
+        _networkEventSink.HandleEventByIndex(NetworkEvent.OnConnectedToRoom, 255, roomTarget);
+	}
+
+    public void OnRoomLeft()
+    {
+        NotifyClose();
+    }
+
+    public void OnFailedToConnectToServer(string lastNetworkError)
+	{
+		_networkEventDispatcher.DispatchWithArguments(NetworkEvent.OnFailedToConnectToServer, new object[] { lastNetworkError });
+
+		Utility.Console.Log(StringLookup.Get(-1237748440));
+	}
+	
+	public void NotifyOpen()
+	{
+		_networkEventDispatcher.Dispatch(NetworkEvent.OnConnectionLost);
+
+		Utility.Console.Log(StringLookup.Get(-1237748416));
+	}
+	
+	public void NotifyClose()
+	{
+		_networkEventDispatcher.Dispatch(NetworkEvent.OnDisconnectedFromServer);
+
+		Utility.Console.Log(StringLookup.Get(-1237748354));
+	}
+
+    public void NotifyText(string nickName, int memberCount)
+    {
+    }
+
+	readonly IMessageBus       _networkEventDispatcher;
+	readonly INetworkEventSink _networkEventSink;
+}

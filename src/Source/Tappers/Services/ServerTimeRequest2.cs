@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+sealed class ServerTimeRequest2 : CompletableTask<DateTime>, IServiceRequest, IAnswerOnComplete<DateTime>, ServerTimeRequest
+{
+	public ServerTimeRequest2() : base(StringLookup.Get(-1237742382), StringLookup.Get(-1237796614), 0)
+	{
+	}
+
+	protected override byte OperationCode()
+	{
+		return 63;
+	}
+
+	protected override OperationRequest BuildOperationRequest()
+	{
+		return new OperationRequest
+		{
+			OperationCode = OperationCode(),
+			Parameters    = new Dictionary<byte, object>()
+		};
+	}
+
+	protected override DateTime ParseResponse(OperationResponse response)
+	{
+		long fileTime = (long)response.Parameters[71];
+		return DateTime.FromFileTimeUtc(fileTime);
+	}
+}

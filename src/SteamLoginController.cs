@@ -1,0 +1,115 @@
+using System;
+using System.Runtime.CompilerServices;
+using Steamworks;
+using Svelto.Factories;
+using Svelto.IoC;
+using Svelto.Tasks;
+using UnityEngine;
+
+sealed class SteamLoginController : apm
+{
+    Callback<GameOverlayActivated_t> _callback;
+
+    bool _enabled = false;
+
+    GameObject       _loading;
+    ITaskRoutine     _task;
+    Action _eventSteamOverlayToggled;
+
+    PurchaseRetryTicker _session;
+    IGameObjectFactory _factory;
+    private static Action _noop;
+
+    public SteamLoginController()
+    {
+        if (_noop == null) { _noop = new Action(Noop); }
+        _eventSteamOverlayToggled = _noop;
+    }
+
+    // Event methods
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddLoginListener(Action a)
+    {
+        _eventSteamOverlayToggled += a;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveLoginListener(Action a)
+    {
+        _eventSteamOverlayToggled -= a;
+    }
+
+    //Service Interface methods
+
+    void apm.__n0f6f47e5b5266c6f8236fa63(string url) //open steam overlay
+    {
+        if (this._callback == null)
+            this._callback = Callback<GameOverlayActivated_t>.Create(delegate(GameOverlayActivated_t overlay)
+            {
+                Utility.Console.Log(StringLookup.akge(-1237749059) + overlay.m_bActive);
+                if (overlay.m_bActive == 0)
+                {
+                    Session.SetRetrying(false);
+                    _eventSteamOverlayToggled();
+                }
+            });
+
+        ShowGameLoading();
+        this._enabled = true;
+        var steamReady = SteamService.GetInstance().IsReady();
+        this._task = new LoginRequest().xsm(Authentication.User.Instance().Username, steamReady, steamReady ? SteamUser.GetSteamID().m_SteamID : 0, Authentication.User.Instance().UserBuildNo, url,
+                (eventData, tag) => { SteamFriends.ActivateGameOverlayToWebPage(tag); }, OnError);
+    }
+
+    void apm.__n08f0fd0921899bb4101b3925()
+    {
+        this._enabled = false;
+        this._task.Stop();
+        HideGameLoading();
+    }
+
+    bool apm.__nc042e04fc6a069052371373e()
+    {
+     return this._enabled;
+    }
+
+    [Inject]
+    public PurchaseRetryTicker Session
+    {
+        private get { return _session; }
+        set { _session = value; }
+    }
+
+    [Inject]
+    public IGameObjectFactory GameObjectFactory
+    {
+        private get { return _factory; }
+        set { _factory = value; }
+    }
+
+    void ShowGameLoading()
+    {
+        this._loading = GameObjectFactory.Build(StringLookup.akge(-1237713415));
+        this._loading.GetComponent<GenericLoadingScreen>().text = StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237748882));
+        this._loading.gameObject.SetActive(true);
+    }
+
+    void HideGameLoading()
+    {
+        this._loading.gameObject.SetActive(false);
+    }
+
+    static void Noop()
+    {
+    }
+
+    private void OnError(Exception a)
+    {
+        this._eventSteamOverlayToggled();
+
+        ErrorDialogueService.ShowError(
+            new ConfirmationDialogData(
+            StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237748951)), 
+            StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237748913))), null, true);
+    }
+}

@@ -1,0 +1,25 @@
+using Svelto.ServiceLayer;
+
+sealed class SucceedAnswerRequest : IServiceRequest, IAnswerOnComplete<RequestResult>, coc
+{
+    IServiceAnswer<RequestResult> _sa;
+    
+    public SucceedAnswerRequest()
+    {
+        
+    }
+
+    public void Execute()
+    {
+        var requestResult = new RequestResult(FriendsData.kvr, FriendsData.kvs);
+        FriendsData.kvs = false;
+        if (_sa != null && _sa.succeed != null)
+            _sa.succeed(requestResult);
+    }
+
+    public IServiceRequest SetAnswer(IServiceAnswer<RequestResult> onComplete)
+    {
+        _sa = onComplete;
+        return this;
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class PlayerStatusRequest : MaintenanceAwareRequest<PartState>, IServiceRequest, IAnswerOnComplete<PartState>, IPlayerStatusRequest
+{
+    public PlayerStatusRequest()
+        : base(StringLookup.akge(-1237719679), StringLookup.akge(-1237797282), 0)
+    {
+    }
+
+    protected override byte GetOperationCode9()
+    {
+        return 61;
+    }
+
+    protected override OperationRequest CreateOperationRequest()
+    {
+        return new OperationRequest
+        {
+            Parameters = new Dictionary<byte, object>(),
+            OperationCode = GetOperationCode9()
+        };
+    }
+
+    protected override PartState ParseResponse(OperationResponse response)
+    {
+        Hashtable data = (Hashtable)response.Parameters[69];
+        bool firstFlag = Convert.ToBoolean(data[StringLookup.akge(-1237797250)]);
+        int value = Convert.ToInt32(data[StringLookup.akge(-1237797269)]);
+        bool secondFlag = Convert.ToBoolean(data[StringLookup.akge(-1237797492)]);
+        return new PartState(firstFlag, value, secondFlag);
+    }
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+using UnityEngine;
+
+sealed class UploadLoadoutRequest : PhotonRequestBase, IServiceRequest<ProfileData2>, cwo
+{
+    ProfileData2 _missionToken;
+
+    public UploadLoadoutRequest() : base(StringLookup.akge(-1237759928), StringLookup.akge(-1237797204), 0)
+    {}
+
+    public void Inject(ProfileData2 missionToken)
+    {
+        _missionToken = new ProfileData2();
+        _missionToken.ffo = missionToken.ffo;
+        _missionToken.ffp = missionToken.ffp;
+        _missionToken.ffq = missionToken.ffq;
+    }
+
+    protected override byte GetOperationCode() { return 90; }
+
+    protected override OperationRequest BuildOperationRequest()
+    {
+        var operationRequest = new OperationRequest();
+        operationRequest.OperationCode = GetOperationCode();
+        operationRequest.Parameters = new Dictionary<byte, object>();
+        operationRequest.Parameters[(byte) 43] = _missionToken.ffo;
+        operationRequest.Parameters[(byte) 97] = _missionToken.ffp;
+        operationRequest.Parameters[(byte) 98] = _missionToken.ffq;
+        operationRequest.Parameters[(byte) 99] = GetClientHashCode();
+		return operationRequest;
+    }
+
+    string GetClientHashCode()
+    {
+        var txt = Resources.Load(StringLookup.akge(-1237744080)) as TextAsset;
+        if (txt != null)
+        {
+            return txt.text.Trim();
+        }
+        return string.Empty;
+    }
+}

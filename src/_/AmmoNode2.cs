@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+sealed class AmmoNode2 : NodeWithID
+{
+    public AmmoData Ammo;
+}

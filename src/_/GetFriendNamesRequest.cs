@@ -1,0 +1,49 @@
+using Authentication;
+using ExitGames.Client.Photon;
+using LobbyServiceLayer.Photon;
+using Mothership;
+using Svelto.DataStructures;
+using Svelto.ServiceLayer;
+using System;
+using System.Collections.Generic;
+using Svelto.Context;
+using LobbyServiceLayer;
+
+sealed class GetFriendNamesRequest : FriendRequestBase<HashSet<string>>, IServiceRequest, IAnswerOnComplete<HashSet<string>>, IPlayerListRequest
+{
+    public GetFriendNamesRequest() : base (StringLookup.akge(-1237742382), StringLookup.akge(-1237745192), 0)
+    {}
+
+    [System.Runtime.CompilerServices.SpecialName]
+    protected override byte GetOperationCode()
+    {
+        return 8;
+    }
+
+    public override void Execute()
+    {
+        if (FriendListState.hzk != null)
+        {
+            if (hyf() != null && hyf().succeed != null)
+                hyf().succeed(new HashSet<string>(FriendListState.hzk));
+        }
+        else
+        {
+            base.Execute();
+        }
+    }
+
+    protected override OperationRequest CreateRequest()
+    {
+        OperationRequest request = new OperationRequest();
+        request.OperationCode = GetOperationCode();
+        return request;
+    }
+
+    protected override HashSet<string> ParseResponse(OperationResponse response)
+    {
+        string[] accountIds = (string[])response.Parameters[15];
+        FriendListState.hzk = new HashSet<string>(accountIds,StringComparer.InvariantCultureIgnoreCase);
+        return new HashSet<string>(FriendListState.hzk ,StringComparer.InvariantCultureIgnoreCase);
+    }
+}

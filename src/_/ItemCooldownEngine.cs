@@ -1,0 +1,215 @@
+using Svelto.Context;
+using Svelto.ECS;
+using Svelto.Ticker;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+using Svelto.DataStructures;
+using System;
+using System.Collections.Generic;
+using Svelto.Observer;
+
+sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQueryableNodeEngine, IDependenciesInjectedListener, ITickable
+{
+    readonly IntSubject _itemActivatedSubject;
+    readonly ItemDescriptorSubject _itemDescriptorSubject;
+    readonly EquippedItemSubject _equippedItemSubject;
+    ItemDescriptor _selectedItem;
+    int _localPlayerId;
+    ItemSelectionNode _itemSelectionNode;
+    IEngineNodeDB _nodesDB;
+    Dictionary<int, float> _cooldownEndTimes = new Dictionary<int, float>();
+    HashSet<int> _blockedItems = new HashSet<int>();
+    FasterList<int> _expiredItems = new FasterList<int>();
+
+    public ItemCooldownEngine(IntSubject itemActivatedSubject, ItemDescriptorSubject itemDescriptorSubject, EquippedItemSubject equippedItemSubject)
+    {
+        _itemActivatedSubject = itemActivatedSubject;
+        _itemActivatedSubject.AddAction(OnItemActivated);
+
+        _itemDescriptorSubject = itemDescriptorSubject;
+        _itemDescriptorSubject.AddAction(OnItemDescriptorActivated);
+
+        _equippedItemSubject = equippedItemSubject;
+        _equippedItemSubject.AddAction(OnEquippedItemChanged);
+    }
+
+    void IDependenciesInjectedListener.OnDependenciesInjected()
+    {
+        ItemSelection.pio((int slot, ItemDescriptor item) =>
+            {
+                ItemDescriptor selected = (ItemDescriptor)item;
+
+                _selectedItem = selected;
+                Hud.vhj(false);
+            }
+        );
+    }
+
+    void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        _itemActivatedSubject.RemoveAction(OnItemActivated);
+        _itemDescriptorSubject.RemoveAction(OnItemDescriptorActivated);
+        _equippedItemSubject.RemoveAction(OnEquippedItemChanged);
+    }
+
+    public System.Type[] AcceptedNodes()
+    {
+        return new Type[]
+            {
+                typeof(CooldownNode),
+                typeof(ItemSelectionNode)
+            };
+    }
+
+    public void Add(INode node)
+    {
+        if (node is ItemSelectionNode)
+        {
+            _itemSelectionNode = node as ItemSelectionNode;
+        }
+        else if (node is CooldownNode)
+        {
+            CooldownNode cooldownNode = node as CooldownNode;
+            if (cooldownNode.lkt.__n222e139b3bb237bb6ffca701())
+            {
+                _localPlayerId = cooldownNode.lkt.__n7cf884d23ab5f6de68945379();
+            }
+        }
+    }
+
+    public void Remove(INode node)
+    {
+        if (node is ItemSelectionNode)
+        {
+            _itemSelectionNode = null;
+        }
+    }
+
+    [Inject] internal CrosshairState Hud { private get; set; }
+    [Inject] internal ItemSelectionService ItemSelection { private get; set; }
+
+    void OnEquippedItemChanged(ref ItemDescriptor item)
+    {
+        if (_selectedItem != null && item is ItemDescriptorImpl)
+        {
+            ItemDescriptor descriptor = (ItemDescriptor)item;
+
+            if (_selectedItem.Equals(descriptor))
+                Hud.vhj(false);
+        }
+    }
+
+    void OnItemDescriptorActivated(ref ItemDescriptor item)
+    {
+        if (_selectedItem != null && item is ItemDescriptorImpl)
+        {
+            ItemDescriptor descriptor = item as ItemDescriptor;
+
+            if (_selectedItem.Equals(descriptor))
+                Hud.vhj(true);
+        }
+    }
+
+    void OnItemActivated(ref int playerId)
+    {
+        if (playerId == _localPlayerId)
+        {
+            FasterReadOnlyListCast<INode, CooldownNode> nodes = GetNodesDB().QueryNodes<CooldownNode>();
+            for (int i = 0; i < nodes.Count; i++)
+            {
+                CooldownNode node = nodes[i];
+                if (node.lkt.__n7cf884d23ab5f6de68945379() == playerId)
+                {
+                    if (node.lkx.itemDescriptor.Equals(_selectedItem) && node.lkv.GetFloat() > 1f)
+                    {
+                        int itemKey = EntityDescriptorFactory.ajeu(_selectedItem);
+                        _cooldownEndTimes[itemKey] = UnityEngine.Time.realtimeSinceStartup + node.lkv.GetFloat();
+                        Hud.vhj(true);
+                        break;
+                    }
+                }
+            }
+        }
+    }
+
+    public void Tick(float deltaTime)
+    {
+        if (_selectedItem == null)
+            return;
+
+        if (_cooldownEndTimes.Count > 0)
+        {
+            foreach (KeyValuePair<int, float> entry in _cooldownEndTimes)
+            {
+                int category;
+                int size;
+
+                EntityDescriptorFactory.ajev(entry.Key, out category, out size);
+                if (UnityEngine.Time.realtimeSinceStartup >= entry.Value &&
+                    _selectedItem.itemCategory == (ItemCategory)category &&
+                    _selectedItem.itemSize == (ItemSize)size)
+                {
+                    if (!_blockedItems.Contains(entry.Key))
+                    {
+                        Hud.vhj(false);
+                    }
+
+                    _expiredItems.Add(entry.Key);
+                }
+            }
+            if (_expiredItems.Count > 0)
+            {
+                for (int i = 0; i < _expiredItems.Count; i++)
+                {
+                    _cooldownEndTimes.Remove(_expiredItems[i]);
+                }
+                _expiredItems.Clear();
+            }
+        }
+        Svelto.DataStructures.FasterReadOnlyListCast<INode, CooldownNode> nodes = GetNodesDB().QueryNodes<CooldownNode>();
+        for (int i = 0; i < nodes.Count; i++)
+        {
+            CooldownNode node = nodes[i];
+            float required = node.lku.__nfbe79b20e723ac75dc5350c1();
+            if (_selectedItem.itemCategory == ItemCategory.Chaingun)
+            {
+                required *= UnityEngine.Time.deltaTime;
+            }
+            if (node.lkx.itemDescriptor.Equals(_selectedItem) &&
+                required >= 10f)
+            {
+                int itemKey = EntityDescriptorFactory.ajeu(_selectedItem);
+                if (_itemSelectionNode.pkr.__n71a8e3a691cb35092dba200a() < required)
+                {
+                    if (!_blockedItems.Contains(itemKey))
+                    {
+                        Hud.vhj(true);
+                        _blockedItems.Add(itemKey);
+                    }
+                }
+                else if (_itemSelectionNode.pkr.__n71a8e3a691cb35092dba200a() >= required)
+                {
+                    if (_blockedItems.Contains(itemKey))
+                    {
+                        if (!_cooldownEndTimes.ContainsKey(itemKey))
+                        {
+                            Hud.vhj(false);
+                        }
+                        _blockedItems.Remove(itemKey);
+                    }
+                }
+                break;
+            }
+        }
+    }
+
+    IEngineNodeDB GetNodesDB()
+    {
+        return _nodesDB;
+    }
+
+    public IEngineNodeDB nodesDB
+    {
+        set { _nodesDB = value; }
+    }
+}

@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+
+internal sealed class ItemSpriteNameProvider : Svelto.Context.IWaitForFrameworkInitialization
+{
+    private ICubeTypeRepository _cubeTypeRepository;
+
+    private readonly Dictionary<ItemCategory, Dictionary<ItemSize, string>> _spriteNames = new Dictionary<ItemCategory, Dictionary<ItemSize, string>>();
+
+    [Svelto.IoC.Inject]
+    internal ICubeTypeRepository CubeData
+    {
+        private get
+        {
+            return _cubeTypeRepository;
+        }
+        set
+        {
+            _cubeTypeRepository = value;
+        }
+    }
+
+    public void OnFrameworkInitialized()
+    {
+        BuildSpriteNames();
+    }
+
+    public string GetSpriteName(ItemCategory category, ItemSize size)
+    {
+        string empty = string.Empty;
+        _spriteNames[category].TryGetValue(size, out empty);
+        return empty;
+    }
+
+    public string GetSpriteNameByIds(int category, int size)
+    {
+        return GetSpriteName((ItemCategory)category, (ItemSize)size);
+    }
+
+    public string GetSpriteNameForItem(ItemDescriptor itemDescriptor)
+    {
+        return GetSpriteName(itemDescriptor.itemCategory, itemDescriptor.itemSize);
+    }
+
+    public string GetSpriteNameForCode(int itemId)
+    {
+        int category;
+        int size;
+        EntityDescriptorFactory.ajev(itemId, out category, out size);
+        return GetSpriteNameByIds(category, size);
+    }
+
+    private void BuildSpriteNames()
+    {
+        ItemDescriptor itemDescriptor;
+        ItemCategory key;
+        CubeTypeData cubeTypeData;
+        ItemSize key2;
+        using (List<CubeTypeID>.Enumerator enumerator = CubeData.GetAllCubeTypeIds().GetEnumerator())
+        {
+            while (enumerator.MoveNext())
+            {
+                cubeTypeData = CubeData.GetCubeTypeData((CubeTypeID)enumerator.Current.ID);
+                itemDescriptor = cubeTypeData.cubeData.aosa;
+                if (itemDescriptor == null)
+                {
+                    continue;
+                }
+                if (!itemDescriptor.isActivable)
+                {
+                    continue;
+                }
+                key = itemDescriptor.itemCategory;
+                key2 = itemDescriptor.itemSize;
+                if (!_spriteNames.ContainsKey(key))
+                {
+                    _spriteNames.Add(key, new Dictionary<ItemSize, string>());
+                }
+                if (!_spriteNames[key].ContainsKey(key2))
+                {
+                    _spriteNames[key].Add(key2, cubeTypeData.spriteName);
+                }
+            }
+        }
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Tiny] = StringLookup.akge(-1237724196);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Small] = StringLookup.akge(-1237724215);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Medium] = StringLookup.akge(-1237724185);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Large] = StringLookup.akge(-1237724386);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Huge] = StringLookup.akge(-1237724364);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Mega] = StringLookup.akge(-1237724383);
+    }
+}

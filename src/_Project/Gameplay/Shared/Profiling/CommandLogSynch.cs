@@ -1,0 +1,72 @@
+using Svelto.Context;
+using System;
+
+internal sealed class SocialCommandScheduler : IWaitForFrameworkDestruction, IDependenciesInjectedListener
+{
+    private CommandDispatcher _dispatcher;
+
+    private TimeSubscriptionService _timeTicker;
+
+    private AppEventService _applicationEvents;
+
+    void IDependenciesInjectedListener.OnDependenciesInjected()
+    {
+        TimeTicker.AddTimeListener(OnTimeElapsed);
+        ApplicationEvents.afoj(DispatchCommand);
+    }
+
+    void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        TimeTicker.RemoveTimeListener(OnTimeElapsed);
+        ApplicationEvents.afok(DispatchCommand);
+    }
+
+    [Svelto.IoC.Inject]
+    internal CommandDispatcher Dispatcher
+    {
+        private get
+        {
+            return _dispatcher;
+        }
+        set
+        {
+            _dispatcher = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal TimeSubscriptionService TimeTicker
+    {
+        private get
+        {
+            return _timeTicker;
+        }
+        set
+        {
+            _timeTicker = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal AppEventService ApplicationEvents
+    {
+        private get
+        {
+            return _applicationEvents;
+        }
+        set
+        {
+            _applicationEvents = value;
+        }
+    }
+
+    private void OnTimeElapsed(TimeSpan time)
+    {
+        DispatchCommand();
+    }
+
+    private void DispatchCommand()
+    {
+        Dispatcher.__n018327a967140cc61c013a3c(CommandIds.Command, StringLookup.akge(-1237775116));
+    }
+}

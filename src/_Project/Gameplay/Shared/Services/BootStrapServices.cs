@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using Svelto.ServiceLayer;
+
+internal sealed class ScreenLoadSequencer
+{
+    private IGuiScreenController _screenNavigator;
+
+    private SalvageCrateScreenPresenter _networkService;
+
+    private ProfileService2 _profileService;
+
+    private BusyService _saveService;
+
+    public ScreenLoadSequencer()
+    {
+    }
+
+    [Svelto.IoC.Inject]
+    public IGuiScreenController ScreenNavigator
+    {
+        private get
+        {
+            return _screenNavigator;
+        }
+        set
+        {
+            _screenNavigator = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public SalvageCrateScreenPresenter NetworkService
+    {
+        private get
+        {
+            return _networkService;
+        }
+        set
+        {
+            _networkService = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public ProfileService2 ProfileService
+    {
+        private get
+        {
+            return _profileService;
+        }
+        set
+        {
+            _profileService = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public BusyService SaveService
+    {
+        private get
+        {
+            return _saveService;
+        }
+        set
+        {
+            _saveService = value;
+        }
+    }
+
+    public void RunSequence(Dictionary<string, object> dataToLoad, System.Action onStart, System.Action onComplete)
+    {
+        TaskRunner.Instance.Run(LoadSequence(dataToLoad, onStart, onComplete));
+    }
+
+    private System.Collections.IEnumerator LoadSequence(Dictionary<string, object> dataToLoad, System.Action onStart, System.Action onComplete)
+    {
+        yield return NetworkService.FetchCratesRoutine(delegate (ServiceBehaviour behaviour)
+        {
+            ErrorDialogueService.ShowServiceError(behaviour, onStart);
+        });
+        if (NetworkService.HasCurrentCrate())
+        {
+            NetworkService.OpenScreen(0);
+            while (NetworkService.IsInteractive())
+            {
+                yield return null;
+            }
+        }
+        if (dataToLoad.Count > 0)
+        {
+            ProfileService.ntj(dataToLoad);
+        }
+        while (ProfileService.__nc042e04fc6a069052371373e())
+        {
+            yield return null;
+        }
+        ScreenNavigator.__nfcc1b1e3469c5df01668b45f(true);
+        Utility.Console.Log(StringLookup.akge(-1237775135));
+        onComplete();
+    }
+}

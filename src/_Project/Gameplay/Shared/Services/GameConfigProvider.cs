@@ -1,0 +1,7 @@
+internal sealed class GameConfigProvider
+{
+    public DefaultServiceRegistry GetGameConfig()
+    {
+        return ServiceLocatorHolder.GetInstance().GetRegistry();
+    }
+}

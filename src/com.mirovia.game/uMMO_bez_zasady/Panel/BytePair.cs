@@ -1,0 +1,10 @@
+internal sealed class BytePair
+{
+	public byte[] Key;
+
+	public byte[] Value;
+
+	public BytePair()
+	{
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class FetchPlayerFlagsRequest : CompletableTask<ItemFlags>, IServiceRequest, IAnswerOnComplete<ItemFlags>, IVoidServiceRequest
+{
+	public FetchPlayerFlagsRequest() : base(StringLookup.akge(-1237719679), StringLookup.akge(-1237794836), 0)
+	{
+	}
+
+	void IVoidServiceRequest.Execute2()
+	{
+		FriendListState.iaf = null;
+		FriendListState.iah = null;
+		FriendListState.iag = null;
+	}
+
+	protected override byte GetOperationCode7()
+	{
+		return 122;
+	}
+
+	protected override OperationRequest CreateRequest()
+	{
+		return new OperationRequest { OperationCode = (byte)122, Parameters = new Dictionary<byte, object>() };
+	}
+
+	protected override ItemFlags ParseResponse(OperationResponse response)
+	{
+		bool muteAll = (bool)response.Parameters[(byte)140];
+		bool whisper = (bool)response.Parameters[(byte)141];
+		bool localChat = (bool)response.Parameters[(byte)142];
+		FriendListState.iah = localChat;
+		FriendListState.iaf = whisper;
+		FriendListState.iag = muteAll;
+		return new ItemFlags(muteAll, localChat, whisper);
+	}
+
+	protected override void OnFailed(Exception exception)
+	{
+		MarkDone();
+		base.OnFailed(exception);
+	}
+
+	public override void Execute()
+	{
+		if (FriendListState.iaf.HasValue && FriendListState.iah.HasValue && FriendListState.iag.HasValue)
+		{
+			if (hyf() != null && hyf().succeed != null)
+			{
+				ItemFlags flags = new ItemFlags(FriendListState.iag.Value, FriendListState.iah.Value, FriendListState.iaf.Value);
+				hyf().succeed(flags);
+			}
+			MarkDone();
+			return;
+		}
+		base.Execute();
+	}
+}

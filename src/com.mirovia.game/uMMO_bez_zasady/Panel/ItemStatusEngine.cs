@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using Svelto.ECS;
+using Svelto.IoC;
+
+internal sealed class ItemStatusEngine : IEngine, INodesEngine, INodeEngine<INode>
+{
+	private ItemSource itemSource;
+
+	private ItemContext itemContext;
+
+	private ItemIndex itemIndex = new ItemIndex();
+
+	private Dictionary<int, ItemNode> nodesById = new Dictionary<int, ItemNode>();
+
+	private ColliderSource services;
+
+	public ItemStatusEngine(ItemSource source, ItemContext context)
+	{
+		itemSource = source;
+		itemContext = context;
+	}
+
+	[Inject] internal ColliderSource Services { private get { return services; } set { services = value; } }
+
+	public Type[] AcceptedNodes()
+	{
+		return new Type[] { typeof(ItemNode) };
+	}
+
+	public void Add(INode node)
+	{
+		ItemNode itemNode = node as ItemNode;
+		if (itemNode.ahdv.__n222e139b3bb237bb6ffca701())
+		{
+			itemIndex.tzj(itemNode.ahdw.itemDescriptor, itemNode.ID, itemNode);
+			nodesById.Add(itemNode.ID, itemNode);
+			itemNode.ahdu.__n3272678287b2de15deda8e80().NotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
+		}
+	}
+
+	public void Remove(INode node)
+	{
+		ItemNode itemNode = node as ItemNode;
+		if (itemNode.ahdv.__n222e139b3bb237bb6ffca701())
+		{
+			itemIndex.tzk(itemNode.ahdw.itemDescriptor, itemNode.ID);
+			nodesById.Remove(itemNode.ID);
+			itemNode.ahdu.__n3272678287b2de15deda8e80().StopNotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
+		}
+	}
+
+	private void OnItemDataChanged(int id, bool isActive)
+	{
+		ItemNode val = nodesById[id];
+		if (val.ahdv.__n222e139b3bb237bb6ffca701())
+		{
+			ItemDescriptor descriptor = val.ahdw.itemDescriptor;
+			if (isActive)
+			{
+				if (itemIndex.tzj(descriptor, id, val) == 1)
+				{
+					itemContext.Dispatch(ref descriptor);
+				}
+			}
+			else if (itemIndex.tzk(descriptor, id) == 0)
+			{
+				itemSource.Dispatch(ref descriptor);
+			}
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System.Runtime.CompilerServices;
+using ExitGames.Client.Photon;
+using UnityEngine;
+using WebServices;
+
+internal abstract class MaintenanceAwareRequest<T> : ServiceRequestBase<T>
+{
+	public MaintenanceAwareRequest(string nameController, string nameMethod, int partnerType) : base(nameController, nameMethod, partnerType)
+	{
+		aivu.SetAlternativeBehaviour(new System.Action(Application.Quit), StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237732987)));
+	}
+
+	[SpecialName]
+	protected override short GetErrorCode()
+	{
+		return 9;
+	}
+
+	public override void Execute()
+	{
+		AuthenticationCleanup.nii().nil(new OperationSession(this));
+	}
+
+	public override void __nffa43ffa473c9f3c3699d49a(OperationResponse response)
+	{
+		if (response.ReturnCode == 125)
+		{
+			throw new QuitDueToMaintenanceException(response.DebugMessage);
+		}
+		if (response.ReturnCode == 12)
+		{
+			throw new EacErrorCodes(response.DebugMessage);
+		}
+		base.__nffa43ffa473c9f3c3699d49a(response);
+	}
+
+	[SpecialName]
+	protected override byte GetOperationCode()
+	{
+		return 0;
+	}
+}

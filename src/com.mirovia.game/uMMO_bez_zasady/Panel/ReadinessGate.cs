@@ -1,0 +1,263 @@
+using System;
+using System.Runtime.CompilerServices;
+using Simulation.Hardware.Weapons;
+using Svelto.Context;
+using Svelto.IoC;
+using UnityEngine;
+
+internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestruction, IDependenciesInjectedListener, IRequestPolicy
+{
+	private float lastEventTime;
+
+	private bool dataChanged;
+
+	private Action onReady;
+
+	private Action onRefresh;
+
+	private Action onCancel;
+
+	private Action onDataChanged;
+
+	private EventDispatcher loader;
+
+	private ColliderSource targetChecker;
+
+	private EquipmentModel eventSource;
+
+	private IIntBoolEvents dataStore;
+
+	private WeaponService weaponEvents;
+
+	public ReadinessGate()
+	{
+		lastEventTime = -10f;
+		onReady = delegate
+		{
+		};
+		onRefresh = delegate
+		{
+		};
+		onCancel = delegate
+		{
+		};
+		onDataChanged = delegate
+		{
+		};
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	[SpecialName]
+	public void AddReadyHandler(Action handler)
+	{
+		onReady += handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	[SpecialName]
+	public void RemoveReadyHandler(Action handler)
+	{
+		onReady -= handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	[SpecialName]
+	public void AddRefreshHandler(Action handler)
+	{
+		onRefresh += handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	[SpecialName]
+	public void RemoveRefreshHandler(Action handler)
+	{
+		onRefresh -= handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	[SpecialName]
+	public void AddCancelHandler(Action handler)
+	{
+		onCancel += handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	[SpecialName]
+	public void RemoveCancelHandler(Action handler)
+	{
+		onCancel -= handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	[SpecialName]
+	public void AddDataHandler(Action handler)
+	{
+		onDataChanged += handler;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	[SpecialName]
+	public void RemoveDataHandler(Action handler)
+	{
+		onDataChanged -= handler;
+	}
+
+	void IDependenciesInjectedListener.OnDependenciesInjected()
+	{
+		Loader.alsd(new Action<ChunkDamageEvent>(OnChunkDamage));
+		EventSource.lfh += new Action(OnEquipmentLoaded);
+		if (!PreferenceStore.sjr(ConfigProvider.wlb()))
+		{
+			DataStore.AddListener(new Action<int, bool>(OnDataStoreChanged));
+		}
+		if (ConfigProvider.wlc())
+		{
+			WeaponEvents.wiw(new Action<EntityDiedEvent>((EntityDiedEvent died) =>
+			{
+				if (TargetChecker.ljo(TargetType.Player, died.aluy))
+				{
+					lastEventTime = Time.time;
+					dataChanged = false;
+					onReady();
+				}
+			}));
+		}
+	}
+
+	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+	{
+		if (Loader != null)
+		{
+			Loader.alse(new Action<ChunkDamageEvent>(OnChunkDamage));
+		}
+		if (EventSource != null)
+		{
+			EventSource.lfh -= new Action(OnEquipmentLoaded);
+		}
+		if (DataStore != null)
+		{
+			DataStore.RemoveListener(new Action<int, bool>(OnDataStoreChanged));
+		}
+	}
+
+	[Inject]
+	public EventDispatcher Loader
+	{
+		private get
+		{
+			return loader;
+		}
+		set
+		{
+			loader = value;
+		}
+	}
+
+	[Inject]
+	public ColliderSource TargetChecker
+	{
+		private get
+		{
+			return targetChecker;
+		}
+		set
+		{
+			targetChecker = value;
+		}
+	}
+
+	[Inject]
+	public EquipmentModel EventSource
+	{
+		private get
+		{
+			return eventSource;
+		}
+		set
+		{
+			eventSource = value;
+		}
+	}
+
+	[Inject]
+	public IIntBoolEvents DataStore
+	{
+		private get
+		{
+			return dataStore;
+		}
+		set
+		{
+			dataStore = value;
+		}
+	}
+
+	[Inject]
+	public WeaponService WeaponEvents
+	{
+		private get
+		{
+			return weaponEvents;
+		}
+		set
+		{
+			weaponEvents = value;
+		}
+	}
+
+	[SpecialName]
+	public float GetTimeout()
+	{
+		return 10f;
+	}
+
+	[SpecialName]
+	public bool ShouldRefresh()
+	{
+		if (!ConfigProvider.wlc())
+		{
+			return true;
+		}
+		if (dataChanged)
+		{
+			return true;
+		}
+		if (Time.time > lastEventTime + 10f)
+		{
+			return true;
+		}
+		return false;
+	}
+
+	public void TriggerRefresh()
+	{
+		onRefresh();
+	}
+
+	public void TriggerCancel()
+	{
+		onCancel();
+	}
+
+	private void OnDataStoreChanged(int id, bool value)
+	{
+		dataChanged = true;
+		onDataChanged();
+	}
+
+	private void OnEquipmentLoaded()
+	{
+		lastEventTime = Time.time;
+		onReady();
+		EventSource.lfh -= new Action(OnEquipmentLoaded);
+	}
+
+	private void OnChunkDamage(ChunkDamageEvent damage)
+	{
+		if (damage.adgr)
+		{
+			lastEventTime = Time.time;
+			onReady();
+		}
+	}
+}

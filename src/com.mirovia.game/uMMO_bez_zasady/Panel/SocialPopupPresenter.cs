@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using Mothership;
+using Robocraft.GUI;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+using Svelto.SignalChain;
+using UnityEngine;
+
+internal sealed class SocialPopupPresenter : FriendsPopupBase
+{
+	private bool hasFetchResult;
+
+	private Friend selectedFriend;
+
+	private string pendingAction;
+
+	private BubbleSignal<PopupSignalType> bubbleSignal;
+
+	private FriendRequestFactory serviceFactory;
+
+	private BusyService loading;
+
+	private ICommandBuilder store;
+
+	private FriendScreenController channel;
+
+	private static Dictionary<string, int> messageCases;
+
+	private static Dictionary<string, int> pendingActionCases;
+
+	public SocialPopupPresenter()
+	{
+	}
+
+	[Inject] internal FriendRequestFactory ServiceFactory { private get { return serviceFactory; } set { serviceFactory = value; } }
+
+	[Inject] internal BusyService Loading { private get { return loading; } set { loading = value; } }
+
+	[Inject] internal ICommandBuilder Store { private get { return store; } set { store = value; } }
+
+	[Inject] internal FriendScreenController Channel { private get { return channel; } set { channel = value; } }
+
+	internal void OpenFriendMenu(Friend friend)
+	{
+		Vector3 topBagTarget = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(Mathf.Clamp01(UICamera.currentTouch.pos.x / Screen.width), Mathf.Clamp01(UICamera.currentTouch.pos.y / Screen.height), 0f));
+		uwr(topBagTarget);
+		selectedFriend = friend;
+		uws();
+		Loading.uoa(StringLookup.akge(-1237766693));
+		((IServiceRequestFactory)ServiceFactory).Create<FriendsRequest>().SetAnswer(new ServiceAnswer<FriendsFetchResult>(new Action<FriendsFetchResult>(OnFriendsFetched), new Action<ServiceBehaviour>(OnFriendLookupFailed))).Execute();
+	}
+
+	internal override void OnViewAttached(GenericPopupMenuView view)
+	{
+		bubbleSignal = new BubbleSignal<PopupSignalType>(view.transform);
+		base.OnViewAttached(view);
+	}
+
+	private void OnFriendLookupFailed(ServiceBehaviour behaviour)
+	{
+		Loading.uob();
+		uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237771853)), StringLookup.akge(-1237771863));
+		__n0f6f47e5b5266c6f8236fa63();
+	}
+
+	private void OnFriendsFetched(FriendsFetchResult result)
+	{
+		hasFetchResult = result != null;
+		((IServiceRequestFactory)ServiceFactory).Create<FriendsListRequest>().SetAnswer(new ServiceAnswer<FriendListResponse>(new Action<FriendListResponse>((FriendListResponse response) =>
+		{
+			Loading.uob();
+			if (!hasFetchResult && selectedFriend.IsOnline)
+			{
+				if (response.isg() <= 0 || !response.isl(selectedFriend.Name) && response.ism())
+				{
+					uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237766658)), StringLookup.akge(-1237766889));
+				}
+			}
+			uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237771853)), StringLookup.akge(-1237771863));
+			__n0f6f47e5b5266c6f8236fa63();
+		}), new Action<ServiceBehaviour>(OnFriendLookupFailed))).Execute();
+	}
+
+	internal override void OnComponentMessage(GenericComponentMessage message)
+	{
+		string originator = message.Originator;
+		if (originator != null)
+		{
+			if (messageCases == null)
+			{
+				Dictionary<string, int> dictionary = new Dictionary<string, int>(4);
+				dictionary.Add(StringLookup.akge(-1237766889), 0);
+				dictionary.Add(StringLookup.akge(-1237771863), 1);
+				dictionary.Add(StringLookup.akge(-1237766935), 2);
+				dictionary.Add(StringLookup.akge(-1237767159), 3);
+				messageCases = dictionary;
+			}
+			int num;
+			if (messageCases.TryGetValue(originator, out num))
+			{
+				switch (num)
+				{
+				case 0:
+					SelectFriend(selectedFriend);
+					uwn.Hide();
+					break;
+				case 1:
+					pendingAction = StringLookup.akge(-1237771863);
+					ShowConfirmation();
+					break;
+				case 2:
+					HideConfirmation();
+					uwn.Hide();
+					ExecutePendingAction();
+					break;
+				case 3:
+					HideConfirmation();
+					uwn.Hide();
+					pendingAction = string.Empty;
+					break;
+				}
+			}
+		}
+	}
+
+	private void ExecutePendingAction()
+	{
+		string value = pendingAction;
+		if (value != null)
+		{
+			if (pendingActionCases == null)
+			{
+				Dictionary<string, int> dictionary = new Dictionary<string, int>(1);
+				dictionary.Add(StringLookup.akge(-1237771863), 0);
+				pendingActionCases = dictionary;
+			}
+			int num;
+			if (pendingActionCases.TryGetValue(value, out num))
+			{
+				if (num == 0)
+				{
+					RefreshFriendList(selectedFriend);
+				}
+			}
+		}
+	}
+
+	private void ShowConfirmation()
+	{
+		uwn.DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, StringLookup.akge(-1237767128), StringLookup.akge(-1237767104)));
+	}
+
+	private void HideConfirmation()
+	{
+		uwn.DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, StringLookup.akge(-1237767128), StringLookup.akge(-1237767104)));
+	}
+
+	public void RefreshFriendList(Friend friend)
+	{
+		Loading.uoa(StringLookup.akge(-1237766144));
+		IServiceRequest request = ((IServiceRequestFactory)ServiceFactory).Create<FriendLookupRequest, string>(friend.Name).SetAnswer(new ServiceAnswer<IList<Friend>>(new Action<IList<Friend>>((IList<Friend> friends) =>
+		{
+			Loading.uob();
+			Channel.ForwardSocialMessage(new SocialMessage(SocialMessageType.Refresh, string.Empty, friends));
+		}), new Action<ServiceBehaviour>(OnRefreshFailed)));
+		request.Execute();
+		AnalyticsEvents.LogInviteB();
+	}
+
+	private void SelectFriend(Friend friend)
+	{
+		bubbleSignal.TargetedDispatch<FriendSelectedEvent>(new FriendSelectedEvent(friend.Name));
+	}
+
+	private void OnRefreshFailed(ServiceBehaviour behaviour)
+	{
+		SocialErrorCode errorCode = (SocialErrorCode)behaviour.errorCode;
+		if (errorCode == SocialErrorCode.STR_SOCIAL_REASON_UNEXPECTED_ERROR)
+		{
+			behaviour.SetAlternativeBehaviour(delegate
+			{
+			}, StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237744788)));
+			ErrorDialogueService.ShowServiceError(behaviour);
+		}
+		else
+		{
+			ConfirmationDialogData error = new ConfirmationDialogData(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237771411)), errorCode.ToString());
+			ErrorDialogueService.ShowError(error, null, true);
+		}
+	}
+}

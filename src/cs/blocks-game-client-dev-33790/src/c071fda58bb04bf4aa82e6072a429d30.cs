@@ -1,0 +1,566 @@
+internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
+{
+	private ItemFlags itemFlags;
+
+	private bool sessionLoaded;
+
+	private bool completed;
+
+	private dqa messageDispatcher;
+
+	protected System.DateTime lastSessionStart;
+
+	private Svelto.ServiceLayer.IServiceRequestFactory requestFactory;
+
+	private ShortCutManager serviceLocator;
+
+	private Svelto.Factories.IGameObjectFactory gameObjectFactory;
+
+	private ICubeSpawner configuration;
+
+	private ICubeTypeRepository notifier;
+
+	private CubeInventory commandRouter;
+
+	private dmn mainThreadRunner;
+
+	private ICommandBuilder persistence;
+
+	private Svelto.ServiceLayer.IServiceRequestFactory secondaryRequestFactory;
+
+	private PremiumPurchaseHandler inventory;
+
+	private dau inputController;
+
+	[Svelto.IoC.Inject]
+	public Svelto.ServiceLayer.IServiceRequestFactory RequestFactory
+	{
+		protected get
+		{
+			return requestFactory;
+		}
+		set
+		{
+			requestFactory = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	public ShortCutManager ServiceLocator
+	{
+		protected get
+		{
+			return serviceLocator;
+		}
+		set
+		{
+			serviceLocator = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	internal Svelto.Factories.IGameObjectFactory GameObjectFactory
+	{
+		get
+		{
+			return gameObjectFactory;
+		}
+		set
+		{
+			gameObjectFactory = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	internal ICubeSpawner Configuration
+	{
+		private get
+		{
+			return configuration;
+		}
+		set
+		{
+			configuration = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	public ICubeTypeRepository Notifier
+	{
+		protected get
+		{
+			return notifier;
+		}
+		set
+		{
+			notifier = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	internal CubeInventory CommandRouter
+	{
+		private get
+		{
+			return commandRouter;
+		}
+		set
+		{
+			commandRouter = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	internal dmn MainThreadRunner
+	{
+		get
+		{
+			return mainThreadRunner;
+		}
+		set
+		{
+			mainThreadRunner = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	internal ICommandBuilder Persistence
+	{
+		get
+		{
+			return persistence;
+		}
+		set
+		{
+			persistence = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	internal Svelto.ServiceLayer.IServiceRequestFactory SecondaryRequestFactory
+	{
+		private get
+		{
+			return secondaryRequestFactory;
+		}
+		set
+		{
+			secondaryRequestFactory = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	internal PremiumPurchaseHandler Inventory
+	{
+		private get
+		{
+			return inventory;
+		}
+		set
+		{
+			inventory = value;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	internal dau InputController
+	{
+		private get
+		{
+			return inputController;
+		}
+		set
+		{
+			inputController = value;
+		}
+	}
+
+	public abstract void Activate();
+
+	protected abstract void RegisterCommands(System.Action<System.Action<sm>, System.Type> register);
+
+	protected abstract void RegisterRequests(System.Action<System.Type, System.Action<PlayMaker.IPlayMakerDataRequest>> register);
+
+	public abstract void OnBeforeRequest();
+
+	public abstract void OnAfterRequest();
+
+	public abstract void ShowScreen(TutorialScreenBase screen);
+
+	public abstract void Refresh();
+
+	public abstract bool CanProceed();
+
+	public TutorialControllerBase(dqa dispatcher)
+	{
+		messageDispatcher = dispatcher;
+	}
+
+	void dsa.__n9265920c49d0ab5a66ba7526(System.Action<System.Action<sm>, System.Type> a)
+	{
+		a(ShowTutorialDialog, typeof(PlayMaker.ShowTutorialDialogCommandParameters));
+		a(delegate
+		{
+			TutorialMessageData command = new TutorialMessageData(string.Empty, 0f, true);
+			messageDispatcher.Dispatch(ref command);
+		}, typeof(PlayMaker.HideTutorialDialogCommandParameters));
+		a(delegate(sm commandArgs)
+		{
+			string prefabName = commandArgs.GetInputParameters<string>();
+			HutongGames.PlayMaker.FsmGameObject target = commandArgs.GetInputParameters<HutongGames.PlayMaker.FsmGameObject>();
+			UnityEngine.GameObject gameObject = GameObjectFactory.Build(prefabName);
+			gameObject.transform.parent = null;
+			gameObject.transform.position = commandArgs.GetInputParameters<UnityEngine.Vector3>();
+			gameObject.transform.rotation = commandArgs.GetInputParameters<UnityEngine.Quaternion>();
+			target.Value = gameObject;
+		}, typeof(PlayMaker.CreateGameObjectWithInjectCommandParameters));
+		a(delegate(sm commandArgs)
+		{
+			PlayMaker.Tutorial.ToggleFunctionalityNodeType functionality = commandArgs.GetInputParameters<PlayMaker.Tutorial.ToggleFunctionalityNodeType>();
+			bool enabled = commandArgs.GetInputParameters<bool>();
+			switch (functionality)
+			{
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.RejectKeyboardInputByDefault:
+				InputController.__n55a209181676e03740337cd3(enabled);
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanUseMirrorModeWithKeyboard:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 2);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 2);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanShiftRobotPositionWithKeyboard:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 4);
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 5);
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 6);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 4);
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 5);
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 6);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanShowAdvancedBuildInfo:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 13);
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 14);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 13);
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 14);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanDeleteCubesWithRMB:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.BuildModeInputAxis, 1);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.BuildModeInputAxis, 1);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanPlaceCubesWithLMB:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.BuildModeInputAxis, 0);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.BuildModeInputAxis, 0);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanAccessForgeAndRecyclerWithKeyboard:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 3);
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 2);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 3);
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 2);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanOpenInventoryWithKeyboard:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanCloseAnythingWithTheEscapeKey:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 0);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 0);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanGoToTestZoneWithKeyboard:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanGoToPracticeModeWithKeyboard:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanGoToAnyMultiplayerGameWithKeyboard:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanUseTheGarageSocialOrRobotShopGUIShortcutKeys:
+				if (enabled)
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 5);
+				}
+				else
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 5);
+				}
+				break;
+			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.FiringDisabledInTestMode:
+				if (enabled)
+				{
+					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.SimulationInputAxis, 0);
+				}
+				else
+				{
+					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.SimulationInputAxis, 0);
+				}
+				break;
+			}
+		}, typeof(PlayMaker.Tutorial.ToggleFunctionalityNodeInputParameters));
+		a(delegate(sm commandArgs)
+		{
+			string eventName = commandArgs.GetInputParameters<string>();
+			System.DateTime utcNow = System.DateTime.UtcNow;
+			System.TimeSpan timeSpan = utcNow - lastSessionStart;
+			double totalHours = timeSpan.TotalHours;
+			if (totalHours < 24.0)
+			{
+				AnalyticsEvents.LogFlagChanged(eventName, true);
+				AnalyticsEvents.RecordFirstLaunch();
+			}
+			else
+			{
+				AnalyticsEvents.LogFlagChanged(eventName, false);
+			}
+		}, typeof(PlayMaker.Tutorial.SendAnalyticEventNodeInputParameters));
+		RegisterCommands(a);
+	}
+
+	void IPlayMakerBridge.__n0d321b13cc7fc891efde454e(System.Action<System.Type, System.Action<PlayMaker.IPlayMakerDataRequest>> a)
+	{
+		a(typeof(PlayMaker.GetTutorialStagePlaymakerRequest), GetStage);
+		a(typeof(PlayMaker.SaveTutorialStagePlaymakerRequest), SaveStage);
+		a(typeof(PlayMaker.ReloadTutorialRobotPlaymakerRequest), ReloadRobot);
+		a(typeof(PlayMaker.ResetTutorialRobotPlaymakerRequest), ResetRobot);
+		a(typeof(PlayMaker.ResetTutorialInventoryPlaymakerRequest), ResetInventory);
+		RegisterRequests(a);
+	}
+
+	bool aqf.__ne60aab86c2b696fc2e011e74()
+	{
+		if (itemFlags.CanFire)
+		{
+			return true;
+		}
+		return false;
+	}
+
+	public bool IsSessionLoaded()
+	{
+		return sessionLoaded;
+	}
+
+	public bool IsCompleted()
+	{
+		return completed;
+	}
+
+	public void SubmitWithRetry()
+	{
+		dgr submitRequest = RequestFactory.Create<dgr>();
+		submitRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<bool>(delegate
+		{
+			completed = true;
+		}, delegate
+		{
+			ErrorDialogueService.ShowError(new ConfirmationDialogData(StringLookup.akge(-1237789958), StringLookup.akge(-1237790207), StringLookup.akge(-1237790161), RetrySubmit), null, true);
+			Utility.Console.Log(StringLookup.akge(-1237790125));
+		}));
+		submitRequest.Execute();
+	}
+
+	public void LoadSessionState()
+	{
+		sessionLoaded = false;
+		Svelto.Tasks.ParallelTaskCollection parallelTaskCollection = new Svelto.Tasks.ParallelTaskCollection();
+		ServerTimeRequest timeRequest = RequestFactory.Create<ServerTimeRequest>();
+		timeRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<System.DateTime>(delegate(System.DateTime serverTime)
+		{
+			lastSessionStart = serverTime;
+		}, OnLoadFailed));
+		IVoidServiceRequest flagsRequest = RequestFactory.Create<IVoidServiceRequest>();
+		flagsRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<ItemFlags>(delegate(ItemFlags flags)
+		{
+			itemFlags = flags;
+		}, OnLoadFailed));
+		parallelTaskCollection.Add(timeRequest as Svelto.Tasks.ITask);
+		parallelTaskCollection.Add(flagsRequest as Svelto.Tasks.ITask);
+		parallelTaskCollection.onComplete += delegate
+		{
+			sessionLoaded = true;
+		};
+		TaskRunner.Instance.Run(parallelTaskCollection);
+	}
+
+	private void OnLoadFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour)
+	{
+		ErrorDialogueService.ShowError(new ConfirmationDialogData(StringLookup.akge(-1237789958), StringLookup.akge(-1237790207), StringLookup.akge(-1237790305), delegate
+		{
+			sessionLoaded = true;
+		}), null, true);
+		Utility.Console.Log(StringLookup.akge(-1237790336));
+		itemFlags = new ItemFlags(false, false, false);
+		sessionLoaded = true;
+	}
+
+	private void ShowTutorialDialog(sm commandArgs)
+	{
+		string message = commandArgs.GetInputParameters<string>();
+		int duration = commandArgs.GetInputParameters<int>();
+		TutorialMessageData command = new TutorialMessageData(message, duration, false);
+		messageDispatcher.Dispatch(ref command);
+	}
+
+	private void ReloadRobot(PlayMaker.IPlayMakerDataRequest request)
+	{
+		MainThreadRunner.akdh(delegate
+		{
+			request.AssignResults(new PlayMaker.ReloadTutorialRobotPlaymakerRequestReturn());
+			request.Execute();
+		});
+	}
+
+	private void ResetRobot(PlayMaker.IPlayMakerDataRequest request)
+	{
+		OnBeforeRequest();
+		PlayMaker.ResetTutorialRobotRequestInputParameters inputParameters = request.GetInputParameters<PlayMaker.ResetTutorialRobotRequestInputParameters>();
+		int stage = inputParameters.stage;
+		dhf resetRequest = RequestFactory.Create<dhf, qr>(new qr(stage));
+		resetRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<uint>(delegate
+		{
+			OnAfterRequest();
+			request.AssignResults(new PlayMaker.ResetTutorialRobotPlaymakerRequestReturn());
+			request.Execute();
+		}, delegate(Svelto.ServiceLayer.ServiceBehaviour error)
+		{
+			OnRequestFailed(error, StringLookup.akge(-1237798823));
+		}));
+		resetRequest.Execute();
+	}
+
+	private void ResetInventory(PlayMaker.IPlayMakerDataRequest request)
+	{
+		OnBeforeRequest();
+		bsj resetRequest = RequestFactory.Create<bsj>();
+		resetRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<bool>(delegate
+		{
+			OnAfterRequest();
+			request.AssignResults(new PlayMaker.ResetTutorialInventoryPlaymakerRequestReturn());
+			request.Execute();
+		}, delegate(Svelto.ServiceLayer.ServiceBehaviour error)
+		{
+			OnRequestFailed(error, StringLookup.akge(-1237798897));
+		}));
+		resetRequest.Execute();
+	}
+
+	private void GetStage(PlayMaker.IPlayMakerDataRequest request)
+	{
+		OnBeforeRequest();
+		alg stageRequest = RequestFactory.Create<alg>();
+		stageRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<bnm>(delegate(bnm channelData)
+		{
+			OnAfterRequest();
+			request.AssignResults(new PlayMaker.GetTutorialStagePlaymakerRequestResult(channelData.wqz));
+			request.Execute();
+		}, delegate(Svelto.ServiceLayer.ServiceBehaviour error)
+		{
+			OnRequestFailed(error, StringLookup.akge(-1237794836));
+		}));
+		stageRequest.Execute();
+	}
+
+	private void SaveStage(PlayMaker.IPlayMakerDataRequest request)
+	{
+		PlayMaker.SaveTutorialStagePlaymakerRequestInputParameters inputParameters = request.GetInputParameters<PlayMaker.SaveTutorialStagePlaymakerRequestInputParameters>();
+		OnBeforeRequest();
+		bov saveRequest = RequestFactory.Create<bov>();
+		saveRequest.Inject(new axe(inputParameters.stage));
+		saveRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<bool>(delegate
+		{
+			OnAfterRequest();
+			request.AssignResults(new PlayMaker.SaveTutorialStagePlaymakerRequestReturn());
+			request.Execute();
+		}, delegate(Svelto.ServiceLayer.ServiceBehaviour error)
+		{
+			OnRequestFailed(error, StringLookup.akge(-1237797583));
+		}));
+		saveRequest.Execute();
+	}
+
+	private void OnRequestFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour, string requestName)
+	{
+		OnAfterRequest();
+		Utility.Console.Log(StringLookup.akge(-1237790261) + requestName + StringLookup.akge(-1237790230));
+		throw new TutorialException(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237790410)));
+	}
+
+	private void RetrySubmit()
+	{
+		SubmitWithRetry();
+	}
+
+	internal sealed class TutorialException : System.Exception
+	{
+		public TutorialException(string message)
+			: base(message)
+		{
+		}
+	}
+}

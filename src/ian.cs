@@ -1,0 +1,8 @@
+internal sealed class CounterSet
+{
+    public int FirstValue;
+
+    public int SecondValue;
+
+    public int ThirdValue;
+}

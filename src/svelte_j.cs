@@ -1,0 +1,35 @@
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class UintPair
+{
+    public uint FirstId;
+
+    public uint SecondId;
+}
+
+internal sealed class PlayerNameRequest : MaintenanceAwareRequest<string>, IAnswerOnComplete<string>, IServiceRequest, INameRequest
+{
+    public PlayerNameRequest()
+        : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237756549), 3)
+    {
+    }
+
+    protected override byte GetOperationCode10()
+    {
+        return 8;
+    }
+
+    protected override string ParseResponse(OperationResponse response)
+    {
+        return (string)response.Parameters[2];
+    }
+
+    protected override OperationRequest CreateOperationRequest()
+    {
+        return new OperationRequest
+        {
+            OperationCode = GetOperationCode10()
+        };
+    }
+}

@@ -1,0 +1,131 @@
+internal class TestModeScreenComponent : Svelto.ES.Legacy.IComponent, IGuiState, IAuthComponent
+{
+    private ConfigProvider _config;
+
+    private ICommandBuilder _containerFactory;
+
+    private IGuiScreenController _viewModel;
+
+    private PermissionService _permissions;
+
+    public TestModeScreenComponent()
+    {
+    }
+
+    [Svelto.IoC.Inject]
+    public ConfigProvider Config
+    {
+        private get
+        {
+            return _config;
+        }
+        set
+        {
+            _config = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public ICommandBuilder ContainerFactory
+    {
+        protected get
+        {
+            return _containerFactory;
+        }
+        set
+        {
+            _containerFactory = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public IGuiScreenController ViewModel
+    {
+        private get
+        {
+            return _viewModel;
+        }
+        set
+        {
+            _viewModel = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public PermissionService Permissions
+    {
+        protected get
+        {
+            return _permissions;
+        }
+        set
+        {
+            _permissions = value;
+        }
+    }
+
+    public GuiScreens GetScreen()
+    {
+        return GuiScreens.TestMode;
+    }
+
+    public TopBarStyle GetTopBarStyle()
+    {
+        return TopBarStyle.OffScreen;
+    }
+
+    public ShortCutMode GetShortCutMode()
+    {
+        return ShortCutMode.OnlyEsc;
+    }
+
+    public bool IsTopBarVisible()
+    {
+        return false;
+    }
+
+    public bool IsPanelOpen()
+    {
+        return false;
+    }
+
+    public void SetInputBlocked(bool blocked)
+    {
+    }
+
+    public bool __n657985ebbf6acabad5ad24e9()
+    {
+        return false;
+    }
+
+    public CursorMode GetPanelState()
+    {
+        return CursorMode.Unlocked;
+    }
+
+    public bool IsInteractive()
+    {
+        return false;
+    }
+
+    public virtual ScreenResult GetCameraMode()
+    {
+        if (Permissions.aaos())
+        {
+            EnterTestMode();
+            return ScreenResult.None;
+        }
+        return ScreenResult.Push;
+    }
+
+    public bool IsInputBlocked()
+    {
+        return true;
+    }
+
+    protected void EnterTestMode()
+    {
+        MatchParameters command = new MatchParameters(StringLookup.akge(-1237768517), false, GameModeType.TestMode);
+        ContainerFactory.Build<TestModeCommand>().Inject(command).Execute();
+    }
+}
