@@ -1,0 +1,3 @@
+namespace PlayMakerProtocol { }
+namespace Rewired { }
+namespace Zenject { }
