@@ -1,0 +1,21 @@
+// Stand-in for UnityEngine's Camera, Renderer, Material, Animation, Animator and AnimationCurve: plain components and assets holding their values; no rendering.
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera"); } }
+	}
+	public class Renderer : Component { }
+	public class Material : Object { }
+	public class Animator : Behaviour { }
+	public class AnimationCurve { }
+	public class Animation : Behaviour
+	{
+		// Length in seconds of the clip played from the moment the component is added (playAutomatically).
+		public float clipLength;
+		readonly float startTime = Time.time;
+		public bool isPlaying { get { return isActiveAndEnabled && Time.time < startTime + clipLength; } }
+	}
+}

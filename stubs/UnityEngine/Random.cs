@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine's Random: a shared random number generator.
+namespace UnityEngine
+{
+	public static class Random
+	{
+		static readonly System.Random generator = new System.Random();
+		public static int Range(int min, int max) { return min >= max ? min : generator.Next(min, max); }
+	}
+}
