@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine's Transform: a real parent/child hierarchy with local and world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform _parent;
@@ -13,11 +12,7 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 		internal Transform() { }
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public void SetParent(Transform parent) { SetParent(parent, true); }
+		internal Transform root { get { return _parent == null ? this : _parent.root; } }
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
 			if (parent == _parent) return;
@@ -62,7 +57,6 @@ namespace UnityEngine
 			Vector3 s = localScale, l = Quaternion.Inverse(localRotation) * ((_parent == null ? p : _parent.InverseTransformPoint(p)) - localPosition);
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
