@@ -5,6 +5,7 @@ using UnityEngine;
 
 public static class UICamera
 {
+	public static Camera currentCamera;
 	public static int currentTouchID = -1;
 	public static GameObject hoveredObject;
 	// Host side: a click on a GameObject with touch -1 (left), -2 (right) or -3 (middle mouse button); as NGUI does, it sends OnClick to the object's behaviours.

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's widgets and panel (UIWidget, UISprite, UILabel, UIPanel): components holding size and text, with world corners from their transform.
+// Stand-in for NGUI's widgets and panel (UIWidget, UISprite, UILabel, UITexture, UIPanel): components holding size, text and texture, with world corners from their transform.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -22,6 +22,11 @@ public class UISprite : UIWidget { }
 public class UILabel : UIWidget
 {
 	public string text = "";
+}
+
+public class UITexture : UIWidget
+{
+	public Texture mainTexture;
 }
 
 public class UIPanel : MonoBehaviour { }
