@@ -5,7 +5,10 @@ using UnityEngine;
 
 public static class UICamera
 {
+	// pos: screen position in pixels (Vector2 in NGUI; only x and y are read).
+	public class MouseOrTouch { public Vector3 pos; }
 	public static Camera currentCamera;
+	public static MouseOrTouch currentTouch = new MouseOrTouch();
 	public static int currentTouchID = -1;
 	public static GameObject hoveredObject;
 	// Host side: a click on a GameObject with touch -1 (left), -2 (right) or -3 (middle mouse button); as NGUI does, it sends OnClick to the object's behaviours.
