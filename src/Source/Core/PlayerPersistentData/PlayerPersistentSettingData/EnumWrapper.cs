@@ -40,7 +40,7 @@ internal class EnumWrapper : ValueWrapper
 
     public override ValueWrapper CopyFrom(ValueWrapper other)
     {
-        SetKey(other.GetKey());
+        SetName(other.GetName());
         switch (other.GetTypeCode())
         {
             case 23:
@@ -57,31 +57,31 @@ internal class EnumWrapper : ValueWrapper
                 break;
             }
             case 20:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((Code20Value) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), ((DoubleValue) other).GetValue()));
                 break;
             case 18:
                 SetEnum((Enum) Enum.ToObject(value.GetType(), ((UShortValue) other).GetValue()));
                 break;
             case 16:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((Code16Value) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), ((StringValue) other).GetValue()));
                 break;
             case 15:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((Code15Value) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), ((ShortValue) other).GetValue()));
                 break;
             case 14:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((Code14Value) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), ((LongValue) other).GetValue()));
                 break;
             case 10:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((Code10Value) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), ((FloatValue) other).GetValue()));
                 break;
             case 8:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((Code8Value) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), ((UIntValue) other).GetValue()));
                 break;
             case 4:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((Code4Value) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), ((IntValue) other).GetValue()));
                 break;
             case 1:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((Code1Value) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), ((ByteValue) other).GetValue()));
                 break;
             default:
                 throw new ArgumentOutOfRangeException();
@@ -93,7 +93,7 @@ internal class EnumWrapper : ValueWrapper
     public override ValueWrapper Clone()
     {
         var clone = new EnumWrapper(value);
-        clone.SetKey(GetKey());
+        clone.SetName(GetName());
         return clone;
     }
 }

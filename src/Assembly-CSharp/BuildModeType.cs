@@ -1,0 +1,7 @@
+internal enum BuildModeType
+{
+	Spawn,
+	SendBlueprint,
+	StartBattle,
+	Recon
+}

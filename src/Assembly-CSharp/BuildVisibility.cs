@@ -1,0 +1,6 @@
+internal enum BuildVisibility
+{
+	None,
+	All,
+	Hidden
+}

@@ -1,0 +1,8 @@
+internal enum CubeCategory
+{
+	Chassis,
+	Cosmetic,
+	Weapon,
+	Module,
+	Movement
+}

@@ -1,0 +1,6 @@
+internal sealed class CubeTypeData
+{
+	public bool active;
+
+	public PersistentCubeData cubeData;
+}

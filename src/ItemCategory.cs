@@ -1,0 +1,8 @@
+internal enum ItemCategory
+{
+	NotAWeapon,
+	LaserCannon,
+	RocketLauncher,
+	Chaingun,
+	ShieldModule
+}

@@ -1,0 +1,10 @@
+internal enum ItemSize
+{
+	NotAWeapon,
+	Tiny,
+	Small,
+	Medium,
+	Large,
+	Huge,
+	Mega
+}

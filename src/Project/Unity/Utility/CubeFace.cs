@@ -1,0 +1,10 @@
+internal enum CubeFace
+{
+	Up,
+	Down,
+	Front,
+	Back,
+	Right,
+	Left,
+	Other
+}

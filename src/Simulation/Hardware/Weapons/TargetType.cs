@@ -1,0 +1,9 @@
+namespace Simulation.Hardware.Weapons
+{
+	internal enum TargetType
+	{
+		Player,
+		TeamBase,
+		FusionTower
+	}
+}

@@ -1,0 +1,4 @@
+internal enum InGameStatId : uint
+{
+	DestroyedCubesInProtection
+}

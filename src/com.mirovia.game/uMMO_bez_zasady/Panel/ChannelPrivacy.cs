@@ -1,0 +1,6 @@
+internal enum ChannelPrivacy
+{
+	Public,
+	Private,
+	Battle
+}
