@@ -12,11 +12,7 @@ namespace Svelto.DataStructures
 		public FasterList() : this(4) { }
 		public FasterList(int initialSize) { _buffer = new T[Math.Max(initialSize, 1)]; }
 		public int Count { get { return _count; } }
-		public T this[int index]
-		{
-			get { if ((uint)index >= (uint)_count) throw new ArgumentOutOfRangeException("index"); return _buffer[index]; }
-			set { if ((uint)index >= (uint)_count) throw new ArgumentOutOfRangeException("index"); _buffer[index] = value; }
-		}
+		public T this[int index] { get { if ((uint)index >= (uint)_count) throw new ArgumentOutOfRangeException("index"); return _buffer[index]; } }
 		public void Add(T item)
 		{
 			if (_count == _buffer.Length) Array.Resize(ref _buffer, _count * 2);
@@ -24,6 +20,12 @@ namespace Svelto.DataStructures
 		}
 		public void AddRange(IEnumerable<T> items) { foreach (T item in items) Add(item); }
 		public void Clear() { Array.Clear(_buffer, 0, _count); _count = 0; }
+		public bool Remove(T item)
+		{
+			int index = Array.IndexOf(_buffer, item, 0, _count);
+			if (index >= 0) RemoveAt(index);
+			return index >= 0;
+		}
 		public void RemoveAt(int index)
 		{
 			if ((uint)index >= (uint)_count) throw new ArgumentOutOfRangeException("index");

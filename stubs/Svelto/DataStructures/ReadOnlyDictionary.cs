@@ -1,21 +1,15 @@
 // Stand-in for Svelto.DataStructures' ReadOnlyDictionary: a read-only view over a dictionary.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace Svelto.DataStructures
 {
-	public class ReadOnlyDictionary<TKey, TValue> : IEnumerable<KeyValuePair<TKey, TValue>>
+	public class ReadOnlyDictionary<TKey, TValue>
 	{
 		readonly IDictionary<TKey, TValue> _dictionary;
 		public ReadOnlyDictionary(IDictionary<TKey, TValue> dictionary) { _dictionary = dictionary; }
-		public int Count { get { return _dictionary.Count; } }
 		public TValue this[TKey key] { get { return _dictionary[key]; } }
-		public bool ContainsKey(TKey key) { return _dictionary.ContainsKey(key); }
-		public bool TryGetValue(TKey key, out TValue value) { return _dictionary.TryGetValue(key, out value); }
 		public DictionaryEnumerator GetEnumerator() { return new DictionaryEnumerator(_dictionary.GetEnumerator()); }
-		IEnumerator<KeyValuePair<TKey, TValue>> IEnumerable<KeyValuePair<TKey, TValue>>.GetEnumerator() { return _dictionary.GetEnumerator(); }
-		IEnumerator IEnumerable.GetEnumerator() { return _dictionary.GetEnumerator(); }
 		public struct DictionaryEnumerator : IDisposable
 		{
 			readonly IEnumerator<KeyValuePair<TKey, TValue>> _enumerator;
