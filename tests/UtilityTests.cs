@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Mothership;
+using Simulation.Hardware.Weapons;
+using Svelto.DataStructures;
+using Svelto.IoC;
 using UnityEngine;
 using Xunit;
 
@@ -206,5 +209,109 @@ public class UtilityTests
 		var channels = new Dictionary<LookupKey, int> { { new LookupKey("Clan", ChannelPrivacy.Private), 1 } };
 		Assert.True(channels.ContainsKey(new LookupKey("CLAN", ChannelPrivacy.Private)));
 		Assert.False(channels.ContainsKey(new LookupKey("clan", ChannelPrivacy.Battle)));
+	}
+	static ChunkDamageEntry Cube(byte x, byte y, byte z, CubeCategory category = CubeCategory.Weapon, uint type = 1, params Int3[] joins)
+	{
+		var data = new PersistentCubeData { category = category, cubeType = new CubeTypeID(type) };
+		foreach (var join in joins) data.connectionPoints.Add(new ConnectionPoint { offset = join });
+		return new ChunkDamageEntry(new Byte3(x, y, z), data);
+	}
+
+	[Fact]
+	public void PositionedItemListKeepsOneItemPerPosition()
+	{
+		var list = new PositionedItemList();
+		var first = new PlacedItem { groupKey = new Byte3(1, 2, 3) };
+		Assert.True(list.TryAdd(first));
+		Assert.False(list.TryAdd(new PlacedItem { groupKey = new Byte3(1, 2, 3) }));
+		Assert.Same(first, list[new Byte3(1, 2, 3)]);
+		list.RemoveItemAt(0);
+		Assert.False(list.ContainsPosition(new Byte3(1, 2, 3)));
+		Assert.Equal(0, list.GetCount());
+	}
+
+	[Fact]
+	public void CubeCounterSkipsChassisAndCosmeticCubes()
+	{
+		var entries = new FasterList<ChunkDamageEntry>();
+		entries.Add(Cube(0, 0, 0, CubeCategory.Weapon, 5));
+		entries.Add(Cube(1, 0, 0, CubeCategory.Weapon, 5));
+		entries.Add(Cube(2, 0, 0, CubeCategory.Chassis, 6));
+		entries.Add(Cube(3, 0, 0, CubeCategory.Cosmetic, 7));
+		var receiver = new CubeCountReceiver();
+		CubeCounter.CubeCountContext counted = null;
+		receiver.AddCountsListener((type, id, context) => counted = context);
+		var counter = new CubeCounter();
+		counter.CountTargetCubes(12, TargetType.Player, entries, receiver, new AudioService());
+		Assert.Equal(2, counted.CubeCounts[new CubeTypeID(5)]);
+		Assert.Single(counted.CubeCounts);
+		Assert.False(counter.HasSingleCube(counted));
+		counter.RemoveCubeCounts(entries, counted);
+		counter.AddCubeCounts(new FasterList<ChunkDamageEntry>(new[] { entries[0] }), counted);
+		Assert.True(counter.HasSingleCube(counted));
+	}
+
+	[Fact]
+	public void ConnectionNodeTracksParentDepthAndOutputs()
+	{
+		var root = new ConnectionNode();
+		var child = new ConnectionNode();
+		var grandchild = new ConnectionNode();
+		child.SetNodeData(Cube(0, 1, 0, joins: Int3.down));
+		child.SetParent(root);
+		grandchild.SetParent(child);
+		Assert.Equal(2, grandchild.GetDepth());
+		Assert.Same(child, root.GetOutputs()[0]);
+		Assert.Equal(Int3.down, child.GetConnectionPoints()[0].offset);
+		grandchild.SetParent(root);
+		Assert.Equal(0, child.GetOutputs().Count);
+		Assert.Equal(1, grandchild.GetDepth());
+	}
+
+	[Fact]
+	public void PieceGroupMoverMovesCubesAndDropsThoseLeavingTheGrid()
+	{
+		var container = new Container();
+		container.Bind<GridService>().AsSingle<GridService>();
+		container.Bind<NodeRepository>().AsSingle<NodeRepository>();
+		container.Bind<ShapeProvider>().AsSingle<ShapeProvider>();
+		container.Bind<PieceGroupMover>().AsSingle<PieceGroupMover>();
+		var grid = container.Build<GridService>();
+		var mover = container.Build<PieceGroupMover>();
+		var near = Cube(0, 5, 0);
+		var far = Cube(4, 5, 0, joins: new Int3(2, 0, 0));
+		var nearObject = new GameObject("near") { transform = { position = new Vector3(0, 5, 0) } };
+		grid.__nb3b69369d0d768527bdfad43(near.wsl, near, nearObject);
+		grid.__nb3b69369d0d768527bdfad43(far.wsl, far, new GameObject("far") { transform = { position = new Vector3(4, 5, 0) } });
+		var group = new HashSet<ChunkDamageEntry> { near, far };
+		Assert.False(mover.CanPlaceAll(group, new Int3(-1, 0, 0)));
+		Assert.True(mover.CanPlaceWithShape(group, new Int3(249, 0, 0)));
+		Assert.False(mover.CanPlaceWithShape(group, new Int3(250, 0, 0)));
+		HashSet<ChunkDamageEntry> changed = null;
+		mover.AddGroupChangedListener(entries => changed = entries);
+		mover.MoveGroup(group, new Int3(-2, 1, 0));
+		EngineHost.RunFrame();
+		Assert.Equal(new Byte3(2, 6, 0), far.wsl);
+		Assert.Equal(new Vector3(2, 6, 0), grid.__n04e3c68055b4368913ad3b5c(far.wsl).transform.position);
+		Assert.True(nearObject == null);
+		Assert.Equal(new[] { far }, changed);
+	}
+
+	[Fact]
+	public void CubeFaceUtilityMapsFacesDirectionsAndNeighbours()
+	{
+		Assert.Equal(CubeFace.Left, CubeFaceUtility.DirectionToFace(CubeFaceUtility.FaceToDirection(CubeFace.Left)));
+		Assert.Equal(CubeFace.Down, CubeFaceUtility.VectorToFace(new Vector3(0.1f, -3f, 0f)));
+		Assert.Equal(CubeFace.Other, CubeFaceUtility.VectorToFaceOrOther(new Vector3(1f, 1f, 0f)));
+		Assert.Throws<Exception>(() => CubeFaceUtility.VectorToFace(new Vector3(1f, 1f, 0f)));
+		Assert.Equal(new Byte3(5, 3, 5), CubeFaceUtility.GetNeighbourPosition(CubeFace.Down, 2, new Byte3(5, 5, 5)));
+		var grid = new GridService();
+		var entry = Cube(1, 1, 1);
+		grid.__nb3b69369d0d768527bdfad43(entry.wsl, entry, new GameObject());
+		Assert.Same(entry, CubeFaceUtility.GetBlockData(new Byte3(1, 1, 1), grid));
+		var cubes = new FasterList<Transform>();
+		cubes.Add(new GameObject { transform = { position = new Vector3(0, 0, 0) } }.transform);
+		cubes.Add(new GameObject { transform = { position = new Vector3(2, 4, 0) } }.transform);
+		Assert.Equal(new Vector3(1.5f, 2.5f, 0.5f), CubeFaceUtility.GetBoundsCenter(out var min, cubes));
 	}
 }

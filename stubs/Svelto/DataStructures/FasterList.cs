@@ -11,6 +11,7 @@ namespace Svelto.DataStructures
 		int _count;
 		public FasterList() : this(4) { }
 		public FasterList(int initialSize) { _buffer = new T[Math.Max(initialSize, 1)]; }
+		public FasterList(ICollection<T> items) : this(items.Count) { AddRange(items); }
 		public int Count { get { return _count; } }
 		public T this[int index] { get { if ((uint)index >= (uint)_count) throw new ArgumentOutOfRangeException("index"); return _buffer[index]; } }
 		public void Add(T item)
