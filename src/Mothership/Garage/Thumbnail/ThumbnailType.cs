@@ -1,0 +1,6 @@
+namespace Mothership.Garage.Thumbnail
+{
+	internal enum ThumbnailType
+	{
+	}
+}

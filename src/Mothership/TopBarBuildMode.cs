@@ -1,0 +1,6 @@
+namespace Mothership
+{
+	internal sealed class TopBarBuildMode
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Services.Simulation
+{
+	internal sealed class SpawnConfig
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Simulation.Hardware.Weapons
+{
+	internal interface IWeaponSpinStatsComponent
+	{
+	}
+}

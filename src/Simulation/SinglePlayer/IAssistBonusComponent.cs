@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Simulation.SinglePlayer
+{
+	internal interface IAssistBonusComponent
+	{
+		Dictionary<int, int> cachedData { get; }
+
+		int myTotalHealth { get; set; }
+	}
+}

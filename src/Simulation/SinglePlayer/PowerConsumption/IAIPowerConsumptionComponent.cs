@@ -1,0 +1,6 @@
+namespace Simulation.SinglePlayer.PowerConsumption
+{
+	internal interface IAIPowerConsumptionComponent
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Simulation.SinglePlayer.Rewards
+{
+	internal interface IAIScoreComponent
+	{
+	}
+}

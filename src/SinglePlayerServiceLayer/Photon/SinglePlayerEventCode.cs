@@ -1,0 +1,6 @@
+namespace SinglePlayerServiceLayer.Photon
+{
+	internal enum SinglePlayerEventCode
+	{
+	}
+}

@@ -1,0 +1,4 @@
+internal abstract class TransitionBase
+{
+	protected abstract float GetTransitionSpeed();
+}
