@@ -11,7 +11,7 @@ namespace Svelto.ECS
 		T QueryNode<T>(int ID) where T : INode;
 		FasterReadOnlyListCast<INode, T> QueryNodes<T>() where T : INode;
 	}
-	public sealed class EngineNodeDB : IEngineNodeDB
+	sealed class EngineNodeDB : IEngineNodeDB
 	{
 		internal readonly Dictionary<Type, Dictionary<int, INode>> nodesByID = new Dictionary<Type, Dictionary<int, INode>>();
 		internal readonly Dictionary<Type, FasterList<INode>> nodes = new Dictionary<Type, FasterList<INode>>();
