@@ -1,0 +1,55 @@
+using Svelto.Command;
+using Svelto.Context;
+using Svelto.ECS;
+using Svelto.IoC;
+using Svelto.Ticker;
+
+// The main context's composition root, started by the main scene's MainContext after login: binds the game's services
+// in the container, builds the engines root with its engines, and sets going what runs by itself.
+internal sealed class MainCompositionRoot : ICompositionRoot
+{
+	// The root of the running main context, for the host (Unity's part) that loads the scene.
+	internal static MainCompositionRoot current;
+
+	internal ContextContainer container;
+
+	internal EnginesRoot enginesRoot;
+
+	internal ITicker ticker;
+
+	public void OnContextCreated(UnityContext context)
+	{
+		current = this;
+		container = new ContextContainer(context.contextNotifier);
+		ticker = new UnityTicker();
+		enginesRoot = new EnginesRoot(ticker);
+		container.Bind<IContainer>().AsInstance(container);
+		container.Bind<IContextNotifer>().AsInstance(context.contextNotifier);
+		container.Bind<ITicker>().AsInstance(ticker);
+		container.Bind<IEntityFactory>().AsInstance(enginesRoot);
+		container.Bind<ICommandBuilder>().AsInstance(new CommandBuilder(new CommandFactory(container)));
+		BindServices();
+		AddEngines();
+	}
+
+	private void BindServices()
+	{
+	}
+
+	private void AddEngines()
+	{
+	}
+
+	public void OnContextInitialized()
+	{
+	}
+
+	public void OnContextDestroyed()
+	{
+		current = null;
+	}
+}
+
+internal sealed class MainContext : UnityContext<MainCompositionRoot>
+{
+}
