@@ -15,19 +15,19 @@ sealed class FetchUserIdRequest : MaintenanceAwareRequest<uint>, IServiceRequest
         this._id = id;
     }
 
-    protected override byte GetOperationCode3() { return 39; }
+    protected override byte GetOperationCode() { return 39; }
 
-    protected override OperationRequest BuildOperationRequest()
+    protected override OperationRequest CreateOperationRequest()
     {   
         var parameters         = new Dictionary<byte, object>();
         parameters[(byte) 43]   = System.Convert.ToInt32(_id);
         var operationRequest = new OperationRequest();
         operationRequest.Parameters = parameters;
-        operationRequest.OperationCode = GetOperationCode3();
+        operationRequest.OperationCode = GetOperationCode();
         return operationRequest;
     }
 
-    protected override uint ReadResponse(OperationResponse attributes)
+    protected override uint ParseResponse(OperationResponse attributes)
     {
         var value = (int) attributes.Parameters[(byte) 43];
         return System.Convert.ToUInt32(value);

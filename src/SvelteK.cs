@@ -10,7 +10,7 @@ internal sealed class PlayerStatusRequest : MaintenanceAwareRequest<PartState>, 
     {
     }
 
-    protected override byte GetOperationCode9()
+    protected override byte GetOperationCode()
     {
         return 61;
     }
@@ -20,7 +20,7 @@ internal sealed class PlayerStatusRequest : MaintenanceAwareRequest<PartState>, 
         return new OperationRequest
         {
             Parameters = new Dictionary<byte, object>(),
-            OperationCode = GetOperationCode9()
+            OperationCode = GetOperationCode()
         };
     }
 

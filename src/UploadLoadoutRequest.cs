@@ -20,7 +20,7 @@ sealed class UploadLoadoutRequest : PhotonRequestBase, IServiceRequest<ProfileDa
 
     protected override byte GetOperationCode() { return 90; }
 
-    protected override OperationRequest BuildOperationRequest()
+    protected override OperationRequest CreateOperationRequest()
     {
         var operationRequest = new OperationRequest();
         operationRequest.OperationCode = GetOperationCode();

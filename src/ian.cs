@@ -4,5 +4,5 @@ internal sealed class CounterSet
 
     public int SecondValue;
 
-    public int ThirdValue;
+    public int alzd;
 }

@@ -15,7 +15,7 @@ internal sealed class PlayerNameRequest : MaintenanceAwareRequest<string>, IAnsw
     {
     }
 
-    protected override byte GetOperationCode10()
+    protected override byte GetOperationCode()
     {
         return 8;
     }
@@ -29,7 +29,7 @@ internal sealed class PlayerNameRequest : MaintenanceAwareRequest<string>, IAnsw
     {
         return new OperationRequest
         {
-            OperationCode = GetOperationCode10()
+            OperationCode = GetOperationCode()
         };
     }
 }

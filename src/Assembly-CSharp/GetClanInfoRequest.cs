@@ -33,7 +33,7 @@ internal sealed class GetClanInfoRequest : ParameterizedRequest<ClanInfo>, IServ
 		return new OperationRequest();
 	}
 
-	protected override ClanInfo ParseClanInfo(OperationResponse result)
+	protected override ClanInfo ParseResponse(OperationResponse result)
 	{
 		this.SetIsDone(true);
 		if (!result.Parameters.ContainsKey(31))
@@ -63,10 +63,10 @@ internal sealed class GetClanInfoRequest : ParameterizedRequest<ClanInfo>, IServ
 		}
 	}
 
-	protected override void HandleException(Exception except)
+	protected override void OnFailed(Exception except)
 	{
 		this.SetIsDone(true);
-		base.HandleException(except);
+		base.OnFailed(except);
 	}
 
 	private bool m_isDone;

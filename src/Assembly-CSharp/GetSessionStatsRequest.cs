@@ -9,7 +9,7 @@ internal sealed class GetSessionStatsRequest : MaintenanceAwareRequest<Community
 	{
 	}
 
-	protected override byte GetOperationCode2()
+	protected override byte GetOperationCode()
 	{
 		return 92;
 	}
@@ -34,11 +34,11 @@ internal sealed class GetSessionStatsRequest : MaintenanceAwareRequest<Community
 	{
 		return new OperationRequest
 		{
-			OperationCode = this.GetOperationCode2()
+			OperationCode = this.GetOperationCode()
 		};
 	}
 
-	protected override CommunityData ParseOperationResponse(OperationResponse result)
+	protected override CommunityData ParseResponse(OperationResponse result)
 	{
 		Hashtable hashtable = (Hashtable)result[110];
 		int[] completedInnings = (int[])hashtable["ci"];

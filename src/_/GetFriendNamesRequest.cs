@@ -33,7 +33,7 @@ sealed class GetFriendNamesRequest : FriendRequestBase<HashSet<string>>, IServic
         }
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest CreateOperationRequest()
     {
         OperationRequest request = new OperationRequest();
         request.OperationCode = GetOperationCode();

@@ -59,7 +59,7 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
         return this;
     }
 
-    protected override byte GetOperationCode4()
+    protected override byte GetOperationCode()
     {
         return 5;
     }
@@ -69,7 +69,7 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
         return new OperationRequest
         {
             Parameters = new Dictionary<byte, object>(),
-            OperationCode = this.GetOperationCode4()
+            OperationCode = this.GetOperationCode()
         };
     }
 

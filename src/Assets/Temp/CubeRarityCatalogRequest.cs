@@ -31,7 +31,7 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
         this.onComplete = (Action<bool>)Delegate.Remove(this.onComplete, callback);
     }
 
-    protected override byte GetOperationCode5()
+    protected override byte GetOperationCode()
     {
         return 79;
     }
@@ -86,7 +86,7 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
         return new OperationRequest
         {
             Parameters = new Dictionary<byte, object>(),
-            OperationCode = this.GetOperationCode5()
+            OperationCode = this.GetOperationCode()
         };
     }
 

@@ -30,7 +30,7 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 		done = value;
 	}
 
-	protected override byte RequestCode()
+	protected override byte GetOperationCode()
 	{
 		return 78;
 	}
@@ -60,10 +60,10 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 		}
 	}
 
-	protected override OperationRequest BuildOperationRequest()
+	protected override OperationRequest CreateOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
-		operationRequest.OperationCode = RequestCode();
+		operationRequest.OperationCode = GetOperationCode();
 		Console.Log(StringLookup.Get(-1237761766));
 		string[] item = new string[0];
 		byte byte1 = 84;

@@ -9,7 +9,7 @@ internal sealed class GetPlayerLevelRequest : MaintenanceAwareRequest<PlayerLeve
 	{
 	}
 
-	protected override byte RequestCode()
+	protected override byte GetOperationCode()
 	{
 		return 91;
 	}
@@ -19,10 +19,10 @@ internal sealed class GetPlayerLevelRequest : MaintenanceAwareRequest<PlayerLeve
 		playerId = id;
 	}
 
-	protected override OperationRequest BuildOperationRequest()
+	protected override OperationRequest CreateOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
-		operationRequest.OperationCode = RequestCode();
+		operationRequest.OperationCode = GetOperationCode();
 		operationRequest.Parameters = new System.Collections.Generic.Dictionary<byte, object>();
 		operationRequest.Parameters[94] = playerId;
 		return operationRequest;

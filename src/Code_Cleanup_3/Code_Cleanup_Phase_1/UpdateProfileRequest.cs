@@ -10,7 +10,7 @@ internal sealed class UpdateProfileRequest : PhotonRequestBase, Svelto.ServiceLa
 	{
 	}
 
-	protected override byte RequestCode()
+	protected override byte GetOperationCode()
 	{
 		return 45;
 	}
@@ -20,14 +20,14 @@ internal sealed class UpdateProfileRequest : PhotonRequestBase, Svelto.ServiceLa
 		saveData = data;
 	}
 
-	protected override OperationRequest BuildOperationRequest()
+	protected override OperationRequest CreateOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
 		operationRequest.Parameters = new System.Collections.Generic.Dictionary<byte, object>();
 		operationRequest.Parameters[54] = saveData.SlotId.ToString();
 		operationRequest.Parameters[55] = Convert.ToInt32(saveData.Version);
 		operationRequest.Parameters[45] = Convert.ToInt32(saveData.Hash);
-		operationRequest.OperationCode = RequestCode();
+		operationRequest.OperationCode = GetOperationCode();
 		return operationRequest;
 	}
 }

@@ -8,7 +8,7 @@ internal sealed class GetInventoryRequest : CompletableTask<InventoryData>, Svel
 	{
 	}
 
-	protected override byte RequestCode()
+	protected override byte GetOperationCode()
 	{
 		return 51;
 	}
@@ -37,11 +37,11 @@ internal sealed class GetInventoryRequest : CompletableTask<InventoryData>, Svel
 		return inventory;
 	}
 
-	protected override OperationRequest BuildOperationRequest()
+	protected override OperationRequest CreateOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
 		operationRequest.Parameters = new System.Collections.Generic.Dictionary<byte, object>();
-		operationRequest.OperationCode = RequestCode();
+		operationRequest.OperationCode = GetOperationCode();
 		return operationRequest;
 	}
 }

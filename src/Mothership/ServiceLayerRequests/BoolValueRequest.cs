@@ -7,7 +7,7 @@ internal sealed class BoolValueRequest : CompletableTask<bool>, IServiceRequest,
     {
     }
 
-    protected override byte GetOperationCode6()
+    protected override byte GetOperationCode()
     {
         return 129;
     }
@@ -18,7 +18,7 @@ internal sealed class BoolValueRequest : CompletableTask<bool>, IServiceRequest,
         return value;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest CreateOperationRequest()
     {
         return new OperationRequest();
     }

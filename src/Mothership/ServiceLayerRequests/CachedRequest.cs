@@ -9,25 +9,25 @@ internal abstract class CachedRequest<T> : MaintenanceAwareRequest<T>
 
     public CachedRequest(string serviceName, string methodName, int history) : base(serviceName, methodName, history)
     {
-        errorBehaviour.SetAlternativeBehaviour(new Action(Application.Quit), StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237732987)));
+        aivu.SetAlternativeBehaviour(new Action(Application.Quit), StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237732987)));
     }
 
     public override void Execute()
     {
         if (_cachedResponses.ContainsKey(GetType().Name))
         {
-            base.OnOperationResponse(_cachedResponses[GetType().Name]);
+            base.__nffa43ffa473c9f3c3699d49a(_cachedResponses[GetType().Name]);
         }
         else
         {
-            AuthenticationCleanup.GetInstance().Send(new OperationSession(this));
+            AuthenticationCleanup.nii().nil(new OperationSession(this));
         }
     }
 
-    public override void OnOperationResponse(OperationResponse response)
+    public override void __nffa43ffa473c9f3c3699d49a(OperationResponse response)
     {
         _cachedResponses[GetType().Name] = response;
-        base.OnOperationResponse(response);
+        base.__nffa43ffa473c9f3c3699d49a(response);
     }
 
     public void ClearCache()

@@ -11,16 +11,16 @@ internal sealed class CubeCountsRequest : MaintenanceAwareRequest<ReadOnlyDictio
     {
     }
 
-    protected override byte GetOperationCode6()
+    protected override byte GetOperationCode()
     {
         return 108;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest CreateOperationRequest()
     {
         OperationRequest opRequest = new OperationRequest
         {
-            OperationCode = GetOperationCode6()
+            OperationCode = GetOperationCode()
         };
 
         return opRequest;

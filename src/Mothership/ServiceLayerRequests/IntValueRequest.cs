@@ -32,11 +32,11 @@ internal sealed class IntValueRequest : CompletableTask<IntValueResponse>, IServ
         }
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest CreateOperationRequest()
     {
         return new OperationRequest
         {
-            OperationCode = GetOperationCode6(),
+            OperationCode = GetOperationCode(),
             Parameters = new Dictionary<byte, object>()
         };
     }
@@ -53,7 +53,7 @@ internal sealed class IntValueRequest : CompletableTask<IntValueResponse>, IServ
         base.OnFailed(exception);
     }
 
-    protected override byte GetOperationCode6()
+    protected override byte GetOperationCode()
     {
         return 123;
     }

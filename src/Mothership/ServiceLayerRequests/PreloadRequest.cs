@@ -31,17 +31,17 @@ internal sealed class PreloadRequest : MaintenanceAwareRequest<ProgressResponse>
         return this;
     }
 
-    protected override byte GetOperationCode6()
+    protected override byte GetOperationCode()
     {
         return 5;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest CreateOperationRequest()
     {
         return new OperationRequest
         {
             Parameters = new Dictionary<byte, object>(),
-            OperationCode = GetOperationCode6()
+            OperationCode = GetOperationCode()
         };
     }
 

@@ -10,17 +10,17 @@ internal sealed class SlotRequest : MaintenanceAwareRequest<SlotResponse>, IServ
     {
     }
 
-    protected override byte GetOperationCode6()
+    protected override byte GetOperationCode()
     {
         return 38;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest CreateOperationRequest()
     {
         return new OperationRequest
         {
             Parameters = new Dictionary<byte, object>(),
-            OperationCode = GetOperationCode6()
+            OperationCode = GetOperationCode()
         };
     }
 

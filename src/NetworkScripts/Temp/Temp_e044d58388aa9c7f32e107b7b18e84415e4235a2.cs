@@ -165,7 +165,7 @@ internal sealed class OperationSession
 		string responseId = (string)response.Parameters[0];
 		if (requestId == responseId)
 		{
-			handler.OnResponse(response);
+			handler.OnOperationResponse(response);
 			handler = null;
 		}
 	}

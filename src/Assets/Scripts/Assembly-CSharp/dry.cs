@@ -47,7 +47,7 @@ internal sealed class WeaponStatsRequest : MaintenanceAwareRequest<IDictionary<i
         return this;
     }
 
-    protected override byte GetOperationCode8()
+    protected override byte GetOperationCode()
     {
         return 47;
     }
@@ -57,7 +57,7 @@ internal sealed class WeaponStatsRequest : MaintenanceAwareRequest<IDictionary<i
         return new OperationRequest
         {
             Parameters = new Dictionary<byte, object>(),
-            OperationCode = GetOperationCode8()
+            OperationCode = GetOperationCode()
         };
     }
 

@@ -10,15 +10,15 @@ sealed class PlayerDataOperationRequest : OperationRequestBase, IServiceRequest,
     {
     }
 
-    protected override byte OperationCode()
+    protected override byte GetOperationCode()
     {
         return 2;
     }
 
-    protected override OperationRequest BuildOperationRequest()
+    protected override OperationRequest CreateOperationRequest()
     {
         OperationRequest request = new OperationRequest();
-        request.OperationCode = OperationCode();
+        request.OperationCode = GetOperationCode();
         Dictionary<byte, object> parameters = new Dictionary<byte, object>();
         parameters.Add(2, response.GetFriends());
         parameters.Add(4, response.GetPendingRequests());

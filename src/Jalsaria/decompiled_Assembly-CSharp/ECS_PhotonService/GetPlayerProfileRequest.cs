@@ -68,9 +68,9 @@ internal sealed class PhotonAuthRequest : ParameterizedRequest<AuthResult>, Svel
 		base.Execute();
 	}
 
-	protected override void HandleFailure(Exception exception)
+	protected override void OnFailed(Exception exception)
 	{
 		SetDone(true);
-		base.HandleFailure(exception);
+		base.OnFailed(exception);
 	}
 }

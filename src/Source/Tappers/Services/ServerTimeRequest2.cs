@@ -9,16 +9,16 @@ sealed class ServerTimeRequest2 : CompletableTask<DateTime>, IServiceRequest, IA
 	{
 	}
 
-	protected override byte OperationCode()
+	protected override byte GetOperationCode()
 	{
 		return 63;
 	}
 
-	protected override OperationRequest BuildOperationRequest()
+	protected override OperationRequest CreateOperationRequest()
 	{
 		return new OperationRequest
 		{
-			OperationCode = OperationCode(),
+			OperationCode = GetOperationCode(),
 			Parameters    = new Dictionary<byte, object>()
 		};
 	}

@@ -17,7 +17,7 @@ internal sealed class ProfileRequest:ParameterizedRequest<ClanMember[]>,IService
 		return 41;
 	}
 	
-	protected override ExitGames.Client.Photon.OperationRequest  BuildOperationRequest()
+	protected override ExitGames.Client.Photon.OperationRequest  CreateOperationRequest()
 	{
 		var parameters = new Dictionary<byte, object>{{(byte)(1), memberName},};
 		

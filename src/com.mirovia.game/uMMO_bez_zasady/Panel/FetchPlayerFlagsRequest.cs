@@ -16,12 +16,12 @@ internal sealed class FetchPlayerFlagsRequest : CompletableTask<ItemFlags>, ISer
 		FriendListState.iag = null;
 	}
 
-	protected override byte GetOperationCode7()
+	protected override byte GetOperationCode()
 	{
 		return 122;
 	}
 
-	protected override OperationRequest CreateRequest()
+	protected override OperationRequest CreateOperationRequest()
 	{
 		return new OperationRequest { OperationCode = (byte)122, Parameters = new Dictionary<byte, object>() };
 	}

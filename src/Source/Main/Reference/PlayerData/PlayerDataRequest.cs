@@ -15,7 +15,7 @@ internal class PlayerDataRequest : PhotonRequest<Dictionary<string, PlayerDataDe
         return 14;
     }
 
-    protected override OperationRequest BuildOperationRequest()
+    protected override OperationRequest CreateOperationRequest()
     {
         var userToken = Convert.ToBase64String(EasyAntiCheatClient.GetUserToken());
         var operationRequest = new OperationRequest();
@@ -24,7 +24,7 @@ internal class PlayerDataRequest : PhotonRequest<Dictionary<string, PlayerDataDe
         return operationRequest;
     }
 
-    protected override Dictionary<string, PlayerDataDependency> ProcessResponse(OperationResponse op)
+    protected override Dictionary<string, PlayerDataDependency> ParseResponse(OperationResponse op)
     {
         var data = (byte[]) op.Parameters[10];
         var playerDependenciesFromData = ReadDependencies(data);

@@ -1,0 +1,17 @@
+// Hands the operation sessions of the game's web-service requests to the web-services Photon client.
+internal sealed class AuthenticationCleanup
+{
+	static AuthenticationCleanup instance;
+
+	public static AuthenticationCleanup nii()
+	{
+		if (instance == null)
+			instance = new AuthenticationCleanup();
+		return instance;
+	}
+
+	public void nil(OperationSession session)
+	{
+		ServiceLocatorHolder.GetInstance().Register(session);
+	}
+}
