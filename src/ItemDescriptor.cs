@@ -1,3 +1,5 @@
 internal interface ItemDescriptor
 {
+	ItemCategory itemCategory { get; set; }
+	ItemSize itemSize { get; set; }
 }

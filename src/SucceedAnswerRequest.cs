@@ -11,7 +11,7 @@ sealed class SucceedAnswerRequest : IServiceRequest, IAnswerOnComplete<RequestRe
 
     public void Execute()
     {
-        var requestResult = new RequestResult(FriendsData.kvr, FriendsData.kvs);
+        var requestResult = new RequestResult(FriendsData.SavedData, FriendsData.kvs);
         FriendsData.kvs = false;
         if (_sa != null && _sa.succeed != null)
             _sa.succeed(requestResult);

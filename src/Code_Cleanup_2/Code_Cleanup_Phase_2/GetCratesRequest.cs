@@ -6,6 +6,7 @@ using ExitGames.Client.Photon;
 using Mothership;
 using Services;
 using Utility;
+using Console = Utility.Console;
 
 internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IAnswerOnComplete<List<CrateData>>, CrateFetchService
 {

@@ -44,6 +44,7 @@ internal sealed class IntValueRequest : CompletableTask<IntValueResponse>, IServ
     protected override IntValueResponse ParseResponse(OperationResponse response)
     {
         int value = (int)response.Parameters[143];
+        FriendListState.CachedIntValue = value;
         return new IntValueResponse(value);
     }
 

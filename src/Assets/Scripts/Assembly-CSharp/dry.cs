@@ -87,6 +87,15 @@ internal sealed class WeaponStatsRequest : MaintenanceAwareRequest<IDictionary<i
         }
     }
 
+    protected override IDictionary<int, WeaponStatsData> ParseResponse(OperationResponse response)
+    {
+        FriendListState.hzp = new Dictionary<int, WeaponStatsData>();
+        foreach (KeyValuePair<string, Hashtable> entry in (Dictionary<string, Hashtable>)response.Parameters[1])
+            FriendListState.hzp[int.Parse(entry.Key)] = ParseWeaponStats(entry.Value);
+        NotifyCompleted();
+        return new ReadOnlyDictionary<int, WeaponStatsData>(FriendListState.hzp);
+    }
+
     private WeaponStatsData ParseWeaponStats(Hashtable data)
     {
         return new WeaponStatsData(

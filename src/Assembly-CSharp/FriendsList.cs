@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using SocialServiceLayer;
+
+// The social data the client keeps for the session: its clan, the clan's members, the server settings, the current party.
+internal static class FriendsList
+{
+	public static ClanInfo mPlayerClanInfo;
+	public static Dictionary<string, object> aloq;
+	public static readonly Dictionary<string, ClanMember> Members = new Dictionary<string, ClanMember>();
+	public static cac alpc;
+	public static FriendListResponse currentPlatoon;
+}

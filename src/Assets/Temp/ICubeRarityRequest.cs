@@ -1,0 +1,6 @@
+using Svelto.DataStructures;
+using Svelto.ServiceLayer;
+
+internal interface ICubeRarityRequest : IServiceRequest, IAnswerOnComplete<ReadOnlyDictionary<uint, CubeRarityData>>
+{
+}

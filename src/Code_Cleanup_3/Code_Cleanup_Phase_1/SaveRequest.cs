@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface SaveRequest : IServiceRequest, IServiceRequest<SaveData>, IAnswerOnComplete
+{
+}

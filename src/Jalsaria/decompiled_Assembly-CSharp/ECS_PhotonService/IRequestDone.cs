@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface IRequestDone : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<AuthResult>, ITask
+{
+}

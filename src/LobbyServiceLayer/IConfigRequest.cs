@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using Svelto.ServiceLayer;
+
+namespace LobbyServiceLayer
+{
+	internal interface IConfigRequest : IServiceRequest, IAnswerOnComplete<Dictionary<string, object>>
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using Svelto.ServiceLayer;
+
+namespace LobbyServiceLayer
+{
+	internal interface IQuitterRequest : IServiceRequest, IAnswerOnComplete<QuitterInfo>
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace Loot
+{
+	internal enum CrateSource
+	{
+		Purchase,
+		Tutorial,
+		LevelUp,
+		Reward
+	}
+}

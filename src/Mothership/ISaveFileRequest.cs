@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface ISaveFileRequest : IServiceRequest, IServiceRequest<byte[]>, IAnswerOnComplete<byte[]>
+{
+}

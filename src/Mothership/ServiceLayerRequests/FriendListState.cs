@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+
+// What the game's service requests keep of the server's answers for the whole session, so that asking again sends nothing.
+internal static class FriendListState
+{
+	public static CommunityData cricketMatchScore;
+	public static Dictionary<int, WeaponStatsData> hzp;
+	public static StatsSnapshot hyx;
+	public static Dictionary<string, Hashtable> hza;
+	public static Dictionary<uint, CubeRarityData> hzs;
+	public static List<CrateData> CachedCrates;
+	public static InventoryData CachedInventory;
+	public static Dictionary<CubeTypeID, uint> CubeCounts;
+	public static int? CachedIntValue;
+	public static float? CachedProgress;
+	public static Dictionary<string, Hashtable> CachedProgressData;
+	public static readonly Dictionary<uint, SlotState> SlotStates = new Dictionary<uint, SlotState>();
+	public static HashSet<string> hzk;
+	public static bool? iaf;
+	public static bool? iag;
+	public static bool? iah;
+}

@@ -1,0 +1,6 @@
+using Svelto.DataStructures;
+using Svelto.ServiceLayer;
+
+internal interface ICubeCountsRequest : IServiceRequest, IAnswerOnComplete<ReadOnlyDictionary<CubeTypeID, uint>>
+{
+}

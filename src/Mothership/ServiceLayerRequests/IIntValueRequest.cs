@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+
+internal interface IIntValueRequest : IServiceRequest, IAnswerOnComplete<IntValueResponse>
+{
+	void ClearCachedValue();
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IPreloadRequest : IServiceRequest, IAnswerOnComplete<ProgressResponse>
+{
+}

@@ -1,0 +1,8 @@
+internal enum MovementCategory
+{
+	Wheel,
+	Hover,
+	Thruster,
+	Track,
+	Leg
+}

@@ -1,0 +1,4 @@
+internal sealed class ProgressResponse
+{
+	public float Value;
+}

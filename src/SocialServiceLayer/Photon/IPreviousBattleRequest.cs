@@ -1,0 +1,8 @@
+using Svelto.ServiceLayer;
+
+namespace SocialServiceLayer.Photon
+{
+	internal interface IPreviousBattleRequest : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<GetNewPreviousBattleRequestData>
+	{
+	}
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IMemberRequest : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<ClanMember[]>
+{
+}

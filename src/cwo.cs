@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface cwo : IServiceRequest, IServiceRequest<ProfileData2>
+{
+}

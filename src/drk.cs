@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface drk : IServiceRequest, IServiceRequest<uint>, IAnswerOnComplete<uint>
+{
+}
