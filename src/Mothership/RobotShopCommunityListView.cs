@@ -73,12 +73,6 @@ namespace Mothership
 		}
 	}
 
-	internal enum RobotShopTransactionType
-	{
-		FULL_COST,
-		SUBSIDISED_COST
-	}
-
 	internal enum MovementType
 	{
 		Wheel,

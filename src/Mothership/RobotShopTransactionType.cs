@@ -2,5 +2,7 @@ namespace Mothership
 {
 	internal enum RobotShopTransactionType
 	{
+		FULL_COST,
+		SUBSIDISED_COST
 	}
 }

@@ -60,9 +60,8 @@ namespace GameServer
 		{
 			Received.Add(request);
 			Func<OperationRequest, OperationResponse> handler;
-			if (!handlers.TryGetValue(request.OperationCode, out handler))
-				return new OperationResponse { OperationCode = request.OperationCode, ReturnCode = -2, DebugMessage = Name + " has no handler for operation " + request.OperationCode };
-			OperationResponse response = handler(request);
+			OperationResponse response = handlers.TryGetValue(request.OperationCode, out handler) ? handler(request)
+				: new OperationResponse { ReturnCode = -2, DebugMessage = Name + " has no handler for operation " + request.OperationCode };
 			response.OperationCode = request.OperationCode;
 			object requestId;
 			if (!response.Parameters.ContainsKey(0) && request.Parameters.TryGetValue(0, out requestId)) response.Parameters[0] = requestId;

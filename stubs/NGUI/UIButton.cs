@@ -5,6 +5,7 @@ using UnityEngine;
 public class UIButton : MonoBehaviour
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
+	public bool isEnabled { get { return enabled; } set { enabled = value; } }
 	void OnClick() { if (enabled) EventDelegate.Execute(onClick); }
 }
 

@@ -35,6 +35,27 @@ namespace UnityEngine
 			height = image.Height;
 			return true;
 		}
+		// Lays the textures side by side into this one and answers where each landed, in fractions of the atlas.
+		public Rect[] PackTextures(Texture2D[] textures, int padding)
+		{
+			int w = padding, h = 1;
+			foreach (Texture2D t in textures) { w += t.width + padding; h = System.Math.Max(h, t.height + 2 * padding); }
+			var atlas = new Image<Rgba32>(w, h);
+			var rects = new Rect[textures.Length];
+			int x = padding;
+			for (int i = 0; i < textures.Length; i++)
+			{
+				Texture2D t = textures[i];
+				for (int px = 0; px < t.width; px++)
+					for (int py = 0; py < t.height; py++) atlas[x + px, padding + py] = t.image[px, py];
+				rects[i] = new Rect((float)x / w, (float)padding / h, (float)t.width / w, (float)t.height / h);
+				x += t.width + padding;
+			}
+			image = atlas;
+			width = w;
+			height = h;
+			return rects;
+		}
 		public byte[] EncodeToJPG()
 		{
 			using (var stream = new MemoryStream())

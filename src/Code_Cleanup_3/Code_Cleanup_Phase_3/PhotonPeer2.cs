@@ -6,7 +6,7 @@ using ExitGames.Client.Photon;
 // registered with it (wuf) and hands each response to the session whose request id it carries; wuq drops everything.
 internal abstract class PhotonPeer2 : IPhotonPeerListener
 {
-	static bool customTypesRegistered;
+	bool customTypesRegistered;
 	readonly PhotonPeer peer;
 	readonly bool encrypt;
 	readonly Dictionary<string, OperationSession> sessions = new Dictionary<string, OperationSession>();
@@ -46,10 +46,7 @@ internal abstract class PhotonPeer2 : IPhotonPeerListener
 		if (peer.PeerState == PeerStateValue.Connected)
 			session.SendRequest();
 		else
-		{
-			connectAttempts = 0;
 			Connect();
-		}
 	}
 
 	public void wuq()
@@ -63,7 +60,13 @@ internal abstract class PhotonPeer2 : IPhotonPeerListener
 		return peer.OpCustom(request, reliable, 0, encrypt);
 	}
 
-	void Connect()
+	public void Connect()
+	{
+		connectAttempts = 0;
+		Open();
+	}
+
+	void Open()
 	{
 		if (!customTypesRegistered)
 			RegisterCustomTypes();
@@ -85,7 +88,7 @@ internal abstract class PhotonPeer2 : IPhotonPeerListener
 	{
 		if (statusCode == StatusCode.ExceptionOnConnect && ++connectAttempts <= ConnectionRetryCount())
 		{
-			Connect();
+			Open();
 			return;
 		}
 		OperationSession[] waiting = new List<OperationSession>(sessions.Values).ToArray();

@@ -32,10 +32,6 @@ internal sealed class SlotState
 	public Svelto.DataStructures.FasterList<MovementCategory> MovementCategories;
 }
 
-internal sealed class MachineModel
-{
-}
-
 internal sealed class WeaponOrderList
 {
 	public readonly int[] Order;

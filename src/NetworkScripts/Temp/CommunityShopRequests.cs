@@ -61,13 +61,13 @@ internal sealed class CollectEarningsRequest : EarningsQueryRequest, EarningsReq
 }
 
 // A robot's cube data and colours; kept per robot unless a refresh is asked for.
-internal sealed class RobotLoadRequestImpl : MaintenanceAwareRequest<BytePair>, RobotLoadRequest
+internal sealed class LoadRobotRequest : MaintenanceAwareRequest<BytePair>, RobotLoadRequest
 {
 	static readonly Dictionary<int, BytePair> loaded = new Dictionary<int, BytePair>();
 	int robotId;
 	bool forceRefresh;
 
-	public RobotLoadRequestImpl() : base("strRobocloudError", "strUnableLoadRobot", 0) { }
+	public LoadRobotRequest() : base("strRobocloudError", "strUnableLoadRobot", 0) { }
 
 	public void Inject(int value) { robotId = value; }
 

@@ -11,11 +11,11 @@ internal class InventoryService
 	{
 		FriendListState.CachedInventory = null;
 		IInventoryRequest request = RequestFactory.Create<IInventoryRequest>();
-		request.SetAnswer(new ServiceAnswer<InventoryData>(delegate
+		request.SetAnswer(new ServiceAnswer<InventoryData>(delegate(InventoryData inventory)
 		{
 			if (onRefreshed != null)
 				onRefreshed();
 		}));
-		request.Execute();
+		((IServiceRequest)request).Execute();
 	}
 }

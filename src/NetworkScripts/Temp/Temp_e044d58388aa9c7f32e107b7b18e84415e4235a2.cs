@@ -38,7 +38,7 @@ internal sealed class RobotLayout : SerializableData
 			{
 				binaryWriter.Write((byte)PartCount);
 				binaryWriter.Write((byte)SecondaryCount);
-				for (int index = PartCount - 1; index >= 0; index--)
+				for (int index = 0; index < PartCount; index++)
 				{
 					binaryWriter.Write(BinarySerializer.Pack(Positions[index].x, BinarySerializer.PackingMode.Position));
 					binaryWriter.Write(BinarySerializer.Pack(Positions[index].y, BinarySerializer.PackingMode.Position));
@@ -170,7 +170,7 @@ internal sealed class OperationSession
 		}
 	}
 }
-internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, IDependenciesInjectedListener, IPresenterView, IInputReceiver
+internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, Svelto.IoC.IDependenciesInjectedListener, IPresenterView, IInputReceiver
 {
 	private Wintellect.PowerCollections.BigList<RobotEntry> robots;
 	private Wintellect.PowerCollections.Set<int> loadedRobotIds;
@@ -291,7 +291,7 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 	public RobotShopPresenter()
 	{
 	}
-	void IDependenciesInjectedListener.OnDependenciesInjected()
+	void Svelto.IoC.IDependenciesInjectedListener.OnDependenciesInjected()
 	{
 		LoadingOverlay.RegisterOnShow(delegate
 		{

@@ -1,13 +1,24 @@
-// The social service layer's local state: the friend list last sent to the server is kept as the current one.
+// The social service layer: its Photon client, and the friend list last sent to the server kept as the current one.
 internal sealed class ServiceLayerCleanup
 {
 	static ServiceLayerCleanup instance;
+	readonly PhotonPeer2 peer = new PhotonPeerSettings();
 
 	public static ServiceLayerCleanup Instance()
 	{
 		if (instance == null)
 			instance = new ServiceLayerCleanup();
 		return instance;
+	}
+
+	public static ServiceLayerCleanup kjb()
+	{
+		return Instance();
+	}
+
+	public PhotonPeer2 kjd()
+	{
+		return peer;
 	}
 
 	public void UpdateCache(FriendListResponse response)

@@ -1,6 +1,5 @@
 using Svelto.ServiceLayer;
-using Svelto.Tasks;
 
-internal interface IRequestDone : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<AuthResult>, ITask
+internal interface IRequestDone : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<AuthResult>
 {
 }

@@ -1,0 +1,4 @@
+[ProtoBuf.ProtoContract]
+internal sealed class PartyStatus
+{
+}

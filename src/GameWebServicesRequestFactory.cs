@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using LobbyServiceLayer;
+using SocialServiceLayer;
+using SocialServiceLayer.Photon;
+using Svelto.ServiceLayer;
+
+// The service requests of the main context: each request interface and the class that answers it.
+internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory
+{
+	public GameWebServicesRequestFactory()
+	{
+		AddRelation<IClanInfoRequest, GetClanInfoRequest>();
+		AddRelation<ServiceRequest, GetSessionStatsRequest>();
+		AddRelation<IServiceAnswerSink, SucceedingServiceRequest>();
+		AddRelation<IStatsRequest, WeaponStatsRequest>();
+		AddRelation<IPlayerStatsRequest, PlayerStatsRequest2>();
+		AddRelation<ICubeRarityRequest, CubeRarityRequest>();
+		AddRelation<IQuitterRequest, QuitterInfoRequest>();
+		AddRelation<IConfigRequest, ConfigRequest>();
+		AddRelation<IMatchDataRequest, MatchDataRequest>();
+		AddRelation<IPlayerDataOperationRequest, PlayerDataOperationRequest, FriendListResponse>();
+		AddRelation<CrateFetchService, GetCratesRequest>();
+		AddRelation<IPlayerLevelRequest, GetPlayerLevelRequest, int>();
+		AddRelation<SaveRequest, UpdateProfileRequest, SaveData>();
+		AddRelation<IInventoryRequest, GetInventoryRequest>();
+		AddRelation<IPreviousBattleRequest, PreviousBattlesRequest, string>();
+		AddRelation<drk, FetchUserIdRequest, uint>();
+		AddRelation<IRequestDone, PhotonAuthRequest, string>();
+		AddRelation<aoh, ClanLogoRequest, IDictionary<string, ClanInfo>>();
+		AddRelation<IBoolValueRequest, BoolValueRequest>();
+		AddRelation<ICubeCountsRequest, CubeCountsRequest>();
+		AddRelation<IIntValueRequest, IntValueRequest>();
+		AddRelation<IPreloadRequest, PreloadRequest>();
+		AddRelation<ISlotRequest, SlotRequest>();
+		AddRelation<ISaveFileRequest, SaveFileRequest, byte[]>();
+		AddRelation<IPlayerDataRequest, PlayerDataRequest>();
+		AddRelation<ServerTimeRequest, ServerTimeRequest2>();
+		AddRelation<coc, SucceedAnswerRequest>();
+		AddRelation<IPlayerStatusRequest, PlayerStatusRequest>();
+		AddRelation<cwo, UploadLoadoutRequest, ProfileData2>();
+		AddRelation<IPlayerListRequest, GetFriendNamesRequest>();
+		AddRelation<IFriendsDataRequest, FriendIdsRequest>();
+		AddRelation<IMemberRequest, ProfileRequest, string>();
+		AddRelation<IVoidServiceRequest, FetchPlayerFlagsRequest>();
+		AddRelation<INameRequest, PlayerNameRequest>();
+		AddRelation<ICommunityFeedRequest, CommunityFeedRequest, SearchFilterState>();
+		AddRelation<EarningsQuery, EarningsQueryRequest>();
+		AddRelation<EarningsRequest, CollectEarningsRequest>();
+		AddRelation<RobotLoadRequest, LoadRobotRequest, int>();
+		AddRelation<FeatureRequest, FeatureRobotRequest, int>();
+		AddRelation<HideFeatureRequest, HideFeaturedRobotRequest, int>();
+		AddRelation<RestoreFeatureRequest, RestoreFeaturedRobotRequest, int>();
+		AddRelation<ReportAbuseRequest, ReportRobotRequest, ReportAbuseData>();
+		AddRelation<IRobotPurchaseRequest, RobotPurchaseRequest, TransactionRequest>();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// A loading canvas with its message.
+internal class GenericLoadingScreen : MonoBehaviour
+{
+	public string text;
+}

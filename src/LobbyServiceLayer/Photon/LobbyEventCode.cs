@@ -1,0 +1,6 @@
+namespace LobbyServiceLayer.Photon
+{
+	internal enum LobbyEventCode
+	{
+	}
+}

@@ -1,0 +1,15 @@
+using Svelto.DataStructures;
+using UnityEngine;
+
+// The clan logos packed into one texture, with each clan's place in it.
+internal sealed class cac
+{
+	public readonly Texture2D Atlas;
+	public readonly ReadOnlyDictionary<string, Rect> Rects;
+
+	public cac(Texture2D atlas, ReadOnlyDictionary<string, Rect> rects)
+	{
+		Atlas = atlas;
+		Rects = rects;
+	}
+}

@@ -1,0 +1,704 @@
+using System;
+using System.Collections;
+using Hashtable = ExitGames.Client.Photon.Hashtable;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using GameServer;
+using LobbyServiceLayer;
+using SocialServiceLayer;
+using SocialServiceLayer.Photon;
+using Svelto.DataStructures;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+using UnityEngine;
+using WebServices;
+using Xunit;
+
+public class RequestTests
+{
+	readonly GameWebServicesRequestFactory factory = new GameWebServicesRequestFactory();
+	readonly Server ws = Server.Get("webservices");
+
+	public RequestTests()
+	{
+		EngineHost.Reset();
+		Server.ResetAll();
+		ServiceLocatorHolder.Reset();
+		foreach (Type cache in new[] { typeof(FriendListState), typeof(FriendsList), typeof(FriendsData) })
+			foreach (FieldInfo field in cache.GetFields(BindingFlags.Static | BindingFlags.Public))
+				if (field.IsInitOnly) ((IDictionary)field.GetValue(null)).Clear(); else field.SetValue(null, null);
+	}
+
+	static OperationResponse Reply(params (byte key, object value)[] parameters)
+	{
+		var response = new OperationResponse();
+		foreach (var p in parameters) response.Parameters[p.key] = p.value;
+		return response;
+	}
+
+	static Hashtable Table(params (string key, object value)[] entries)
+	{
+		var table = new Hashtable();
+		foreach (var e in entries) table[e.key] = e.value;
+		return table;
+	}
+
+	// Executes a request from the factory and answers what its success callback got (default if it failed).
+	T Ask<I, T>(Func<I> create) where I : IServiceRequest, IAnswerOnComplete<T>
+	{
+		T got = default(T);
+		I request = create();
+		request.SetAnswer(new ServiceAnswer<T>(r => got = r, b => { }));
+		request.Execute();
+		return got;
+	}
+
+	[Fact]
+	public void ClanInfoIsFetchedOnceThenServedFromTheCache()
+	{
+		ws.On(43, r => Reply((31, "Bolts"), (32, "We build"), (34, (int)ClanType.Closed)));
+		ClanInfo first = Ask<IClanInfoRequest, ClanInfo>(factory.Create<IClanInfoRequest>);
+		ClanInfo second = Ask<IClanInfoRequest, ClanInfo>(factory.Create<IClanInfoRequest>);
+		Assert.Equal(("Bolts", "We build", ClanType.Closed), (first.ClanName, first.ClanDescription, first.ClanType));
+		Assert.Same(first, second);
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void CommunityShopSettingsAreFetchedOnce()
+	{
+		ws.On(92, r => Reply((110, Table(("ci", new[] { 600, 1200 }), ("cts", 1.5f), ("bl", 0f), ("rs", 0f)))));
+		CommunityData data = Ask<ServiceRequest, CommunityData>(factory.Create<ServiceRequest>);
+		Ask<ServiceRequest, CommunityData>(factory.Create<ServiceRequest>);
+		Assert.Equal(1200, data.GetCategories()[1].GetCpuLimit());
+		Assert.Equal(1.5f, data.GetCostFactor());
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void StaticDataLoaderLoadsOnInjection()
+	{
+		var container = new Container();
+		container.Bind<IServiceRequestFactory>().AsInstance(factory);
+		Assert.True(container.Inject(new StaticDataLoader()).IsLoaded());
+	}
+
+	[Fact]
+	public void WeaponStatsAreParsedPerItemAndCached()
+	{
+		var stats = Table(("damageInflicted", 120), ("projectileSpeed", 250.5), ("groupFireScales", new[] { 1f, 0.5f }));
+		ws.On(47, r => Reply((1, new Dictionary<string, Hashtable> { { "7", stats } })));
+		var got = Ask<IStatsRequest, IDictionary<int, WeaponStatsData>>(factory.Create<IStatsRequest>);
+		Ask<IStatsRequest, IDictionary<int, WeaponStatsData>>(factory.Create<IStatsRequest>);
+		Assert.Equal((120, 250.5f, 0.5f, 1), (got[7].damageInflicted, got[7].projectileSpeed, got[7].groupFireScales[1], got[7].projectilesPerShot));
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void PlayerStatCountersAreFetchedOnce()
+	{
+		ws.On(5, r => Reply((1, new Dictionary<string, Hashtable> { { "stats", Table(("battlesPlayed", 10), ("battlesWon", 4), ("chestsOpened", 2)) } })));
+		Ask<IPlayerStatsRequest, CounterSet>(factory.Create<IPlayerStatsRequest>);
+		CounterSet cached = Ask<IPlayerStatsRequest, CounterSet>(factory.Create<IPlayerStatsRequest>);
+		Assert.Equal((10, 4, 2), (cached.FirstValue, cached.SecondValue, cached.alzd));
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void CubeRaritiesAreParsedFromHexIdsAndCached()
+	{
+		var cube = Table(("rarity", "Epic"), ("maxCost", 90), ("minCost", 40), ("cubesPerCube", 1), ("canDrop", true), ("canDropInPvE", true), ("canDropInPvP", false), ("tid", "strLaser"));
+		ws.On(79, r => Reply((1, new Dictionary<string, Hashtable> { { "1a", cube } })));
+		var got = Ask<ICubeRarityRequest, ReadOnlyDictionary<uint, CubeRarityData>>(factory.Create<ICubeRarityRequest>);
+		Ask<ICubeRarityRequest, ReadOnlyDictionary<uint, CubeRarityData>>(factory.Create<ICubeRarityRequest>);
+		Assert.Equal((CubeRarity.Epic, 40u, true, "strLaser"), (got[0x1a].rarity, got[0x1a].forgeCost, got[0x1a].inCrate, got[0x1a].name));
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void QuitterInfoIsParsed()
+	{
+		ws.On(3, r => Reply((19, true), (15, 8)));
+		QuitterInfo info = Ask<IQuitterRequest, QuitterInfo>(factory.Create<IQuitterRequest>);
+		Assert.Equal((true, 8), (info.WasOutsideZone, info.BuildMedalId));
+	}
+
+	[Fact]
+	public void ServerConfigIsFetchedOnce()
+	{
+		ws.On(24, r => Reply((30, new Dictionary<string, object> { { "maxPartySize", 5 } })));
+		Ask<IConfigRequest, Dictionary<string, object>>(factory.Create<IConfigRequest>);
+		var config = Ask<IConfigRequest, Dictionary<string, object>>(factory.Create<IConfigRequest>);
+		Assert.Equal(5, config["maxPartySize"]);
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void RequestsRunAsTasksAndAreDoneOnSuccessOrFailure()
+	{
+		ws.On(129, r => Reply((149, true)));
+		var succeeding = factory.Create<IBoolValueRequest>();
+		var failing = factory.Create<IIntValueRequest>();
+		bool answer = false;
+		ServiceBehaviour failure = null;
+		succeeding.SetAnswer(new ServiceAnswer<bool>(v => answer = v));
+		failing.SetAnswer(new ServiceAnswer<IntValueResponse>(b => failure = b));
+		var tasks = new ParallelTaskCollection();
+		tasks.Add((ITask)succeeding);
+		tasks.Add((ITask)failing);
+		bool finished = false;
+		tasks.onComplete += () => finished = true;
+		TaskRunner.Instance.Run(tasks);
+		Assert.True(EngineHost.RunUntil(() => finished, 10));
+		Assert.True(answer);
+		Assert.NotNull(failure);
+	}
+
+	[Fact]
+	public void MatchDataComesFromTheSessionState()
+	{
+		SessionState.HostName = "game.robots.test";
+		SessionState.RoomId = 12;
+		SessionState.MapName = "Canyon";
+		SessionState.GameMode = (GameModeType)2;
+		BattleSessionInfo info = Ask<IMatchDataRequest, BattleSessionInfo>(factory.Create<IMatchDataRequest>);
+		Assert.Equal(("game.robots.test", 12, "Canyon", (GameModeType)2), (info.HostName, info.RoomId, info.MapName, info.GameMode));
+	}
+
+	[Fact]
+	public void FriendListIsUploadedAndCached()
+	{
+		ws.On(2, r => Reply());
+		var list = new FriendListResponse(new[] { "Ann", "Bob" }, new[] { "Cid" });
+		factory.Create<IPlayerDataOperationRequest, FriendListResponse>(list).Execute();
+		Assert.Equal(new[] { "Ann", "Bob" }, ws.Received[0].Parameters[2]);
+		Assert.Equal(new[] { "Cid" }, ws.Received[0].Parameters[4]);
+		Assert.Same(list, FriendsList.currentPlatoon);
+	}
+
+	static byte[] Crates(params (string id, int kind, Loot.CrateSource source)[] crates)
+	{
+		var stream = new MemoryStream();
+		var writer = new BinaryWriter(stream);
+		writer.Write(crates.Length);
+		foreach (var c in crates) { writer.Write(c.id); writer.Write(c.kind); writer.Write((byte)c.source); }
+		return stream.ToArray();
+	}
+
+	[Fact]
+	public void CratesAreSortedWithTutorialFirstAndCached()
+	{
+		ws.On(78, r => Reply((84, Crates(("b", 2, Loot.CrateSource.Purchase), ("a", 1, Loot.CrateSource.Purchase), ("t", 5, Loot.CrateSource.Tutorial)))));
+		var first = Ask<CrateFetchService, List<CrateData>>(factory.Create<CrateFetchService>);
+		var second = Ask<CrateFetchService, List<CrateData>>(factory.Create<CrateFetchService>);
+		Assert.Equal(new[] { "t", "a", "b" }, first.ConvertAll(c => c.Id));
+		Assert.Equal(3, second.Count);
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void PlayerLevelIsAskedForThePlayer()
+	{
+		ws.On(91, r => Reply((96, Table(("level", 12), ("experience", 3400)))));
+		PlayerLevelData level = Ask<IPlayerLevelRequest, PlayerLevelData>(() => factory.Create<IPlayerLevelRequest, int>(77));
+		Assert.Equal(77, ws.Received[0].Parameters[94]);
+		Assert.Equal((12, 3400), (level.Level, level.Experience));
+	}
+
+	[Fact]
+	public void GarageSlotSaveSendsSlotVersionAndHash()
+	{
+		ws.On(45, r => Reply());
+		bool saved = false;
+		factory.Create<SaveRequest, SaveData>(new SaveData(new UniqueSlotIdentifier(4, 9), 3, 99)).SetAnswer(new ServiceAnswer(() => saved = true)).Execute();
+		Assert.True(saved);
+		Assert.Equal(("4-9", 3, 99), ((string)ws.Received[0].Parameters[54], ws.Received[0].Parameters[55], ws.Received[0].Parameters[45]));
+	}
+
+	[Fact]
+	public void InventoryIsFetchedOnce()
+	{
+		ws.On(51, r => Reply((61, Table(("0000001a", 3)))));
+		Ask<IInventoryRequest, InventoryData>(factory.Create<IInventoryRequest>);
+		var inventory = Ask<IInventoryRequest, InventoryData>(factory.Create<IInventoryRequest>);
+		Assert.Equal(3u, new CubeInventory().GetCubeCount(new CubeTypeID(0x1a)));
+		Assert.Same(FriendListState.CachedInventory, inventory);
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void SocialPeerConnectsToItsServerAndItsCustomTypesCrossTheWire()
+	{
+		PhotonPeer2 peer = ServiceLayerCleanup.kjb().kjd();
+		EventData got = null;
+		peer.EventReceived += e => got = e;
+		peer.Connect();
+		var sent = new Friend("Ann");
+		Server.Get("social").Push(new EventData { Code = 4, Parameters = { { 1, sent }, { 2, new PartyStatus() } } });
+		Assert.Equal("Ann", ((Friend)got[1]).Name);
+		Assert.NotSame(sent, got[1]);
+		Assert.IsType<PartyStatus>(got[2]);
+	}
+
+	[Fact]
+	public void SucceedingRequestAnswersAtOnce()
+	{
+		Assert.NotNull(Ask<IServiceAnswerSink, ServiceReply>(factory.Create<IServiceAnswerSink>));
+		Assert.Empty(ws.Received);
+	}
+
+	[Fact]
+	public void PreviousBattleIsAskedByIdAndParsed()
+	{
+		ws.On(53, r => Reply((50, 900), (54, 3), (55, 1), (56, 2), (57, 40), (58, 120), (59, 15), (61, 7)));
+		var battle = Ask<IPreviousBattleRequest, GetNewPreviousBattleRequestData>(() => factory.Create<IPreviousBattleRequest, string>("match-1"));
+		Assert.Equal("match-1", ws.Received[0].Parameters[1]);
+		Assert.Equal((900, 3, 1, 120, 7), (battle.DamageDone, battle.Kills, battle.Deaths, battle.ExperienceEarned, battle.ReputationEarned));
+	}
+
+	[Fact]
+	public void UserIdIsFetched()
+	{
+		ws.On(39, r => Reply((43, (int)r.Parameters[43] + 1)));
+		Assert.Equal(43u, Ask<drk, uint>(() => factory.Create<drk, uint>(42)));
+	}
+
+	[Fact]
+	public void PhotonAuthenticationNeedsAllThreeValues()
+	{
+		ws.On(51, r => r.Parameters[1].Equals("good") ? Reply((50, 5000000000L), (47, 12), (49, 3)) : Reply((50, 1L)));
+		var request = factory.Create<IRequestDone, string>("good");
+		AuthResult result = null;
+		request.SetAnswer(new ServiceAnswer<AuthResult>(r => result = r));
+		request.Execute();
+		ServiceBehaviour failure = null;
+		var bad = factory.Create<IRequestDone, string>("bad");
+		bad.SetAnswer(new ServiceAnswer<AuthResult>(b => failure = b));
+		bad.Execute();
+		Assert.Equal((5000000000L, 12, 3), (result.SessionId, result.PlayerId, result.AccountLevel));
+		Assert.True(((PhotonAuthRequest)request).isDone);
+		Assert.Equal("The authentication reply has no player id", failure.exceptionThrown.Message);
+	}
+
+	[Fact]
+	public void CachedResponseIsReplayedWithoutSending()
+	{
+		ws.On(140, r => Reply((1, "hello")));
+		var answers = new List<object>();
+		for (int i = 0; i < 2; i++)
+		{
+			var request = new CachedResponseRequest("strRobocloudError", "strUnableLoadSetting", 140);
+			request.SetAnswer(new ServiceAnswer<object>(r => answers.Add(((OperationResponse)r)[1])));
+			request.Execute();
+		}
+		Assert.Equal(new object[] { "hello", "hello" }, answers);
+		Assert.Single(ws.Received);
+		new CachedResponseRequest("", "", 140).ClearCachedResponse();
+	}
+
+	[Fact]
+	public void AnswerTaskWaitsForItsRequest()
+	{
+		ws.On(8, r => Reply((2, "Ann")));
+		var task = new AnswerTask<string>(factory.Create<INameRequest>());
+		var serial = new SerialTaskCollection();
+		serial.Add(task);
+		TaskRunner.Instance.Run(serial);
+		Assert.True(EngineHost.RunUntil(() => task.isDone, 5));
+		Assert.Equal("Ann", task.answer);
+	}
+
+	static byte[] Logo(int width)
+	{
+		return new Texture2D(width, 4, TextureFormat.ARGB32, false).EncodeToJPG();
+	}
+
+	[Fact]
+	public void ClanLogosArePackedIntoAnAtlas()
+	{
+		ws.On(139, r => Reply((1, Logo(r.Parameters[1].Equals("Bolts") ? 8 : 4))));
+		var clans = new Dictionary<string, ClanInfo> { { "bolts", new ClanInfo("Bolts", "", ClanType.Open, 3) }, { "nuts", new ClanInfo("Nuts", "", ClanType.Open, 2) } };
+		cac atlas = null;
+		factory.Create<aoh, IDictionary<string, ClanInfo>>(clans).SetAnswer(new ServiceAnswer<cac>(a => atlas = a)).Execute();
+		Assert.True(EngineHost.RunUntil(() => atlas != null, 10));
+		Assert.Equal(18, atlas.Atlas.width);
+		Assert.Equal(8f / 18f, atlas.Rects["Bolts"].width, 3);
+		Assert.Same(atlas, FriendsList.alpc);
+		Assert.Equal("clan-logos", ws.Received[0].Parameters[2]);
+	}
+
+	[Fact]
+	public void TaskPoolHandsBackFinishedTasks()
+	{
+		var pool = new PausableTaskPool();
+		ITaskRoutine task = pool.Rent();
+		int steps = 0;
+		task.SetEnumerator(Steps(() => steps++)).Start();
+		EngineHost.RunFrames(3);
+		Assert.Equal(2, steps);
+		Assert.Same(task, pool.Rent());
+	}
+
+	static IEnumerator Steps(Action step)
+	{
+		step();
+		yield return null;
+		step();
+	}
+
+	[Fact]
+	public void LobbyEventListenerDispatchesTheEventsOfItsPeer()
+	{
+		var dispatcher = new cuf();
+		EventData got = null;
+		dispatcher.Add(9, e => got = e);
+		new LobbyEventListener(dispatcher);
+		ServiceLayerCleanup.kjb().kjd().Connect();
+		Server.Get("social").Push(new EventData { Code = 8 });
+		Assert.Null(got);
+		Server.Get("social").Push(new EventData { Code = 9, Parameters = { { 1, "go" } } });
+		Assert.Equal("go", got[1]);
+	}
+
+	[Fact]
+	public void BoolValueIsRead()
+	{
+		ws.On(129, r => Reply((149, true)));
+		Assert.True(Ask<IBoolValueRequest, bool>(factory.Create<IBoolValueRequest>));
+		Assert.Equal(129, ws.Received[0].OperationCode);
+	}
+
+	sealed class CachedLevelRequest : CachedRequest<int>
+	{
+		public CachedLevelRequest() : base("strRobocloudError", "strUnableLoadSetting", 0) { }
+		protected override byte GetOperationCode() { return 141; }
+		protected override int ParseResponse(OperationResponse response) { return (int)response[1]; }
+	}
+
+	[Fact]
+	public void CachedRequestAnswersAgainFromTheCachedResponse()
+	{
+		ws.On(141, r => Reply((1, 6)));
+		Assert.Equal(6, Ask<CachedLevelRequest, int>(() => new CachedLevelRequest()));
+		var again = new CachedLevelRequest();
+		Assert.Equal(6, Ask<CachedLevelRequest, int>(() => again));
+		Assert.Single(ws.Received);
+		again.ClearCache();
+		Ask<CachedLevelRequest, int>(() => again);
+		Assert.Equal(2, ws.Received.Count);
+	}
+
+	[Fact]
+	public void CubeCountsAreUsageLessLossesAndCached()
+	{
+		var cubes = new Dictionary<string, Hashtable> { { "1a", Table(("used", 5), ("lost", 2)) }, { "ff", Table(("used", 4)) } };
+		ws.On(108, r => Reply((1, cubes)));
+		Ask<ICubeCountsRequest, ReadOnlyDictionary<CubeTypeID, uint>>(factory.Create<ICubeCountsRequest>);
+		var counts = Ask<ICubeCountsRequest, ReadOnlyDictionary<CubeTypeID, uint>>(factory.Create<ICubeCountsRequest>);
+		Assert.Equal((3u, 4u), (counts[new CubeTypeID(0x1a)], counts[new CubeTypeID(0xff)]));
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void IntValueIsCachedUntilCleared()
+	{
+		ws.On(123, r => Reply((143, 7)));
+		Ask<IIntValueRequest, IntValueResponse>(factory.Create<IIntValueRequest>);
+		var request = factory.Create<IIntValueRequest>();
+		Assert.Equal(7, Ask<IIntValueRequest, IntValueResponse>(() => request).Value);
+		Assert.Single(ws.Received);
+		request.ClearCachedValue();
+		Ask<IIntValueRequest, IntValueResponse>(factory.Create<IIntValueRequest>);
+		Assert.Equal(2, ws.Received.Count);
+	}
+
+	[Fact]
+	public void ProgressIsFetchedOnceAndCompletesTheTask()
+	{
+		ws.On(5, r => Reply((1, new Dictionary<string, Hashtable> { { "progress", Table(("value", 0.25)) } })));
+		var request = (PreloadRequest)factory.Create<IPreloadRequest>();
+		bool completed = false;
+		request.OnComplete(ok => completed = ok);
+		Assert.Equal(0.25f, Ask<IPreloadRequest, ProgressResponse>(() => request).Value);
+		Assert.Equal(0.25f, Ask<IPreloadRequest, ProgressResponse>(factory.Create<IPreloadRequest>).Value);
+		Assert.True(completed && request.isDone);
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void SlotIsCreatedWithAnEmptyState()
+	{
+		ws.On(38, r => Reply((45, 3), (42, "Tank"), (40, "10"), (41, "20")));
+		SlotResponse slot = Ask<ISlotRequest, SlotResponse>(factory.Create<ISlotRequest>);
+		Assert.Equal((3u, "Tank", "10-20"), (slot.SlotId, slot.Name, slot.Identifier.ToString()));
+		Assert.Equal("Tank", FriendListState.SlotStates[3].Name);
+		Assert.Empty(FriendListState.SlotStates[3].WeaponOrder.Order);
+	}
+
+	[Fact]
+	public void ScreenshotIsSavedToItsFile()
+	{
+		var image = new byte[] { 1, 2, 3 };
+		Assert.Same(image, Ask<ISaveFileRequest, byte[]>(() => factory.Create<ISaveFileRequest, byte[]>(image)));
+		Assert.Equal(image, File.ReadAllBytes("screenshot.jpg"));
+		Assert.Same(image, FriendsData.SavedData);
+		File.Delete("screenshot.jpg");
+	}
+
+	[Fact]
+	public void RobotLayoutRoundTrips()
+	{
+		var layout = new RobotLayout();
+		layout.SetData(2, 1, new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small),
+			new FasterList<Vector3> { new Vector3(1f, 2f, 3f), new Vector3(-4f, 0.5f, 0f) }, new FasterList<Vector3> { Vector3.one, new Vector3(2f, 2f, 2f) },
+			new FasterList<bool> { true, false }, new FasterList<bool> { false, true }, 7.5f, new FasterList<Simulation.Hardware.Weapons.TargetType> { Simulation.Hardware.Weapons.TargetType.Player, Simulation.Hardware.Weapons.TargetType.TeamBase });
+		var got = new RobotLayout(layout.Serialize());
+		Assert.Equal((2, 1, 7.5f, ItemCategory.Chaingun, ItemSize.Small), (got.PartCount, got.SecondaryCount, got.Weight, got.Descriptor.itemCategory, got.Descriptor.itemSize));
+		Assert.Equal(-4f, got.Positions[1].x, 2);
+		Assert.Equal(2f, got.Scales[1].y, 2);
+		Assert.Equal((true, false, true), (got.IsLocked[0], got.IsVisible[0], got.IsVisible[1]));
+		Assert.Equal(Simulation.Hardware.Weapons.TargetType.TeamBase, got.TargetTypes[1]);
+	}
+
+	[Fact]
+	public void AnswerGoesOnlyToTheSessionWhoseRequestIdItCarries()
+	{
+		string id = null;
+		ws.On(8, r => { id = (string)r.Parameters[0]; return Reply((0, "another request"), (2, "Ann")); });
+		Assert.Null(Ask<INameRequest, string>(factory.Create<INameRequest>));
+		ws.On(8, r => Reply((2, "Ann")));
+		Assert.Equal("Ann", Ask<INameRequest, string>(factory.Create<INameRequest>));
+		Assert.True(Guid.TryParse(id, out _));
+	}
+
+	static T View<T>(GameObject root) where T : Component
+	{
+		var child = new GameObject(typeof(T).Name);
+		child.transform.parent = root.transform;
+		return child.AddComponent<T>();
+	}
+
+	[Fact]
+	public void RobotShopListsPreviewsAndBuysAtTheSunkCost()
+	{
+		var cubes = new MemoryStream();
+		var w = new BinaryWriter(cubes);
+		w.Write(3);
+		for (int i = 0; i < 3; i++) { w.Write(0x1au); w.Write(0); }
+		var rarity = Table(("rarity", "Rare"), ("maxCost", 90), ("minCost", 40), ("cubesPerCube", 1), ("canDrop", true), ("canDropInPvE", true), ("canDropInPvP", true), ("tid", "strLaser"));
+		ws.On(92, r => Reply((110, Table(("ci", new[] { 600 }), ("cts", 1.2f), ("bl", 0f), ("rs", 0f)))));
+		ws.On(79, r => Reply((1, new Dictionary<string, Hashtable> { { "1a", rarity } })));
+		ws.On(131, r => Reply((1, 30), (2, 2)));
+		ws.On(130, r => Reply((1, new[] { Table(("id", 5), ("name", "Crab"), ("owner", "Ann"), ("price", 500), ("cubes", cubes.ToArray())) })));
+		ws.On(133, r => Reply((2, new byte[] { 1 }), (3, new byte[] { 2 })));
+		ws.On(138, r => Reply());
+		ws.On(51, r => Reply((61, Table(("0000001a", 2)))));
+		FriendListState.CachedInventory = new InventoryData(Table(("0000001a", 2)));
+		var container = new Container();
+		container.Bind<IServiceRequestFactory>().AsInstance(factory);
+		container.Bind<TransactionService>().AsSingle<TransactionService>();
+		container.Bind<HealthService>().AsSingle<HealthService>();
+		container.Bind<LoadingService>().AsSingle<LoadingService>();
+		container.Bind<BusyService>().AsSingle<BusyService>();
+		container.Bind<NotifierService>().AsSingle<NotifierService>();
+		container.Bind<InventoryService>().AsSingle<InventoryService>();
+		container.Bind<CubeInventory>().AsSingle<CubeInventory>();
+		var shop = container.Inject(new RobotShopPresenter());
+		var root = new GameObject("Shop");
+		var list = View<Mothership.RobotShopCommunityListView>(root);
+		(list.earningButton, list.earningsLabel, list.collectedEarningsLabel) = (View<UIButton>(root), View<UILabel>(root), View<UILabel>(root));
+		var model = View<Mothership.RobotShopModelView>(root);
+		(model.nameLabel, model.previousButton, model.nextButton) = (View<UILabel>(root), new GameObject(), new GameObject());
+		shop.BindCommunityView(list);
+		shop.BindModelView(model);
+		var overlay = container.Build<LoadingService>();
+		overlay.Show();
+		Assert.Equal(("30", true, 600), (list.earningsLabel.text, list.earningButton.isEnabled, list.Categories[0].GetCpuLimit()));
+		Assert.Equal(420u, list.Robots[0].GetSunkCost());
+		list.OnRobotPreviewEvent(0);
+		Assert.Equal(("Crab", 5, "Crab"), (overlay.RobotName, overlay.RobotId, model.nameLabel.text));
+		list.OnRobotBuySunkCostEvent(0);
+		OperationRequest purchase = ws.Received.Find(r => r.OperationCode == 138);
+		Assert.Equal((5, 420), (purchase.Parameters[1], purchase.Parameters[2]));
+		Assert.False(container.Build<BusyService>().IsShown);
+	}
+
+	[Fact]
+	public void SessionCommandRestartsTheContextAndShowsTheMenu()
+	{
+		TestRoot.Created = 0;
+		var context = new GameObject("Main").AddComponent<TestContext>();
+		var menu = new GameObject("Menu").AddComponent<ConfigProvider>();
+		menu.gameObject.SetActive(false);
+		var container = new Container();
+		container.Bind<Svelto.Context.UnityContext>().AsInstance(context);
+		container.Bind<ContextBehaviour>().AsInstance(container.Inject(new Session()));
+		container.Bind<ConfigProvider>().AsInstance(menu);
+		new Svelto.Command.CommandFactory(container).Build<SessionCommand>().Execute();
+		EngineHost.RunFrame();
+		Assert.Equal(2, TestRoot.Created);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<TestContext>());
+		Assert.True(menu.gameObject.activeSelf);
+	}
+
+	sealed class Session : ContextBehaviour { }
+	sealed class TestContext : Svelto.Context.UnityContext<TestRoot> { }
+	sealed class TestRoot : Svelto.Context.ICompositionRoot
+	{
+		public static int Created;
+		public void OnContextCreated(Svelto.Context.UnityContext context) { Created++; }
+		public void OnContextInitialized() { }
+		public void OnContextDestroyed() { }
+	}
+
+	static byte[] Dependencies()
+	{
+		var stream = new MemoryStream();
+		var w = new BinaryWriter(stream);
+		w.Write(1);
+		w.Write("ann"); w.Write("Ann"); w.Write(2); w.Write(new byte[] { 9, 9 }); w.Write(5); w.Write(3); w.Write(true); w.Write("ace"); w.Write(14);
+		w.Write(2); w.Write(10); w.Write(20); w.Write(0);
+		return stream.ToArray();
+	}
+
+	[Fact]
+	public void PlayerDataSendsTheAntiCheatTokenAndParsesTheDependencies()
+	{
+		ws.On(14, r => Reply((10, Dependencies())));
+		var got = Ask<IPlayerDataRequest, Dictionary<string, PlayerDataDependency>>(factory.Create<IPlayerDataRequest>);
+		Assert.Equal(Convert.ToBase64String(EasyAntiCheatClient.GetUserToken()), ws.Received[0].Parameters[12]);
+		Assert.Equal(("Ann", 14, 20, 3u), (got["ann"].DisplayName, got["ann"].Level, got["ann"].Values[1], got["ann"].Flags));
+	}
+
+	[Fact]
+	public void ServerTimeIsReadAsFileTime()
+	{
+		var now = new DateTime(2026, 5, 1, 12, 0, 0, DateTimeKind.Utc);
+		ws.On(63, r => Reply((71, now.ToFileTimeUtc())));
+		var request = factory.Create<ServerTimeRequest>();
+		Assert.Equal(now, Ask<ServerTimeRequest, DateTime>(() => request));
+		Assert.True(request.isDone);
+	}
+
+	[Fact]
+	public void SavedDataIsAnsweredOnceAsNew()
+	{
+		FriendsData.SavedData = new byte[] { 4 };
+		FriendsData.kvs = true;
+		RequestResult first = Ask<coc, RequestResult>(factory.Create<coc>);
+		RequestResult second = Ask<coc, RequestResult>(factory.Create<coc>);
+		Assert.Equal((true, false), (first.IsNew, second.IsNew));
+		Assert.Same(FriendsData.SavedData, second.Data);
+	}
+
+	[Fact]
+	public void LeagueBadgeStateIsParsed()
+	{
+		ws.On(61, r => Reply((69, Table(("active", true), ("slot", 2), ("highlighted", false)))));
+		PartState state = Ask<IPlayerStatusRequest, PartState>(factory.Create<IPlayerStatusRequest>);
+		Assert.Equal((true, 2, false), (state.IsActive, state.Slot, state.IsHighlighted));
+	}
+
+	[Fact]
+	public void LoadoutUploadCarriesTheClientHash()
+	{
+		ws.On(90, r => Reply());
+		factory.Create<cwo, ProfileData2>(new ProfileData2 { ffo = 1, ffp = 2, ffq = 3 }).Execute();
+		var sent = ws.Received[0].Parameters;
+		Assert.Equal((1, 2, 3, "3f9a1c27"), (sent[43], sent[97], sent[98], sent[99]));
+	}
+
+	[Fact]
+	public void FriendNamesAreCachedAndMatchedWithoutCase()
+	{
+		ws.On(8, r => Reply((15, new[] { "Ann", "Bob" })));
+		Ask<IPlayerListRequest, HashSet<string>>(factory.Create<IPlayerListRequest>);
+		var names = Ask<IPlayerListRequest, HashSet<string>>(factory.Create<IPlayerListRequest>);
+		Assert.True(names.SetEquals(new[] { "Ann", "Bob" }));
+		Assert.Contains("BOB", FriendListState.hzk);
+		Assert.Single(ws.Received);
+	}
+
+	[Fact]
+	public void RegistryResetDropsTheConnection()
+	{
+		ws.On(8, r => Reply((2, "Ann")));
+		Ask<INameRequest, string>(factory.Create<INameRequest>);
+		int events = 0;
+		ServiceLocatorHolder.GetInstance().GetRegistry().EventReceived += e => events++;
+		ws.Push(new EventData());
+		ServiceLocatorHolder.Reset();
+		ws.Push(new EventData());
+		Assert.Equal(1, events);
+	}
+
+	[Fact]
+	public void FriendIdsComeFromTheLoadedData()
+	{
+		Assert.Throws<Exception>(() => factory.Create<IFriendsDataRequest>().SetAnswer(new ServiceAnswer<HashSet<uint>>((HashSet<uint> ids) => { })).Execute());
+		FriendsData.kvt = new HashSet<uint> { 3, 5 };
+		Assert.Same(FriendsData.kvt, Ask<IFriendsDataRequest, HashSet<uint>>(factory.Create<IFriendsDataRequest>));
+	}
+
+	[Fact]
+	public void GameConfigIsTheServiceRegistry()
+	{
+		Assert.Same(ServiceLocatorHolder.GetInstance().GetRegistry(), new GameConfigProvider().GetGameConfig());
+		Assert.NotNull(ServiceLocatorHolder.GetInstance().GetLookup());
+	}
+
+	[Fact]
+	public void RemovedClanMemberLeavesTheOthers()
+	{
+		ws.On(41, r => Reply());
+		var bob = new ClanMember();
+		FriendsList.Members["Ann"] = new ClanMember();
+		FriendsList.Members["Bob"] = bob;
+		var left = Ask<IMemberRequest, ClanMember[]>(() => factory.Create<IMemberRequest, string>("Ann"));
+		Assert.Equal("Ann", ws.Received[0].Parameters[1]);
+		Assert.Equal(new[] { bob }, left);
+	}
+
+	[Fact]
+	public void PlayerFlagsAreCachedUntilCleared()
+	{
+		ws.On(122, r => Reply((140, true), (141, false), (142, true)));
+		Ask<IVoidServiceRequest, ItemFlags>(factory.Create<IVoidServiceRequest>);
+		var request = factory.Create<IVoidServiceRequest>();
+		ItemFlags flags = Ask<IVoidServiceRequest, ItemFlags>(() => request);
+		Assert.Equal((true, true, false), (flags.CanFire, flags.CanHit, flags.CanPierce));
+		Assert.Single(ws.Received);
+		request.Execute2();
+		Ask<IVoidServiceRequest, ItemFlags>(factory.Create<IVoidServiceRequest>);
+		Assert.Equal(2, ws.Received.Count);
+	}
+
+	[Fact]
+	public void ServerErrorsReachTheFailureCallbackAndMaintenanceOrAntiCheatCodesThrow()
+	{
+		ws.On(61, r => new OperationResponse { ReturnCode = 7, DebugMessage = "busy" });
+		ServiceBehaviour failure = null;
+		factory.Create<IPlayerStatusRequest>().SetAnswer(new ServiceAnswer<PartState>(b => failure = b)).Execute();
+		Assert.Equal((9, "busy", "Web services error", "Quit"), (failure.errorCode, failure.exceptionThrown.Message, failure.errorTitle, failure.alternativeText));
+		failure.Alternative();
+		Assert.Equal(1, EngineHost.QuitCount);
+		ws.On(61, r => new OperationResponse { ReturnCode = 125, DebugMessage = "maintenance" });
+		Assert.Throws<QuitDueToMaintenanceException>(() => factory.Create<IPlayerStatusRequest>().Execute());
+		ws.On(61, r => new OperationResponse { ReturnCode = 12 });
+		Assert.Throws<EacErrorCodes>(() => factory.Create<IPlayerStatusRequest>().Execute());
+	}
+
+	[Fact]
+	public void PlayerNameIsReadAndFailuresAreRetriedFirst()
+	{
+		ServiceBehaviour failure = null;
+		factory.Create<INameRequest>().SetAnswer(new ServiceAnswer<string>(b => failure = b)).Execute();
+		Assert.Equal(4, ws.Received.Count);
+		Assert.NotNull(failure);
+		ws.On(8, r => Reply((2, "Ann")));
+		Assert.Equal("Ann", Ask<INameRequest, string>(factory.Create<INameRequest>));
+	}
+}
