@@ -1,0 +1,5 @@
+using Svelto.ECS;
+
+internal abstract class ExtraNodeBase : NodeWithID
+{
+}
