@@ -481,21 +481,18 @@ public class RequestTests
 		return child.AddComponent<T>();
 	}
 
-	[Fact]
-	public void RobotShopListsPreviewsAndBuysAtTheSunkCost()
+	// Opens the community robot shop as the main context would: the presenter injected, its views bound, its overlay shown.
+	(Container, Mothership.RobotShopCommunityListView, Mothership.RobotShopModelView) OpenRobotShop()
 	{
 		var cubes = new MemoryStream();
 		var w = new BinaryWriter(cubes);
 		w.Write(3);
 		for (int i = 0; i < 3; i++) { w.Write(0x1au); w.Write(0); }
 		var rarity = Table(("rarity", "Rare"), ("maxCost", 90), ("minCost", 40), ("cubesPerCube", 1), ("canDrop", true), ("canDropInPvE", true), ("canDropInPvP", true), ("tid", "strLaser"));
-		ws.On(92, r => Reply((110, Table(("ci", new[] { 600 }), ("cts", 1.2f), ("bl", 0f), ("rs", 0f)))));
+		ws.On(92, r => Reply((110, Table(("ci", new[] { 600, 900 }), ("cts", 1.2f), ("bl", 0f), ("rs", 0f)))));
 		ws.On(79, r => Reply((1, new Dictionary<string, Hashtable> { { "1a", rarity } })));
 		ws.On(131, r => Reply((1, 30), (2, 2)));
 		ws.On(130, r => Reply((1, new[] { Table(("id", 5), ("name", "Crab"), ("owner", "Ann"), ("price", 500), ("cubes", cubes.ToArray())) })));
-		ws.On(133, r => Reply((2, new byte[] { 1 }), (3, new byte[] { 2 })));
-		ws.On(138, r => Reply());
-		ws.On(51, r => Reply((61, Table(("0000001a", 2)))));
 		FriendListState.CachedInventory = new InventoryData(Table(("0000001a", 2)));
 		var container = new Container();
 		container.Bind<IServiceRequestFactory>().AsInstance(factory);
@@ -514,16 +511,45 @@ public class RequestTests
 		(model.nameLabel, model.previousButton, model.nextButton) = (View<UILabel>(root), new GameObject(), new GameObject());
 		shop.BindCommunityView(list);
 		shop.BindModelView(model);
-		var overlay = container.Build<LoadingService>();
-		overlay.Show();
+		container.Build<LoadingService>().Show();
+		return (container, list, model);
+	}
+
+	[Fact]
+	public void RobotShopListsPreviewsAndBuysAtTheSunkCost()
+	{
+		ws.On(133, r => Reply((2, new byte[] { 1 }), (3, new byte[] { 2 })));
+		ws.On(138, r => Reply());
+		ws.On(51, r => Reply((61, Table(("0000001a", 2)))));
+		var (container, list, model) = OpenRobotShop();
 		Assert.Equal(("30", true, 600), (list.earningsLabel.text, list.earningButton.isEnabled, list.Categories[0].GetCpuLimit()));
 		Assert.Equal(420u, list.Robots[0].GetSunkCost());
 		list.OnRobotPreviewEvent(0);
+		var overlay = container.Build<LoadingService>();
 		Assert.Equal(("Crab", 5, "Crab"), (overlay.RobotName, overlay.RobotId, model.nameLabel.text));
 		list.OnRobotBuySunkCostEvent(0);
 		OperationRequest purchase = ws.Received.Find(r => r.OperationCode == 138);
 		Assert.Equal((5, 420), (purchase.Parameters[1], purchase.Parameters[2]));
 		Assert.False(container.Build<BusyService>().IsShown);
+	}
+
+	[Fact]
+	public void RobotShopFiltersReportsFeaturesAndCollectsEarnings()
+	{
+		ws.On(132, r => Reply((1, 30), (2, 2)));
+		ws.On(134, r => Reply());
+		ws.On(137, r => Reply());
+		var (container, list, model) = OpenRobotShop();
+		list.OnSearchParametersUpdatedEvent(new SearchParameters { WeaponType = 3, CpuCategory = 2, SearchText = "crab" });
+		OperationRequest filtered = ws.Received.FindLast(r => r.OperationCode == 130);
+		Assert.Equal(((int)ItemCategory.Chaingun, 600, 900, "crab"), (filtered.Parameters[5], filtered.Parameters[6], filtered.Parameters[7], filtered.Parameters[9]));
+		list.OnClaimCommunityShopEarningsEvent();
+		Assert.Equal("30 / 2", list.collectedEarningsLabel.text);
+		model.OnDevOnlySetFeaturedRequestedEvent();
+		model.OnReportAbuseRequestedEvent("rude");
+		Assert.Equal(5, ws.Received.Find(r => r.OperationCode == 134).Parameters[1]);
+		Assert.Equal("rude", ws.Received.Find(r => r.OperationCode == 137).Parameters[2]);
+		Assert.Equal(4, ws.Received.FindAll(r => r.OperationCode == 130).Count);
 	}
 
 	[Fact]
@@ -618,7 +644,7 @@ public class RequestTests
 		Ask<IPlayerListRequest, HashSet<string>>(factory.Create<IPlayerListRequest>);
 		var names = Ask<IPlayerListRequest, HashSet<string>>(factory.Create<IPlayerListRequest>);
 		Assert.True(names.SetEquals(new[] { "Ann", "Bob" }));
-		Assert.Contains("BOB", FriendListState.hzk);
+		Assert.Contains("BOB", names);
 		Assert.Single(ws.Received);
 	}
 

@@ -25,7 +25,7 @@ sealed class GetFriendNamesRequest : FriendRequestBase<HashSet<string>>, IServic
         if (FriendListState.hzk != null)
         {
             if (hyf() != null && hyf().succeed != null)
-                hyf().succeed(new HashSet<string>(FriendListState.hzk));
+                hyf().succeed(new HashSet<string>(FriendListState.hzk, StringComparer.InvariantCultureIgnoreCase));
         }
         else
         {
