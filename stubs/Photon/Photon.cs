@@ -58,9 +58,8 @@ namespace ExitGames.Client.Photon
 		static readonly Dictionary<Type, KeyValuePair<SerializeMethod, DeserializeMethod>> customTypes = new Dictionary<Type, KeyValuePair<SerializeMethod, DeserializeMethod>>();
 		readonly IPhotonPeerListener listener;
 		GameServer.Server server;
-		public ConnectionProtocol UsedProtocol { get; }
 		public PeerStateValue PeerState { get { return server == null ? PeerStateValue.Disconnected : PeerStateValue.Connected; } }
-		public PhotonPeer(IPhotonPeerListener listener, ConnectionProtocol protocolType) { this.listener = listener; UsedProtocol = protocolType; }
+		public PhotonPeer(IPhotonPeerListener listener, ConnectionProtocol protocolType) { this.listener = listener; }
 		public static bool RegisterType(Type customType, byte code, SerializeMethod serializeMethod, DeserializeMethod constructor)
 		{
 			if (customTypes.ContainsKey(customType)) return false;
