@@ -2,6 +2,7 @@ using Svelto.Command;
 using Svelto.Context;
 using Svelto.ECS;
 using Svelto.IoC;
+using Svelto.ServiceLayer;
 using Svelto.Ticker;
 
 // The main context's composition root, started by the main scene's MainContext after login: binds the game's services
@@ -34,6 +35,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	private void BindServices()
 	{
+		container.Bind<IServiceRequestFactory>().AsInstance(new GameWebServicesRequestFactory());
 	}
 
 	private void AddEngines()
