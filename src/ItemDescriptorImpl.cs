@@ -8,4 +8,16 @@ internal sealed class ItemDescriptorImpl : ItemDescriptor
 		this.itemCategory = itemCategory;
 		this.itemSize = itemSize;
 	}
+
+	// Two descriptors of the same category and size are the same item kind.
+	public override bool Equals(object obj)
+	{
+		ItemDescriptor other = obj as ItemDescriptor;
+		return other != null && other.itemCategory == itemCategory && other.itemSize == itemSize;
+	}
+
+	public override int GetHashCode()
+	{
+		return EntityDescriptorFactory.ajeu(itemCategory, itemSize);
+	}
 }

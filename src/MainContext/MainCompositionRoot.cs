@@ -40,6 +40,11 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	private void AddEngines()
 	{
+		enginesRoot.AddEngine(new AeroflakStatsEngine());
+		enginesRoot.AddEngine(new WeaponStatsEngine());
+		enginesRoot.AddEngine(new WeaponStatsEngine2());
+		enginesRoot.AddEngine(new WeaponStatsEngine3());
+		enginesRoot.AddEngine(new ShieldLifetimeEngine());
 	}
 
 	public void OnContextInitialized()

@@ -11,8 +11,8 @@ sealed class WeaponStatsEngine2 : BaseEngine, IEngine, INodesEngine, INodeEngine
 
     public void Add(INode newNode) {
         ItemSlotNode node = newNode as ItemSlotNode;
-        string weaponType = EntityDescriptorFactory.getWeaponTypeName(node.Owner.itemDescriptor);
-        WeaponStatsData weaponCalculatedStats = CachedWeaponStats[weaponType];
+        int weaponType = EntityDescriptorFactory.ajeu(node.Owner.itemDescriptor);
+        WeaponStatsData weaponCalculatedStats = xzf[weaponType];
 
         UpdateWeaponStats(node, weaponCalculatedStats);
     }
@@ -21,8 +21,8 @@ sealed class WeaponStatsEngine2 : BaseEngine, IEngine, INodesEngine, INodeEngine
     }
 
     void UpdateWeaponStats(ItemSlotNode node, WeaponStatsData weaponCalculatedStats){
-        node.Slot.cooldownBetweenShots = weaponCalculatedStats.cooldownBetweenShots;
-        node.Item.manaCost = weaponCalculatedStats.manaCost;
+        node.Slot.SetFloat(weaponCalculatedStats.cooldownBetweenShots);
+        node.Item.SetFloat(weaponCalculatedStats.manaCost);
         node.Inventory.range = weaponCalculatedStats.moduleRange;
     }
 }

@@ -1,3 +1,4 @@
 internal interface AmmoPart
 {
+	ItemDescriptor itemDescriptor { get; }
 }

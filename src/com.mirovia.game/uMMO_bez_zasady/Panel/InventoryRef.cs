@@ -1,3 +1,4 @@
 internal interface InventoryRef
 {
+	float range { set; }
 }

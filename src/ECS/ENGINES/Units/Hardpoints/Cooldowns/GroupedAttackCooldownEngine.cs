@@ -108,7 +108,7 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
         component.SetFourthModifier(stats.protoniumDamageScale);
         component.SetFifthModifier(stats.shieldDamageScale);
         component.SetSecondModifier(1f);
-        component.__na800dfe2df557fbab58ae23f(1f);
+        component.SetThirdModifier(1f);
     }
 
     private void SetupManaCost(
@@ -125,6 +125,6 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
     {
         component.SetFloat(stats.cooldownBetweenShots);
         component.SetFloatArray(stats.groupFireScales);
-        component.__nace1f1a2ca3fd875d982b7b2().Dispatch(ref itemDescriptor);
+        component.GetDescriptorDispatcher().Dispatch(ref itemDescriptor);
     }
 }

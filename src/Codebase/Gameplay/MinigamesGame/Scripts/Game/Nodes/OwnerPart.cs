@@ -1,3 +1,4 @@
 internal interface OwnerPart
 {
+	float maxRange { set; }
 }

@@ -1,0 +1,86 @@
+using Svelto.ECS.Legacy;
+using UnityEngine;
+
+// The stats of an item on a machine (a weapon or a module), as the stats engines set them from the server's weapon stats.
+internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStatsModifiers, IItemStats, IFloatProperty, IFloatHolder
+{
+	public int buffMaxStacks;
+	public float buffDamagePerStack;
+	public float buffStackExpireTime;
+	public int damage;
+	public readonly float[] modifiers = new float[5];
+	public float cooldown;
+	public float[] groupFireScales;
+	public float manaCost;
+	public float smartRotationCooldown;
+	public float smartRotationExtraCooldownTime;
+	public int smartRotationMaxStacks;
+	public float countdownTime;
+	public float stunTime;
+	public float stunRadius;
+	public float shieldLifetime;
+	private Dispatcher<IItemStats, ItemDescriptor> _descriptorDispatcher;
+
+	public float maxRange { get; set; }
+
+	public float range { get; set; }
+
+	public int GetIntStat() { return damage; }
+
+	public void SetIntStat(int value) { damage = value; }
+
+	public float GetFirstModifier() { return modifiers[0]; }
+
+	public void SetFirstModifier(float value) { modifiers[0] = value; }
+
+	public float GetSecondModifier() { return modifiers[1]; }
+
+	public void SetSecondModifier(float value) { modifiers[1] = value; }
+
+	public float GetThirdModifier() { return modifiers[2]; }
+
+	public void SetThirdModifier(float value) { modifiers[2] = value; }
+
+	public float GetFourthModifier() { return modifiers[3]; }
+
+	public void SetFourthModifier(float value) { modifiers[3] = value; }
+
+	public float GetFifthModifier() { return modifiers[4]; }
+
+	public void SetFifthModifier(float value) { modifiers[4] = value; }
+
+	float IItemStats.GetFloat() { return cooldown; }
+
+	void IItemStats.SetFloat(float value) { cooldown = value; }
+
+	float IFloatHolder.GetFloat() { return cooldown; }
+
+	void IFloatHolder.SetFloat(float value) { cooldown = value; }
+
+	public float GetFloat() { return manaCost; }
+
+	public void SetFloat(float value) { manaCost = value; }
+
+	public float[] GetFloatArray() { return groupFireScales; }
+
+	public void SetFloatArray(float[] values) { groupFireScales = values; }
+
+	public Dispatcher<IItemStats, ItemDescriptor> GetDescriptorDispatcher()
+	{
+		return _descriptorDispatcher ?? (_descriptorDispatcher = new Dispatcher<IItemStats, ItemDescriptor>(this));
+	}
+
+	public void __n2467bb673ff433b464c84360(float value) { smartRotationCooldown = value; }
+
+	public void __n6e6496aabd83370f505475b3(float value) { smartRotationExtraCooldownTime = value; }
+
+	public void __nb0fbd66221e5dafd17910ed2(int value) { smartRotationMaxStacks = value; }
+
+	public void __nca3df625ef937da640eefc43(float value) { countdownTime = value; }
+
+	public void __n56bf5bbc8733c3bfd3cf4e85(float value) { stunTime = value; }
+
+	public void __nf0781f8d2ffebea37e957b8f(float value) { stunRadius = value; }
+
+	public void __n2570784fdd911b0d132305bf(float value) { shieldLifetime = value; }
+}

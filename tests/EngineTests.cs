@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using GameServer;
+using Simulation.Hardware.Weapons;
+using Svelto.ECS;
+using Svelto.ServiceLayer;
+using UnityEngine;
+using Xunit;
+
+public class EngineTests : IClassFixture<MainContextFixture>
+{
+	readonly MainCompositionRoot root;
+
+	public EngineTests(MainContextFixture fixture) { root = fixture.root; }
+
+	sealed class Entity : EntityDescriptor
+	{
+		public Entity(INodeBuilder[] builders, params object[] implementors) : base(builders, implementors) { }
+	}
+
+	// The server's stats for one item, fetched by the game's weapon stats request (which caches them), then a weapon cube
+	// of that item as a machine prefab holds it, built as an entity with the given nodes.
+	GameObject Weapon(ItemDescriptor item, Hashtable stats, params INodeBuilder[] nodes)
+	{
+		FriendListState.hzp = null;
+		Server.Get("webservices").On(47, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { EntityDescriptorFactory.ajeu(item).ToString(), stats } }; return o; });
+		root.container.Build<IServiceRequestFactory>().Create<IStatsRequest>().Execute();
+		var cube = new GameObject("Weapon");
+		cube.AddComponent<BaseWeaponMonoBehaviour>().itemDescriptor = item;
+		cube.AddComponent<WeaponView>();
+		cube.AddComponent<WeaponBody>();
+		cube.AddComponent<en>();
+		cube.AddComponent<brn>();
+		root.enginesRoot.BuildEntity(cube.GetInstanceID(), new Entity(nodes, cube.GetComponents<MonoBehaviour>()));
+		return cube;
+	}
+
+	[Fact]
+	public void AeroflakStatsReachViewAndBody()
+	{
+		var stats = new Hashtable { ["aeroflakProximityDamage"] = 120, ["aeroflakDamageRadius"] = 4, ["aeroflakExplosionRadius"] = 6, ["aeroflakGroundClearance"] = 2, ["aeroflakBuffMaxStacks"] = 5, ["aeroflakBuffDamagePerStack"] = 0.1f, ["aeroflakBuffTimeToExpire"] = 3 };
+		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Large), stats, new NodeBuilder<AeroflakNode>());
+		var view = cube.GetComponent<WeaponView>();
+		var body = cube.GetComponent<WeaponBody>();
+		Assert.Equal((120f, 4f, 6f, 2f), (view.proximityDamage, view.damageRadius, view.explosionRadius, view.groundClearance));
+		Assert.Equal((5, 0.1f, 3f), (body.buffMaxStacks, body.buffDamagePerStack, body.buffStackExpireTime));
+	}
+
+	[Fact]
+	public void EmpStatsReachTheModule()
+	{
+		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Small), new Hashtable { ["countdownTime"] = 1.5f, ["stunTime"] = 4f, ["stunRadius"] = 30f }, new NodeBuilder<VehicleNode2>());
+		var body = cube.GetComponent<WeaponBody>();
+		Assert.Equal((1.5f, 4f, 30f), (body.countdownTime, body.stunTime, body.stunRadius));
+	}
+
+	[Fact]
+	public void ItemSlotGetsCooldownManaAndRange()
+	{
+		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Small), new Hashtable { ["cooldownBetweenShots"] = 0.8f, ["manaCost"] = 12, ["moduleRange"] = 200 }, new NodeBuilder<ItemSlotNode>());
+		var body = cube.GetComponent<WeaponBody>();
+		Assert.Equal((0.8f, 12f, 200f), (body.cooldown, body.manaCost, body.range));
+	}
+
+	[Fact]
+	public void WeaponStatsReachAccuracySpeedRangeDamageAndCooldown()
+	{
+		var stats = new Hashtable { ["baseInaccuracy"] = 0.5f, ["accuracyDecayTime"] = 2, ["projectileSpeed"] = 300, ["projectileRange"] = 450, ["damageInflicted"] = 90, ["protoniumDamageScale"] = 1.5f, ["shieldDamageScale"] = 0.5f, ["manaCost"] = 3, ["cooldownBetweenShots"] = 0.1f, ["groupFireScales"] = new[] { 1f, 0.7f }, ["smartRotationMaxStacks"] = 4 };
+		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Medium), stats, new NodeBuilder<PlayerNode2>());
+		var body = cube.GetComponent<WeaponBody>();
+		Assert.Equal((0.5f, 2f), (cube.GetComponent<en>().baseInaccuracy, cube.GetComponent<en>().accuracyDecayTime));
+		Assert.Equal((300f, 450f, 90), (cube.GetComponent<brn>().projectileSpeed, body.maxRange, body.damage));
+		Assert.Equal(new[] { 1.5f, 1f, 1f, 1.5f, 0.5f }, body.modifiers);
+		Assert.Equal((3f, 0.1f, 0.7f, 4), (body.manaCost, body.cooldown, body.groupFireScales[1], body.smartRotationMaxStacks));
+	}
+
+	[Fact]
+	public void ShieldLifetimeComesFromTheMediumShieldStats()
+	{
+		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Medium), new Hashtable { ["shieldLifetime"] = 8f }, new NodeBuilder<WeaponNode3>());
+		Assert.Equal(8f, cube.GetComponent<WeaponBody>().shieldLifetime);
+	}
+}
