@@ -3,7 +3,6 @@ namespace Rewired { }
 namespace Zenject { }
 namespace HomingMissile { }
 namespace Mothership.StateMachine { }
-namespace Network.Events { }
 namespace Services.Web.SnapNet { }
 namespace Simulation.Audio { }
 namespace Simulation.Controllers.Behaviours { }

@@ -36,6 +36,10 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	private void BindServices()
 	{
 		container.Bind<IServiceRequestFactory>().AsInstance(new GameWebServicesRequestFactory());
+		CommandBus commandBus = new CommandBus();
+		container.Bind<CommandBus>().AsInstance(commandBus);
+		container.Bind<INetworkEventSink>().AsInstance(commandBus);
+		container.Bind<btw>().AsSingle<btw>();
 	}
 
 	private void AddEngines()

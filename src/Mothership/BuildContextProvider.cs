@@ -7,6 +7,6 @@ internal sealed class BuildContextProvider : IContextProvider
 
     public AwardClockCyclesCommand BuildHud()
     {
-        return ContextBuilder.Build<ClockCyclesAwardCommand>();
+        return ContextBuilder.Build<AwardClockCyclesCommand>();
     }
 }

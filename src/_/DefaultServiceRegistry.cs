@@ -25,7 +25,7 @@ internal sealed class DefaultServiceRegistry : PhotonPeer2, IServiceLookup
 	protected override byte Priority() { return 50; }
 	protected override int KeepAliveInterval() { return 10000; }
 
-	static string ConfiguredAddress(string server)
+	internal static string ConfiguredAddress(string server)
 	{
 		foreach (string line in ((TextAsset)Resources.Load("config/servers")).text.Split('\n'))
 		{

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Network.Events;
+using Svelto.Command;
+
+// The game's network event channel to the game server (the "game" line of Resources/config/servers). An event goes as a
+// Photon RaiseEvent operation: 244 the event code, 245 the payload's Serialize() bytes, 252 the indices sent with it;
+// the Alt forms go unreliably. Events the server sends run the command registered for their code with their payload.
+internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
+{
+	const byte RaiseEvent = 253, Code = 244, Data = 245, Indices = 252, Sender = 254;
+	readonly PhotonPeer peer;
+	readonly Dictionary<NetworkEvent, KeyValuePair<Type, ICommand>> listeners = new Dictionary<NetworkEvent, KeyValuePair<Type, ICommand>>();
+
+	public CommandBus()
+	{
+		peer = new PhotonPeer(this, ConnectionProtocol.Udp);
+	}
+
+	public void __naa3ee21e7d6e9e9173ac0a7f(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, true); }
+
+	public void Dispatch(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, true); }
+
+	public void HandleEvent(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, true); }
+
+	public void HandleEventByIndex(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, true); }
+
+	public void HandleEventByIndices(NetworkEvent networkEvent, int[] indices, SerializableData data) { Send(networkEvent, indices, data, true); }
+
+	public void HandleEventAltSimple(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, false); }
+
+	public void HandleEventAlt(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, false); }
+
+	public void HandleEventAltTwo(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, false); }
+
+	public void HandleEventAltThree(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, false); }
+
+	public void HandleEventAltIndices(NetworkEvent networkEvent, int[] indices, SerializableData data) { Send(networkEvent, indices, data, false); }
+
+	void Send(NetworkEvent networkEvent, int[] indices, SerializableData data, bool reliable)
+	{
+		if (peer.PeerState != PeerStateValue.Connected)
+			peer.Connect(DefaultServiceRegistry.ConfiguredAddress("game"), StringLookup.Get(-1237744142));
+		OperationRequest request = new OperationRequest { OperationCode = RaiseEvent };
+		request.Parameters[Code] = (byte)networkEvent;
+		request.Parameters[Data] = data.Serialize();
+		if (indices != null)
+			request.Parameters[Indices] = indices;
+		peer.OpCustom(request, reliable, 0, false);
+	}
+
+	public void SendEvent(NetworkEvent networkEvent, ICommand command) { SendEvent<SerializableData>(networkEvent, command); }
+
+	public void SendEvent<T>(NetworkEvent networkEvent, ICommand command) where T : SerializableData
+	{
+		listeners[networkEvent] = new KeyValuePair<Type, ICommand>(typeof(T), command);
+	}
+
+	public void ReceiveRawEvent<T>(NetworkEvent networkEvent, T sender, byte[] payload)
+	{
+		KeyValuePair<Type, ICommand> listener;
+		if (!listeners.TryGetValue(networkEvent, out listener))
+			return;
+		IInjectableCommand<object> injectable = listener.Value as IInjectableCommand<object>;
+		if (injectable != null)
+			injectable.Inject(Activator.CreateInstance(listener.Key, payload));
+		listener.Value.Execute();
+	}
+
+	public void OnEvent(EventData eventData) { ReceiveRawEvent((NetworkEvent)eventData.Code, eventData[Sender], (byte[])eventData[Data]); }
+
+	public void OnOperationResponse(OperationResponse response)
+	{
+		if (response.ReturnCode != 0)
+			Utility.Console.LogError(response.DebugMessage, false);
+	}
+
+	public void OnStatusChanged(StatusCode statusCode)
+	{
+		if (statusCode != StatusCode.Connect)
+			Utility.Console.LogWarning("Game server connection: " + statusCode);
+	}
+}
