@@ -14,6 +14,7 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory
 		AddRelation<ServiceRequest, GetSessionStatsRequest>();
 		AddRelation<IServiceAnswerSink, SucceedingServiceRequest>();
 		AddRelation<IStatsRequest, WeaponStatsRequest>();
+		AddRelation<CubeDataRequest, CubeDataRequest>();
 		AddRelation<IPlayerStatsRequest, PlayerStatsRequest2>();
 		AddRelation<ICubeRarityRequest, CubeRarityRequest>();
 		AddRelation<IQuitterRequest, QuitterInfoRequest>();

@@ -36,6 +36,24 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
+	public void CubeTypesTakeTheServerDefinitionsAndClones()
+	{
+		var cube = new Hashtable { ["health"] = 500, ["shields"] = 2, ["cpuRating"] = 7, ["supportedLegs"] = 5, ["itemCategory"] = (int)ItemCategory.LaserCannon, ["itemSize"] = (int)ItemSize.Small };
+		var gold = new Hashtable { ["cloneOf"] = 12, ["nameStrKey"] = "strGoldLaser", ["buildVisibility"] = (int)BuildVisibility.Hidden };
+		Server.Get("webservices").On(48, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { "c", cube }, { "1f", gold } }; return o; });
+		var prefab = new GameObject("Laser");
+		var cubes = root.container.Build<ICubeTypeRepository>();
+		cubes.LoadCubeTypes(new Dictionary<uint, CubeTypeData> { { 12, new CubeTypeData { prefab = prefab, cubeData = new PersistentCubeData { category = CubeCategory.Weapon } } } });
+		PersistentCubeData laser = cubes.GetCubeTypeData(new CubeTypeID(12)).cubeData, clone = cubes.GetCubeTypeData(new CubeTypeID(0x1f)).cubeData;
+		Assert.Equal((500, 500, 7u, 6), (cubes.GetCubeHealthById(12), clone.health, laser.cpuRating, laser.connectionPoints.Count));
+		Assert.True(laser.supportedLegTypes.supports_LEGTYPE_TRACK && laser.supportedLegTypes.supports_LEGTYPE_GRIPPER && !laser.supportedLegTypes.supports_LEGTYPE_WHEEL);
+		Assert.Equal((CubeCategory.Weapon, BuildVisibility.Hidden, 0x1fu), (clone.category, cubes.GetBuildVisibility(new CubeTypeID(0x1f)), clone.cubeType.ID));
+		Assert.Equal("strGoldLaser", cubes.GetCubeTypeData(new CubeTypeID(0x1f)).nameStrKey);
+		Assert.Equal((12u, 40u), (cubes.GetCubeTypeId(prefab).ID, cubes.GetCubeTypeId(new GameObject("Cube40")).ID));
+		Assert.Equal(ItemSize.Small, cubes.GetItemDescriptorByIndex(EntityDescriptorFactory.ajeu(ItemCategory.LaserCannon, ItemSize.Small)).itemSize);
+	}
+
+	[Fact]
 	public void AeroflakStatsReachViewAndBody()
 	{
 		var stats = new Hashtable { ["aeroflakProximityDamage"] = 120, ["aeroflakDamageRadius"] = 4, ["aeroflakExplosionRadius"] = 6, ["aeroflakGroundClearance"] = 2, ["aeroflakBuffMaxStacks"] = 5, ["aeroflakBuffDamagePerStack"] = 0.1f, ["aeroflakBuffTimeToExpire"] = 3 };

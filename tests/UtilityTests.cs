@@ -314,4 +314,32 @@ public class UtilityTests
 		cubes.Add(new GameObject { transform = { position = new Vector3(2, 4, 0) } }.transform);
 		Assert.Equal(new Vector3(1.5f, 2.5f, 0.5f), CubeFaceUtility.GetBoundsCenter(out var min, cubes));
 	}
+
+	[Fact]
+	public void CubeVisibilityFollowsCategoryAndBuildVisibility()
+	{
+		using var program = new MainContextFixture();
+		GameServer.Server.Get("webservices").On(48, r => { var o = new ExitGames.Client.Photon.OperationResponse(); o.Parameters[1] = new Dictionary<string, ExitGames.Client.Photon.Hashtable> { { "5", new ExitGames.Client.Photon.Hashtable { ["buildVisibility"] = (int)BuildVisibility.Hidden } } }; return o; });
+		program.root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> {
+			{ 4, new CubeTypeData { active = true, prefab = new GameObject("Plate"), cubeData = new PersistentCubeData { category = CubeCategory.Chassis } } },
+			{ 5, new CubeTypeData { active = true, prefab = new GameObject("Secret"), cubeData = new PersistentCubeData { category = CubeCategory.Chassis } } } });
+		var rules = program.root.container.Inject(new CubeVisibilityRules());
+		Assert.True(rules.IsCubeVisible(new CubeTypeID(4), CubeCategory.Chassis));
+		Assert.False(rules.IsCubeVisible(new CubeTypeID(4), CubeCategory.Weapon));
+		Assert.False(rules.IsCubeVisible(new CubeTypeID(5), CubeCategory.Chassis));
+	}
+
+	[Fact]
+	public void CubeTypeSelectionTellsWhatChanged()
+	{
+		using var program = new MainContextFixture();
+		var selection = program.root.container.Inject(new CubeTypeSelection());
+		var changes = new List<(uint, bool)>();
+		selection.SelectionChanged = (id, selected) => changes.Add((id.ID, selected));
+		selection.SetSelected(new CubeTypeID(9), true);
+		Assert.True(selection.IsSelected(new CubeTypeID(9)));
+		selection.SetSelected(new CubeTypeID(9), false);
+		Assert.False(selection.IsSelected(new CubeTypeID(9)));
+		Assert.Equal(new[] { (9u, true), (9u, false) }, changes);
+	}
 }

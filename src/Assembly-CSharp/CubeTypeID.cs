@@ -1,5 +1,8 @@
 internal struct CubeTypeID
 {
+	// No cube type.
+	public const uint NULL = 0;
+
 	public uint ID;
 
 	public CubeTypeID(uint id)

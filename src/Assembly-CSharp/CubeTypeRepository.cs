@@ -151,9 +151,9 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 		cubeInfo.level = cubeInfoData.GetLevel();
 		cubeInfo.displayStats = cubeInfoData.GetAdditionalDisplayStats();
 		cubeInfo.itemData = cubeInfoData.GetItemData();
-		if (cubeInfo.itemData != null && !this._cubeTypeIds.ContainsKey(EntityDescriptorFactory.GetItemId(cubeInfo.itemData)))
+		if (cubeInfo.itemData != null && !this._cubeTypeIds.ContainsKey(EntityDescriptorFactory.ajeu(cubeInfo.itemData)))
 		{
-			this._cubeTypeIds.Add(EntityDescriptorFactory.GetItemId(cubeInfo.itemData), cubeId);
+			this._cubeTypeIds.Add(EntityDescriptorFactory.ajeu(cubeInfo.itemData), cubeId);
 		}
 	}
 
@@ -213,7 +213,7 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 		return this._cubeTypesData[cubeType].cubeData.itemData;
 	}
 
-	public CubeTypeID GetCubeIDFromPrefabName(GameObject prefab)
+	public CubeTypeID GetCubeTypeId(GameObject prefab)
 	{
 		CubeTypeID result;
 		if (this._prefabsNames.TryGetValue(prefab.name, out result))
@@ -235,6 +235,21 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 		this._cubeTypeIds.TryGetValue(itemId, out cubeTypeID);
 		CubeTypeData cubeTypeInfo = this.GetCubeTypeData(cubeTypeID);
 		return cubeTypeInfo.cubeData.itemData;
+	}
+
+	public int GetCubeCategoryById(uint shortId)
+	{
+		return (int)this._cubeTypesData[new CubeTypeID(shortId)].cubeData.category;
+	}
+
+	public uint GetCubeTypeIndex(CubeTypeID cubeType)
+	{
+		return (uint)this._fullCubeTypeIDs.IndexOf(cubeType);
+	}
+
+	public bool IsCubeIdKnown(uint shortId)
+	{
+		return this._cubeTypesData.ContainsKey(new CubeTypeID(shortId));
 	}
 
 	private Dictionary<CubeTypeID, CubeTypeData> _cubeTypesData;

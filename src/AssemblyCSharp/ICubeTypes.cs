@@ -20,6 +20,8 @@ internal interface ICubeTypeRepository
 
     int GetCubeCountById(uint id);
 
+    int GetCubeHealthById(uint id);
+
     int GetCubeCategoryById(uint id);
 
     uint GetCubeTypeIndex(CubeTypeID cubeTypeId);

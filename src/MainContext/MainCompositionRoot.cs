@@ -40,6 +40,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<CommandBus>().AsInstance(commandBus);
 		container.Bind<INetworkEventSink>().AsInstance(commandBus);
 		container.Bind<btw>().AsSingle<btw>();
+		container.Bind<ICubeTypeRepository>().AsSingle<CubeTypeRepository>();
 	}
 
 	private void AddEngines()
