@@ -98,4 +98,50 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Medium), new Hashtable { ["shieldLifetime"] = 8f }, new NodeBuilder<WeaponNode3>());
 		Assert.Equal(8f, cube.GetComponent<WeaponBody>().shieldLifetime);
 	}
+
+	static ChunkDamageEntry Cube(byte x) { return new ChunkDamageEntry(new Byte3(x, 0, 0), new PersistentCubeData()); }
+
+	[Fact]
+	public void ChunkDamageIsFlushedIntoTheChunkTexturesOncePerFrame()
+	{
+		var chunk = new GameObject("Chunk").AddComponent<ChunkMeshUpdater>();
+		var batcher = root.container.Build<ChunkUpdateBatcher>();
+		var hit = new ChunkDamageEvent { chunkMeshUpdater = chunk };
+		hit.damagedPixelInfo.Add(Cube(1));
+		hit.destroyedPixelInfo.Add(Cube(2));
+		batcher.QueueChunkUpdate(hit);
+		Assert.Empty(chunk.damagePixels);
+		EngineHost.RunFrame();
+		Assert.Equal((255, 255), (chunk.damagePixels[new Byte3(1, 0, 0)], chunk.destroyPixels[new Byte3(2, 0, 0)]));
+		var repaired = new Svelto.DataStructures.FasterList<ChunkDamageEntry>();
+		repaired.Add(Cube(2));
+		batcher.QueueTextureUpdate(chunk.gameObject, repaired, new Svelto.DataStructures.FasterList<ChunkDamageEntry>());
+		EngineHost.RunFrame();
+		Assert.Equal((0, 0), (chunk.damagePixels[new Byte3(2, 0, 0)], chunk.destroyPixels[new Byte3(2, 0, 0)]));
+	}
+
+	[Fact]
+	public void HeliumCubesShareTheCountAndStopWhileStunned()
+	{
+		var machine = new GameObject("Machine");
+		var cubes = new CubeAntiGravity[3];
+		for (int i = 0; i < 3; i++)
+		{
+			cubes[i] = new GameObject("Helium").AddComponent<CubeAntiGravity>();
+			cubes[i].transform.parent = machine.transform;
+		}
+		var stuns = new NotificationContext();
+		new AntiGravityCubeTicker().Register(machine, root.ticker, new MachineStunnedObserver(stuns));
+		EngineHost.RunFrame();
+		Assert.Equal(3, cubes[0].numberHeliumCubes);
+		cubes[2].gameObject.SetActive(false);
+		EngineHost.RunFrame();
+		Assert.Equal((2, 3), (cubes[0].numberHeliumCubes, cubes[2].numberHeliumCubes));
+		var stunned = new MachineStunnedData { isStunned = true };
+		stuns.Dispatch(ref stunned);
+		Assert.False(cubes[0].enabled);
+		stunned.isStunned = false;
+		stuns.Dispatch(ref stunned);
+		Assert.True(cubes[1].enabled);
+	}
 }

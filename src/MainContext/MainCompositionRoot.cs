@@ -41,6 +41,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<INetworkEventSink>().AsInstance(commandBus);
 		container.Bind<btw>().AsSingle<btw>();
 		container.Bind<ICubeTypeRepository>().AsSingle<CubeTypeRepository>();
+		ChunkUpdateBatcher chunkUpdates = new ChunkUpdateBatcher();
+		container.Bind<ChunkUpdateBatcher>().AsInstance(chunkUpdates);
+		ticker.Add(chunkUpdates);
 	}
 
 	private void AddEngines()

@@ -1,0 +1,5 @@
+// A machine's stun starting or ending.
+internal struct MachineStunnedData
+{
+	public bool isStunned;
+}
