@@ -1,6 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using GameServer;
 using Network.Events;
+using Simulation;
 using Svelto.Command;
+using Svelto.Tasks;
+using UnityEngine;
 using Xunit;
 
 public class CommandTests : IClassFixture<MainContextFixture>
@@ -70,5 +76,88 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		var attack = new AttackMessage(6, 0, 2, BuildModeType.Spawn);
 		root.container.Inject(new BuildContextProvider()).BuildHud().Inject(ref attack).Execute();
 		Assert.Equal(2f, Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f)).clockCycles);
+	}
+
+	[Fact]
+	public void SentBlueprintEarnsClockCycles()
+	{
+		root.container.Build<btw>().cyclesPerHit[BuildModeType.SendBlueprint] = 3f;
+		Inject(commands.Build<BuildAttackCommand>(), new AttackPayload { ijh = 5, targetId = 1 }).Execute();
+		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
+		Assert.Equal((5, 3f, BuildModeType.SendBlueprint), (award.playerId, award.clockCycles, award.buildModeType));
+	}
+
+	[Fact]
+	public void PairIsAppliedToHealthAndShield()
+	{
+		var ids = new PairedIdArgs { firstId = 11, secondId = 12 };
+		commands.Build<ApplyPairCommand>().Inject(ref ids).Execute();
+		Assert.Equal((11u, 12u), (root.container.Build<HealthService>().targetId, root.container.Build<ShieldService>().targetId));
+	}
+
+	[Fact]
+	public void BurnGrowsWithTheTimeSinceItStartedOnlyOnBurningTargets()
+	{
+		var effect = new BurnEffect();
+		root.container.Build<BurnRegistry>().effects[3] = effect;
+		Inject(commands.Build<ExecuteBurnCommand>(), new BurnCommandData { targetId = 3, startTime = Time.time - 4f }).Execute();
+		Assert.Equal(2f, effect.progress, 3);
+		Inject(commands.Build<ExecuteBurnCommand>(), new BurnCommandData { targetId = 4 }).Execute();
+	}
+
+	[Fact]
+	public void PlayerBlinkIsDispatched()
+	{
+		NetworkPlayerBlinkedData got = default;
+		root.container.Build<fw>().subscribers += d => got = d;
+		Inject(commands.Build<NetworkPlayerBlinkCommand>(), new dim { aitu = true, aitv = 7 }).Execute();
+		Assert.Equal((true, 7), (got.blinked, got.playerId));
+	}
+
+	[Fact]
+	public void ChatTextIsPostedAndClearedOnReset()
+	{
+		var chat = root.container.Build<ChatLog>();
+		commands.Build<SendMessageCommand>().WithText("gg").Execute();
+		Assert.Equal("gg", Assert.Single(chat.messages));
+		commands.Build<ResetCommand>().Execute();
+		Assert.Empty(chat.messages);
+	}
+
+	static IEnumerator Steps(List<int> log) { for (int i = 0; i < 3; i++) { log.Add(i); yield return null; } }
+
+	[Fact]
+	public void SerialTaskEnumeratorRunsItsEnumeratorButNoTask()
+	{
+		var log = new List<int>();
+		var task = new SerialTaskEnumerator(Steps(log));
+		while (task.MoveNext()) { }
+		Assert.Equal(new[] { 0, 1, 2 }, log);
+		Assert.Throws<ArgumentException>(() => new SerialTaskEnumerator(TaskRunner.Instance.AllocateNewTaskRoutine() as IEnumerator));
+	}
+
+	static Texture2D Image(int w, int h) { return new Texture2D(w, h, TextureFormat.ARGB32, false); }
+
+	[Fact]
+	public void SpriteAtlasIsBuiltAndPacked()
+	{
+		Texture2D atlas = Image(8, 4), overlay = Image(4, 4);
+		var full = new Rect(0, 0, 1, 1);
+		commands.Build<SpriteAtlasCommand>().Configure(atlas, new Dictionary<string, Rect> { { "gun", full }, { "wheel", full } }, overlay, new Dictionary<string, Rect> { { "gun", full } }).Execute();
+		var sprites = root.container.Build<AtlasBuilderService>().sprites;
+		Assert.Equal((atlas, overlay), (sprites["wheel"].Key, sprites["gun"].Key));
+		var packer = root.container.Build<AtlasPackerService>();
+		Assert.Equal((18, 8), (packer.texture.width, packer.texture.height));
+		Assert.Equal(new Rect(12f / 18, 2f / 8, 4f / 18, 4f / 8), packer.rects["gun"]);
+	}
+
+	[Fact]
+	public void AtlasesReachTheAtlasProvider()
+	{
+		Texture2D atlas = Image(2, 2), icons = Image(2, 2);
+		var rects = new Dictionary<string, Rect> { { "a", new Rect(0, 0, 1, 1) } };
+		commands.Build<ApplyAtlasCommand>().WithAtlases(atlas, rects, icons, rects).Execute();
+		var provider = root.container.Build<IAtlasProvider>();
+		Assert.Equal((atlas, icons, rects), (provider.GetAtlasTexture(), provider.GetIconTexture(), provider.GetIconRects()));
 	}
 }

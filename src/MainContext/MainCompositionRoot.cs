@@ -40,6 +40,14 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<CommandBus>().AsInstance(commandBus);
 		container.Bind<INetworkEventSink>().AsInstance(commandBus);
 		container.Bind<btw>().AsSingle<btw>();
+		container.Bind<HealthService>().AsSingle<HealthService>();
+		container.Bind<ShieldService>().AsSingle<ShieldService>();
+		container.Bind<BurnRegistry>().AsSingle<BurnRegistry>();
+		container.Bind<fw>().AsSingle<fw>();
+		container.Bind<ChatLog>().AsSingle<ChatLog>();
+		container.Bind<AtlasBuilderService>().AsSingle<AtlasBuilderService>();
+		container.Bind<AtlasPackerService>().AsSingle<AtlasPackerService>();
+		container.Bind<IAtlasProvider>().AsSingle<AtlasProvider>();
 		container.Bind<ICubeTypeRepository>().AsSingle<CubeTypeRepository>();
 		ChunkUpdateBatcher chunkUpdates = new ChunkUpdateBatcher();
 		container.Bind<ChunkUpdateBatcher>().AsInstance(chunkUpdates);

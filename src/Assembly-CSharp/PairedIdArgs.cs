@@ -1,0 +1,5 @@
+internal struct PairedIdArgs
+{
+	public uint firstId;
+	public uint secondId;
+}

@@ -1,0 +1,5 @@
+internal sealed class BurnCommandData
+{
+	public int targetId;
+	public float startTime;
+}

@@ -1,0 +1,14 @@
+using System;
+using Simulation;
+
+// Hands each player-blink to the listeners that show it.
+internal sealed class fw
+{
+	public event Action<NetworkPlayerBlinkedData> subscribers;
+
+	public void Dispatch(ref NetworkPlayerBlinkedData data)
+	{
+		if (subscribers != null)
+			subscribers(data);
+	}
+}
