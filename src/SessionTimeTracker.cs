@@ -14,7 +14,7 @@ sealed class SessionTimeTracker : IWaitForFrameworkDestruction, IDependenciesInj
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
-        this.Store.__nf61d794ca5d1b31dab9ef406(new Action(CountUp));
+        this.Store.AddScreenChangedListener(screen => CountUp());
     }
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
@@ -29,7 +29,7 @@ sealed class SessionTimeTracker : IWaitForFrameworkDestruction, IDependenciesInj
         if (_contender != null)
             AnalyticsEvents.LogStringStringCount(StringLookup.akge(-1237733281), _contender, Mathf.CeilToInt(_totalTime / 60f));
         _totalTime = 0f;
-        _contender = this.Store.__n0f5d41148ef23cfe177e79cb().ToString();        
+        _contender = this.Store.GetCurrentScreenName();
     }
 
     public void Tick(float deltaSec)

@@ -93,7 +93,7 @@ internal class TestModeScreenComponent : Svelto.ES.Legacy.IComponent, IGuiState,
     {
     }
 
-    public bool __n657985ebbf6acabad5ad24e9()
+    public bool IsMenuOpen()
     {
         return false;
     }

@@ -19,7 +19,7 @@ internal sealed class DailyBonusCheckCommand : TestModeScreenComponent
 
 	public override ScreenResult GetCameraMode()
 	{
-		if (this.Permissions.IsLoggedIn())
+		if (this.Permissions.aaos())
 		{
 			this.RequestLastLoginTime();
 			return ScreenResult.HALTED;

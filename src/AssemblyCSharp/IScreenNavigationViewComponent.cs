@@ -8,7 +8,7 @@ internal interface IGuiScreenController : ShortCutManager
     
 	string GetCurrentScreenName();
     
-    void ShowScreen();
+    void ShowScreen(GuiScreens screen);
     
     bool IsVisible();
     
@@ -16,5 +16,5 @@ internal interface IGuiScreenController : ShortCutManager
 
     bool IsScreenActive(GuiScreens screen);
 
-    void HideScreen();
+    void HideCurrentScreen(bool goBack);
 }

@@ -1,3 +1,9 @@
 internal enum TopBarStyle
 {
+	OffScreen,
+	SameAsPrevious,
+	BackTop,
+	Exit,
+	ExitAndHelp,
+	Tutorial_CubeSelector
 }

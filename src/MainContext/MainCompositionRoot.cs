@@ -4,6 +4,7 @@ using Svelto.ECS;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 using Svelto.Ticker;
+using UnityEngine;
 
 // The main context's composition root, started by the main scene's MainContext after login: binds the game's services
 // in the container, builds the engines root with its engines, and sets going what runs by itself.
@@ -17,6 +18,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	internal EnginesRoot enginesRoot;
 
 	internal ITicker ticker;
+
+	internal readonly GuiScreenController screens = new GuiScreenController();
 
 	public void OnContextCreated(UnityContext context)
 	{
@@ -52,6 +55,24 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		ChunkUpdateBatcher chunkUpdates = new ChunkUpdateBatcher();
 		container.Bind<ChunkUpdateBatcher>().AsInstance(chunkUpdates);
 		ticker.Add(chunkUpdates);
+		container.Bind<IGuiScreenController>().AsInstance(screens);
+		container.Bind<ShortCutManager>().AsInstance(screens);
+		container.Bind<FullscreenService>().AsSingle<FullscreenService>();
+		container.Bind<ScreenNavigator>().AsSingle<ScreenNavigator>();
+		container.Bind<PermissionService>().AsSingle<PermissionService>();
+		container.Bind<WorldSwitchInfo>().AsSingle<WorldSwitchInfo>();
+		container.Bind<ConfigProvider>().AsInstance(Object.FindObjectOfType<ConfigProvider>());
+		container.Bind<TestModeScreenComponent>().AsSingle<TestModeScreenComponent>();
+		container.Bind<ScreenComponent>().AsSingle<ScreenComponent>();
+		container.Bind<BuildModeScreenPresenter>().AsSingle<BuildModeScreenPresenter>();
+	}
+
+	// The GUI states the screen controller shows.
+	private void AddScreens()
+	{
+		screens.AddScreen(container.Build<TestModeScreenComponent>());
+		screens.AddScreen(container.Build<ScreenComponent>());
+		screens.AddScreen(container.Build<BuildModeScreenPresenter>());
 	}
 
 	private void AddEngines()
@@ -65,6 +86,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	public void OnContextInitialized()
 	{
+		AddScreens();
 	}
 
 	public void OnContextDestroyed()

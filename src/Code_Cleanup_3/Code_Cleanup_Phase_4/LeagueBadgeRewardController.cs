@@ -89,7 +89,7 @@ internal sealed class LeagueBadgeRewardController : Svelto.Context.IWaitForFrame
 	{
 	}
 
-	public bool IsFullScreenForced()
+	public bool IsMenuOpen()
 	{
 		return false;
 	}
@@ -178,7 +178,7 @@ internal sealed class LeagueBadgeRewardController : Svelto.Context.IWaitForFrame
 	private void OnHideAnimationFinished()
 	{
 		BadgeScreen.Hide();
-		Navigator.CloseCurrentScreen(true);
+		Navigator.HideCurrentScreen(true);
 	}
 
 	private void OnInventoryRefreshed()

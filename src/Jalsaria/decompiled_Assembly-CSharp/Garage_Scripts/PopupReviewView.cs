@@ -72,7 +72,7 @@ internal sealed class ReviewPromptController : IDependenciesInjectedListener
 		}
 		if (reviewRequested && ReviewSession.__ncaba39cef2c4e1517b044e64() == reviewSampleCount)
 		{
-			PopupNavigator.__n2eb088d027477447e0b07206(GuiScreens.GenericPopUp);
+			PopupNavigator.ShowScreen(GuiScreens.GenericPopUp);
 			return true;
 		}
 		return false;
@@ -119,7 +119,7 @@ internal sealed class ReviewPromptController : IDependenciesInjectedListener
 		{
 			AnalyticsEvents.LogTagB();
 		}
-		PopupNavigator.__nfcc1b1e3469c5df01668b45f(true);
+		PopupNavigator.HideCurrentScreen(true);
 	}
 
 	public void ShowReviewView()

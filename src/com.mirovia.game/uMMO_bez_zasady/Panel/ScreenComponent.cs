@@ -68,7 +68,7 @@ internal sealed class ScreenComponent : IComponent, IGuiState
 	}
 
 	[SpecialName]
-	public bool IsModal()
+	public bool IsMenuOpen()
 	{
 		return false;
 	}

@@ -79,7 +79,7 @@ internal sealed class BuildModeScreenPresenter : Svelto.ES.Legacy.IComponent, IG
     {
     }
 
-    public bool RequireBackgroundResource()
+    public bool IsMenuOpen()
     {
         return false;
     }
@@ -112,6 +112,6 @@ internal sealed class BuildModeScreenPresenter : Svelto.ES.Legacy.IComponent, IG
 
     public void OpenBuildMode()
     {
-        ScreenNavigator.__n44658d6e23f3842ea903bd49(GuiScreens.BuildMode);
+        ScreenNavigator.ShowScreen(GuiScreens.BuildMode);
     }
 }

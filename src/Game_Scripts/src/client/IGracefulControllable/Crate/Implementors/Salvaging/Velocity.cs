@@ -322,7 +322,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
         return false;
     }
 
-    public bool IsModal()
+    public bool IsMenuOpen()
     {
         return false;
     }

@@ -407,7 +407,7 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
         return false;
     }
 
-    public bool IsBottomBarVisible()
+    public bool IsMenuOpen()
     {
         return false;
     }

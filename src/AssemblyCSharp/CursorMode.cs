@@ -1,0 +1,5 @@
+internal enum CursorMode
+{
+	Default,
+	Unlocked
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+
+// The game's screen controller: shows one GUI state at a time over the screens it was opened from. Showing a state puts
+// its shortcut mode in force and calls its show hook (GetCameraMode); hiding calls its hide hook (IsInputBlocked), and a
+// state whose hook answers false closes itself later by hiding again.
+internal sealed class GuiScreenController : IGuiScreenController
+{
+	readonly Dictionary<GuiScreens, IGuiState> _states = new Dictionary<GuiScreens, IGuiState>();
+	readonly Stack<IGuiState> _opened = new Stack<IGuiState>();
+	IGuiState _current, _closing;
+	ShortCutMode _mode, _previousMode;
+	Action<GuiScreens> _onScreenChanged = delegate { };
+
+	public void AddScreen(IGuiState state)
+	{
+		_states[state.GetScreen()] = state;
+	}
+
+	public void AddScreenChangedListener(Action<GuiScreens> listener)
+	{
+		_onScreenChanged += listener;
+	}
+
+	public void RemoveScreenChangedListener(Action<GuiScreens> listener)
+	{
+		_onScreenChanged -= listener;
+	}
+
+	public string GetCurrentScreenName()
+	{
+		return _current == null ? null : _current.GetScreen().ToString();
+	}
+
+	public void ShowScreen(GuiScreens screen)
+	{
+		if (_current != null)
+			_opened.Push(_current);
+		Enter(_states[screen]);
+	}
+
+	public bool IsVisible()
+	{
+		return _current != null;
+	}
+
+	public bool IsTransitioning()
+	{
+		return _closing != null;
+	}
+
+	public bool IsScreenActive(GuiScreens screen)
+	{
+		return _current != null && _current.GetScreen() == screen;
+	}
+
+	public void HideCurrentScreen(bool goBack)
+	{
+		if (_current == null)
+			return;
+		if (_current != _closing && !_current.IsInputBlocked())
+		{
+			_closing = _current;
+			return;
+		}
+		_closing = null;
+		if (!goBack)
+			_opened.Clear();
+		Enter(_opened.Count > 0 ? _opened.Pop() : null);
+	}
+
+	public void SetShortCutMode(ShortCutMode mode)
+	{
+		_previousMode = _mode;
+		_mode = mode;
+	}
+
+	public void RestoreShortCutMode()
+	{
+		_mode = _previousMode;
+	}
+
+	public bool __nbb411571bcf9d487e58e9be6()
+	{
+		return _mode == ShortCutMode.Tutorial_CubeSelector;
+	}
+
+	void Enter(IGuiState state)
+	{
+		_current = state;
+		if (state == null)
+			return;
+		SetShortCutMode(state.GetShortCutMode());
+		if (state.GetCameraMode() == ScreenResult.Push)
+			Enter(_opened.Count > 0 ? _opened.Pop() : null);
+		else
+			_onScreenChanged(state.GetScreen());
+	}
+}

@@ -1,0 +1,11 @@
+internal enum GuiScreens
+{
+	TestMode,
+	CubeSelector,
+	PaintColorSelector,
+	BuildMode,
+	LeagueBadgeRewardsScreen,
+	OpenSalvageCrateScreen,
+	GenericPopUp,
+	AvatarSelection
+}

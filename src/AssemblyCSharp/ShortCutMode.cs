@@ -1,0 +1,10 @@
+internal enum ShortCutMode
+{
+	OnlyEsc,
+	AnyKeyClear,
+	NoKeyboardInputAllowed,
+	Tutorial_CubeSelector,
+	BackTop,
+	BuildMode,
+	Exit
+}
