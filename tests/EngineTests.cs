@@ -144,4 +144,27 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		stuns.Dispatch(ref stunned);
 		Assert.True(cubes[1].enabled);
 	}
+
+	[Fact]
+	public void BuildCubesStillCollidingAreRemovedOthersVerified()
+	{
+		var grid = root.container.Build<GridService>();
+		var resolver = root.container.Build<CollisionResolver>();
+		var cubes = new GameObject[3];
+		for (byte i = 0; i < 3; i++)
+		{
+			cubes[i] = new GameObject("Cube");
+			cubes[i].AddComponent<CubeCollisionCheckerComponent>();
+			grid.__nb3b69369d0d768527bdfad43(new Byte3(i, 0, 0), new ChunkDamageEntry(new Byte3(i, 0, 0), new PersistentCubeData()), cubes[i]);
+		}
+		resolver.SetPairCollision(cubes[0], cubes[1], true);
+		resolver.SetPairCollision(cubes[0], cubes[2], true);
+		resolver.SetPairCollision(cubes[0], cubes[2], false);
+		resolver.Enqueue(cubes[0]);
+		resolver.Enqueue(cubes[1]);
+		EngineHost.RunFrames(6);
+		Assert.Null(grid.__n12455fe277279c9f9f894f91(new Byte3(0, 0, 0)).gameObject);
+		Assert.Contains(cubes[0], ((CollisionIndicatorManagementComponent)root.container.Build<ICollisionIndicatorManagementComponent>()).invalidCubes);
+		Assert.Equal(CubeCollisionCheckerComponent.VerifiedCollisionLayer, cubes[1].layer);
+	}
 }

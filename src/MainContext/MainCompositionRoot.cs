@@ -55,6 +55,13 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		ChunkUpdateBatcher chunkUpdates = new ChunkUpdateBatcher();
 		container.Bind<ChunkUpdateBatcher>().AsInstance(chunkUpdates);
 		ticker.Add(chunkUpdates);
+		container.Bind<GridService>().AsSingle<GridService>();
+		container.Bind<NodeRepository>().AsSingle<NodeRepository>();
+		container.Bind<ShapeProvider>().AsSingle<ShapeProvider>();
+		container.Bind<PieceGroupMover>().AsSingle<PieceGroupMover>();
+		container.Bind<ICollisionIndicatorManagementComponent>().AsSingle<CollisionIndicatorManagementComponent>();
+		container.Bind<CollisionResolver>().AsSingle<CollisionResolver>();
+		ticker.Add(container.Build<CollisionResolver>());
 		container.Bind<IGuiScreenController>().AsInstance(screens);
 		container.Bind<ShortCutManager>().AsInstance(screens);
 		container.Bind<FullscreenService>().AsSingle<FullscreenService>();

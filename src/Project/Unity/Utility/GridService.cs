@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -5,6 +6,13 @@ using UnityEngine;
 internal sealed class GridService
 {
 	private readonly Dictionary<Byte3, GridCell> _cells = new Dictionary<Byte3, GridCell>();
+
+	private Action<Byte3, GridCell> _onCubeRemoved = delegate { };
+
+	public void AddCubeRemovedListener(Action<Byte3, GridCell> listener)
+	{
+		_onCubeRemoved += listener;
+	}
 
 	// Whether a cell lies inside the build zone (grid positions are bytes).
 	public bool __n30bd20aa0d1b995892dc3e7d(Int3 position)
@@ -31,7 +39,12 @@ internal sealed class GridService
 
 	public void __nf8948dad86448e2b8f152fae(Byte3 position)
 	{
-		_cells.Remove(position);
+		GridCell cell;
+		if (_cells.TryGetValue(position, out cell))
+		{
+			_cells.Remove(position);
+			_onCubeRemoved(position, cell);
+		}
 	}
 
 	public HashSet<ChunkDamageEntry> __nd30da813646284c837a1da4a()
