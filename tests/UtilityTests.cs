@@ -342,4 +342,21 @@ public class UtilityTests
 		Assert.False(selection.IsSelected(new CubeTypeID(9)));
 		Assert.Equal(new[] { (9u, true), (9u, false) }, changes);
 	}
+
+	[Fact]
+	public void ColliderBoundsTakeSizeInColliderAxesAndOffsetFromCube()
+	{
+		var cube = new GameObject("Cube");
+		cube.AddComponent<CubeInstance>();
+		cube.transform.position = new Vector3(1f, 0f, 0f);
+		var part = new GameObject("Part");
+		part.transform.parent = cube.transform;
+		part.transform.localPosition = new Vector3(0f, 1f, 0f);
+		part.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
+		var box = part.AddComponent<BoxCollider>();
+		box.size = new Vector3(2f, 1f, 4f);
+		var bounds = new ColliderBounds(box);
+		Assert.True(bounds.Size() == new Vector3(2f, 1f, 4f));
+		Assert.True(bounds.Offset() == new Vector3(0f, 1f, 0f));
+	}
 }

@@ -1,5 +1,6 @@
 internal enum CursorMode
 {
 	Default,
-	Unlocked
+	Unlocked,
+	HARDCORE
 }

@@ -15,4 +15,6 @@ internal interface IMotorState
     Dispatcher<IMotorState, int> GetStartDispatcher();
 
     Dispatcher<IMotorState, int> GetStopDispatcher();
+
+    Dispatcher<IMotorState, int> GetActionDispatcher();
 }

@@ -6,7 +6,7 @@ using IOverclockerTurboInput = Loot.IOverclockerTurboInput;
 
 internal interface IFloatAccessor
 {
-    float GetFloat();
+    float __nede8492c6398bcf096ff73be();
 	
 	void SetFloat(float value);
 }

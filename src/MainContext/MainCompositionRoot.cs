@@ -1,6 +1,7 @@
 using Svelto.Command;
 using Svelto.Context;
 using Svelto.ECS;
+using Svelto.Factories;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 using Svelto.Ticker;
@@ -72,6 +73,35 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<TestModeScreenComponent>().AsSingle<TestModeScreenComponent>();
 		container.Bind<ScreenComponent>().AsSingle<ScreenComponent>();
 		container.Bind<BuildModeScreenPresenter>().AsSingle<BuildModeScreenPresenter>();
+		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
+		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
+		container.Bind<blw>().AsSingle<blw>();
+		container.Bind<CrackDecalPool>().AsSingle<CrackDecalPool>();
+		container.Bind<StunEffectFactory>().AsSingle<StunEffectFactory>();
+		container.Bind<NetworkStunObservable>().AsInstance(new NetworkStunObservable());
+		container.Bind<AudioService>().AsSingle<AudioService>();
+		container.Bind<ColliderSource>().AsSingle<ColliderSource>();
+		container.Bind<HardpointService>().AsSingle<HardpointService>();
+		container.Bind<NodeFactory>().AsSingle<NodeFactory>();
+		container.Bind<HitEffects>().AsSingle<HitEffects>();
+		container.Bind<TargetFinder>().AsSingle<TargetFinder>();
+		container.Bind<PlayerStats2>().AsSingle<PlayerStats2>();
+		container.Bind<bxe>().AsSingle<bxe>();
+		container.Bind<vb>().AsSingle<vb>();
+		container.Bind<IIntBoolEvents>().AsSingle<PlayerDeathNotifier>();
+		container.Bind<OverclockLevelPresenter>().AsSingle<OverclockLevelPresenter>();
+		container.Bind<InGameStatProvider>().AsInstance(new DestroyedCubesInProtectionStat());
+		BindTicked(new CrosshairState());
+		BindTicked(new ItemNotifier());
+		BindTicked(new SoundEventQueue());
+		BindTicked(new CubeActivator());
+		container.Inject(new TargetEffectSpawner());
+	}
+
+	private void BindTicked<T>(T service) where T : ITickable
+	{
+		container.Bind<T>().AsInstance(service);
+		ticker.Add(service);
 	}
 
 	// The GUI states the screen controller shows.
@@ -89,6 +119,14 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		enginesRoot.AddEngine(new WeaponStatsEngine2());
 		enginesRoot.AddEngine(new WeaponStatsEngine3());
 		enginesRoot.AddEngine(new ShieldLifetimeEngine());
+		enginesRoot.AddEngine(container.Inject(new NanoBeamTargetEngine()));
+		enginesRoot.AddEngine(new ActionDispatchEngine());
+		StunEffectsEngine stunEffects = container.Inject(new StunEffectsEngine(new NetworkStunObserver(container.Build<NetworkStunObservable>())));
+		container.Build<IContextNotifer>().AddFrameworkDestructionListener(stunEffects);
+		enginesRoot.AddEngine(stunEffects);
+		enginesRoot.AddEngine(new FriendNodeAudioEngine());
+		enginesRoot.AddEngine(new HideOnCloseEngine());
+		enginesRoot.AddEngine(new LiftAudioEngine());
 	}
 
 	public void OnContextInitialized()

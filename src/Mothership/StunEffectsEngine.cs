@@ -153,7 +153,7 @@ internal sealed class StunEffectsEngine : IWaitForFrameworkDestruction, IEngine,
 
             Vector3 position = empNode.LocatorTransform.empLocatorTransform.position;
             Vector3 scale = empNode.LocatorTransform.empLocatorTransform.localScale;
-            float duration = empNode.StunSettings.stunDuration;
+            float duration = empNode.StunDuration.stunDuration;
 
             EffectsFactory.Spawn(_prefabToBuild, position, duration, scale);
             SoundService.Spawn(crackDecal, position, scale, duration);

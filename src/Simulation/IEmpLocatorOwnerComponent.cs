@@ -2,5 +2,6 @@ namespace Simulation
 {
 	internal interface IEmpLocatorOwnerComponent
 	{
+		bool isOnMyTeam { get; }
 	}
 }

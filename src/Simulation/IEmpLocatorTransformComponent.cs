@@ -1,6 +1,9 @@
+using UnityEngine;
+
 namespace Simulation
 {
 	internal interface IEmpLocatorTransformComponent
 	{
+		Transform empLocatorTransform { get; }
 	}
 }

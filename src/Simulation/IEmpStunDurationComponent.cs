@@ -2,5 +2,6 @@ namespace Simulation
 {
 	internal interface IEmpStunDurationComponent
 	{
+		float stunDuration { get; }
 	}
 }

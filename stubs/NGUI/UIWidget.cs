@@ -1,10 +1,11 @@
-// Stand-in for NGUI's widgets and panel (UIWidget, UISprite, UILabel, UITexture, UIPanel): components holding size, text and texture, with world corners from their transform.
+// Stand-in for NGUI's widgets and panel (UIWidget, UISprite, UILabel, UITexture, UIPanel): components holding size, colour, text and texture, with world corners from their transform.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
 	public int width = 100;
 	public int height = 100;
+	public Color color = new Color(1f, 1f, 1f);
 	// Corners bottom-left, top-left, top-right, bottom-right of a widget pivoted at its centre.
 	public Vector3[] worldCorners
 	{

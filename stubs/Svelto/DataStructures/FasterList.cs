@@ -13,7 +13,11 @@ namespace Svelto.DataStructures
 		public FasterList(int initialSize) { _buffer = new T[Math.Max(initialSize, 1)]; }
 		public FasterList(ICollection<T> items) : this(items.Count) { AddRange(items); }
 		public int Count { get { return _count; } }
-		public T this[int index] { get { if ((uint)index >= (uint)_count) throw new ArgumentOutOfRangeException("index"); return _buffer[index]; } }
+		public T this[int index]
+		{
+			get { if ((uint)index >= (uint)_count) throw new ArgumentOutOfRangeException("index"); return _buffer[index]; }
+			set { if ((uint)index >= (uint)_count) throw new ArgumentOutOfRangeException("index"); _buffer[index] = value; }
+		}
 		public void Add(T item)
 		{
 			if (_count == _buffer.Length) Array.Resize(ref _buffer, _count * 2);

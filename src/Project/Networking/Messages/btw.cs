@@ -1,9 +1,13 @@
+using System;
 using System.Collections.Generic;
 
-// The clock-cycle (overclock) rules: the cycles each build mode earns per hit.
+// The clock-cycle (overclock) rules: the cycles each build mode earns per hit; and the players' overclock events: level up, clock cycles gathered, level reset.
 internal sealed class btw
 {
 	internal readonly Dictionary<BuildModeType, float> cyclesPerHit = new Dictionary<BuildModeType, float>();
+	Action<int, uint> _levelUp;
+	Action<int, float, float, float> _clockUpdated;
+	Action<int, uint> _reset;
 
 	public bool ypz(int attackerId, int targetId, BuildModeType buildModeType, uint hitAmount, out float clockCycles)
 	{
@@ -12,4 +16,16 @@ internal sealed class btw
 		clockCycles = earns ? perHit * hitAmount : 0f;
 		return earns;
 	}
+
+	public void ypj(Action<int, uint> listener) { _levelUp += listener; }
+	public void ypk(Action<int, uint> listener) { _levelUp -= listener; }
+	public void ypn(Action<int, float, float, float> listener) { _clockUpdated += listener; }
+	public void ypo(Action<int, float, float, float> listener) { _clockUpdated -= listener; }
+	public void ypl(Action<int, uint> listener) { _reset += listener; }
+	public void ypm(Action<int, uint> listener) { _reset -= listener; }
+
+	// Where a player's overclock data arrives.
+	internal void LevelUp(int playerId, uint level) { if (_levelUp != null) _levelUp(playerId, level); }
+	internal void UpdateClock(int playerId, float totalCycles, float clocks, float cyclesToReachNextLevel) { if (_clockUpdated != null) _clockUpdated(playerId, totalCycles, clocks, cyclesToReachNextLevel); }
+	internal void Reset(int playerId, uint level) { if (_reset != null) _reset(playerId, level); }
 }

@@ -268,7 +268,7 @@ sealed class CrackDecalPool
         _currentGameObject = sfxRoot;
         CrackDecalProjectorAutoRecycleBehaviour instance = ObjectPool.Use(sfxRoot.name, _generateRecycledSfx);
 
-        position.y += instance.transform.position.y;
+        position.y += sfxRoot.transform.position.y;
 
         instance.transform.position = position;
         instance.SetBaseDuration(duration);

@@ -1,0 +1,4 @@
+internal struct CastHit
+{
+	public bool hit;
+}

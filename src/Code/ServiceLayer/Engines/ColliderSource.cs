@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Simulation.Hardware.Weapons;
+
+// The battle's players: the local player, each player's team, and the layers the local player's casts hit.
+internal sealed class ColliderSource
+{
+	internal int localPlayerId = -1;
+	internal readonly Dictionary<int, int> teams = new Dictionary<int, int>();
+	internal int layerMask = ~0;
+
+	public bool ljo(TargetType type, int id)
+	{
+		return type == TargetType.Player && id == localPlayerId;
+	}
+
+	public bool IsOnMyTeam(TargetType type, int id)
+	{
+		return type == TargetType.Player && teams.TryGetValue(id, out int team) && teams.TryGetValue(localPlayerId, out int myTeam) && team == myTeam;
+	}
+
+	public int GetLayerMask()
+	{
+		return layerMask;
+	}
+}

@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal sealed class MachineNode2 : NodeWithID
+{
+    public IRigidbodyHolder rigidbodyComponent;
+}

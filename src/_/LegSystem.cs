@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+// The legs of a walker machine.
+internal sealed class LegSystem
+{
+    internal readonly List<CubeLeg> legs = new List<CubeLeg>();
+
+    public void kwk(CubeLeg leg)
+    {
+        legs.Add(leg);
+    }
+
+    public void kwl(CubeLeg leg)
+    {
+        legs.Remove(leg);
+    }
+}

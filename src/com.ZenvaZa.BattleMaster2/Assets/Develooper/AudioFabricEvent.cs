@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// The names of the game's Fabric audio events by number; they ship in Resources/AudioFabricEvents.txt as "number<TAB>name" lines.
+internal static class AudioFabricEvent
+{
+	public static readonly Dictionary<int, string> StringEvents = new Dictionary<int, string>();
+
+	static AudioFabricEvent()
+	{
+		foreach (string line in ((TextAsset)Resources.Load("AudioFabricEvents")).text.Split('\n'))
+		{
+			string[] parts = line.TrimEnd('\r').Split('\t');
+			if (parts.Length == 2)
+				StringEvents[int.Parse(parts[0])] = parts[1];
+		}
+	}
+}
