@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using GameServer;
+using Network.Events;
 using Simulation.Hardware.Weapons;
+using Simulation.SinglePlayer;
 using Svelto.ECS;
 using Svelto.ServiceLayer;
 using UnityEngine;
@@ -166,5 +168,34 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		Assert.Null(grid.__n12455fe277279c9f9f894f91(new Byte3(0, 0, 0)).gameObject);
 		Assert.Contains(cubes[0], ((CollisionIndicatorManagementComponent)root.container.Build<ICollisionIndicatorManagementComponent>()).invalidCubes);
 		Assert.Equal(CubeCollisionCheckerComponent.VerifiedCollisionLayer, cubes[1].layer);
+	}
+
+	[Fact]
+	public void RespawnPointIsTheFreeOneOfThePlayersTeamBase()
+	{
+		Server.ResetAll();
+		var teamBase = new GameObject("Base").AddComponent<AttachedWeapon>();
+		teamBase.teamId = 1;
+		foreach (float x in new[] { 0f, 20f, 40f })
+		{
+			var point = new GameObject("Spawn").AddComponent<SpawningPoint>();
+			point.transform.parent = teamBase.transform;
+			point.transform.position = new Vector3(x, 0, 0);
+		}
+		var player = new GameObject("Player");
+		player.AddComponent<Rigidbody>();
+		var target = player.AddComponent<PlayerTarget>();
+		target.teamId = 1;
+		var bot = new GameObject("Bot").AddComponent<AIAgentData>();
+		bot.transform.position = new Vector3(22, 0, 3);
+		root.enginesRoot.BuildEntity(teamBase.GetInstanceID(), new Entity(new[] { new NodeBuilder<ClusterNode>() }, teamBase));
+		root.enginesRoot.BuildEntity(player.GetInstanceID(), new Entity(new[] { new NodeBuilder<PlayerTargetNode>() }, target));
+		root.enginesRoot.BuildEntity(bot.GetInstanceID(), new Entity(new[] { new NodeBuilder<AIAgentDataComponentsNode>() }, bot));
+		root.container.Build<RespawnRequestObserver>().Dispatch();
+		var sent = Server.Get("game").Received[0];
+		var given = new SpawnPointData();
+		given.Deserialize((byte[])sent.Parameters[245]);
+		Assert.Equal((byte)NetworkEvent.FreeRespawnPoint, sent.Parameters[244]);
+		Assert.Equal((40f, 1), (given.position.x, given.teamId));
 	}
 }

@@ -5,6 +5,7 @@ using Svelto.Factories;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 using Svelto.Ticker;
+using Simulation.SinglePlayer;
 using UnityEngine;
 
 // The main context's composition root, started by the main scene's MainContext after login: binds the game's services
@@ -114,6 +115,11 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	private void AddEngines()
 	{
+		RespawnRequestObserver respawnRequests = new RespawnRequestObserver();
+		container.Bind<RespawnRequestObserver>().AsInstance(respawnRequests);
+		RespawnEngine respawn = container.Inject(new RespawnEngine(respawnRequests));
+		container.Build<IContextNotifer>().AddFrameworkDestructionListener(respawn);
+		enginesRoot.AddEngine(respawn);
 		enginesRoot.AddEngine(new AeroflakStatsEngine());
 		enginesRoot.AddEngine(new WeaponStatsEngine());
 		enginesRoot.AddEngine(new WeaponStatsEngine2());

@@ -2,4 +2,5 @@ using Svelto.ECS;
 
 internal sealed class PlayerTargetNode : NodeWithID
 {
+	public PlayerTarget playerTargetGameObjectComponent;
 }

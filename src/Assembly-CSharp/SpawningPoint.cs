@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Where a machine of the team whose base holds it may spawn.
+internal sealed class SpawningPoint : MonoBehaviour
+{
+}

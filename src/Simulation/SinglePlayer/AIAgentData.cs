@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace Simulation.SinglePlayer
+{
+	// On an AI bot's machine in single player: which player and machine it is, where it is, the weapon kind it fights
+	// with and its auto-heal timings.
+	internal sealed class AIAgentData : MonoBehaviour, IAutoRegenHealDataComponent
+	{
+		public int playerId;
+
+		public int machineId;
+
+		public ItemCategory itemCategory;
+
+		public Vector3 position
+		{
+			get { return transform.position; }
+		}
+
+		public float respawnTime { get; set; }
+
+		public float startAutoHealTime { get; set; }
+
+		public float autoHealRate { get; set; }
+	}
+}
