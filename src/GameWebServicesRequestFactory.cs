@@ -54,5 +54,6 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory
 		AddRelation<RestoreFeatureRequest, RestoreFeaturedRobotRequest, int>();
 		AddRelation<ReportAbuseRequest, ReportRobotRequest, ReportAbuseData>();
 		AddRelation<IRobotPurchaseRequest, RobotPurchaseRequest, TransactionRequest>();
+		AddRelation<StartGameRequest, StartGameRequest, bool>();
 	}
 }

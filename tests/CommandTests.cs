@@ -1,10 +1,15 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using ExitGames.Client.Photon;
+using Fabric;
 using GameServer;
+using Mothership;
 using Network.Events;
 using Simulation;
 using Svelto.Command;
+using Svelto.Factories;
 using Svelto.Tasks;
 using UnityEngine;
 using Xunit;
@@ -13,7 +18,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 {
 	readonly MainCompositionRoot root;
 	readonly ICommandBuilder commands;
-	readonly Server game = Server.Get("game");
+	readonly Server game = Server.Get("game"), ws = Server.Get("webservices");
 
 	public CommandTests(MainContextFixture fixture)
 	{
@@ -159,5 +164,59 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		commands.Build<ApplyAtlasCommand>().WithAtlases(atlas, rects, icons, rects).Execute();
 		var provider = root.container.Build<IAtlasProvider>();
 		Assert.Equal((atlas, icons, rects), (provider.GetAtlasTexture(), provider.GetIconTexture(), provider.GetIconRects()));
+	}
+
+	[Fact]
+	public void UsedItemLeavesTheInventoryAndTheItemViewsRefresh()
+	{
+		var inventory = root.container.Build<InventoryModel>();
+		inventory.counts[5] = 1;
+		inventory.counts[6] = 2;
+		bool reloaded = false, notified = false;
+		root.container.Build<EquipmentModel>().lfh += () => reloaded = true;
+		root.container.Build<ItemNotifier>().mhv(() => notified = true);
+		Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { ybb = 5 }).Execute();
+		Assert.Equal(new[] { 6u }, inventory.counts.Keys);
+		Assert.True(reloaded && notified);
+	}
+
+	[Fact]
+	public void WonBattleClosesTheSessionAndShowsTheStatsOnceTheWinEffectEnds()
+	{
+		var effect = new GameObject("win");
+		effect.AddComponent<Animation>().clipLength = 0.5f;
+		((GameObjectFactory)root.container.Build<IGameObjectFactory>()).RegisterPrefab(effect, "WinEffect");
+		ws.On(152, r => new OperationResponse());
+		SessionState.RoomId = 4;
+		var start = DateTime.UtcNow;
+		commands.Build<GameWonCommand>().Execute();
+		Assert.Equal(GameStateResult.Won, root.container.Build<GameResultService>().result);
+		Assert.True(root.container.Build<HudPanel>().battleOver);
+		Assert.True(SessionState.RoomId == null && SessionState.StartTime >= start);
+		Assert.Equal(true, ws.Received[0].Parameters[1]);
+		Assert.Contains(EventManager.Instance.Posted, p => p.name == "WinJingle");
+		var gui = root.container.Build<ViewModel>();
+		EngineHost.RunFrame();
+		Assert.Null(gui.currentScreen);
+		Assert.True(EngineHost.RunUntil(() => gui.currentScreen == GuiScreens.BattleStatsScreen, 60));
+	}
+
+	[Fact]
+	public void InvitationAnswersAreSentThenInvitationsAreFetchedAndAnnounced()
+	{
+		ws.On(151, r => new OperationResponse());
+		ws.On(150, r => { var reply = new OperationResponse(); reply.Parameters[1] = new[] { "ann" }; return reply; });
+		var bus = root.container.Build<MessageBus>();
+		var published = new List<SocialMessageType>();
+		InvitationsLoaded loaded = null;
+		bus.published += m => published.Add(m.messageDispatched);
+		bus.broadcast += b => loaded = b as InvitationsLoaded;
+		commands.Build<FetchInvitationsCommand>().Inject(new CommandArgs { InvitationResponses = new Dictionary<string, bool> { { "bob", true } } }).Execute();
+		EngineHost.RunFrames(5);
+		Assert.Equal(new byte[] { 151, 150 }, ws.Received.Select(r => r.OperationCode));
+		Assert.True(((Dictionary<string, bool>)ws.Received[0].Parameters[1])["bob"]);
+		Assert.Equal("ann", Assert.Single(loaded.invitations).inviter);
+		Assert.Equal(new[] { SocialMessageType.DataNeedsRefreshing }, published);
+		Assert.False(root.container.Build<BusyService>().IsShown);
 	}
 }

@@ -7,5 +7,6 @@ internal enum GuiScreens
 	LeagueBadgeRewardsScreen,
 	OpenSalvageCrateScreen,
 	GenericPopUp,
-	AvatarSelection
+	AvatarSelection,
+	BattleStatsScreen
 }

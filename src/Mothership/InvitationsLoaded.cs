@@ -1,0 +1,12 @@
+namespace Mothership
+{
+	internal sealed class InvitationsLoaded
+	{
+		public readonly Invitation[] invitations;
+
+		public InvitationsLoaded(Invitation[] invitations)
+		{
+			this.invitations = invitations;
+		}
+	}
+}

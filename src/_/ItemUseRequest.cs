@@ -1,0 +1,5 @@
+// The item the player used.
+internal sealed class ItemUseRequest
+{
+	public uint ybb;
+}
