@@ -54,14 +54,12 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<AtlasBuilderService>().AsSingle<AtlasBuilderService>();
 		container.Bind<AtlasPackerService>().AsSingle<AtlasPackerService>();
 		container.Bind<IAtlasProvider>().AsSingle<AtlasProvider>();
-		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameResultService>().AsSingle<GameResultService>();
 		container.Bind<HudPanel>().AsSingle<HudPanel>();
 		container.Bind<SessionService>().AsSingle<SessionService>();
 		container.Bind<ViewModel>().AsSingle<ViewModel>();
 		container.Bind<InventoryModel>().AsSingle<InventoryModel>();
 		container.Bind<EquipmentModel>().AsSingle<EquipmentModel>();
-		container.Bind<ItemNotifier>().AsSingle<ItemNotifier>();
 		container.Bind<MessageBus>().AsSingle<MessageBus>();
 		container.Bind<BusyService>().AsSingle<BusyService>();
 		container.Bind<FriendRequestFactory>().AsInstance(new FriendRequestFactory());

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Svelto.Ticker;
 
-// Runs the actions scheduled for the UI on the next tick.
+// Runs the actions scheduled for the UI on the next tick, or at once on mhx.
 internal sealed class ItemNotifier : ITickable
 {
     readonly List<Action> _scheduled = new List<Action>();
@@ -10,6 +10,11 @@ internal sealed class ItemNotifier : ITickable
     public void mhv(Action action)
     {
         _scheduled.Add(action);
+    }
+
+    public void mhx()
+    {
+        Tick(0f);
     }
 
     public void Tick(float deltaSec)
