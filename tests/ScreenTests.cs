@@ -53,4 +53,22 @@ public class ScreenTests : IClassFixture<MainContextFixture>
 		screens.ShowScreen(GuiScreens.CubeSelector);
 		Assert.Equal(TopBarStyle.Tutorial_CubeSelector, selector.GetTopBarStyle());
 	}
+
+	[Fact]
+	public void FsmRegistrySendsCommandEventsAndBoolsToTheRegisteredFsms()
+	{
+		var registry = Get<CommandDispatcher>();
+		var fsm = new GameObject("CrateFsm").AddComponent<PlayMakerFSM>();
+		fsm.ActiveStateName = "Idle";
+		fsm.Transitions[("Idle", "Command:Open")] = "Open";
+		fsm.Transitions[("Open", "Command:Close")] = "Idle";
+		Get<PlayMakerFsmRegistry>().Register(fsm, new PlayMaker.PlayMakerFSMConfig());
+		registry.SendEvent(CommandIds.Command, "Open");
+		Get<PlayMakerFsmRegistry>().SetBoolVariable("premium", true);
+		Assert.Equal("Open", fsm.ActiveStateName);
+		Assert.True(fsm.FsmVariables.GetFsmBool("premium").Value);
+		Get<PlayMakerFsmRegistry>().Unregister(fsm);
+		registry.SendEvent(CommandIds.Command, "Close");
+		Assert.Equal("Open", fsm.ActiveStateName);
+	}
 }

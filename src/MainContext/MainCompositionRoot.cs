@@ -84,6 +84,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<TestModeScreenComponent>().AsSingle<TestModeScreenComponent>();
 		container.Bind<ScreenComponent>().AsSingle<ScreenComponent>();
 		container.Bind<BuildModeScreenPresenter>().AsSingle<BuildModeScreenPresenter>();
+		PlayMakerFsmRegistry fsms = new PlayMakerFsmRegistry();
+		container.Bind<PlayMakerFsmRegistry>().AsInstance(fsms);
+		container.Bind<CommandDispatcher>().AsInstance(fsms);
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();

@@ -1,0 +1,4 @@
+internal interface CommandDispatcher
+{
+	void SendEvent(CommandIds config, string eventName);
+}

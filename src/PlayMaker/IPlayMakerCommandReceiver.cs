@@ -1,0 +1,9 @@
+using System;
+
+namespace PlayMaker
+{
+	internal interface IPlayMakerCommandReceiver
+	{
+		void RegisterAction(Action<Action<PlayMakerCommandParameters>, Type> actionRegisterer);
+	}
+}

@@ -1,0 +1,9 @@
+namespace PlayMaker
+{
+	internal sealed class PlayMakerCommandParameters : sm
+	{
+		public PlayMakerCommandParameters(object[] inputs) : base(inputs)
+		{
+		}
+	}
+}
