@@ -198,4 +198,64 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		Assert.Equal((byte)NetworkEvent.FreeRespawnPoint, sent.Parameters[244]);
 		Assert.Equal((40f, 1), (given.position.x, given.teamId));
 	}
+
+	// A player of the battle driving a machine with a rigidbody at the given place.
+	GameObject Player(int playerId, Vector3 position)
+	{
+		var machine = new GameObject("Machine");
+		machine.transform.position = position;
+		root.container.Build<AudioService>().nodeIds[(TargetType.Player, playerId)] = machine.GetInstanceID();
+		root.container.Build<NodeFactory>().rigidbodies[(TargetType.Player, machine.GetInstanceID())] = machine.AddComponent<Rigidbody>();
+		return machine;
+	}
+
+	TargetPool Indicators()
+	{
+		new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+		root.container.Build<ColliderSource>().localPlayerId = 1;
+		var pool = root.container.Build<TargetPool>();
+		pool.Initialize(new GameObject("Arrow"), 4);
+		return pool;
+	}
+
+	[Fact]
+	public void TargetIndicatorsFollowTheirTargets()
+	{
+		var local = Player(1, Vector3.zero);
+		var target = Player(2, new Vector3(0, 0, 10));
+		var pool = Indicators();
+		pool.SyncTargets(new Dictionary<int, int> { { 2, 1 } });
+		var arrow = local.transform.Find("Arrow");
+		Assert.True(arrow.gameObject.activeSelf);
+		Assert.Equal(1f, arrow.forward.z, 3);
+		target.transform.position = new Vector3(10, 0, 0);
+		EngineHost.RunFrame();
+		Assert.Equal(1f, arrow.forward.x, 3);
+		pool.SyncTargets(new Dictionary<int, int>());
+		Assert.False(arrow.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void RocketChargeSetsTheChargeSoundsTargetsAndPickupInfo()
+	{
+		var local = Player(1, Vector3.zero);
+		Player(3, new Vector3(0, 0, 10));
+		Indicators();
+		var sounds = Fabric.EventManager.Instance;
+		var pickups = new List<BlockInfo>();
+		root.container.Build<ItemEventBus>().Notify += (ref BlockInfo info) => pickups.Add(info);
+		var charges = root.container.Build<RocketChargeController>();
+		charges.ApplyItemPickup(3, 1, 3, new Byte3(1, 2, 3), ItemCategory.RocketLauncher);
+		Assert.True(sounds.IsEventActive("RocketCharge_Level3", null));
+		Assert.Equal((3, 1, local.GetInstanceID(), true), (pickups[0].X, pickups[0].Y, pickups[0].Z, pickups[0].IsVisible));
+		Assert.True(local.transform.Find("Arrow").gameObject.activeSelf);
+		EngineHost.FixedDeltaTime = 1f;
+		EngineHost.RunFrames(4);
+		EngineHost.FixedDeltaTime = 1f / 60f;
+		Assert.Equal(3f, sounds.Parameters[("RocketCharge_Level3", "ChargeTime", null)]);
+		root.container.Build<EventDispatcher>().DispatchPlayerRemoved(3);
+		Assert.True(sounds.IsEventActive("RocketCharge_Level0", null));
+		Assert.False(sounds.IsEventActive("RocketCharge_Level3", null));
+		Assert.False(local.transform.Find("Arrow").gameObject.activeSelf);
+	}
 }

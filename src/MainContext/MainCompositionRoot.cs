@@ -110,6 +110,12 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		BindTicked(new SoundEventQueue());
 		BindTicked(new CubeActivator());
 		container.Inject(new TargetEffectSpawner());
+		container.Bind<EventDispatcher>().AsSingle<EventDispatcher>();
+		container.Bind<ItemEventBus>().AsSingle<ItemEventBus>();
+		container.Bind<TargetPool>().AsSingle<TargetPool>();
+		ticker.Add(container.Build<TargetPool>());
+		container.Bind<RocketChargeController>().AsSingle<RocketChargeController>();
+		ticker.Add(container.Build<RocketChargeController>());
 	}
 
 	private void BindTicked<T>(T service) where T : ITickable

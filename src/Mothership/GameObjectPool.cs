@@ -32,8 +32,8 @@ internal sealed class GameObjectPool
         return created;
     }
 
-    // A copy of the prefab that turns itself off, and so goes back to its pool, once its particle systems have played.
-    public GameObject AddRecycleOnDisableForParticles(GameObject prefab, bool startInactive, bool keepOnLoad)
+    // A copy of the prefab that goes back to its pool when it is turned off.
+    public GameObject AddRecycleOnDisableForGameObject(GameObject prefab, bool startInactive, bool keepOnLoad)
     {
         GameObject instance = Object.Instantiate(prefab);
         instance.name = prefab.name;
@@ -45,6 +45,13 @@ internal sealed class GameObjectPool
         {
             Object.DontDestroyOnLoad(instance);
         }
+        return instance;
+    }
+
+    // A copy of the prefab that turns itself off, and so goes back to its pool, once its particle systems have played.
+    public GameObject AddRecycleOnDisableForParticles(GameObject prefab, bool startInactive, bool keepOnLoad)
+    {
+        GameObject instance = AddRecycleOnDisableForGameObject(prefab, startInactive, keepOnLoad);
         instance.AddComponent<ParticlesLifetime>();
         return instance;
     }

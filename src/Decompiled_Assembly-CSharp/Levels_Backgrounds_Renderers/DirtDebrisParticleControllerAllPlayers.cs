@@ -141,7 +141,7 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 			SetCharge(playerId, itemId, charge);
 			UpdateChargeState(playerId, category);
 		}
-		BlockInfo blockInfo = new BlockInfo(itemId, playerId, TargetLookup.urz(Simulation.Hardware.Weapons.TargetType.Player, playerId), charge == 3, position);
+		BlockInfo blockInfo = new BlockInfo(itemId, playerId, TargetLookup.GetNodeId(Simulation.Hardware.Weapons.TargetType.Player, playerId), charge == 3, position);
 		ItemDispatcher.Dispatch(ref blockInfo);
 	}
 
@@ -179,9 +179,9 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 		}
 		if (hadCharge)
 		{
-			if (itemCategories.ContainsKey(LocalPlayer.ljk()))
+			if (itemCategories.ContainsKey(id))
 			{
-				UpdateChargeState(LocalPlayer.ljk(), itemCategories[LocalPlayer.ljk()]);
+				UpdateChargeState(LocalPlayer.ljk(), itemCategories[id]);
 			}
 		}
 		else if (itemCategories.ContainsKey(id))

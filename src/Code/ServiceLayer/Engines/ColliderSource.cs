@@ -18,6 +18,16 @@ internal sealed class ColliderSource
 		return type == TargetType.Player && teams.TryGetValue(id, out int team) && teams.TryGetValue(localPlayerId, out int myTeam) && team == myTeam;
 	}
 
+	public int ljk()
+	{
+		return localPlayerId;
+	}
+
+	public int GetTeam(TargetType type, int id)
+	{
+		return teams[id];
+	}
+
 	public int GetLayerMask()
 	{
 		return layerMask;

@@ -119,12 +119,12 @@ internal sealed class TargetPool : IDependenciesInjectedListener, ITickable, ITi
     {
         GameObject indicator = Pool.Use(_prefab.name, _onCreate);
 
-        int localTargetId = TargetLookup.GetTargetId(TargetType.Player, PlayerProvider.GetLocalPlayerId());
+        int localTargetId = TargetLookup.GetNodeId(TargetType.Player, PlayerProvider.ljk());
         Rigidbody localBody = RigidbodyProvider.GetRigidbody(TargetType.Player, localTargetId);
         indicator.transform.parent = localBody.transform;
         indicator.transform.localPosition = localBody.centerOfMass;
 
-        int targetId = TargetLookup.GetTargetId(TargetType.Player, id);
+        int targetId = TargetLookup.GetNodeId(TargetType.Player, id);
         _targetBodies[id] = RigidbodyProvider.GetRigidbody(TargetType.Player, targetId);
         Vector3 targetCenter = _targetBodies[id].worldCenterOfMass;
         indicator.transform.LookAt(targetCenter, Vector3.up);
