@@ -1,12 +1,15 @@
 using System.Collections.Generic;
 using SocialServiceLayer;
 
-// The social data the client keeps for the session: its clan, the clan's members, the server settings, the current party.
+// The social data the client keeps for the session: its clan, the clan's members, the server settings, the current party,
+// the friends, and the platoon invitation waiting for an answer.
 internal static class FriendsList
 {
 	public static ClanInfo mPlayerClanInfo;
 	public static Dictionary<string, object> aloq;
 	public static readonly Dictionary<string, ClanMember> Members = new Dictionary<string, ClanMember>();
 	public static cac alpc;
-	public static FriendListResponse currentPlatoon;
+	public static FriendListResponse currentPlatoon = new FriendListResponse();
+	public static List<Friend> alop = new List<Friend>();
+	public static object alos;
 }

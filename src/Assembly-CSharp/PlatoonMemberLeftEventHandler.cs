@@ -12,7 +12,7 @@ internal sealed class PlatoonMemberLeftEventHandler : PhotonEventHandlerBase<str
 		return SocialEventCode.PlatoonMemberLeft;
 	}
 
-	protected override void ProcessSocialEvent(EventData eventData)
+	protected override void ParseData(EventData eventData)
 	{
 		string text = (string)eventData.Parameters[1];
 		if (!FriendsList.currentPlatoon.Contains(text))
@@ -37,7 +37,7 @@ internal sealed class PlatoonMemberLeftEventHandler : PhotonEventHandlerBase<str
 		{
 			FriendsList.currentPlatoon = new FriendListResponse();
 		}
-		base.Submit(text, state);
+		base.NotifyObservers(text, state);
 		WebServicesCleanup.GetInstance().DispatchMessage<GUIMessages, FriendListResponse>((FriendListResponse)FriendsList.currentPlatoon.Clone());
 	}
 }

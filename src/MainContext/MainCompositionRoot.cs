@@ -1,4 +1,5 @@
 using Mothership;
+using SinglePlayerServiceLayer.Photon;
 using Svelto.Command;
 using Svelto.Context;
 using Svelto.ECS;
@@ -23,6 +24,10 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	internal ITicker ticker;
 
 	internal readonly GuiScreenController screens = new GuiScreenController();
+
+	private readonly cuf events = new cuf();
+
+	private readonly SinglePlayerPhotonClient singlePlayer = new SinglePlayerPhotonClient();
 
 	public void OnContextCreated(UnityContext context)
 	{
@@ -116,12 +121,35 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		ticker.Add(container.Build<TargetPool>());
 		container.Bind<RocketChargeController>().AsSingle<RocketChargeController>();
 		ticker.Add(container.Build<RocketChargeController>());
+		BindEventHandlers();
 	}
 
 	private void BindTicked<T>(T service) where T : ITickable
 	{
 		container.Bind<T>().AsInstance(service);
 		ticker.Add(service);
+	}
+
+	// The Photon event dispatchers: social and lobby events come on the social client (LobbyEventListener hangs the
+	// dispatcher on it), single-player events on the single-player client; each handler is called by its event code.
+	private void BindEventHandlers()
+	{
+		new LobbyEventListener(events);
+		new ServiceBindings().Register(events);
+		AddEventHandler(events, new LobbyEventHandler());
+		AddEventHandler(events, new EnterBattleEventHandler());
+		cuf singlePlayerEvents = new cuf();
+		singlePlayer.EventReceived += singlePlayerEvents.Dispatch;
+		AddEventHandler(singlePlayerEvents, new SpawnRobotErrorEventHandler());
+		AddEventHandler(singlePlayerEvents, new ExperienceUpdateListener());
+		ServiceLayerCleanup.kjb().kjd().Connect();
+		singlePlayer.Connect();
+	}
+
+	private void AddEventHandler<T>(cuf dispatcher, T handler) where T : IBattleEventHandler
+	{
+		dispatcher.Add((byte)handler.__n3b0e03de3cdce1d11ff001b8(), handler.__n5f808cacc6c539c98c00823f);
+		container.Bind<T>().AsInstance(handler);
 	}
 
 	// The GUI states the screen controller shows.
@@ -162,6 +190,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	public void OnContextDestroyed()
 	{
 		current = null;
+		ServiceLayerCleanup.kjb().kjd().EventReceived -= events.Dispatch;
+		singlePlayer.wuq();
 	}
 }
 

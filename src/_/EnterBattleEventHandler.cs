@@ -33,7 +33,7 @@ sealed class EnterBattleEventHandler : LobbyEventHandlerBase<BattleEnterInfo>, I
 
         GameModeType gameMode = (GameModeType)(int)parameters[1];
 
-        SessionState.afaw = new HashSet<int>();
+        SessionState.KnownPlayerIds = new HashSet<int>();
         List<string> partyLeaders = new List<string>();
         var avatarInfos = new Dictionary<string, AvatarInfo>();
         var battleClanInfo = new Dictionary<string, ClanInfo>();
@@ -96,33 +96,33 @@ sealed class EnterBattleEventHandler : LobbyEventHandlerBase<BattleEnterInfo>, I
 
             playersData.Add(playerName, new PlayerDataDependency(playerName, displayName, bytesHead, partyIndex, (uint)playerId, flag, guildName, guildRank, achievements, configData));
 
-            if (!SessionState.afaw.Contains(playerId))
-                SessionState.afaw.Add(playerId);
+            if (!SessionState.KnownPlayerIds.Contains(playerId))
+                SessionState.KnownPlayerIds.Add(playerId);
 
             if (string.Equals(playerName.ToUpper(), Authentication.User.Instance().Username.ToUpper()))
-                SessionState.afav = playerId;
+                SessionState.LocalPlayerId = playerId;
         }
 
-        SessionState.afax = System.DateTime.UtcNow;
+        SessionState.StartTime = System.DateTime.UtcNow;
         playerTable = (Hashtable)parameters[23];
         NetworkConfig networkConfig = new NetworkConfig(playerTable);
-        SessionState.afar = networkConfig;
+        SessionState.NetworkSettings = networkConfig;
 
-        BattleSessionInfo battleInfo = new BattleSessionInfo(roomName, battleId, hash, gameMode, SessionState.afax,networkConfig);
+        BattleSessionInfo battleInfo = new BattleSessionInfo(roomName, battleId, hash, gameMode, SessionState.StartTime,networkConfig);
 
-        SessionState.afan = roomName;
+        SessionState.HostName = roomName;
         SessionState.RoomId = battleId;
-        SessionState.afap = hash;
+        SessionState.MapName = hash;
         SessionState.GameMode = gameMode;
 
-        SessionState.afat = (byte[])parameters[10];
-        SessionState.afas = (byte[])parameters[9];
+        SessionState.TeamData = (byte[])parameters[10];
+        SessionState.PlayerData = (byte[])parameters[9];
 
-        SessionState.afau = new ReadOnlyDictionary<string, PlayerDataDependency>(playersData);
+        SessionState.PlayerDependencies = new ReadOnlyDictionary<string, PlayerDataDependency>(playersData);
 
-        SessionState.afay = new ReadOnlyDictionary<string,AvatarInfo>(avatarInfos);
+        SessionState.AvatarInfos = new ReadOnlyDictionary<string,AvatarInfo>(avatarInfos);
         SessionState.SetClanInfos(new ReadOnlyDictionary<string, ClanInfo>(battleClanInfo));
-        BattleEnterInfo enterInfo = new BattleEnterInfo(new ReadOnlyDictionary<string, PlayerDataDependency>(playersData), battleInfo,SessionState.afay,SessionState.GetClanInfos());
+        BattleEnterInfo enterInfo = new BattleEnterInfo(new ReadOnlyDictionary<string, PlayerDataDependency>(playersData), battleInfo,SessionState.AvatarInfos,SessionState.GetClanInfos());
         vkk(enterInfo);
     }
 }

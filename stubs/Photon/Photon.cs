@@ -70,7 +70,7 @@ namespace ExitGames.Client.Photon
 		{
 			server = GameServer.Server.At(serverAddress);
 			if (server == null) { listener.OnStatusChanged(StatusCode.ExceptionOnConnect); return false; }
-			server.peers.Add(this);
+			if (!server.peers.Contains(this)) server.peers.Add(this);
 			listener.OnStatusChanged(StatusCode.Connect);
 			return true;
 		}

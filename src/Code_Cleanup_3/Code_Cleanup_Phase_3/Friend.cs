@@ -1,13 +1,33 @@
 using System.Text;
 
+internal enum FriendInviteStatus
+{
+	InvitePending
+}
+
 // A friend of the player; it crosses the social server's wire as its name.
 internal sealed class Friend
 {
 	public readonly string Name;
+	public FriendInviteStatus InviteStatus;
+	public bool IsOnline;
+	public string ClanName;
+	AvatarInfo avatar;
 
 	public Friend(string name)
 	{
 		Name = name;
+	}
+
+	public Friend(string name, FriendInviteStatus inviteStatus)
+	{
+		Name = name;
+		InviteStatus = inviteStatus;
+	}
+
+	public void annj(AvatarInfo avatarInfo)
+	{
+		avatar = avatarInfo;
 	}
 
 	public static byte[] Serialize(object friend)

@@ -11,20 +11,20 @@ internal sealed class PlatoonMemberStatusHandler : PhotonEventHandlerBase<string
 
     protected override void ParseData(EventData eventData)
     {
-        if (FriendsList.Platoon.IsInPlatoon())
+        if (FriendsList.currentPlatoon.IsInPlatoon())
         {
             Dictionary<byte, object> parameters = eventData.Parameters;
             string memberName = (string) parameters[1];
             PartyStatus.PlatoonMemberState newState = (PartyStatus.PlatoonMemberState) (int) parameters[3];
-            PartyStatus.PlatoonMemberState oldState = FriendsList.Platoon.GetMember(memberName).status;
-            FriendsList.Platoon.SetMemberStatus(memberName, newState);
+            PartyStatus.PlatoonMemberState oldState = FriendsList.currentPlatoon.GetMember(memberName).state;
+            FriendsList.currentPlatoon.SetMemberStatus(memberName, newState);
 
             PlatoonMemberStatusChange change;
             change.previousState = oldState;
             change.newState = newState;
             NotifyObservers(memberName, change);
 
-            WebServicesCleanup.GetCache().Set<PlatoonDataRequest, FriendListResponse>((FriendListResponse) FriendsList.Platoon.Clone());
+            WebServicesCleanup.GetInstance().DispatchMessage<GUIMessages, FriendListResponse>((FriendListResponse) FriendsList.currentPlatoon.Clone());
         }
     }
 }

@@ -8,7 +8,7 @@ internal sealed class FriendInviteEventHandler : EventHandlerBase<dhr>, IBattleE
     {
     }
 
-    public override SocialServiceLayer.Photon.SocialEventCode EventCode()
+    public override SocialServiceLayer.Photon.SocialEventCode GetEventCode()
     {
         return SocialServiceLayer.Photon.SocialEventCode.FriendInviteReceived;
     }

@@ -1,0 +1,18 @@
+// The social service layer's messages from the client to itself: a message goes to the observers of the handler bound
+// under its key (bm), if one is.
+internal sealed class WebServicesCleanup
+{
+	static readonly WebServicesCleanup instance = new WebServicesCleanup();
+
+	public static WebServicesCleanup GetInstance()
+	{
+		return instance;
+	}
+
+	public void DispatchMessage<TKey, T>(T message)
+	{
+		WeakActionPublisher<T> handler = bm.Bound(typeof(TKey)) as WeakActionPublisher<T>;
+		if (handler != null)
+			handler.Broadcast(message);
+	}
+}

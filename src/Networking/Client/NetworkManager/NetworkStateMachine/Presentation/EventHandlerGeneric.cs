@@ -1,0 +1,27 @@
+using System;
+using ExitGames.Client.Photon;
+using LobbyServiceLayer.Photon;
+
+// Base of the lobby event handlers whose observers take two values.
+internal abstract class EventHandlerGeneric<T1, T2> : abz<Action<T1, T2>>
+{
+	public abstract LobbyEventCode GetEventCode();
+
+	public override int __n3b0e03de3cdce1d11ff001b8()
+	{
+		return (byte)GetEventCode();
+	}
+
+	protected abstract void ParseData(EventData eventData);
+
+	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+	{
+		ParseData(eventData);
+	}
+
+	protected void NotifyObservers(T1 first, T2 second)
+	{
+		foreach (Action<T1, T2> observer in mli())
+			observer(first, second);
+	}
+}

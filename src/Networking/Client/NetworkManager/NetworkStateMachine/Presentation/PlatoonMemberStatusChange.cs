@@ -1,0 +1,5 @@
+internal struct PlatoonMemberStatusChange
+{
+	public PartyStatus.PlatoonMemberState previousState;
+	public PartyStatus.PlatoonMemberState newState;
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+
+// Event handler bindings: each handler is created once and bound under the interface its observers know it by; the
+// Photon event handlers among them are handed to the dispatcher of their client's events.
+internal abstract class bm
+{
+	static readonly Dictionary<Type, object> bound = new Dictionary<Type, object>();
+
+	protected void euh<TKey, THandler>() where THandler : new()
+	{
+		bound[typeof(TKey)] = new THandler();
+	}
+
+	internal void Register(cuf dispatcher)
+	{
+		foreach (object handler in bound.Values)
+		{
+			IBattleEventHandler eventHandler = handler as IBattleEventHandler;
+			if (eventHandler != null)
+				dispatcher.Add((byte)eventHandler.__n3b0e03de3cdce1d11ff001b8(), eventHandler.__n5f808cacc6c539c98c00823f);
+		}
+	}
+
+	internal static object Bound(Type key)
+	{
+		object handler;
+		bound.TryGetValue(key, out handler);
+		return handler;
+	}
+}
+
+internal interface dje { }
+internal interface djh { }
+
+// The keys of the ServiceBindings bindings, and the bound handlers not written elsewhere.
+internal interface cat { }
+internal interface axh { }
+internal interface cas { }
+internal interface awu { }
+internal interface axg { }
+internal interface ju { }
+internal interface tp { }
+internal interface abb { }
+internal interface dqp { }
+internal interface bcw { }
+internal interface dni { }
+internal interface bmf { }
+internal interface ctb { }
+internal interface aoa { }
+internal interface bvm { }
+internal interface aoq { }
+internal interface adr { }
+internal interface cyu { }
+internal interface ec { }
+internal interface ask { }
+internal interface awt { }
+internal interface fv { }
+internal interface bny { }
+internal interface axk { }
+internal interface afr { }
+internal sealed class mq { }
+internal sealed class box { }
+internal sealed class cce { }
+internal sealed class csa { }
+internal sealed class dng { }
+internal sealed class cor { }
+internal sealed class chg { }
+internal sealed class abu { }
+internal sealed class amu { }
+internal sealed class dqf { }
+internal sealed class dfk { }
+internal sealed class bbl { }
+internal sealed class dhn { }
+internal sealed class btc { }
+internal sealed class bfj { }
+internal sealed class dsz { }
+internal sealed class aio { }
+internal sealed class amv { }
+internal sealed class auv { }
+internal sealed class amn { }
+internal sealed class dku { }
+internal sealed class dhb { }
+internal sealed class dvl { }

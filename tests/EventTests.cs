@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using GameServer;
+using Xunit;
+using State = PartyStatus.PlatoonMemberState;
+
+// Events pushed by the social (which carries the lobby's too) and single-player servers reach the handlers that the main
+// context registers with its event dispatchers.
+public class EventTests : IClassFixture<MainContextFixture>
+{
+	readonly MainCompositionRoot root;
+	object got;
+
+	public EventTests(MainContextFixture fixture) { root = fixture.root; }
+
+	static void Push(string server, byte code, Dictionary<byte, object> parameters)
+	{
+		Server.Get(server).Push(new EventData { Code = code, Parameters = parameters });
+	}
+
+	static FriendListResponse Platoon(params string[] names)
+	{
+		return FriendsList.currentPlatoon = new FriendListResponse(System.Array.ConvertAll(names, n => new PartyStatus { displayName = n, state = State.Ready }));
+	}
+
+	[Fact]
+	public void PlatoonMemberLeavingIsRemovedAndTheLastLeavingEndsThePlatoon()
+	{
+		Platoon("Me", "Ann", "Bob");
+		Push("social", 3, new Dictionary<byte, object> { { 1, "Bob" } });
+		Assert.Equal(new[] { "Me", "Ann" }, System.Array.ConvertAll(FriendsList.currentPlatoon.GetMembers(), m => m.displayName));
+		Push("social", 3, new Dictionary<byte, object> { { 1, "Ann" } });
+		Assert.False(FriendsList.currentPlatoon.IsInPlatoon());
+	}
+
+	[Fact]
+	public void PlatoonMemberStatusChangeIsKept()
+	{
+		Platoon("Me", "Ann");
+		Push("social", 4, new Dictionary<byte, object> { { 1, "Ann" }, { 3, (int)State.InQueue } });
+		Assert.Equal(State.InQueue, FriendsList.currentPlatoon.GetMember("Ann").state);
+	}
+
+	[Fact]
+	public void CancelledPlatoonInviteIsForgotten()
+	{
+		FriendsList.alos = "invite from Ann";
+		Push("social", 2, new Dictionary<byte, object> { { 19, "Ann" } });
+		Assert.Null(FriendsList.alos);
+	}
+
+	[Fact]
+	public void FriendInviteAddsAPendingFriend()
+	{
+		FriendsList.alop = new List<Friend>();
+		var avatar = new Hashtable { { "customAvatar", false }, { "avatarId", 3 } };
+		Push("social", 1, new Dictionary<byte, object> { { 1, "Ann" }, { 31, "Bots" }, { 33, new byte[0] }, { 2, true }, { 9, avatar } });
+		Friend ann = Assert.Single(FriendsList.alop);
+		Assert.Equal(("Ann", FriendInviteStatus.InvitePending, true, "Bots"), (ann.Name, ann.InviteStatus, ann.IsOnline, ann.ClanName));
+	}
+
+	[Fact]
+	public void ConnectionTestTellsObserversTheHostAndSettings()
+	{
+		root.container.Build<LobbyEventHandler>().mlh(new Provider(), (host, config) => got = (host.Address, host.Port, config.Settings["timeout"]), null);
+		Push("social", 11, new Dictionary<byte, object> { { 6, "test.robots.test" }, { 7, 5070 }, { 23, new Hashtable { { "timeout", 9 } } } });
+		Assert.Equal(("test.robots.test", 5070, (object)9), got);
+	}
+
+	[Fact]
+	public void EnteringBattleFillsTheSessionState()
+	{
+		Authentication.User.Instance().Username = "me";
+		Hashtable Player(string name, int id, string leader) => new Hashtable { { "name", name }, { "displayName", name.ToUpper() }, { "head", new byte[0] }, { "config", new byte[0] }, { "partyLeader", leader }, { "playerId", id }, { "flag", false }, { "achievements", new int[0] }, { "guildName", "" }, { "guildRank", 0 }, { "customAvatar", true }, { "clanName", "Bots" } };
+		Push("social", 10, new Dictionary<byte, object> { { 5, new[] { Player("Me", 7, "Ann"), Player("Ann", 8, "Ann") } }, { 6, "room" }, { 7, 42 }, { 8, "map" }, { 1, 0 }, { 23, new Hashtable() }, { 9, new byte[] { 1 } }, { 10, new byte[] { 2 } } });
+		Assert.Equal((7, "room", 42, "map"), (SessionState.LocalPlayerId.Value, SessionState.HostName, SessionState.RoomId.Value, SessionState.MapName));
+		Assert.Equal(new HashSet<int> { 7, 8 }, SessionState.KnownPlayerIds);
+		Assert.Equal("Bots", SessionState.GetClanInfos()["Ann"].ClanName);
+		Assert.True(SessionState.AvatarInfos["Me"].IsCustomAvatar);
+	}
+
+	[Fact]
+	public void SpawnRobotErrorAndExperienceReachTheirSubscribers()
+	{
+		root.container.Build<SpawnRobotErrorEventHandler>().Subscribe(new Provider(), e => got = e, null);
+		Push("singleplayer", 1, new Dictionary<byte, object>());
+		Assert.Equal("", got);
+		root.container.Build<ExperienceUpdateListener>().Subscribe(new Provider(), xp => got = xp, null);
+		Push("singleplayer", 2, new Dictionary<byte, object> { { 8, 1500 } });
+		Assert.Equal(1500, got);
+	}
+}
