@@ -8,6 +8,7 @@ using GameServer;
 using Mothership;
 using Network.Events;
 using Simulation;
+using Simulation.Hardware.Weapons;
 using Svelto.Command;
 using Svelto.Factories;
 using Svelto.Tasks;
@@ -218,5 +219,50 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		Assert.Equal("ann", Assert.Single(loaded.invitations).inviter);
 		Assert.Equal(new[] { SocialMessageType.DataNeedsRefreshing }, published);
 		Assert.False(root.container.Build<BusyService>().IsShown);
+	}
+
+	[Fact]
+	public void CubeObjectAtAGridPositionHasItsInstanceIdDispatched()
+	{
+		var cube = new GameObject("cube");
+		var at = new Byte3(1, 2, 3);
+		root.container.Build<PrefabFactory>().built[(9, at)] = cube;
+		var ids = new List<int>();
+		root.container.Build<InstanceDispatcher>().dispatched += ids.Add;
+		Inject(commands.Build<DispatchInstanceIdCommand>(), new CommandPayload { oby = 9, obz = at }).Execute();
+		Inject(commands.Build<DispatchInstanceIdCommand>(), new CommandPayload { oby = 8, obz = at }).Execute();
+		Assert.Equal(new[] { cube.GetInstanceID() }, ids);
+	}
+
+	[Fact]
+	public void ShotsAreFiredAtTheTargetsMachineOnlyWhenItHasOne()
+	{
+		root.container.Build<AudioService>().nodeIds[(TargetType.Player, 2)] = 40;
+		var fired = new List<int>();
+		root.container.Build<ShotDispatcher>().fired += (blocks, node, type) => fired.Add(node);
+		var data = new FireCommandData();
+		data.SetData(2, new List<BlockData> { new BlockData() }, TargetType.Player);
+		Inject(commands.Build<FireWeaponCommand>(), data).Execute();
+		data.SetData(3, data.aafw, TargetType.Player);
+		Inject(commands.Build<FireWeaponCommand>(), data).Execute();
+		Assert.Equal(new[] { 40 }, fired);
+	}
+
+	[Fact]
+	public void WeaponHitIsHeardAndLogged()
+	{
+		var hit = new WeaponConvertCommand { timer = 0.25f };
+		Inject(commands.Build<ApplyWeaponHitCommand>(), hit).Execute();
+		Assert.Equal(0.5f, EventManager.Instance.Parameters[("PlayerHitImpact", "maxTime", null)]);
+		Assert.Contains(EventManager.Instance.Posted, p => p.name == "PlayerHitImpact");
+		Assert.Same(hit, root.container.Build<HitLogService>().hits.Last());
+	}
+
+	[Fact]
+	public void CubeRequestBuildsTheLabelledPrefabWhereTheSnapshotSays()
+	{
+		((GameObjectFactory)root.container.Build<IGameObjectFactory>()).RegisterPrefab(new GameObject("armor"), "Armor");
+		Inject(commands.Build<ExecuteRequestCommand>(), new CubeSnapshot(1, 0, new Vector3(1, 2, 3), Quaternion.identity, "Armor", 1, Vector3.one)).Execute();
+		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("armor(Clone)").transform.position);
 	}
 }

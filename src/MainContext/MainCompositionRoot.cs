@@ -68,6 +68,11 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<MessageBus>().AsSingle<MessageBus>();
 		container.Bind<BusyService>().AsSingle<BusyService>();
 		container.Bind<FriendRequestFactory>().AsInstance(new FriendRequestFactory());
+		container.Bind<PrefabFactory>().AsSingle<PrefabFactory>();
+		container.Bind<InstanceDispatcher>().AsSingle<InstanceDispatcher>();
+		container.Bind<ProfileService>().AsSingle<ProfileService>();
+		container.Bind<ShotDispatcher>().AsSingle<ShotDispatcher>();
+		container.Bind<HitLogService>().AsSingle<HitLogService>();
 		container.Bind<ICubeTypeRepository>().AsSingle<CubeTypeRepository>();
 		ChunkUpdateBatcher chunkUpdates = new ChunkUpdateBatcher();
 		container.Bind<ChunkUpdateBatcher>().AsInstance(chunkUpdates);

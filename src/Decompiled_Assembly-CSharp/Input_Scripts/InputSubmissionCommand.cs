@@ -46,7 +46,7 @@ internal sealed class FireWeaponCommand : ICommand, IInjectableCommand, IInjecta
 	{
 		if (fireData.aafw.Count > 0 && TargetSelector.urv(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv))
 		{
-			int targetId = TargetSelector.urx(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv);
+			int targetId = TargetSelector.GetNodeId(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv);
 			ShotSpawner.jpg(fireData.aafw, targetId, fireData.aafx);
 		}
 	}
