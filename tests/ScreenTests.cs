@@ -1,3 +1,7 @@
+using System;
+using ExitGames.Client.Photon;
+using GameServer;
+using Mothership;
 using UnityEngine;
 using Xunit;
 
@@ -70,5 +74,54 @@ public class ScreenTests : IClassFixture<MainContextFixture>
 		Get<PlayMakerFsmRegistry>().Unregister(fsm);
 		registry.SendEvent(CommandIds.Command, "Close");
 		Assert.Equal("Open", fsm.ActiveStateName);
+	}
+}
+
+// Screens whose services load from the server as the main context starts: each test sets what the server answers, then
+// starts the program.
+public class ScreenStartupTests
+{
+	readonly Server ws = Server.Get("webservices");
+
+	public ScreenStartupTests()
+	{
+		EngineHost.Reset();
+		Server.ResetAll();
+		FriendListState.CachedInventory = null;
+		FriendListState.CachedCrates = null;
+	}
+
+	static OperationResponse Reply(params (byte key, object value)[] parameters)
+	{
+		var response = new OperationResponse();
+		foreach (var p in parameters) response.Parameters[p.key] = p.value;
+		return response;
+	}
+
+	// Starts the main context as the main scene does; before's work is done before the framework is initialised.
+	static MainCompositionRoot Start(Action<MainCompositionRoot> before = null)
+	{
+		new GameObject("MainContext").AddComponent<MainContext>();
+		MainCompositionRoot root = MainCompositionRoot.current;
+		if (before != null) before(root);
+		EngineHost.RunFrame();
+		return root;
+	}
+
+	[Fact]
+	public void LeagueBadgeScreenShowsTheNewBadgeOnceTheInventoryIsLoadedAndClosesAfterItsAnimation()
+	{
+		ws.On(61, r => Reply((69, new Hashtable { { "active", true }, { "slot", 2 }, { "highlighted", true } })));
+		ws.On(51, r => Reply((61, new Hashtable())));
+		MainCompositionRoot root = Start();
+		var badges = root.container.Build<LeagueBadgeRewardController>();
+		var screen = root.container.Inject(new GameObject("Badge").AddComponent<LeagueRewardBadgeUnlockScreen>());
+		Assert.True(badges.HasNewBadge() && badges.CanShowBadge());
+		root.screens.ShowScreen(GuiScreens.LeagueBadgeRewardsScreen);
+		Assert.Equal(2, screen.shownSlot);
+		root.screens.HideCurrentScreen(true);
+		Assert.True(screen.IsActive());
+		Assert.True(EngineHost.RunUntil(() => !screen.IsActive(), 60));
+		Assert.False(root.screens.IsVisible());
 	}
 }

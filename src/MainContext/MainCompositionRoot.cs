@@ -97,6 +97,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		PlayMakerFsmRegistry fsms = new PlayMakerFsmRegistry();
 		container.Bind<PlayMakerFsmRegistry>().AsInstance(fsms);
 		container.Bind<CommandDispatcher>().AsInstance(fsms);
+		container.Bind<InventoryService>().AsSingle<InventoryService>();
+		container.Bind<CubeInventory>().AsSingle<CubeInventory>();
+		container.Bind<LeagueBadgeRewardController>().AsSingle<LeagueBadgeRewardController>();
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
@@ -163,6 +166,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		screens.AddScreen(container.Build<TestModeScreenComponent>());
 		screens.AddScreen(container.Build<ScreenComponent>());
 		screens.AddScreen(container.Build<BuildModeScreenPresenter>());
+		screens.AddScreen(container.Build<LeagueBadgeRewardController>());
 	}
 
 	private void AddEngines()

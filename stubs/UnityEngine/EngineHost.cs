@@ -121,6 +121,8 @@ namespace UnityEngine
 				bool more;
 				try { more = e.MoveNext(); }
 				catch (Exception ex) { Debug.LogException(ex); break; }
+				// A routine that deactivated its own GameObject has been stopped.
+				if (c.done) return;
 				if (!more) { c.stack.Pop(); continue; }
 				object y = e.Current;
 				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }

@@ -1,10 +1,25 @@
 // The player's cubes, read from the loaded inventory, whose keys are the cube ids in hexadecimal.
 internal class CubeInventory
 {
+	[Svelto.IoC.Inject]
+	internal InventoryService Inventory { private get; set; }
+
 	public uint GetCubeCount(CubeTypeID cube)
 	{
 		InventoryData inventory = FriendListState.CachedInventory;
 		object count = inventory == null ? null : inventory.Items[cube.ID.ToString("x8")];
 		return count == null ? 0u : System.Convert.ToUInt32(count);
+	}
+
+	// Loads the inventory again from the server, then calls back.
+	public void RefreshInventory(System.Action onRefreshed)
+	{
+		Inventory.Refresh(onRefreshed);
+	}
+
+	// Runs the action once the inventory has been loaded again (with what the player was just given).
+	public void Schedule(System.Action action)
+	{
+		RefreshInventory(action);
 	}
 }
