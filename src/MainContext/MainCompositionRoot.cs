@@ -42,6 +42,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<ICommandBuilder>().AsInstance(new CommandBuilder(new CommandFactory(container)));
 		BindServices();
 		AddEngines();
+		BindStartup(context);
 	}
 
 	private void BindServices()
@@ -158,6 +159,23 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	{
 		dispatcher.Add((byte)handler.__n3b0e03de3cdce1d11ff001b8(), handler.__n5f808cacc6c539c98c00823f);
 		container.Bind<T>().AsInstance(handler);
+	}
+
+	// The session and time services, and what starts with the main context.
+	private void BindStartup(UnityContext context)
+	{
+		container.Bind<UnityContext>().AsInstance(context);
+		container.Bind<AppEventService>().AsInstance(context.gameObject.AddComponent<AppEventService>());
+		container.Bind<PremiumPurchaseHandler>().AsSingle<PremiumPurchaseHandler>();
+		container.Bind<TimeSubscriptionService>().AsSingle<TimeSubscriptionService>();
+		container.Bind<dmn>().AsSingle<dmn>();
+		container.Bind<avf>().AsSingle<avf>();
+		container.Bind<WeaponService>().AsSingle<WeaponService>();
+		BindTicked(new FrameTickService());
+		container.Bind<TimeSyncListener>().AsSingle<TimeSyncListener>();
+		container.Bind<SocialCommandScheduler>().AsSingle<SocialCommandScheduler>();
+		container.Build<TimeSyncListener>();
+		container.Build<SocialCommandScheduler>();
 	}
 
 	// The GUI states the screen controller shows.

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Application and RuntimePlatform: a desktop player; Quit and OpenURL are recorded in EngineHost.
+// Stand-in for UnityEngine's Application and RuntimePlatform: a desktop player; Quit (which sends OnApplicationQuit) and OpenURL are recorded in EngineHost.
 using System;
 
 namespace UnityEngine
@@ -16,7 +16,7 @@ namespace UnityEngine
 		// A desktop player: not a web player, so it has no page URL.
 		public static bool isWebPlayer { get { return false; } }
 		public static string absoluteURL { get { return ""; } }
-		public static void Quit() { EngineHost.QuitCount++; }
+		public static void Quit() { EngineHost.QuitCount++; EngineHost.Call("OnApplicationQuit"); }
 		public static void OpenURL(string url) { EngineHost.OpenedUrls.Add(url); }
 	}
 }

@@ -79,7 +79,7 @@ namespace UnityEngine
 		}
 		public static void SetKey(KeyCode key, bool held) { if (held) Input.keys.Add(key); else Input.keys.Remove(key); }
 		public static void SetMouseButton(int button, bool held) { Input.mouse[button] = held; }
-		static void Call(string message)
+		internal static void Call(string message)
 		{
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (b.started && b.isActiveAndEnabled) Send(b, message);

@@ -67,6 +67,6 @@ internal sealed class SocialCommandScheduler : IWaitForFrameworkDestruction, IDe
 
     private void DispatchCommand()
     {
-        Dispatcher.__n018327a967140cc61c013a3c(CommandIds.Command, StringLookup.akge(-1237775116));
+        Dispatcher.SendEvent(CommandIds.Command, StringLookup.akge(-1237775116));
     }
 }
