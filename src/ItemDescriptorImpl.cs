@@ -2,6 +2,8 @@ internal sealed class ItemDescriptorImpl : ItemDescriptor
 {
 	public ItemCategory itemCategory { get; set; }
 	public ItemSize itemSize { get; set; }
+	// A weapon or module the player fires or uses.
+	public bool isActivable { get { return itemCategory != ItemCategory.NotAWeapon; } }
 
 	public ItemDescriptorImpl(ItemCategory itemCategory, ItemSize itemSize)
 	{

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using ExitGames.Client.Photon;
 using GameServer;
@@ -123,5 +124,25 @@ public class ScreenStartupTests
 		Assert.True(screen.IsActive());
 		Assert.True(EngineHost.RunUntil(() => !screen.IsActive(), 60));
 		Assert.False(root.screens.IsVisible());
+	}
+
+	[Fact]
+	public void ItemSpritesComeFromTheActivableCubeTypesWithTheLaserSpritesSetApart()
+	{
+		Hashtable Item(ItemCategory category, ItemSize size) { return new Hashtable { ["itemCategory"] = (int)category, ["itemSize"] = (int)size }; }
+		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable> { { "1", Item(ItemCategory.LaserCannon, ItemSize.Small) }, { "2", Item(ItemCategory.RocketLauncher, ItemSize.Medium) }, { "3", new Hashtable() } })));
+		ItemSpriteNameProvider sprites = null;
+		Start(root =>
+		{
+			root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> {
+				{ 1, new CubeTypeData { prefab = new GameObject("Laser"), spriteName = "laser", cubeData = new PersistentCubeData() } },
+				{ 2, new CubeTypeData { prefab = new GameObject("Rocket"), spriteName = "rocket", cubeData = new PersistentCubeData() } },
+				{ 3, new CubeTypeData { prefab = new GameObject("Block"), spriteName = "block", cubeData = new PersistentCubeData() } } });
+			sprites = root.container.Build<ItemSpriteNameProvider>();
+		});
+		Assert.Equal("rocket", sprites.GetSpriteNameForItem(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Medium)));
+		Assert.Equal("Laser_Small", sprites.GetSpriteNameForCode(EntityDescriptorFactory.ajeu(ItemCategory.LaserCannon, ItemSize.Small)));
+		Assert.Equal("Laser_Mega", sprites.GetSpriteName(ItemCategory.LaserCannon, ItemSize.Mega));
+		Assert.Null(sprites.GetSpriteName(ItemCategory.RocketLauncher, ItemSize.Small));
 	}
 }

@@ -10,6 +10,8 @@ internal sealed class CubeTypeData
 
 	public string nameStrKey;
 
+	public string spriteName;
+
 	public CubeTypeData()
 	{
 	}

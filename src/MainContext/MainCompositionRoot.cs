@@ -101,6 +101,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<InventoryService>().AsSingle<InventoryService>();
 		container.Bind<CubeInventory>().AsSingle<CubeInventory>();
 		container.Bind<LeagueBadgeRewardController>().AsSingle<LeagueBadgeRewardController>();
+		container.Bind<ItemSpriteNameProvider>().AsSingle<ItemSpriteNameProvider>();
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
