@@ -265,4 +265,22 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		Inject(commands.Build<ExecuteRequestCommand>(), new CubeSnapshot(1, 0, new Vector3(1, 2, 3), Quaternion.identity, "Armor", 1, Vector3.one)).Execute();
 		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("armor(Clone)").transform.position);
 	}
+
+	[Fact]
+	public void SpawnEarnsClockCycles()
+	{
+		root.container.Build<btw>().cyclesPerHit[BuildModeType.Spawn] = 1f;
+		Inject(commands.Build<SpawnRequestCommand>(), new SpawnCommandData(7)).Execute();
+		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
+		Assert.Equal((7, 1f, BuildModeType.Spawn), (award.playerId, award.clockCycles, award.buildModeType));
+	}
+
+	[Fact]
+	public void BattleStartEarnsClockCycles()
+	{
+		root.container.Build<btw>().cyclesPerHit[BuildModeType.StartBattle] = 4f;
+		Inject(commands.Build<StartBattleCommand>(), new SpawnCommandData(8)).Execute();
+		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
+		Assert.Equal((8, 4f, BuildModeType.StartBattle), (award.playerId, award.clockCycles, award.buildModeType));
+	}
 }

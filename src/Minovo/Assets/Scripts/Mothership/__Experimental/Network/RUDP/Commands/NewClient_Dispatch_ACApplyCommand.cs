@@ -30,8 +30,8 @@ internal sealed class StartBattleCommand : ICommand, Svelto.Command.Dispatcher.I
     public void Execute()
     {
         AttackMessage message = new AttackMessage(
-            _command.GetName(),
-            RequestFactory.GetClientId(),
+            _command.GetPlayerId(),
+            RequestFactory.ljk(),
             1u,
             BuildModeType.StartBattle);
 
