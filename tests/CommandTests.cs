@@ -26,6 +26,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		Server.ResetAll();
 		root = fixture.root;
 		commands = root.container.Build<ICommandBuilder>();
+		root.container.Build<btw>().cyclesPerHit.Clear();
 	}
 
 	// Checks the last event the game server got is of that code and reads its payload into data.
