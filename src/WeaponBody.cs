@@ -1,3 +1,4 @@
+using Svelto.ECS;
 using Svelto.ECS.Legacy;
 using UnityEngine;
 
@@ -20,6 +21,7 @@ internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStat
 	public float stunRadius;
 	public float shieldLifetime;
 	private Dispatcher<IItemStats, ItemDescriptor> _descriptorDispatcher;
+	private DispatchOnChange<bool> _active;
 
 	public float maxRange { get; set; }
 
@@ -83,4 +85,13 @@ internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStat
 	public void __nf0781f8d2ffebea37e957b8f(float value) { stunRadius = value; }
 
 	public void __n2570784fdd911b0d132305bf(float value) { shieldLifetime = value; }
+
+	// The power one use of the item costs.
+	public float __nfbe79b20e723ac75dc5350c1() { return manaCost; }
+
+	// Whether the item is active, told with the item's entity id (its GameObject's) when it changes.
+	public DispatchOnChange<bool> __n3272678287b2de15deda8e80()
+	{
+		return _active ?? (_active = new DispatchOnChange<bool>(gameObject.GetInstanceID()));
+	}
 }

@@ -258,4 +258,84 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		Assert.False(sounds.IsEventActive("RocketCharge_Level3", null));
 		Assert.False(local.transform.Find("Arrow").gameObject.activeSelf);
 	}
+
+	// An item cube of the local player (1) with its cooldown and power cost, built with the given nodes.
+	GameObject Item(ItemDescriptor item, float cooldown, float cost, params INodeBuilder[] nodes)
+	{
+		var cube = new GameObject("Item");
+		var weapon = cube.AddComponent<BaseWeaponMonoBehaviour>();
+		weapon.itemDescriptor = item;
+		weapon.SetOwner(1, 0, 0, true, true, true);
+		var body = cube.AddComponent<WeaponBody>();
+		body.cooldown = cooldown;
+		body.manaCost = cost;
+		root.enginesRoot.BuildEntity(cube.GetInstanceID(), new Entity(nodes, weapon, body));
+		return cube;
+	}
+
+	[Fact]
+	public void CrosshairIsUnavailableDuringCooldownAndWithoutPower()
+	{
+		var laser = new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small);
+		Item(laser, 2f, 20f, new NodeBuilder<CooldownNode>());
+		var power = new GameObject("Hud").AddComponent<PowerBar>();
+		power.power = 50;
+		root.enginesRoot.BuildEntity(power.GetInstanceID(), new Entity(new[] { new NodeBuilder<ItemSelectionNode>() }, power));
+		var crosshair = root.container.Build<CrosshairState>();
+		root.container.Build<ItemSelectionService>().SelectItem(0, laser);
+		int player = 1;
+		float start = Time.realtimeSinceStartup;
+		root.container.Build<ItemActivatedObservable>().Dispatch(ref player);
+		Assert.True(crosshair.noFire);
+		EngineHost.RunUntil(() => !crosshair.noFire, 200);
+		Assert.InRange(Time.realtimeSinceStartup - start, 2f, 2.1f);
+		power.power = 5;
+		EngineHost.RunFrame();
+		Assert.True(crosshair.noFire);
+		power.power = 40;
+		EngineHost.RunFrame();
+		Assert.False(crosshair.noFire);
+	}
+
+	[Fact]
+	public void FirstItemActiveAndNoneActiveAreTold()
+	{
+		var shield = new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Large);
+		var crosshair = root.container.Build<CrosshairState>();
+		var first = Item(shield, 0, 0, new NodeBuilder<ItemNode>()).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
+		var second = Item(shield, 0, 0, new NodeBuilder<ItemNode>()).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
+		root.container.Build<ItemSelectionService>().SelectItem(0, shield);
+		first.value = true;
+		Assert.True(crosshair.noFire);
+		crosshair.noFire = false;
+		second.value = true;
+		first.value = false;
+		Assert.False(crosshair.noFire);
+		crosshair.noFire = true;
+		second.value = false;
+		Assert.False(crosshair.noFire);
+	}
+
+	[Fact]
+	public void DataIsFreshForTenSecondsAfterBattleEvents()
+	{
+		var gate = (ReadinessGate)root.container.Build<IRequestPolicy>();
+		int ready = 0, changed = 0;
+		gate.AddReadyHandler(() => ready++);
+		gate.AddDataHandler(() => changed++);
+		root.container.Build<ColliderSource>().localPlayerId = 1;
+		EngineHost.FixedDeltaTime = 11f;
+		EngineHost.RunFrame();
+		EngineHost.FixedDeltaTime = 1f / 60f;
+		Assert.True(gate.ShouldRefresh());
+		root.container.Build<EventDispatcher>().DispatchChunkDamage(new ChunkDamageEvent { adgr = true });
+		Assert.False(gate.ShouldRefresh());
+		((PlayerDeathNotifier)root.container.Build<IIntBoolEvents>()).Notify(4, true);
+		Assert.True(gate.ShouldRefresh());
+		root.container.Build<WeaponService>().wjs(1);
+		Assert.False(gate.ShouldRefresh());
+		root.container.Build<EquipmentModel>().lfr();
+		root.container.Build<EquipmentModel>().lfr();
+		Assert.Equal((3, 1), (ready, changed));
+	}
 }

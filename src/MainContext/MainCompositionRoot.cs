@@ -131,6 +131,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		ticker.Add(container.Build<TargetPool>());
 		container.Bind<RocketChargeController>().AsSingle<RocketChargeController>();
 		ticker.Add(container.Build<RocketChargeController>());
+		container.Bind<ItemSelectionService>().AsSingle<ItemSelectionService>();
+		container.Bind<IRequestPolicy>().AsSingle<ReadinessGate>();
 		BindEventHandlers();
 	}
 
@@ -195,6 +197,14 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		RespawnEngine respawn = container.Inject(new RespawnEngine(respawnRequests));
 		container.Build<IContextNotifer>().AddFrameworkDestructionListener(respawn);
 		enginesRoot.AddEngine(respawn);
+		ItemSource itemSource = new ItemSource();
+		ItemContext itemContext = new ItemContext();
+		ItemActivatedObservable itemActivated = new ItemActivatedObservable();
+		container.Bind<ItemActivatedObservable>().AsInstance(itemActivated);
+		enginesRoot.AddEngine(container.Inject(new ItemStatusEngine(itemSource, itemContext)));
+		ItemCooldownEngine itemCooldowns = container.Inject(new ItemCooldownEngine(new IntSubject(itemActivated), new ItemDescriptorSubject(itemContext), new EquippedItemSubject(itemSource)));
+		container.Build<IContextNotifer>().AddFrameworkDestructionListener(itemCooldowns);
+		enginesRoot.AddEngine(itemCooldowns);
 		enginesRoot.AddEngine(new AeroflakStatsEngine());
 		enginesRoot.AddEngine(new WeaponStatsEngine());
 		enginesRoot.AddEngine(new WeaponStatsEngine2());
@@ -213,6 +223,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	public void OnContextInitialized()
 	{
 		AddScreens();
+		container.Build<IRequestPolicy>();
 	}
 
 	public void OnContextDestroyed()

@@ -35,7 +35,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
-        ItemSelection.pio((int slot, ItemDescriptor item) =>
+        ItemSelection.piq((int slot, ItemDescriptor item) =>
             {
                 ItemDescriptor selected = (ItemDescriptor)item;
 

@@ -2,4 +2,9 @@ using Svelto.ECS;
 
 internal sealed class ItemNode : NodeWithID
 {
+	public WeaponBody ahdu;
+
+	public AnimationPart ahdv;
+
+	public AmmoPart ahdw;
 }

@@ -3,6 +3,20 @@ using UnityEngine;
 // The main menu's object: shown and hidden as a whole.
 internal class ConfigProvider : MonoBehaviour
 {
+	// The player preference that turns off refreshing on data changes.
+	public static string wlb()
+	{
+		return "SkipDataChangeRefresh";
+	}
+
+	// Whether battle events (damage, deaths, equipment) tell when data may be refreshed (client_config).
+	public static bool wlc()
+	{
+		bool enabled;
+		CoroutineUtility.ztd("RefreshOnBattleEvents", out enabled);
+		return enabled;
+	}
+
 	public void SetActive(bool active)
 	{
 		gameObject.SetActive(active);

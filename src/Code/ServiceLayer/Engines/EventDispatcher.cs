@@ -5,6 +5,24 @@ internal sealed class EventDispatcher
 {
 	private Action<int> _onPlayerRemoved = delegate { };
 
+	private Action<ChunkDamageEvent> _onChunkDamage = delegate { };
+
+	public void alsd(Action<ChunkDamageEvent> listener)
+	{
+		_onChunkDamage += listener;
+	}
+
+	public void alse(Action<ChunkDamageEvent> listener)
+	{
+		_onChunkDamage -= listener;
+	}
+
+	// A hit damaged a machine's cubes.
+	public void DispatchChunkDamage(ChunkDamageEvent damage)
+	{
+		_onChunkDamage(damage);
+	}
+
 	public void alsb(Action<int> listener)
 	{
 		_onPlayerRemoved += listener;

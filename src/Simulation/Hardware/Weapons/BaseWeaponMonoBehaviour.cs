@@ -2,9 +2,34 @@ using UnityEngine;
 
 namespace Simulation.Hardware.Weapons
 {
-	// A weapon cube on a machine: the item it is.
-	internal class BaseWeaponMonoBehaviour : MonoBehaviour, AmmoPart
+	// A weapon cube on a machine: the item it is, and whose it is once the machine spawns.
+	internal class BaseWeaponMonoBehaviour : MonoBehaviour, AmmoPart, AnimationPart
 	{
+		public int playerId;
+		public int teamId;
+		public int machineId;
+		public bool isLocalPlayer;
+		public bool isAlly;
+		public bool isMainPlayer;
+
 		public ItemDescriptor itemDescriptor { get; set; }
+
+		public void SetOwner(int playerId, int teamId, int machineId, bool isLocalPlayer, bool isAlly, bool isMainPlayer)
+		{
+			this.playerId = playerId;
+			this.teamId = teamId;
+			this.machineId = machineId;
+			this.isLocalPlayer = isLocalPlayer;
+			this.isAlly = isAlly;
+			this.isMainPlayer = isMainPlayer;
+		}
+
+		public bool __n222e139b3bb237bb6ffca701() { return isLocalPlayer; }
+
+		public bool __n02e7e96fefbd5095f311cf70() { return isMainPlayer && !isLocalPlayer; }
+
+		public bool __n79a82aa3c7d4e94d8f76a6e8() { return isLocalPlayer || isMainPlayer; }
+
+		public int __n7cf884d23ab5f6de68945379() { return playerId; }
 	}
 }

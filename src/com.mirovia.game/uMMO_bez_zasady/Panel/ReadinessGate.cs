@@ -114,7 +114,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 		{
 			WeaponEvents.wiw(new Action<EntityDiedEvent>((EntityDiedEvent died) =>
 			{
-				if (TargetChecker.ljo(TargetType.Player, died.aluy))
+				if (TargetChecker.ljo(TargetType.Player, died.targetId))
 				{
 					lastEventTime = Time.time;
 					dataChanged = false;

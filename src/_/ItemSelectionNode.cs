@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal sealed class ItemSelectionNode : NodeWithID
+{
+	public PowerBar pkr;
+}

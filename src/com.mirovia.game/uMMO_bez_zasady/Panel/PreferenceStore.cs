@@ -1,0 +1,10 @@
+using UnityEngine;
+
+// The player's on/off preferences, kept in PlayerPrefs.
+internal static class PreferenceStore
+{
+	public static bool sjr(string key)
+	{
+		return PlayerPrefs.GetInt(key, 0) == 1;
+	}
+}
