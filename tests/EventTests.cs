@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using GameServer;
+using Network.Events;
+using Svelto.Command;
+using Svelto.ECS;
 using Xunit;
 using State = PartyStatus.PlatoonMemberState;
 
@@ -88,5 +91,45 @@ public class EventTests : IClassFixture<MainContextFixture>
 		root.container.Build<ExperienceUpdateListener>().Subscribe(new Provider(), xp => got = xp, null);
 		Push("singleplayer", 2, new Dictionary<byte, object> { { 8, 1500 } });
 		Assert.Equal(1500, got);
+	}
+
+	sealed class Unregistering : NodeWithID { public IBoolSetter unregister; }
+	sealed class Client : EntityDescriptor { public Client(object c) : base(new INodeBuilder[] { new NodeBuilder<Unregistering>() }, new[] { c }) { } }
+	sealed class Nodes : IQueryableNodeEngine { public IEngineNodeDB nodesDB { get; set; } }
+
+	[Fact]
+	public void UnregisteringClientTellsTheGameServerAndLeavesTheEntitySystem()
+	{
+		var nodes = new Nodes();
+		root.enginesRoot.AddEngine(nodes);
+		var component = root.container.Inject(new ClientUnregisterComponent());
+		root.enginesRoot.BuildEntity(900, new Client(component));
+		component.SetBool(true);
+		var game = Server.Get("game").Received;
+		Assert.Equal((byte)NetworkEvent.ClientUnregistered, game[game.Count - 1].Parameters[244]);
+		Assert.False(nodes.nodesDB.QueryNode(900, out Unregistering _));
+	}
+
+	sealed class Recorded : ICommand, IInjectableCommand<object>
+	{
+		object arguments;
+		public object got;
+		public ICommand Inject(object value) { arguments = value; return this; }
+		public void Execute() { got = arguments ?? "ran"; }
+	}
+
+	[Fact]
+	public void ConnectionCallbacksBecomeNetworkEvents()
+	{
+		Recorded connected = new Recorded(), failed = new Recorded();
+		root.container.Build<IMessageBus>().SendWithCommand(NetworkEvent.OnConnectedToServer, connected);
+		root.container.Build<IMessageBus>().SendWithCommand(NetworkEvent.OnFailedToConnectToServer, failed);
+		var handler = root.container.Build<NetworkEventHandler>();
+		handler.OnJoinedRoom("room", 2, null);
+		handler.NotifyMessage("timeout");
+		Assert.Equal("ran", connected.got);
+		Assert.Equal(new object[] { "timeout" }, failed.got);
+		var room = Server.Get("game").Received[Server.Get("game").Received.Count - 1].Parameters;
+		Assert.Equal(((byte)NetworkEvent.OnConnectedToRoom, 255, 255), (room[244], ((int[])room[252])[0], System.BitConverter.ToInt32((byte[])room[245], 0)));
 	}
 }

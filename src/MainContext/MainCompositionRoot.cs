@@ -2,7 +2,9 @@ using Mothership;
 using SinglePlayerServiceLayer.Photon;
 using Svelto.Command;
 using Svelto.Context;
+using Svelto.DataStructures;
 using Svelto.ECS;
+using Svelto.ES.Legacy;
 using Svelto.Factories;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
@@ -39,6 +41,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<IContextNotifer>().AsInstance(context.contextNotifier);
 		container.Bind<ITicker>().AsInstance(ticker);
 		container.Bind<IEntityFactory>().AsInstance(enginesRoot);
+		container.Bind<WeakReference<IEntitySystemContext>>().AsInstance(new WeakReference<IEntitySystemContext>(enginesRoot));
 		container.Bind<ICommandBuilder>().AsInstance(new CommandBuilder(new CommandFactory(container)));
 		BindServices();
 		AddEngines();
@@ -144,6 +147,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	// The Photon event dispatchers: social and lobby events come on the social client (LobbyEventListener hangs the
 	// dispatcher on it), single-player events on the single-player client; each handler is called by its event code.
+	// The game server connection's callbacks go to the network event handler, which dispatches them as network events.
 	private void BindEventHandlers()
 	{
 		new LobbyEventListener(events);
@@ -156,6 +160,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		AddEventHandler(singlePlayerEvents, new ExperienceUpdateListener());
 		ServiceLayerCleanup.kjb().kjd().Connect();
 		singlePlayer.Connect();
+		NetworkEventDispatcher networkEvents = new NetworkEventDispatcher();
+		container.Bind<IMessageBus>().AsInstance(networkEvents);
+		container.Bind<NetworkEventHandler>().AsInstance(new NetworkEventHandler(networkEvents, container.Build<INetworkEventSink>()));
 	}
 
 	private void AddEventHandler<T>(cuf dispatcher, T handler) where T : IBattleEventHandler

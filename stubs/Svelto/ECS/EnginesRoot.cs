@@ -1,4 +1,4 @@
-// Stand-in for Svelto.ECS's engines root and node database: builds entities, hands their nodes to the accepting engines, answers node queries, registers tickable engines with the ticker.
+// Stand-in for Svelto.ECS's engines root and node database: builds entities, hands their nodes to the accepting engines, answers node queries, registers tickable engines with the ticker; as the legacy entity system context it removes the entities a component implements.
 using System;
 using System.Collections.Generic;
 using Svelto.DataStructures;
@@ -32,12 +32,13 @@ namespace Svelto.ECS
 			return new FasterReadOnlyListCast<INode, T>(list);
 		}
 	}
-	public sealed class EnginesRoot : IEntityFactory
+	public sealed class EnginesRoot : IEntityFactory, Svelto.ES.Legacy.IEntitySystemContext
 	{
 		readonly ITicker _ticker;
 		readonly EngineNodeDB _nodesDB = new EngineNodeDB();
 		readonly Dictionary<Type, List<INodeEngine<INode>>> _enginesByNode = new Dictionary<Type, List<INodeEngine<INode>>>();
 		readonly Dictionary<int, List<INode>> _entities = new Dictionary<int, List<INode>>();
+		readonly Dictionary<int, object[]> _implementors = new Dictionary<int, object[]>();
 		public EnginesRoot(ITicker ticker)
 		{
 			_ticker = ticker;
@@ -56,6 +57,7 @@ namespace Svelto.ECS
 		public void BuildEntity(int ID, EntityDescriptor descriptor)
 		{
 			if (!_entities.TryGetValue(ID, out var entityNodes)) _entities[ID] = entityNodes = new List<INode>();
+			_implementors[ID] = descriptor.implementors;
 			foreach (INodeBuilder builder in descriptor.nodeBuilders)
 			{
 				INode node = builder.Build(ID, descriptor.implementors);
@@ -78,6 +80,7 @@ namespace Svelto.ECS
 		{
 			if (!_entities.TryGetValue(ID, out var entityNodes)) return;
 			_entities.Remove(ID);
+			_implementors.Remove(ID);
 			foreach (INode node in entityNodes)
 			{
 				Type type = node.GetType();
@@ -86,6 +89,11 @@ namespace Svelto.ECS
 				if (_enginesByNode.TryGetValue(type, out var engines))
 					foreach (INodeEngine<INode> engine in engines) engine.Remove(node);
 			}
+		}
+		public void RemoveComponent(Svelto.ES.Legacy.IComponent component)
+		{
+			foreach (KeyValuePair<int, object[]> entity in new List<KeyValuePair<int, object[]>>(_implementors))
+				if (Array.IndexOf(entity.Value, component) >= 0) RemoveEntity(entity.Key);
 		}
 	}
 }

@@ -1,8 +1,9 @@
-// Stand-in for Svelto's legacy component marker and dispatcher: a dispatcher calls its subscribers with its sender and the dispatched value.
+// Stand-in for Svelto's legacy component marker, entity system context and dispatcher: a dispatcher calls its subscribers with its sender and the dispatched value.
 using System;
 namespace Svelto.ES.Legacy
 {
 	public interface IComponent { }
+	public interface IEntitySystemContext { void RemoveComponent(IComponent component); }
 }
 namespace Svelto.ECS.Legacy
 {

@@ -28,7 +28,7 @@ sealed class NetworkEventHandler : ITextNotifier, INetworkEventHandler
         NotifyClose();
     }
 
-    public void OnFailedToConnectToServer(string lastNetworkError)
+    public void NotifyMessage(string lastNetworkError)
 	{
 		_networkEventDispatcher.DispatchWithArguments(NetworkEvent.OnFailedToConnectToServer, new object[] { lastNetworkError });
 
