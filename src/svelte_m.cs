@@ -69,7 +69,7 @@ internal sealed class ChatFilterPopupController
         GetView().popupList.AddItem(Localization.Get(StringLookup.akge(-1237741676)), null);
         for (int i = 0; i < _channelList.GetServiceId(); i++)
         {
-            ChannelInfo channel = _channelList.__nc4ce373eedc04a0e71fec2b3<ChannelInfo>(i);
+            ChannelInfo channel = _channelList.GetService<ChannelInfo>(i);
             GetView().popupList.AddItem(GetChannelDisplayName(channel), channel);
         }
     }

@@ -680,8 +680,8 @@ public class RequestTests
 	public void RemovedClanMemberLeavesTheOthers()
 	{
 		ws.On(41, r => Reply());
-		var bob = new ClanMember();
-		FriendsList.Members["Ann"] = new ClanMember();
+		var bob = new ClanMember("Bob", ClanRole.Member, ClanMemberStatus.Accepted, false, true);
+		FriendsList.Members["Ann"] = new ClanMember("Ann", ClanRole.Member, ClanMemberStatus.Accepted, false, true);
 		FriendsList.Members["Bob"] = bob;
 		var left = Ask<IMemberRequest, ClanMember[]>(() => factory.Create<IMemberRequest, string>("Ann"));
 		Assert.Equal("Ann", ws.Received[0].Parameters[1]);

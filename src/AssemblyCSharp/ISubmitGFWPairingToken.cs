@@ -1,6 +1,6 @@
 using Svelto.ServiceLayer;
 
-internal interface IBoolAnswerRequest: IServiceRequest, IAnswerOnComplete<AnswerResult>
+internal interface IBoolAnswerRequest: IServiceRequest, IAnswerOnComplete<BoolAnswer>
 {
     bool GetAnswer();
     

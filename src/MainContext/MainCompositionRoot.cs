@@ -44,6 +44,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<WeakReference<IEntitySystemContext>>().AsInstance(new WeakReference<IEntitySystemContext>(enginesRoot));
 		container.Bind<ICommandBuilder>().AsInstance(new CommandBuilder(new CommandFactory(container)));
 		BindServices();
+		BindSocialScreens();
 		AddEngines();
 		BindStartup(context);
 	}
@@ -137,6 +138,19 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<ItemSelectionService>().AsSingle<ItemSelectionService>();
 		container.Bind<IRequestPolicy>().AsSingle<ReadinessGate>();
 		BindEventHandlers();
+	}
+
+	// The social screens (clan, friends, party, chat): their services, and the binders that join their views to controllers.
+	private void BindSocialScreens()
+	{
+		container.Bind<Robocraft.GUI.GuiComponentFactory>().AsSingle<Robocraft.GUI.GuiComponentFactory>();
+		container.Bind<IAvatarService>().AsSingle<AvatarService>();
+		container.Bind<IAvatarLoader>().AsSingle<AvatarLoader>();
+		container.Bind<ChatChannelList>().AsSingle<ChatChannelList>();
+		container.Bind<BattleModeEntry>().AsInstance(container.Inject(new BattleModeEntry()));
+		container.Bind<EditableTextFieldViewInitializer>().AsSingle<EditableTextFieldViewInitializer>();
+		container.Bind<AddFriendViewInitializer>().AsSingle<AddFriendViewInitializer>();
+		container.Bind<SocialScreensBinder>().AsSingle<SocialScreensBinder>();
 	}
 
 	private void BindTicked<T>(T service) where T : ITickable

@@ -7,11 +7,11 @@ internal sealed class FriendListResponse
 	readonly string[] pendingRequests;
 	readonly List<PartyStatus> members;
 
-	public FriendListResponse(string[] friends, string[] pendingRequests)
+	public FriendListResponse(string[] friends, string[] pendingRequests, params PartyStatus[] members)
 	{
 		this.friends = friends;
 		this.pendingRequests = pendingRequests;
-		members = new List<PartyStatus>();
+		this.members = new List<PartyStatus>(members);
 	}
 
 	public FriendListResponse(params PartyStatus[] members)
@@ -52,6 +52,42 @@ internal sealed class FriendListResponse
 	public bool IsInPlatoon()
 	{
 		return members.Count > 0;
+	}
+
+	public bool isf()
+	{
+		return IsInPlatoon();
+	}
+
+	public int GetPartySize()
+	{
+		return Count();
+	}
+
+	public int isg()
+	{
+		return Count();
+	}
+
+	public bool IsInParty(string name)
+	{
+		return Contains(name);
+	}
+
+	public bool isl(string name)
+	{
+		return Contains(name);
+	}
+
+	// Only the platoon's leader (its first member) invites; a player in no platoon starts one.
+	public bool CanInvite()
+	{
+		return members.Count == 0 || members[0].displayName == Authentication.User.Instance().Username;
+	}
+
+	public bool ism()
+	{
+		return CanInvite();
 	}
 
 	public void RemoveMemberByName(string name)

@@ -99,7 +99,7 @@ sealed class PartyPopupMenuPresenter : FriendsPopupBase
         {
             PartyMenuEntry popupMenuData = (PartyMenuEntry)data;
             selectedPlayerName = popupMenuData.Label;
-            ShowPartyPopup(popupMenuData.adjs, popupMenuData.MenuItems);
+            ShowPartyPopup(popupMenuData.Frame, popupMenuData.MenuItems);
         }
     }
     

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal interface FriendsListRequest : IServiceRequest, IAnswerOnComplete<FriendListResponse>
+{
+}
+
+internal interface FriendsRequest : IServiceRequest, IAnswerOnComplete<FriendsFetchResult>
+{
+}
+
+// A party invitation the player has received and not answered yet.
+internal sealed class FriendsFetchResult
+{
+	public readonly string inviter;
+
+	public FriendsFetchResult(string inviter)
+	{
+		this.inviter = inviter;
+	}
+}
+
+// The friends, friend requests and party of the player; the answer becomes the current party.
+internal sealed class LoadFriendListRequest : SocialRequest<string, FriendListResponse>, FriendsListRequest
+{
+	public LoadFriendListRequest() : base(164) { }
+
+	protected override FriendListResponse ParseResponse(OperationResponse response)
+	{
+		string[] names = (string[])response.Parameters[5];
+		int[] states = (int[])response.Parameters[6];
+		PartyStatus[] party = new PartyStatus[names.Length];
+		for (int i = 0; i < names.Length; i++)
+			party[i] = new PartyStatus { displayName = names[i], state = (PartyStatus.PlatoonMemberState)states[i] };
+		FriendsList.currentPlatoon = new FriendListResponse((string[])response.Parameters[2], (string[])response.Parameters[4], party);
+		return FriendsList.currentPlatoon;
+	}
+}
+
+// The pending party invitation, if any (parameter 1 names who sent it).
+internal sealed class PendingPartyInviteRequest : SocialRequest<string, FriendsFetchResult>, FriendsRequest
+{
+	public PendingPartyInviteRequest() : base(165) { }
+
+	protected override FriendsFetchResult ParseResponse(OperationResponse response)
+	{
+		return response.Parameters.ContainsKey(1) ? new FriendsFetchResult((string)response.Parameters[1]) : null;
+	}
+}
+
+// The players found under a name, with their online state.
+internal sealed class FriendLookupRequest : SocialRequest<string, IList<Friend>>
+{
+	public FriendLookupRequest() : base(166) { }
+
+	protected override IList<Friend> ParseResponse(OperationResponse response)
+	{
+		string[] names = (string[])response.Parameters[2];
+		bool[] online = (bool[])response.Parameters[3];
+		List<Friend> friends = new List<Friend>();
+		for (int i = 0; i < names.Length; i++)
+			friends.Add(new Friend(names[i]) { IsOnline = online[i] });
+		return friends;
+	}
+}
+
+// Adds or removes a friend; answers whether it was done, the reason when not, and the friend names after it.
+internal abstract class FriendChangeRequest : SocialRequest<string, SelectionState2>
+{
+	protected FriendChangeRequest(byte operationCode) : base(operationCode) { }
+
+	protected override SelectionState2 ParseResponse(OperationResponse response)
+	{
+		SelectionState2 state = new SelectionState2();
+		state.IsSelected = (bool)response.Parameters[149];
+		if (state.IsSelected)
+			state.SelectedTags = new HashSet<string>((string[])response.Parameters[2], System.StringComparer.CurrentCultureIgnoreCase);
+		else
+			state.SelectedName = (string)response.Parameters[7];
+		return state;
+	}
+}
+
+internal sealed class AddFriendRequest : FriendChangeRequest
+{
+	public AddFriendRequest() : base(167) { }
+}
+
+internal sealed class RemoveFriendRequest : FriendChangeRequest
+{
+	public RemoveFriendRequest() : base(168) { }
+}

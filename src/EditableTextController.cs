@@ -1,0 +1,12 @@
+using Mothership.GUI.Clan;
+
+// The controller of an editable clan text field.
+internal sealed class EditableTextController
+{
+	public EditableTextFieldView view;
+
+	public void abyh(EditableTextFieldView fieldView)
+	{
+		view = fieldView;
+	}
+}

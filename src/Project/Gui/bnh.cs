@@ -1,0 +1,4 @@
+// A value a chat view event may carry; nothing reads it here.
+internal sealed class bnh
+{
+}
