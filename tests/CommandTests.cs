@@ -284,4 +284,15 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
 		Assert.Equal((8, 4f, BuildModeType.StartBattle), (award.playerId, award.clockCycles, award.buildModeType));
 	}
+
+	[Fact]
+	public void TargetActionOnTheLocalPlayerReportsItsDeath()
+	{
+		root.container.Build<ColliderSource>().localPlayerId = 3;
+		var died = new List<int>();
+		root.container.Build<WeaponService>().wiw(e => died.Add(e.targetId));
+		Inject(commands.Build<TargetActionCommand>(), new WeaponTarget(5)).Execute();
+		Inject(commands.Build<TargetActionCommand>(), new WeaponTarget(3)).Execute();
+		Assert.Equal(new[] { 3 }, died);
+	}
 }
