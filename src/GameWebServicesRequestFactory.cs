@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LobbyServiceLayer;
+using Mothership.Garage.Thumbnail;
 using SocialServiceLayer;
 using SocialServiceLayer.Photon;
 using Svelto.ServiceLayer;
@@ -24,6 +25,9 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory
 		AddRelation<CrateFetchService, GetCratesRequest>();
 		AddRelation<IPlayerLevelRequest, GetPlayerLevelRequest, int>();
 		AddRelation<SaveRequest, UpdateProfileRequest, SaveData>();
+		AddRelation<SlotRequest2, SlotRequest2, SlotRequestData>();
+		AddRelation<ThumbnailRequest, ThumbnailRequest, ThumbnailData>();
+		AddRelation<LoadThumbnailRequest, LoadThumbnailRequest, ThumbnailData>();
 		AddRelation<IInventoryRequest, GetInventoryRequest>();
 		AddRelation<IPreviousBattleRequest, PreviousBattlesRequest, string>();
 		AddRelation<drk, FetchUserIdRequest, uint>();

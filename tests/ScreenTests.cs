@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 using System;
+
 using ExitGames.Client.Photon;
 using GameServer;
 using Mothership;
+using Mothership.Garage.Thumbnail;
+using Svelto.ServiceLayer;
 using UnityEngine;
 using Xunit;
 
@@ -10,9 +13,12 @@ public class ScreenTests : IClassFixture<MainContextFixture>
 {
 	readonly MainCompositionRoot root;
 	readonly GuiScreenController screens;
+	readonly Server ws = Server.Get("webservices");
 
 	public ScreenTests(MainContextFixture fixture)
 	{
+		Server.ResetAll();
+		FriendListState.SlotStates.Clear();
 		root = fixture.root;
 		screens = root.screens;
 		while (screens.IsVisible()) screens.HideCurrentScreen(false);
@@ -20,6 +26,13 @@ public class ScreenTests : IClassFixture<MainContextFixture>
 	}
 
 	T Get<T>() { return root.container.Build<T>(); }
+
+	static OperationResponse Reply(params (byte key, object value)[] parameters)
+	{
+		var response = new OperationResponse();
+		foreach (var p in parameters) response.Parameters[p.key] = p.value;
+		return response;
+	}
 
 	[Fact]
 	public void TestModeScreenSwitchesToTheTestZoneOnlyForALoggedInPlayer()
@@ -75,6 +88,34 @@ public class ScreenTests : IClassFixture<MainContextFixture>
 		Get<PlayMakerFsmRegistry>().Unregister(fsm);
 		registry.SendEvent(CommandIds.Command, "Close");
 		Assert.Equal("Open", fsm.ActiveStateName);
+	}
+
+	[Fact]
+	public void GarageThumbnailIsUploadedUnderItsHashedKeyWithTheSlotSavedAndLoadedOnceTheSlotIsKnown()
+	{
+		Authentication.User.Instance().Username = "pilot";
+		var slot = new UniqueSlotIdentifier(7, 9);
+		var stored = new Dictionary<string, byte[]>();
+		ws.On(87, r => { stored[(string)r.Parameters[1]] = (byte[])r.Parameters[2]; return new OperationResponse(); });
+		ws.On(88, r => Reply((2, stored[(string)r.Parameters[1]])));
+		ws.On(89, r => Reply((45, 1234)));
+		ws.On(45, r => new OperationResponse());
+		ws.On(38, r => Reply((45, 1), (42, "Tank"), (40, "7"), (41, "9")));
+		var loader = Get<GarageThumbnailLoader>();
+		Texture2D ready = null;
+		loader.SetThumbnailCreator(new GameObject("ThumbnailCamera").AddComponent<ThumbnailCreator>());
+		loader.SetReadyCallback((id, texture) => ready = texture);
+		Get<SlotTracker>().SlotChanged(slot, 3, 120);
+		EngineHost.RunFrames(2);
+		Assert.Equal(GarageThumbnailLoader.BuildCacheKey("7-9"), Assert.Single(stored.Keys));
+		var save = ws.Received.Find(r => r.OperationCode == 45).Parameters;
+		Assert.Equal(("7-9", 3, 1234), ((string)save[54], (int)save[55], (int)save[45]));
+		ready = null;
+		loader.RequestThumbnail(slot);
+		Assert.Null(ready);
+		Get<IServiceRequestFactory>().Create<ISlotRequest>().Execute();
+		loader.RequestThumbnail(slot);
+		Assert.Equal(128, ready.width);
 	}
 }
 

@@ -1,5 +1,7 @@
 using Mothership;
 using SinglePlayerServiceLayer.Photon;
+using Mothership;
+using Mothership.Garage.Thumbnail;
 using Svelto.Command;
 using Svelto.Context;
 using Svelto.DataStructures;
@@ -106,6 +108,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<CubeInventory>().AsSingle<CubeInventory>();
 		container.Bind<LeagueBadgeRewardController>().AsSingle<LeagueBadgeRewardController>();
 		container.Bind<ItemSpriteNameProvider>().AsSingle<ItemSpriteNameProvider>();
+		container.Bind<SlotTracker>().AsSingle<SlotTracker>();
+		container.Bind<NotifierService>().AsSingle<NotifierService>();
+		container.Bind<GarageThumbnailLoader>().AsSingle<GarageThumbnailLoader>();
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
@@ -209,6 +214,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		screens.AddScreen(container.Build<ScreenComponent>());
 		screens.AddScreen(container.Build<BuildModeScreenPresenter>());
 		screens.AddScreen(container.Build<LeagueBadgeRewardController>());
+		container.Build<GarageThumbnailLoader>();
 	}
 
 	private void AddEngines()

@@ -15,7 +15,8 @@ namespace Svelto.ServiceLayer
 		public Action succeed { get; }
 		public Action<ServiceBehaviour> failed { get; }
 		public ServiceAnswer(Action succeed) { this.succeed = succeed; }
-		public ServiceAnswer(Action<ServiceBehaviour> failed) { this.failed = failed; }
+		// Failure only; an anonymous delegate without parameters is taken as the success callback.
+		public ServiceAnswer(Action<ServiceBehaviour> failed, bool failureOnly = true) { this.failed = failed; }
 		public ServiceAnswer(Action succeed, Action<ServiceBehaviour> failed) { this.succeed = succeed; this.failed = failed; }
 	}
 	public sealed class ServiceAnswer<TResult> : IServiceAnswer<TResult>

@@ -2,5 +2,6 @@ namespace Mothership.Garage.Thumbnail
 {
 	internal enum ThumbnailType
 	{
+		Garage
 	}
 }
