@@ -338,4 +338,60 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		root.container.Build<EquipmentModel>().lfr();
 		Assert.Equal((3, 1), (ready, changed));
 	}
+
+	[Fact]
+	public void BuildServicesFollowPlacedRemovedAndMovedCubes()
+	{
+		var cubes = root.container.Build<NodeRepository>();
+		var board = root.container.Build<blj>();
+		var extent = root.container.Build<dgv>();
+		ChunkDamageEntry Place(byte x, CubeCategory category)
+		{
+			var entry = new ChunkDamageEntry(new Byte3(x, 1, 2), new PersistentCubeData { category = category, cubeType = new CubeTypeID(7) });
+			cubes.AddEntry(entry, new GameObject("Cube"));
+			return entry;
+		}
+		root.container.Build<dpb>().Dispatch(3);
+		int before = board.counts.GetValueOrDefault(CubeCategory.Chassis);
+		var chassis = Place(10, CubeCategory.Chassis);
+		Place(14, CubeCategory.Chassis);
+		Place(12, CubeCategory.Weapon);
+		Assert.Equal((before + 2, 1, 3), (board.counts[CubeCategory.Chassis], board.counts[CubeCategory.Weapon], root.container.Build<cyl>().cubes[new CubeTypeID(7)].Count));
+		cubes.__n2c488addbfc67c7f781656af(chassis);
+		Assert.Equal((before + 1, 2), (board.counts[CubeCategory.Chassis], root.container.Build<cyl>().cubes[new CubeTypeID(7)].Count));
+		root.container.Build<PieceGroupMover>().MoveGroup(root.container.Build<GridService>().__nd30da813646284c837a1da4a(), new Int3(0, 5, 0));
+		Assert.Equal((12, 14, 6), (extent.min.x, extent.max.x, extent.max.y));
+	}
+
+	[Fact]
+	public void SelectedItemSetsTheAIAgentsWeaponCategory()
+	{
+		var selection = root.container.Build<ItemSelectionService>();
+		var bot = new GameObject("Bot").AddComponent<AIAgentData>();
+		selection.SelectItem(bot.GetInstanceID(), new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small));
+		root.enginesRoot.BuildEntity(bot.GetInstanceID(), new Entity(new[] { new NodeBuilder<AIAgentDataComponentsNode>() }, bot));
+		Assert.Equal(ItemCategory.Chaingun, bot.itemCategory);
+		selection.SelectItem(bot.GetInstanceID(), new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Small));
+		Assert.Equal(ItemCategory.RocketLauncher, bot.itemCategory);
+	}
+
+	[Fact]
+	public void ItemActivationCommandTellsTheActivatingPlayer()
+	{
+		var activated = new List<int>();
+		root.container.Build<ItemActivatedObservable>().Notify += (ref int player) => activated.Add(player);
+		root.container.Build<ICommandBuilder>().Build<ActivateItemCommand>().Inject(new lr { hpr = 6 }).Execute();
+		Assert.Equal(new[] { 6 }, activated);
+	}
+
+	[Fact]
+	public void ModelFactoryBuildsTheClockCycleAwardCommand()
+	{
+		Server.ResetAll();
+		root.container.Build<btw>().cyclesPerHit[BuildModeType.Recon] = 2f;
+		var award = root.container.Build<ModelFactory>().CreateModel();
+		award.SetParameters(5, 9, 3, BuildModeType.Recon);
+		award.Execute();
+		Assert.Equal((byte)NetworkEvent.AwardClockCyclesRequest, Server.Get("game").Received[0].Parameters[244]);
+	}
 }

@@ -142,6 +142,15 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		ticker.Add(container.Build<RocketChargeController>());
 		container.Bind<ItemSelectionService>().AsSingle<ItemSelectionService>();
 		container.Bind<IRequestPolicy>().AsSingle<ReadinessGate>();
+		container.Bind<blj>().AsSingle<blj>();
+		container.Bind<dgv>().AsSingle<dgv>();
+		container.Bind<cyl>().AsSingle<cyl>();
+		container.Bind<bpt>().AsSingle<bpt>();
+		container.Bind<dpb>().AsSingle<dpb>();
+		container.Bind<EventWiring>().AsSingle<EventWiring>();
+		container.Build<EventWiring>();
+		container.Bind<dot>().AsSingle<dot>();
+		container.Bind<ModelFactory>().AsSingle<ModelFactory>();
 		BindEventHandlers();
 	}
 
@@ -232,6 +241,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		ItemCooldownEngine itemCooldowns = container.Inject(new ItemCooldownEngine(new IntSubject(itemActivated), new ItemDescriptorSubject(itemContext), new EquippedItemSubject(itemSource)));
 		container.Build<IContextNotifer>().AddFrameworkDestructionListener(itemCooldowns);
 		enginesRoot.AddEngine(itemCooldowns);
+		ItemCategoryEngine itemCategories = container.Inject(new ItemCategoryEngine());
+		container.Build<IContextNotifer>().AddFrameworkDestructionListener(itemCategories);
+		enginesRoot.AddEngine(itemCategories);
 		enginesRoot.AddEngine(new AeroflakStatsEngine());
 		enginesRoot.AddEngine(new WeaponStatsEngine());
 		enginesRoot.AddEngine(new WeaponStatsEngine2());

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using Svelto.IoC;
+
+// The build board: how many cubes of each category the machine has, kept as cubes come and go and counted again from
+// the build grid when its cubes move or another machine is loaded.
+internal sealed class blj
+{
+	public readonly Dictionary<CubeCategory, int> counts = new Dictionary<CubeCategory, int>();
+
+	[Inject]
+	public GridService Grid { private get; set; }
+
+	public void wcb(ChunkDamageEntry entry)
+	{
+		int count;
+		counts.TryGetValue(entry.GetCubeData().category, out count);
+		counts[entry.GetCubeData().category] = count + 1;
+	}
+
+	public void wcc(ChunkDamageEntry entry)
+	{
+		counts[entry.GetCubeData().category]--;
+	}
+
+	public void wbz()
+	{
+		wca();
+	}
+
+	public void wca()
+	{
+		counts.Clear();
+		foreach (ChunkDamageEntry entry in Grid.__nd30da813646284c837a1da4a())
+			wcb(entry);
+	}
+}

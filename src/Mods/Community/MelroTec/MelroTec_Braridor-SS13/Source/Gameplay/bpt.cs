@@ -1,0 +1,8 @@
+// The build log: each cube placed on the machine.
+internal sealed class bpt
+{
+	public void xnc(ChunkDamageEntry entry)
+	{
+		Utility.Console.Log("Cube " + entry.GetCubeData().cubeType.ID + " placed at " + entry.wsl.x + "," + entry.wsl.y + "," + entry.wsl.z);
+	}
+}
