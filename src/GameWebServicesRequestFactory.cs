@@ -21,6 +21,7 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory
 		AddRelation<IQuitterRequest, QuitterInfoRequest>();
 		AddRelation<IConfigRequest, ConfigRequest>();
 		AddRelation<IMatchDataRequest, MatchDataRequest>();
+		AddRelation<SessionValidRequest, SessionValidRequest>();
 		AddRelation<IPlayerDataOperationRequest, PlayerDataOperationRequest, FriendListResponse>();
 		AddRelation<CrateFetchService, GetCratesRequest>();
 		AddRelation<IPlayerLevelRequest, GetPlayerLevelRequest, int>();

@@ -6,5 +6,6 @@ internal enum ShortCutMode
 	Tutorial_CubeSelector,
 	BackTop,
 	BuildMode,
-	Exit
+	Exit,
+	AllShortCuts
 }

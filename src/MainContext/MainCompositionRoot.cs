@@ -212,8 +212,11 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		BindTicked(new FrameTickService());
 		container.Bind<TimeSyncListener>().AsSingle<TimeSyncListener>();
 		container.Bind<SocialCommandScheduler>().AsSingle<SocialCommandScheduler>();
+		container.Bind<ServerSessionInfo>().AsSingle<GameServerSessionInfo>();
+		container.Bind<SessionBootstrapper>().AsSingle<SessionBootstrapper>();
 		container.Build<TimeSyncListener>();
 		container.Build<SocialCommandScheduler>();
+		container.Build<SessionBootstrapper>();
 	}
 
 	// The GUI states the screen controller shows.
@@ -267,7 +270,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	public void OnContextDestroyed()
 	{
-		current = null;
+		if (current == this)
+			current = null;
 		ServiceLayerCleanup.kjb().kjd().EventReceived -= events.Dispatch;
 		singlePlayer.wuq();
 	}

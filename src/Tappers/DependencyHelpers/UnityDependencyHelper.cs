@@ -30,9 +30,9 @@ class SessionBootstrapper : IWaitForFrameworkDestruction, IDependenciesInjectedL
     {
         FrameTicker.AddOnTick(OnFrameworkReady);
 
-        EventBus.RegisterOnEntityDied(entityDied =>
+        EventBus.wiw(entityDied =>
         {
-            if (AccessChecker.IsTargetOfType(TargetType.Player, entityDied.targetId))
+            if (AccessChecker.ljo(TargetType.Player, entityDied.targetId))
                 DialogService.SetShortCutMode(ShortCutMode.AllShortCuts);
         });
     }
