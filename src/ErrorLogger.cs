@@ -9,4 +9,10 @@ internal static class ErrorLogger
 	{
 		LoggerUtilities.LogErrorRemotely(title + ": " + message, stackTrace, data ?? _reported);
 	}
+
+	// Logs whatever else is logged.
+	public static void ForceLog(string type, string message, string description, Dictionary<string, string> data)
+	{
+		Log(type, message, description, data);
+	}
 }

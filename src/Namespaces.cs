@@ -16,3 +16,4 @@ namespace Simulation.Inventory { }
 namespace Simulation.Loot { }
 namespace Simulation.Qualifiers { }
 namespace Network.Services { }
+namespace Photon { }

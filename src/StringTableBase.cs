@@ -30,6 +30,12 @@ internal class StringTableBase<T> where T : StringTableBase<T>, new()
 		string text;
 		return texts.TryGetValue(key, out text) ? text : key;
 	}
+
+	// The text of key with token replaced by value.
+	public string GetReplaceString(string key, string token, string value)
+	{
+		return GetString(key).Replace(token, value);
+	}
 }
 
 internal sealed class StringTable : StringTableBase<StringTable>

@@ -7,6 +7,7 @@ using System.Reflection;
 using ExitGames.Client.Photon;
 using GameServer;
 using LobbyServiceLayer;
+using Loot;
 using SocialServiceLayer;
 using SocialServiceLayer.Photon;
 using Svelto.DataStructures;

@@ -15,4 +15,10 @@ internal sealed class WebServicesCleanup
 		if (handler != null)
 			handler.Broadcast(message);
 	}
+
+	// Drops the error dialogues still waiting for a dialogue to show in.
+	public static void ClearQueue()
+	{
+		ErrorDialogueService.ResetPendingActions();
+	}
 }

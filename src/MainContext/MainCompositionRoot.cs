@@ -120,6 +120,10 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<AudioService>().AsSingle<AudioService>();
 		container.Bind<ColliderSource>().AsSingle<ColliderSource>();
 		container.Bind<HardpointService>().AsSingle<HardpointService>();
+		container.Bind<ShopService>().AsSingle<ShopService>();
+		container.Bind<EffectPool>().AsSingle<EffectPool>();
+		container.Bind<TagService>().AsSingle<TagService>();
+		container.Bind<NovaEffectSpawner>().AsSingle<NovaEffectSpawner>();
 		container.Bind<NodeFactory>().AsSingle<NodeFactory>();
 		container.Bind<HitEffects>().AsSingle<HitEffects>();
 		container.Bind<TargetFinder>().AsSingle<TargetFinder>();

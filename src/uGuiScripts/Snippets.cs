@@ -740,7 +740,7 @@ internal sealed class NovaEffectSpawner {
         effectObject = GameObjectFactory.Build(UnityEngine.Resources.Load(StringLookup.akge(-1237811169)) as UnityEngine.GameObject);
         effect = effectObject.GetComponent<SupernovaEffect>();
         ChangeCubeLayer(effectObject.transform);
-        int baseId = Targets.urz(Simulation.Hardware.Weapons.TargetType.TeamBase, attackerTeam);
+        int baseId = Targets.GetNodeId(Simulation.Hardware.Weapons.TargetType.TeamBase, attackerTeam);
         baseTransform = Hardpoints.afod(Simulation.Hardware.Weapons.TargetType.TeamBase, baseId).transform;
         effectObject.transform.parent = baseTransform;
         effectObject.transform.localPosition = effect.offsetFromBase;

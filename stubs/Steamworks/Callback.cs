@@ -1,4 +1,5 @@
-// Stand-in for Steamworks.NET's Callback<T> and GameOverlayActivated_t: handlers registered by Create get each callback Steam posts.
+// Stand-in for Steamworks.NET's Callback<T> and GameOverlayActivated_t: handlers registered by Create get each callback Steam posts,
+// when the game next calls SteamAPI.RunCallbacks.
 using System;
 using System.Collections.Generic;
 
@@ -12,7 +13,7 @@ namespace Steamworks
 			handlers.Add(func);
 			return new Callback<T>();
 		}
-		internal static void Post(T value) { foreach (Action<T> h in handlers.ToArray()) h(value); }
+		internal static void Post(T value) { SteamAPI.posted.Add(() => { foreach (Action<T> h in handlers.ToArray()) h(value); }); }
 	}
 
 	public struct GameOverlayActivated_t

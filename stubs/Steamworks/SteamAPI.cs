@@ -6,7 +6,14 @@ namespace Steamworks
 		// Host side: the Steam id of the user logged on to a running Steam client; 0 (the default) means Steam is not running.
 		public static ulong HostLoggedOnUser;
 		internal static bool initialised;
+		internal static readonly System.Collections.Generic.List<System.Action> posted = new System.Collections.Generic.List<System.Action>();
 		public static bool Init() { return initialised = HostLoggedOnUser != 0; }
+		public static void RunCallbacks()
+		{
+			System.Action[] due = posted.ToArray();
+			posted.Clear();
+			foreach (System.Action callback in due) callback();
+		}
 		// Host side: the user closes the Steam overlay.
 		public static void HostCloseOverlay()
 		{

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine's Application and RuntimePlatform: a desktop player; Quit (which sends OnApplicationQuit) and OpenURL are recorded in EngineHost.
+// Stand-in for UnityEngine's Application, RuntimePlatform and AsyncOperation: a desktop player; Quit (which sends OnApplicationQuit),
+// OpenURL and level loads are recorded in EngineHost; every Debug message goes to the logMessageReceived listeners.
 using System;
 
 namespace UnityEngine
@@ -18,5 +19,15 @@ namespace UnityEngine
 		public static string absoluteURL { get { return ""; } }
 		public static void Quit() { EngineHost.QuitCount++; EngineHost.Call("OnApplicationQuit"); }
 		public static void OpenURL(string url) { EngineHost.OpenedUrls.Add(url); }
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+		public static event LogCallback logMessageReceived;
+		internal static void Log(string condition, string stackTrace, LogType type) { if (logMessageReceived != null) logMessageReceived(condition, stackTrace, type); }
+		// The level loads at the end of the frame (see EngineHost.LevelRequested).
+		public static AsyncOperation LoadLevelAsync(string levelName) { return EngineHost.RequestLevel(levelName, false); }
+		public static AsyncOperation LoadLevelAdditiveAsync(string levelName) { return EngineHost.RequestLevel(levelName, true); }
+	}
+	public sealed class AsyncOperation
+	{
+		public bool isDone { get; internal set; }
 	}
 }

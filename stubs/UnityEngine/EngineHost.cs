@@ -6,10 +6,13 @@
 //                                        WaitForEndOfFrame coroutines, then the Object.Destroy calls of the frame
 //   EngineHost.RunFrames(n), EngineHost.RunUntil(condition, maxFrames) (true once condition holds, checked before each frame)
 //   EngineHost.UnloadScene()             destroys every root GameObject not marked with Object.DontDestroyOnLoad
-//   EngineHost.Reset()                   destroys everything; clears PlayerPrefs, input, Time and the records below
+//   EngineHost.Reset()                   destroys everything; clears PlayerPrefs, input, Time, Resources.HostPrefabs and the records below
 //   EngineHost.SetKey(key, held), EngineHost.SetMouseButton(button, held)   input state for the coming frames; Input's
 //                                        ...Down answers true in the first frame a key/button is held
 //   EngineHost.QuitCount, EngineHost.OpenedUrls   records of Application.Quit and Application.OpenURL calls
+//   EngineHost.LevelRequested            event: a level the game loads (Application.LoadLevel[Additive]Async); at the end of the
+//                                        frame the scene is unloaded (unless additive), then the host builds the level's scene
+//                                        in its handler, and the load is done; EngineHost.RequestedLevels records the names
 // Messages (Awake, OnEnable, Start, Update, ...) are found by reflection; an exception in one is logged (Debug.LogException)
 // and the frame goes on, as in Unity.
 using System;
@@ -29,6 +32,9 @@ namespace UnityEngine
 		public static float FixedDeltaTime { get; set; } = 1f / 60f;
 		public static int QuitCount { get; internal set; }
 		public static readonly List<string> OpenedUrls = new List<string>();
+		public static event Action<string> LevelRequested;
+		public static readonly List<string> RequestedLevels = new List<string>();
+		static readonly List<(string name, bool additive, AsyncOperation operation)> levels = new List<(string, bool, AsyncOperation)>();
 		public static void RunFrame()
 		{
 			Time.Advance(FixedDeltaTime);
@@ -44,6 +50,13 @@ namespace UnityEngine
 				Object[] list = pendingDestroy.ToArray();
 				pendingDestroy.Clear();
 				foreach (Object o in list) o.DestroyNow();
+			}
+			foreach (var level in levels.ToArray())
+			{
+				levels.Remove(level);
+				if (!level.additive) UnloadScene();
+				if (LevelRequested != null) LevelRequested(level.name);
+				level.operation.isDone = true;
 			}
 			Input.EndFrame();
 		}
@@ -76,6 +89,16 @@ namespace UnityEngine
 			FixedDeltaTime = 1f / 60f;
 			QuitCount = 0;
 			OpenedUrls.Clear();
+			RequestedLevels.Clear();
+			levels.Clear();
+			Resources.HostPrefabs.Clear();
+		}
+		internal static AsyncOperation RequestLevel(string name, bool additive)
+		{
+			var operation = new AsyncOperation();
+			RequestedLevels.Add(name);
+			levels.Add((name, additive, operation));
+			return operation;
 		}
 		public static void SetKey(KeyCode key, bool held) { if (held) Input.keys.Add(key); else Input.keys.Remove(key); }
 		public static void SetMouseButton(int button, bool held) { Input.mouse[button] = held; }

@@ -1,5 +1,7 @@
-// Stand-in for UnityEngine's Resources and TextAsset: loads files from the Resources folder beside the program (copied there from src/Resources).
+// Stand-in for UnityEngine's Resources and TextAsset: loads files from the Resources folder beside the program (copied there from src/Resources),
+// and the prefabs the host keeps by resource path.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -13,8 +15,11 @@ namespace UnityEngine
 	}
 	public static class Resources
 	{
+		// Host side: prefabs by resource path, which Load gives as Unity gives a prefab kept in a Resources folder.
+		public static readonly Dictionary<string, GameObject> HostPrefabs = new Dictionary<string, GameObject>();
 		public static Object Load(string path)
 		{
+			if (HostPrefabs.TryGetValue(path, out GameObject prefab)) return prefab;
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path.Replace('/', Path.DirectorySeparatorChar));
 			foreach (string ext in new[] { ".txt", ".json", ".xml", ".bytes", ".png", ".jpg" })
 				if (File.Exists(file + ext))

@@ -51,5 +51,6 @@ namespace UnityEngine
 		public static string[] names { get; } = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
 		static int level = 5;
 		public static int GetQualityLevel() { return level; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = System.Math.Clamp(index, 0, names.Length - 1); }
 	}
 }

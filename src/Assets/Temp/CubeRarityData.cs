@@ -1,11 +1,4 @@
-internal enum CubeRarity
-{
-	Common,
-	Uncommon,
-	Rare,
-	Epic,
-	Legendary
-}
+using Loot;
 
 // What a cube type is worth: its text id (name), rarity, cost range, and whether crates can hold it.
 internal sealed class CubeRarityData

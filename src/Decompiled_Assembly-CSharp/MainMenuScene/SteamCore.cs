@@ -67,3 +67,12 @@ internal sealed class SteamService
 		}
 	}
 }
+
+// Runs Steam's callbacks once a frame while Steam is ready.
+internal sealed class SteamCore : MonoBehaviour
+{
+	private void Update()
+	{
+		SteamAPI.RunCallbacks();
+	}
+}

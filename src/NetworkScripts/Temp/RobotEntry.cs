@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Loot;
 using UnityEngine;
 
 // A robot of the community shop: what the server says of it, and what the shop works out for this player.

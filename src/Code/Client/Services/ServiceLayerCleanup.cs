@@ -25,4 +25,10 @@ internal sealed class ServiceLayerCleanup
 	{
 		FriendsList.currentPlatoon = response;
 	}
+
+	// Forgets the current party kept for the session.
+	public static void ClearQueue()
+	{
+		FriendsList.currentPlatoon = null;
+	}
 }

@@ -28,6 +28,12 @@ internal sealed class ColliderSource
 		return teams[id];
 	}
 
+	// Whether the team is the local player's.
+	public bool ljw(int team)
+	{
+		return teams.TryGetValue(localPlayerId, out int myTeam) && myTeam == team;
+	}
+
 	public int GetLayerMask()
 	{
 		return layerMask;

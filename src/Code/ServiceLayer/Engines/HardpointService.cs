@@ -7,6 +7,11 @@ internal sealed class HardpointService
 {
 	internal readonly Dictionary<(TargetType, int), GameObject> roots = new Dictionary<(TargetType, int), GameObject>();
 
+	public GameObject afod(TargetType type, int id)
+	{
+		return roots[(type, id)];
+	}
+
 	public int afoe(TargetType type, GameObject root)
 	{
 		foreach (KeyValuePair<(TargetType, int), GameObject> pair in roots)

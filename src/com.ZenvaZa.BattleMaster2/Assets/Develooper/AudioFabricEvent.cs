@@ -15,4 +15,16 @@ internal static class AudioFabricEvent
 				StringEvents[int.Parse(parts[0])] = parts[1];
 		}
 	}
+
+	public static string Name(AudioFabricGameEvents gameEvent)
+	{
+		return StringEvents[(int)gameEvent];
+	}
+}
+
+// The game's menu sounds, by their number among the audio events.
+internal enum AudioFabricGameEvents
+{
+	UIMenuOpen = 20,
+	UIMenuClosed = 21
 }

@@ -10,6 +10,12 @@ internal sealed class AuthenticationCleanup
 		return instance;
 	}
 
+	// The next request gets a new hand-over.
+	public static void SetCacheDirty()
+	{
+		instance = null;
+	}
+
 	public void nil(OperationSession session)
 	{
 		ServiceLocatorHolder.GetInstance().Register(session);

@@ -24,7 +24,7 @@ using WebServices;
 
 namespace Login
 {
-	internal class Login : MonoBehaviour
+	internal class Login : MonoBehaviour, Svelto.SignalChain.IChainListener
 	{
 		private void Awake()
 		{
@@ -203,6 +203,12 @@ namespace Login
 		public void OnClickRegisterButton()
 		{
 			Application.OpenURL("http://www.play-portal.example/register");
+		}
+
+		public void Listen<T>(T message)
+		{
+			if (message as string == LoginSignals.LOGIN_REQUEST)
+				this.OnClickLoginButton();
 		}
 
 		public void OnClickLoginButton()

@@ -2,4 +2,8 @@ internal static class LegConstants
 {
     // Layer mask of the ground that legs and ground checks cast against: the Default layer.
     internal const int abdw = 1 << 0;
+
+    // Layers: the machines' cubes, and the one casts pass through (Unity's Ignore Raycast).
+    internal const int abcz = 8;
+    internal const int abdi = 2;
 }

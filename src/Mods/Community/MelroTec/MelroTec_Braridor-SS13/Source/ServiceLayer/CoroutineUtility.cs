@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,18 +8,40 @@ internal static class CoroutineUtility
 {
 	static Dictionary<string, string> items;
 
+	// Reads the configuration, then calls onLoaded; onFailed (if any) hears that it is missing.
+	public static IEnumerator Load(Action onLoaded, Action<string> onFailed)
+	{
+		TextAsset config = Resources.Load("config/client_config") as TextAsset;
+		if (config == null)
+		{
+			if (onFailed != null)
+				onFailed("No client configuration");
+			yield break;
+		}
+		Read(config);
+		onLoaded();
+	}
+
+	static void Read(TextAsset config)
+	{
+		items = new Dictionary<string, string>();
+		foreach (string line in config.text.Split('\n'))
+		{
+			int equals = line.IndexOf('=');
+			if (equals > 0)
+				items[line.Substring(0, equals).Trim()] = line.Substring(equals + 1).Trim();
+		}
+	}
+
+	public static bool TryGetItem<T>(string key, out T value)
+	{
+		return ztd(key, out value);
+	}
+
 	public static bool ztd<T>(string key, out T value)
 	{
 		if (items == null)
-		{
-			items = new Dictionary<string, string>();
-			foreach (string line in ((TextAsset)Resources.Load("config/client_config")).text.Split('\n'))
-			{
-				int equals = line.IndexOf('=');
-				if (equals > 0)
-					items[line.Substring(0, equals).Trim()] = line.Substring(equals + 1).Trim();
-			}
-		}
+			Read((TextAsset)Resources.Load("config/client_config"));
 		string text;
 		bool found = items.TryGetValue(key, out text);
 		value = found ? (T)Convert.ChangeType(text, typeof(T)) : default(T);

@@ -1,0 +1,11 @@
+namespace Loot
+{
+	internal enum CubeRarity
+	{
+		Common,
+		Uncommon,
+		Rare,
+		Epic,
+		Legendary
+	}
+}

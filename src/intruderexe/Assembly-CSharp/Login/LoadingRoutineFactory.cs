@@ -1,0 +1,30 @@
+using System.Collections;
+using Svelto.Tasks;
+using UnityEngine;
+
+// The routines that cover a scene change with the loading screen.
+internal static class LoadingRoutineFactory
+{
+	// The level the game goes to after login.
+	const string MainLevel = "Main";
+	const float SecondsShownAfterLoad = 1f;
+
+	// Loads the main level (added to this scene, or in its place) with the loading screen kept over the change, and hides
+	// the screen a moment after the level is in.
+	public static ITaskRoutine WaitForSceneLoadThenDeactivateLoadingIconAfterDuration(bool additive, GenericLoadingScreen loadingScreen)
+	{
+		Object.DontDestroyOnLoad(loadingScreen.gameObject);
+		ITaskRoutine routine = TaskRunner.Instance.AllocateNewTaskRoutine().SetEnumerator(LoadLevel(additive, loadingScreen));
+		routine.Start();
+		return routine;
+	}
+
+	static IEnumerator LoadLevel(bool additive, GenericLoadingScreen loadingScreen)
+	{
+		AsyncOperation load = additive ? Application.LoadLevelAdditiveAsync(MainLevel) : Application.LoadLevelAsync(MainLevel);
+		while (!load.isDone)
+			yield return null;
+		yield return new WaitForSecondsEnumerator(SecondsShownAfterLoad);
+		loadingScreen.gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// The effects playing in the battle.
+internal sealed class EffectPool
+{
+	readonly List<GameObject> playing = new List<GameObject>();
+
+	public void amue(GameObject effect)
+	{
+		playing.Add(effect);
+	}
+}
