@@ -7,7 +7,7 @@ using SocialServiceLayer.Photon;
 using Svelto.ServiceLayer;
 
 // The service requests of the main context: each request interface and the class that answers it.
-internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory
+internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPlayerDataRequestFactory
 {
 	public GameWebServicesRequestFactory()
 	{
@@ -60,5 +60,13 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory
 		AddRelation<ReportAbuseRequest, ReportRobotRequest, ReportAbuseData>();
 		AddRelation<IRobotPurchaseRequest, RobotPurchaseRequest, TransactionRequest>();
 		AddRelation<StartGameRequest, StartGameRequest, bool>();
+		AddRelation<LoadPlayerDataDependencyOperation, LoadPlayerDataDependencyRequest>();
+		AddRelation<PlayerStatsRequest, PlayerStatsRequest>();
+		AddRelation<GetValueRequest, GetValueRequest>();
+		AddRelation<GetOverclockerLevelDataRequest, GetOverclockerLevelDataRequest>();
+		AddRelation<AutoRegenSettingsRequest, AutoRegenSettingsRequest>();
+		AddRelation<GetFSMWeaponStateRequest, GetFSMWeaponStateRequest>();
+		AddRelation<GetGravityStasisInfoRequest, GetGravityStasisInfoRequest>();
+		AddRelation<SyncGameServiceRequest, SyncGameServiceRequest>();
 	}
 }

@@ -9,6 +9,7 @@ using Mothership;
 using Network.Events;
 using Simulation;
 using Simulation.Hardware.Weapons;
+using SocialServiceLayer;
 using Svelto.Command;
 using Svelto.Factories;
 using Svelto.Tasks;
@@ -294,5 +295,29 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		Inject(commands.Build<TargetActionCommand>(), new WeaponTarget(5)).Execute();
 		Inject(commands.Build<TargetActionCommand>(), new WeaponTarget(3)).Execute();
 		Assert.Equal(new[] { 3 }, died);
+	}
+
+	[Fact]
+	public void PracticeGameLoadsThePlayersDataThenSetsUpTheGameAndLocksInput()
+	{
+		Authentication.User.Instance().Username = "pilot";
+		var menu = new GameObject("menu").AddComponent<ConfigProvider>();
+		menu.maps = new[] { "Quarry" };
+		SessionState.MapName = null;
+		root.container.Bind<ConfigProvider>().AsInstance(menu);
+		FriendsList.mPlayerClanInfo = new ClanInfo("Bolts", "", ClanType.Open, 9);
+		FriendListState.CachedInventory = new InventoryData(new ExitGames.Client.Photon.Hashtable());
+		ws.On(14, r => { var reply = new OperationResponse(); reply.Parameters[10] = new byte[4]; return reply; });
+		var answers = new Dictionary<byte, object> { { 153, 5f }, { 154, 3 }, { 155, new[] { 100f } }, { 156, 5f }, { 157, "idle" }, { 158, new[] { 2 } }, { 159, 1 } };
+		foreach (var answer in answers)
+			ws.On(answer.Key, r => { var reply = new OperationResponse(); reply.Parameters[1] = answer.Value; reply.Parameters[2] = 10f; return reply; });
+		commands.Build<LoadPlayerDataCommand>().Execute();
+		Assert.True(EngineHost.RunUntil(() => SessionState.MapName == "Quarry", 10));
+		Assert.Equal(new byte[] { 14, 153, 154, 155, 156, 157, 158, 159 }, ws.Received.Select(r => r.OperationCode).OrderBy(c => c));
+		Assert.Equal(GameModeType.PraticeMode, SessionState.GameMode);
+		Assert.Empty(SessionState.PlayerDependencies);
+		Assert.Equal("Bolts", SessionState.GetClanInfos()["pilot"].ClanName);
+		Assert.False(root.container.Build<BusyService>().IsShown);
+		Assert.True(((GuiScreenController)root.container.Build<IGuiScreenController>()).blocked);
 	}
 }

@@ -69,6 +69,14 @@ internal sealed class GuiScreenController : IGuiScreenController
 		Enter(_opened.Count > 0 ? _opened.Pop() : null);
 	}
 
+	// Whether the GUI takes no input.
+	internal bool blocked;
+
+	public void SetBlocked(bool blocked)
+	{
+		this.blocked = blocked;
+	}
+
 	public void SetShortCutMode(ShortCutMode mode)
 	{
 		_previousMode = _mode;

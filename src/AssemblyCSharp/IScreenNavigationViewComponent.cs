@@ -17,4 +17,6 @@ internal interface IGuiScreenController : ShortCutManager
     bool IsScreenActive(GuiScreens screen);
 
     void HideCurrentScreen(bool goBack);
+
+    void SetBlocked(bool blocked);
 }

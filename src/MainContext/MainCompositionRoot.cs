@@ -75,6 +75,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<MessageBus>().AsSingle<MessageBus>();
 		container.Bind<BusyService>().AsSingle<BusyService>();
 		container.Bind<FriendRequestFactory>().AsInstance(new FriendRequestFactory());
+		container.Bind<IPlayerDataRequestFactory>().AsInstance(new GameWebServicesRequestFactory());
+		container.Bind<IPayloadFactory>().AsInstance((CommandBuilder)container.Build<ICommandBuilder>());
 		container.Bind<PrefabFactory>().AsSingle<PrefabFactory>();
 		container.Bind<InstanceDispatcher>().AsSingle<InstanceDispatcher>();
 		container.Bind<ProfileService>().AsSingle<ProfileService>();

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 // The main menu's object: shown and hidden as a whole.
@@ -15,6 +16,14 @@ internal class ConfigProvider : MonoBehaviour
 		bool enabled;
 		CoroutineUtility.ztd("RefreshOnBattleEvents", out enabled);
 		return enabled;
+	}
+
+	// The maps of the practice games; they take turns, one a day.
+	public string[] maps;
+
+	public string ResolveCurrentTimeMap()
+	{
+		return maps[DateTime.UtcNow.DayOfYear % maps.Length];
 	}
 
 	public void SetActive(bool active)

@@ -1,4 +1,5 @@
 internal enum GameModeType
 {
-	TestMode
+	TestMode,
+	PraticeMode
 }

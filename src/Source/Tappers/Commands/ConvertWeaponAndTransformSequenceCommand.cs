@@ -10,7 +10,7 @@ sealed class LoadPlayerDataCommand : ICommand
 {
 	public void Execute()
 	{
-		if (PreconditionChecker.IsAllowed())
+		if (PreconditionChecker.aaos())
 		{
 			LoadingOverlay.Show(StringLookup.Get(-1237774219));
 

@@ -5,6 +5,7 @@ internal sealed class FriendRequestFactory : ServiceRequestFactory, ServiceReque
 {
 	public FriendRequestFactory()
 	{
+		AddRelation<IClanInfoRequest, GetClanInfoRequest>();
 		AddRelation<FetchInvitationsRequest, FetchInvitationsRequest>();
 		AddRelation<SubmitInvitationsRequest, SubmitInvitationsRequest>();
 		AddRelation<ILoadMyClanRequest, LoadMyClanRequest>();

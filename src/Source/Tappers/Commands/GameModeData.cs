@@ -1,0 +1,5 @@
+// The game mode the game service is in.
+internal sealed class GameModeData
+{
+	public GameModeType gameMode;
+}

@@ -1,0 +1,19 @@
+using ExitGames.Client.Photon;
+
+// The weapons' FSM state (operation 157, parameter 1).
+internal sealed class GetFSMWeaponStateRequest : CompletableTask<WeaponStateData>
+{
+	public GetFSMWeaponStateRequest() : base("strRobocloudError", "strUnableLoadGameData", 0)
+	{
+	}
+
+	protected override byte GetOperationCode()
+	{
+		return 157;
+	}
+
+	protected override WeaponStateData ParseResponse(OperationResponse response)
+	{
+		return new WeaponStateData { state = (string)response.Parameters[1] };
+	}
+}

@@ -1,0 +1,19 @@
+using ExitGames.Client.Photon;
+
+// The value a local game round starts from (operation 154, parameter 1).
+internal sealed class GetValueRequest : CompletableTask<int>
+{
+	public GetValueRequest() : base("strRobocloudError", "strUnableLoadGameData", 0)
+	{
+	}
+
+	protected override byte GetOperationCode()
+	{
+		return 154;
+	}
+
+	protected override int ParseResponse(OperationResponse response)
+	{
+		return (int)response.Parameters[1];
+	}
+}
