@@ -1,4 +1,4 @@
-internal sealed class ItemDescriptorImpl : ItemDescriptor
+internal class ItemDescriptorImpl : ItemDescriptor
 {
 	public ItemCategory itemCategory { get; set; }
 	public ItemSize itemSize { get; set; }

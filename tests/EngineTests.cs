@@ -394,4 +394,73 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		award.Execute();
 		Assert.Equal((byte)NetworkEvent.AwardClockCyclesRequest, Server.Get("game").Received[0].Parameters[244]);
 	}
+
+	// A machine part prefab's entity descriptor holder: the part's nodes from its components and the extra implementors.
+	sealed class Holder : MonoBehaviour, IEntityDescriptorHolder
+	{
+		public object[] extra;
+
+		public EntityDescriptor BuildDescriptorType(object[] extraImplementors)
+		{
+			extra = extraImplementors ?? new object[0];
+			return new Entity(new INodeBuilder[] { new NodeBuilder<ProgressNode>() }, gameObject.GetComponents<MonoBehaviour>());
+		}
+	}
+
+	[Fact]
+	public void SpawnedMachinePartsGetTheirOwnersAndEntities()
+	{
+		root.container.Build<ColliderSource>().localPlayerId = 1;
+		root.container.Build<ColliderSource>().teams[1] = 2;
+		var machine = new GameObject("Machine");
+		var body = machine.AddComponent<Rigidbody>();
+		var raycast = machine.AddComponent<WeaponRaycast>();
+		var context = new MachineSpawnContext { EntityId = 77, Parts = new Svelto.DataStructures.FasterList<ChunkDamageEntry>(), Tracker = new GridService(), Targets = new List<Services.Simulation.TargetEntry> { new Services.Simulation.TargetEntry { Rigidbody = body } } };
+		context.Buffer.ToPosition = new Vector3(3, 2, 4);
+		T Part<T>(byte x, ItemDescriptor item) where T : Component
+		{
+			var cube = new GameObject("Part");
+			cube.transform.parent = machine.transform;
+			var entry = new ChunkDamageEntry(new Byte3(x, 0, 0), new PersistentCubeData { itemData = item });
+			context.Parts.Add(entry);
+			context.Tracker.__nb3b69369d0d768527bdfad43(entry.wsl, entry, cube);
+			cube.AddComponent<Holder>();
+			return cube.AddComponent<T>();
+		}
+		var laser = Part<BaseWeaponMonoBehaviour>(1, new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small));
+		laser.gameObject.AddComponent<WeaponAimingMonoBehaviour>();
+		var chainguns = new[] { Part<BaseWeaponMonoBehaviour>(2, new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small)), Part<BaseWeaponMonoBehaviour>(3, new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small)) };
+		var module = Part<Simulation.Hardware.BaseModuleMonoBehaviour>(4, new ModuleItem(ItemCategory.ShieldModule, ItemSize.Medium));
+		var booster = Part<Simulation.BaseBoosterMonobehaviour>(5, new BoosterItem(ItemCategory.NotAWeapon, ItemSize.Small));
+		var wheel = Part<Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor>(6, null);
+		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 1, Context = context, IsMainPlayer = true });
+		Assert.Equal((1, 2, 77, true, true, 1), (laser.playerId, laser.teamId, laser.machineId, laser.isLocalPlayer, laser.isAlly, laser.gridPosition.x));
+		Assert.Same(raycast, laser.GetComponent<WeaponAimingMonoBehaviour>().weaponRaycast);
+		Assert.Same(chainguns[0].GetComponent<Holder>().extra[0], chainguns[1].GetComponent<Holder>().extra[0]);
+		Assert.Equal(77, ((ChaingunData)chainguns[1].GetComponent<Holder>().extra[0]).machineId);
+		Assert.Equal((1, 4f), (module.playerId, module.machineTo.z));
+		Assert.Same(body, module.machineRigidbody);
+		Assert.Equal((1, 77, true), (booster.playerId, wheel.machineId, wheel.isLocalPlayer));
+		Assert.NotNull(laser.GetComponent<Holder>().extra);
+	}
+
+	[Fact]
+	public void ShotsSpreadWithinTheAccuracyConeFromTheCurrentBarrel()
+	{
+		var cube = new GameObject("Weapon");
+		cube.AddComponent<BaseWeaponMonoBehaviour>().SetOwner(1, 0, 0, true, true, true);
+		var aiming = cube.AddComponent<WeaponAimingMonoBehaviour>();
+		aiming.aimPoint = new Vector3(0, 0, 100);
+		var barrels = new[] { new GameObject("Barrel"), new GameObject("Barrel") };
+		barrels[1].transform.position = new Vector3(1, 2, 3);
+		aiming.fireLocators = new[] { barrels[0].transform, barrels[1].transform };
+		aiming.currentFireLocator = 1;
+		cube.AddComponent<en>().totalAccuracy = 5f;
+		var node = (ProgressNode)new NodeBuilder<ProgressNode>().Build(1, cube.GetComponents<MonoBehaviour>());
+		float widest = 0f;
+		for (int i = 0; i < 200; i++)
+			widest = System.Math.Max(widest, (float)(System.Math.Acos(Vector3.Dot(Vector3.forward, AimDirectionHelper.GetAimDirection(Vector3.zero, node))) * 180 / System.Math.PI));
+		Assert.InRange(widest, 1f, 5.01f);
+		Assert.Equal(new Vector3(1, 2, 3), AimDirectionHelper.GetMuzzlePosition(aiming));
+	}
 }

@@ -1,3 +1,6 @@
-internal sealed class WeaponRaycast
+using UnityEngine;
+
+// On a machine's rigidbody: what the machine's weapons aim along.
+internal sealed class WeaponRaycast : MonoBehaviour
 {
 }

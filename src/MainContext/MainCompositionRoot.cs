@@ -157,6 +157,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Build<EventWiring>();
 		container.Bind<dot>().AsSingle<dot>();
 		container.Bind<ModelFactory>().AsSingle<ModelFactory>();
+		container.Bind<HardwareEntityBuilder>().AsSingle<HardwareEntityBuilder>();
 		BindEventHandlers();
 	}
 
@@ -272,6 +273,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	{
 		AddScreens();
 		container.Build<IRequestPolicy>();
+		container.Build<HardwareEntityBuilder>();
 	}
 
 	public void OnContextDestroyed()

@@ -66,19 +66,19 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 	private void BuildHardwareEntities(EntityDiedEvent entityEvent)
 	{
 		MachineSpawnContext context = entityEvent.Context;
-		int playerId = entityEvent.PlayerId;
+		int playerId = entityEvent.targetId;
 		int teamId = DataProvider.GetTeam(TargetType.Player, playerId);
 		int machineId = context.EntityId;
 		for (int i = context.Parts.Count - 1; i >= 0; i--)
 		{
 			ChunkDamageEntry part = context.Parts[i];
-			ItemDescriptor itemDescriptor = part.GetItem().Descriptor;
+			ItemDescriptor itemDescriptor = part.GetCubeData().itemData;
 			if (itemDescriptor != null)
 			{
-				Transform partTransform = context.Tracker.GetCubeAt(part.GridPosition).transform;
+				Transform partTransform = context.Tracker.__n04e3c68055b4368913ad3b5c(part.wsl).transform;
 				bool isMainPlayer = entityEvent.IsMainPlayer;
-				bool isLocalPlayer = DataProvider.IsMe(TargetType.Player, playerId);
-				bool isAlly = !DataProvider.IsEnemy(TargetType.Player, playerId);
+				bool isLocalPlayer = DataProvider.ljo(TargetType.Player, playerId);
+				bool isAlly = DataProvider.IsOnMyTeam(TargetType.Player, playerId);
 				if (itemDescriptor is ModuleItem)
 				{
 					Simulation.Hardware.BaseModuleMonoBehaviour module = partTransform.GetComponent<Simulation.Hardware.BaseModuleMonoBehaviour>();
@@ -89,7 +89,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 					BuildDescriptorEntity(partTransform);
 					if (!builtModuleDescriptors.Contains(itemDescriptor))
 					{
-						EntityFactory.BuildEntityGroup(EntityDescriptorFactory.GetGroupId(itemDescriptor.itemCategory, itemDescriptor.itemSize), new ActorEntityDescriptor(new object[] { new AmountHolder() }));
+						EntityFactory.BuildEntityGroup(EntityDescriptorFactory.ajeu(itemDescriptor.itemCategory, itemDescriptor.itemSize), new ActorEntityDescriptor(new object[] { new AmountHolder() }));
 						builtModuleDescriptors.Add(itemDescriptor);
 					}
 				}
@@ -108,7 +108,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 					if (weapon != null)
 					{
 						weapon.SetOwner(playerId, teamId, machineId, isLocalPlayer, isAlly, isMainPlayer);
-						weapon.SetGridPos(part.GridPosition);
+						weapon.SetGridPos(part.wsl);
 					}
 					AssignWeaponRaycast(partTransform);
 					if (itemDescriptor.itemCategory == ItemCategory.Chaingun)
@@ -123,12 +123,12 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 			}
 			else
 			{
-				Transform cubeTransform = context.Tracker.GetCubeAt(part.GridPosition).transform;
+				Transform cubeTransform = context.Tracker.__n04e3c68055b4368913ad3b5c(part.wsl).transform;
 				Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor movementOwner = cubeTransform.GetComponent<Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor>();
 				if (movementOwner != null)
 				{
 					bool isMainPlayer = entityEvent.IsMainPlayer;
-					bool isLocalPlayer = DataProvider.IsMe(TargetType.Player, playerId);
+					bool isLocalPlayer = DataProvider.ljo(TargetType.Player, playerId);
 					movementOwner.SetOwner(machineId, isLocalPlayer, isMainPlayer);
 					EntityFactory.BuildEntity(cubeTransform.gameObject.GetInstanceID(), cubeTransform.GetComponent<IEntityDescriptorHolder>().BuildDescriptorType(null));
 				}

@@ -1,9 +1,11 @@
 using System;
 
-// The battle's weapon events: wjs reports that a target was killed to the entity-died listeners added with wiw.
+// The battle's machine events: wjs reports that a target was killed to the entity-died listeners added with wiw; a
+// machine spawning is told, with its spawn context, to the listeners added with AddListener.
 internal sealed class WeaponService
 {
 	Action<EntityDiedEvent> _onEntityDied = delegate { };
+	Action<EntityDiedEvent> _onSpawned = delegate { };
 
 	public void wiw(Action<EntityDiedEvent> listener)
 	{
@@ -14,9 +16,27 @@ internal sealed class WeaponService
 	{
 		_onEntityDied(new EntityDiedEvent { targetId = targetId });
 	}
+
+	public void AddListener(Action<EntityDiedEvent> listener)
+	{
+		_onSpawned += listener;
+	}
+
+	public void RemoveListener(Action<EntityDiedEvent> listener)
+	{
+		_onSpawned -= listener;
+	}
+
+	public void DispatchSpawned(EntityDiedEvent spawned)
+	{
+		_onSpawned(spawned);
+	}
 }
 
+// A machine's event: its player (targetId) and, when it spawns, its spawn context and whether it is the main player's.
 internal sealed class EntityDiedEvent
 {
 	public int targetId;
+	public MachineSpawnContext Context;
+	public bool IsMainPlayer;
 }

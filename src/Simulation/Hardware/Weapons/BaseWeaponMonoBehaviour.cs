@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Simulation.Hardware.Weapons
 {
-	// A weapon cube on a machine: the item it is, and whose it is once the machine spawns.
+	// A weapon cube on a machine: the item it is, and whose it is and where on the machine once the machine spawns.
 	internal class BaseWeaponMonoBehaviour : MonoBehaviour, AmmoPart, AnimationPart
 	{
 		public int playerId;
@@ -11,6 +11,7 @@ namespace Simulation.Hardware.Weapons
 		public bool isLocalPlayer;
 		public bool isAlly;
 		public bool isMainPlayer;
+		public Byte3 gridPosition;
 
 		public ItemDescriptor itemDescriptor { get; set; }
 
@@ -22,6 +23,11 @@ namespace Simulation.Hardware.Weapons
 			this.isLocalPlayer = isLocalPlayer;
 			this.isAlly = isAlly;
 			this.isMainPlayer = isMainPlayer;
+		}
+
+		public void SetGridPos(Byte3 position)
+		{
+			gridPosition = position;
 		}
 
 		public bool __n222e139b3bb237bb6ffca701() { return isLocalPlayer; }

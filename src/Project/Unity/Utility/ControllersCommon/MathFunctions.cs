@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public static class AimDirectionHelper
+internal static class AimDirectionHelper
 {
     //takes a world origin position, and spreads it out to match a certain accuracy (used to spread out a shot)
     public static Vector3 GetAimDirection(Vector3 startPos, ProgressNode aimInfo)

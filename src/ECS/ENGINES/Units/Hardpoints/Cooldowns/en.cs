@@ -1,7 +1,8 @@
 using UnityEngine;
 
-// A weapon's accuracy settings: base and movement inaccuracy, the rotation thresholds, and how inaccuracy decays and recovers.
-internal sealed class en : MonoBehaviour
+// A weapon's accuracy settings: base and movement inaccuracy, the rotation thresholds, and how inaccuracy decays and recovers;
+// and its accuracy now.
+internal sealed class en : MonoBehaviour, IAccuracySettings
 {
 	public float baseInaccuracy;
 	public float baseAirInaccuracy;
@@ -18,6 +19,12 @@ internal sealed class en : MonoBehaviour
 	public float fireInstantAccuracyDecayDegrees;
 	public float accuracyNonRecoverTime;
 	public float accuracyDecayTime;
+
+	// The weapon's accuracy now: the cone its shots spread in, in degrees, and what makes it up.
+	public float totalAccuracy { get; set; }
+	public float crosshairAccuracyModifier { get; set; }
+	public float repeatFiringModifier { get; set; }
+	public float movementAccuracyModifier { get; set; }
 
 	public void __nd5fe575d71d9084858095bb2(float value) { baseInaccuracy = value; }
 

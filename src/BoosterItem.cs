@@ -1,0 +1,7 @@
+// A booster item.
+internal sealed class BoosterItem : ItemDescriptorImpl
+{
+	public BoosterItem(ItemCategory itemCategory, ItemSize itemSize) : base(itemCategory, itemSize)
+	{
+	}
+}

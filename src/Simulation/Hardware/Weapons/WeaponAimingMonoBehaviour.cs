@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace Simulation.Hardware.Weapons
+{
+	// How a weapon aims: the machine's raycast, the point it aims at (or for a remote player's weapon the direction it was
+	// told), whether that point is out of reach or blocked, and its barrels' fire locators firing in turn.
+	internal sealed class WeaponAimingMonoBehaviour : MonoBehaviour, bbp
+	{
+		public WeaponRaycast weaponRaycast;
+		public bool aimOutOfRange;
+		public bool aimBlocked;
+		public Vector3 aimPoint;
+		public Vector3 aimDirection;
+		public Transform[] fireLocators;
+		public int currentFireLocator;
+
+		public void SetWeaponRaycast(WeaponRaycast raycast)
+		{
+			weaponRaycast = raycast;
+		}
+
+		public bool __ne3d9a751abc06332daca1016() { return aimOutOfRange; }
+
+		public bool __n8c3538947dd38aff73528bb3() { return aimBlocked; }
+
+		public Vector3 __n45a02c9e4f94f9365b334935() { return aimPoint; }
+
+		public Vector3 __n778b8abf2ab8d6a536e91979() { return aimDirection; }
+
+		public Transform __n84cd70cff3c97c0541226174() { return transform; }
+
+		public Transform[] __ne87fd9b7a11fc5d3633944ac() { return fireLocators; }
+
+		public int __n7bfb9b5efbb0e381c1ce4f48() { return currentFireLocator; }
+	}
+}
