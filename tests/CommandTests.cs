@@ -123,11 +123,17 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
-	public void ChatTextIsPostedAndClearedOnReset()
+	public void ChatTextIsPosted()
+	{
+		commands.Build<SendMessageCommand>().WithText("gg").Execute();
+		Assert.Equal("gg", root.container.Build<ChatLog>().messages.Last());
+	}
+
+	[Fact]
+	public void ResetClearsTheChat()
 	{
 		var chat = root.container.Build<ChatLog>();
-		commands.Build<SendMessageCommand>().WithText("gg").Execute();
-		Assert.Equal("gg", Assert.Single(chat.messages));
+		chat.messages.Add("hi");
 		commands.Build<ResetCommand>().Execute();
 		Assert.Empty(chat.messages);
 	}
