@@ -1,6 +1,5 @@
-using System.Collections.Generic;
 using System;
-
+using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using GameServer;
 using Mothership;
@@ -116,6 +115,32 @@ public class ScreenTests : IClassFixture<MainContextFixture>
 		Get<IServiceRequestFactory>().Create<ISlotRequest>().Execute();
 		loader.RequestThumbnail(slot);
 		Assert.Equal(128, ready.width);
+	}
+
+	[Fact]
+	public void WeaponOrderFollowsTheSlotsCubesAndIsSavedAsThePlayerReordersIt()
+	{
+		int Key(ItemCategory category) { return EntityDescriptorFactory.ajeu(category, ItemSize.Small); }
+		ChunkDamageEntry Cube(byte x, ItemCategory category) { return new ChunkDamageEntry(new Byte3(x, 0, 0), new PersistentCubeData { itemData = new ItemDescriptorImpl(category, ItemSize.Small) }); }
+		ws.On(98, r => Reply((60, new[] { Key(ItemCategory.Chaingun) })));
+		ws.On(99, r => new OperationResponse());
+		var view = Get<bol>();
+		var cubes = Get<NodeRepository>();
+		Get<dpb>().SelectSlot(3);
+		cubes.AddEntry(Cube(1, ItemCategory.LaserCannon), new GameObject("Laser"));
+		ChunkDamageEntry rocket = Cube(2, ItemCategory.RocketLauncher);
+		cubes.AddEntry(rocket, new GameObject("Rocket"));
+		cubes.AddEntry(Cube(3, ItemCategory.RocketLauncher), new GameObject("Rocket"));
+		view.MoveButton(1, 0);
+		var saved = ws.Received.Find(r => r.OperationCode == 99).Parameters;
+		Assert.Equal(3u, saved[54]);
+		Assert.Equal(new[] { Key(ItemCategory.RocketLauncher), Key(ItemCategory.LaserCannon) }, saved[60]);
+		cubes.__n2c488addbfc67c7f781656af(rocket);
+		Assert.Equal(2, Get<WeaponOrderingController>().GetOrderedItems().Count());
+		cubes.__n2c488addbfc67c7f781656af(Cube(3, ItemCategory.RocketLauncher));
+		Assert.Equal(new[] { Key(ItemCategory.LaserCannon) }, Get<WeaponOrderingController>().GetOrderedItems()._order);
+		view.ClickButton(1);
+		Assert.Equal(Key(ItemCategory.LaserCannon), cubes.selectedItem);
 	}
 }
 

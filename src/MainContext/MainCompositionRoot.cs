@@ -113,6 +113,11 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<SlotTracker>().AsSingle<SlotTracker>();
 		container.Bind<NotifierService>().AsSingle<NotifierService>();
 		container.Bind<GarageThumbnailLoader>().AsSingle<GarageThumbnailLoader>();
+		container.Bind<bol>().AsSingle<bol>();
+		container.Bind<dpb>().AsSingle<dpb>();
+		container.Bind<ayc>().AsSingle<ayc>();
+		container.Bind<bqy>().AsSingle<bqy>();
+		container.Bind<WeaponOrderingController>().AsSingle<WeaponOrderingController>();
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
@@ -234,6 +239,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		screens.AddScreen(container.Build<BuildModeScreenPresenter>());
 		screens.AddScreen(container.Build<LeagueBadgeRewardController>());
 		container.Build<GarageThumbnailLoader>();
+		container.Build<WeaponOrderingController>();
 	}
 
 	private void AddEngines()

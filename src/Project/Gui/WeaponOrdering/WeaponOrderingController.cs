@@ -36,16 +36,16 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
         TimeService.akyq(new Action<uint>(LoadOrdering));
         OrderingView.wxv(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
         OrderingView.wxx(new Action<int>(OnItemSelected));
-        ItemService.__nfa7c18b47365c69af6818b7d(new Action<ChunkDamageEntry>(OnCubeAdded));
-        ItemService.__n7f30ad813dc4c3637aa62721(new Action<ChunkDamageEntry>(OnCubeRemoved));
+        ItemService.__nfa7c18b47365c69af6818b7d(new Action<ChunkDamageEntry>(OnCubeRemoved));
+        ItemService.__n7f30ad813dc4c3637aa62721(new Action<ChunkDamageEntry>(OnCubeAdded));
     }
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
         TimeService.akyr(new Action<uint>(LoadOrdering));
         OrderingView.wxw(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
-        ItemService.__n0b401c4b4ff15f02a21093db(new Action<ChunkDamageEntry>(OnCubeAdded));
-        ItemService.__n9417ca1e3694ceb3ac4d76bd(new Action<ChunkDamageEntry>(OnCubeRemoved));
+        ItemService.__n0b401c4b4ff15f02a21093db(new Action<ChunkDamageEntry>(OnCubeRemoved));
+        ItemService.__n9417ca1e3694ceb3ac4d76bd(new Action<ChunkDamageEntry>(OnCubeAdded));
     }
 
     public bhe GetOrderedItems()
@@ -55,10 +55,10 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void LoadOrdering(uint id)
     {
-        LoadingService.uoa(StringLookup.akge(-1237746314));
+        LoadingService.Show(StringLookup.akge(-1237746314));
         IServiceRequest request = RequestFactory.Create<aze, uint?>(id).SetAnswer(new ServiceAnswer<dtf>(response =>
         {
-            LoadingService.uob();
+            LoadingService.Hide();
             orderedItems = response.amfs;
             UpdateHasOrderedItems();
         }, OnLoadFailed));
@@ -67,18 +67,18 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void OnLoadFailed(ServiceBehaviour behaviour)
     {
-        LoadingService.uob();
-        ErrorDialogueService.ShowServiceError(behaviour, () => LoadingService.uoa(StringLookup.akge(-1237746314)));
+        LoadingService.Hide();
+        ErrorDialogueService.ShowServiceError(behaviour, () => LoadingService.Show(StringLookup.akge(-1237746314)));
     }
 
     void OnCubeAdded(ChunkDamageEntry entry)
     {
-        PersistentCubeData cubeData = entry.wtc();
+        PersistentCubeData cubeData = entry.GetCubeData();
         ItemDescriptor itemDescriptor = cubeData.aosa;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
             int itemKey = EntityDescriptorFactory.ajeu(itemDescriptor);
-            if (!orderedItems.Contains(itemDescriptor))
+            if (!orderedItems.Contains(itemKey))
             {
                 if (hasOrderedItems)
                 {
@@ -96,7 +96,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void OnCubeRemoved(ChunkDamageEntry entry)
     {
-        PersistentCubeData cubeData = entry.wtc();
+        PersistentCubeData cubeData = entry.GetCubeData();
         ItemDescriptor itemDescriptor = cubeData.aosa;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {

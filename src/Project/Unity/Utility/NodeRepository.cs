@@ -3,9 +3,11 @@ using Svelto.IoC;
 using UnityEngine;
 
 // The machine's cubes: adding one puts it on the build grid; removing one takes it off and destroys its GameObject;
-// both are told to the listeners.
+// both are told to the listeners. It keeps the item the player selected.
 internal sealed class NodeRepository
 {
+	public int selectedItem;
+
 	private Action<ChunkDamageEntry> _onAdded = delegate { };
 
 	private Action<ChunkDamageEntry> _onRemoved = delegate { };
@@ -34,5 +36,10 @@ internal sealed class NodeRepository
 		if (cube != null)
 			UnityEngine.Object.Destroy(cube);
 		_onRemoved(entry);
+	}
+
+	public void __nf16a16910dd5dca91235b320(int itemKey)
+	{
+		selectedItem = itemKey;
 	}
 }

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+
+// The garage's weapon order bar: a button per weapon item, which the player drags into a new order or clicks to select.
+internal sealed class bol
+{
+	public readonly List<WeaponReorderButton> buttons = new List<WeaponReorderButton>();
+	private Action<WeaponReorderButton[]> _onOrderChanged = delegate { };
+	private Action<int> _onItemSelected = delegate { };
+
+	public void wxv(Action<WeaponReorderButton[]> listener)
+	{
+		_onOrderChanged += listener;
+	}
+
+	public void wxw(Action<WeaponReorderButton[]> listener)
+	{
+		_onOrderChanged -= listener;
+	}
+
+	public void wxx(Action<int> listener)
+	{
+		_onItemSelected += listener;
+	}
+
+	// A weapon joins the bar after the others.
+	public void wyj(int itemKey)
+	{
+		buttons.Add(new WeaponReorderButton(itemKey));
+	}
+
+	// The first weapon of an empty bar.
+	public void wyk(int itemKey)
+	{
+		buttons.Clear();
+		wyj(itemKey);
+	}
+
+	// GUI: the player dropped a button in another place.
+	public void MoveButton(int from, int to)
+	{
+		WeaponReorderButton button = buttons[from];
+		buttons.RemoveAt(from);
+		buttons.Insert(to, button);
+		_onOrderChanged(buttons.ToArray());
+	}
+
+	// GUI: the player clicked a button.
+	public void ClickButton(int index)
+	{
+		_onItemSelected(buttons[index].itemDescriptorKey);
+	}
+}
