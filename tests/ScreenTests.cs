@@ -126,7 +126,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>
 		ws.On(99, r => new OperationResponse());
 		var view = Get<bol>();
 		var cubes = Get<NodeRepository>();
-		Get<dpb>().SelectSlot(3);
+		Get<dpb>().Dispatch(3);
 		cubes.AddEntry(Cube(1, ItemCategory.LaserCannon), new GameObject("Laser"));
 		ChunkDamageEntry rocket = Cube(2, ItemCategory.RocketLauncher);
 		cubes.AddEntry(rocket, new GameObject("Rocket"));

@@ -157,7 +157,6 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<dgv>().AsSingle<dgv>();
 		container.Bind<cyl>().AsSingle<cyl>();
 		container.Bind<bpt>().AsSingle<bpt>();
-		container.Bind<dpb>().AsSingle<dpb>();
 		container.Bind<EventWiring>().AsSingle<EventWiring>();
 		container.Build<EventWiring>();
 		container.Bind<dot>().AsSingle<dot>();

@@ -1,8 +1,10 @@
 using System;
 
-// Tells when a machine (a garage slot, by id) is loaded into build mode.
+// Tells when a machine (a garage slot, by id) is loaded into build mode, and keeps which one is.
 internal sealed class dpb
 {
+	public uint currentSlot;
+
 	private Action<uint> _onLoaded = delegate { };
 
 	public void akyq(Action<uint> listener)
@@ -17,6 +19,7 @@ internal sealed class dpb
 
 	public void Dispatch(uint slotId)
 	{
+		currentSlot = slotId;
 		_onLoaded(slotId);
 	}
 }
