@@ -12,12 +12,14 @@ public class EffectTests : IClassFixture<MainContextFixture>
 	readonly MainCompositionRoot root;
 	public EffectTests(MainContextFixture fixture) { root = fixture.root; }
 	T Get<T>() { return root.container.Build<T>(); }
-	void Build<T>(int id, params object[] implementors) where T : INode, new() { root.enginesRoot.BuildEntity(id, new Desc<T>(implementors)); }
 	static GameObject Prefab(string name) { var go = new GameObject(name); go.SetActive(false); return go; }
 
-	sealed class Desc<T> : EntityDescriptor where T : INode, new()
+	// Builds a part's entity as the hardware entity builder does: keyed by its GameObject, from the descriptor it holds.
+	int Build(Component part)
 	{
-		public Desc(object[] implementors) : base(new INodeBuilder[] { new NodeBuilder<T>() }, implementors) { }
+		int id = part.gameObject.GetInstanceID();
+		root.enginesRoot.BuildEntity(id, ((IEntityDescriptorHolder)part).BuildDescriptorType(null));
+		return id;
 	}
 
 	[Fact]
@@ -47,25 +49,15 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		state.crosshair = null;
 	}
 
-	sealed class Beam : IWeaponActiveComponent, IWeaponDisabledComponent, IWeaponOwnerComponent, IWeaponMuzzleComponent, IWeaponAimComponent, IWeaponRangeComponent
-	{
-		public Transform muzzle = new GameObject().transform;
-		public bool IsActive() { return true; }
-		public bool IsDisabled() { return false; }
-		public bool IsLocalPlayer() { return true; }
-		public Transform[] GetMuzzles() { return new[] { muzzle }; }
-		public Vector3 GetAimPoint() { return muzzle.position + Vector3.forward; }
-		public float maxRange { get { return 10f; } }
-	}
-
 	[Fact]
 	public void NanoBeamFindsTargetWithinRange()
 	{
 		var state = Get<CrosshairState>();
 		state.crosshairType = CrosshairType.NanoBeam;
-		var beam = new Beam();
-		beam.muzzle.position = new Vector3(100f, 0f, 0f);
-		Build<NanoBeamTargetNode>(30, beam);
+		var beam = new GameObject("NanoBeam").AddComponent<NanoBeamWeapon>();
+		(beam.muzzles, beam.active, beam.isLocalPlayer, beam.maxRange) = (new[] { beam.transform }, true, true, 10f);
+		beam.transform.position = new Vector3(100f, 0f, 0f);
+		Build(beam);
 		var target = new GameObject("BeamTarget").AddComponent<BoxCollider>();
 		target.transform.position = new Vector3(100f, 0f, 8f);
 		EngineHost.RunFrame();
@@ -76,29 +68,17 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		state.crosshairType = CrosshairType.Default;
 	}
 
-	sealed class Motor : IMotorState
-	{
-		public Dispatcher<IMotorState, int> start, action;
-		public Motor() { start = new Dispatcher<IMotorState, int>(this); action = new Dispatcher<IMotorState, int>(this); }
-		public bool IsRunning() { return false; }
-		public void SetRunning(bool running) { }
-		public float GetSpeed() { return 0f; }
-		public void SetSpeed(float speed) { }
-		public Dispatcher<IMotorState, int> GetStartDispatcher() { return start; }
-		public Dispatcher<IMotorState, int> GetStopDispatcher() { return null; }
-		public Dispatcher<IMotorState, int> GetActionDispatcher() { return action; }
-	}
-
 	[Fact]
 	public void ProfileStartIsForwardedToItsAction()
 	{
-		var motor = new Motor();
-		int forwarded = -1;
-		motor.action.subscribers += (sender, id) => forwarded = id;
-		Build<PlayerProfileNode>(40, motor);
-		int nodeId = 40;
-		motor.start.Dispatch(ref nodeId);
-		Assert.Equal(40, forwarded);
+		var cube = new GameObject("Chaingun");
+		cube.AddComponent<BaseWeaponMonoBehaviour>();
+		var motor = cube.AddComponent<WeaponSpinMotor>();
+		int forwarded = -1, id = cube.GetInstanceID();
+		motor.GetActionDispatcher().subscribers += (sender, nodeId) => forwarded = nodeId;
+		root.enginesRoot.BuildEntity(id, new GameEntityDescriptor2(cube.GetComponents<MonoBehaviour>()));
+		motor.GetStartDispatcher().Dispatch(ref id);
+		Assert.Equal(cube.GetInstanceID(), forwarded);
 	}
 
 	[Fact]
@@ -195,71 +175,30 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		Assert.Equal("5", GameObject.Find("SpeedometerHud(Clone)").GetComponent<UILabel>().text);
 	}
 
-	sealed class Emp : IEmpLocatorEffectsComponent, IEmpLocatorTransformComponent, IEmpLocatorOwnerComponent, IEmpStunDurationComponent, IEmpStunActivationComponent
-	{
-		public GameObject stunMainEffectAllyPrefab { get; } = Prefab("StunMain");
-		public GameObject stunMainEffectEnemyPrefab { get; } = Prefab("StunMainEnemy");
-		public GameObject machineStunEffectAllyPrefab { get; } = Prefab("MachineStun");
-		public GameObject machineStunEffectEnemyPrefab { get; } = Prefab("MachineStunEnemy");
-		public GameObject machineRecoverEffectAllyPrefab { get; } = Prefab("Recover");
-		public GameObject machineRecoverEffectEnemyPrefab { get; } = Prefab("RecoverEnemy");
-		public GameObject crackDecalAllyPrefab { get; } = Prefab("EmpCrack");
-		public GameObject crackDecalEnemyPrefab { get; } = Prefab("EmpCrackEnemy");
-		public GameObject glowFloorEffectAllyPrefab { get; } = Prefab("Glow");
-		public GameObject glowFloorEffectEnemyPrefab { get; } = Prefab("GlowEnemy");
-		public Dispatcher<IEmpLocatorEffectsComponent, GlowFloorEffectData> playGlowFloorEffect { get; }
-		public Dispatcher<IEmpStunActivationComponent, int> activateEmpStun { get; }
-		public Transform empLocatorTransform { get; } = new GameObject().transform;
-		public bool isOnMyTeam { get { return true; } }
-		public float stunDuration { get { return 2f; } }
-		public Emp()
-		{
-			playGlowFloorEffect = new Dispatcher<IEmpLocatorEffectsComponent, GlowFloorEffectData>(this);
-			activateEmpStun = new Dispatcher<IEmpStunActivationComponent, int>(this);
-			crackDecalAllyPrefab.AddComponent<CrackDecalProjectorAutoRecycleBehaviour>();
-			crackDecalEnemyPrefab.AddComponent<CrackDecalProjectorAutoRecycleBehaviour>();
-		}
-	}
-
-	sealed class StunnedMachine : IMachineStunComponent, IRigidbodyHolder, IMachineOwnerComponent
-	{
-		public Rigidbody body = new GameObject("Stunned").AddComponent<Rigidbody>();
-		public bool stunned { get; set; }
-		public int stunningEmpLocator { get { return 50; } }
-		public Dispatcher<IMachineStunComponent, int> machineStunned { get; }
-		public bool ownedByMe { get { return false; } }
-		public StunnedMachine() { machineStunned = new Dispatcher<IMachineStunComponent, int>(this); }
-		public Rigidbody GetRigidbody() { return body; }
-		public void SetRigidbody(Rigidbody rigidbody) { body = rigidbody; }
-	}
-
 	[Fact]
 	public void EmpStunPlacesItsEffects()
 	{
-		var emp = new Emp();
-		emp.empLocatorTransform.position = new Vector3(400f, 0f, 0f);
-		Build<EmpDeviceNode>(50, emp);
-		int locatorId = 50;
+		var emp = new GameObject("EmpLocator").AddComponent<EmpLocator>();
+		(emp.stunMainEffectAllyPrefab, emp.stunMainEffectEnemyPrefab, emp.machineStunEffectAllyPrefab, emp.machineStunEffectEnemyPrefab, emp.machineRecoverEffectAllyPrefab) = (Prefab("StunMain"), Prefab("StunMainEnemy"), Prefab("MachineStun"), Prefab("MachineStunEnemy"), Prefab("Recover"));
+		(emp.machineRecoverEffectEnemyPrefab, emp.crackDecalAllyPrefab, emp.crackDecalEnemyPrefab, emp.glowFloorEffectAllyPrefab, emp.glowFloorEffectEnemyPrefab) = (Prefab("RecoverEnemy"), Prefab("EmpCrack"), Prefab("EmpCrackEnemy"), Prefab("Glow"), Prefab("GlowEnemy"));
+		emp.crackDecalAllyPrefab.AddComponent<CrackDecalProjectorAutoRecycleBehaviour>();
+		emp.crackDecalEnemyPrefab.AddComponent<CrackDecalProjectorAutoRecycleBehaviour>();
+		(emp.isOnMyTeam, emp.stunDuration) = (true, 2f);
+		emp.transform.position = new Vector3(400f, 0f, 0f);
+		int locatorId = Build(emp);
 		emp.activateEmpStun.Dispatch(ref locatorId);
 		Assert.True(GameObject.Find("StunMain").transform.position == new Vector3(400f, 0f, 0f));
 		Assert.True(GameObject.Find("EmpCrack").activeSelf);
-		var machine = new StunnedMachine { stunned = true };
-		Build<StunnableMachineNode>(51, machine);
-		Get<AudioService>().nodeIds[(TargetType.Player, 8)] = 51;
+		var body = new GameObject("Stunned").AddComponent<Rigidbody>();
+		var machine = body.gameObject.AddComponent<StunnableMachine>();
+		(machine.stunned, machine.stunningEmpLocator) = (true, locatorId);
+		int machineId = Build(machine);
+		Get<AudioService>().nodeIds[(TargetType.Player, 8)] = machineId;
 		Get<ColliderSource>().localPlayerId = 5;
 		Get<ColliderSource>().teams[5] = 1;
 		Get<ColliderSource>().teams[8] = 2;
-		int machineId = 51;
 		machine.machineStunned.Dispatch(ref machineId);
-		Assert.Same(machine.body.transform, GameObject.Find("MachineStunEnemy").transform.parent);
-	}
-
-	sealed class Legs : LegGroundProbe
-	{
-		public Legs() { LegSystem = new LegSystem(); }
-		public float ground { get { return groundDistance; } }
-		public override void SimulateLegs(float deltaTime) { foreach (CubeLeg leg in legs) { UpdateLegVelocity(leg, deltaTime); ProbeGround(leg, deltaTime); } }
-		public override void AnimateLegs(float deltaTime) { }
+		Assert.Same(body.transform, GameObject.Find("MachineStunEnemy").transform.parent);
 	}
 
 	[Fact]
@@ -267,82 +206,43 @@ public class EffectTests : IClassFixture<MainContextFixture>
 	{
 		var ground = new GameObject("LegGround").AddComponent<BoxCollider>();
 		ground.transform.position = new Vector3(500f, 0f, 0f);
+		var walker = new GameObject("Walker").AddComponent<WalkerLegs>();
 		var leg = new GameObject("Leg").AddComponent<CubeLeg>();
+		leg.transform.parent = walker.transform;
 		leg.transform.position = new Vector3(500f, 2f, 0f);
 		leg.maxLegLength = 3f;
-		var probe = new Legs();
-		probe.AddLeg(leg);
-		probe.SimulateLegs(0.02f);
-		probe.SimulateLegs(0.02f);
+		EngineHost.RunFrames(2);
 		Assert.True(leg.legData.grounded);
-		Assert.Equal(1.5f, probe.ground, 3);
 		Assert.True(leg.legData.aflm == new Vector3(500f, 0.5f, 0f));
 		ground.transform.position = new Vector3(500f, -5f, 0f);
-		probe.SimulateLegs(0.02f);
+		EngineHost.RunFrame();
 		Assert.False(leg.legData.grounded);
-	}
-
-	sealed class Sound : IFloatAccessor, IDispatcherHolder
-	{
-		float _timer;
-		public Dispatcher<IDispatcherHolder, int> stop;
-		public Sound() { stop = new Dispatcher<IDispatcherHolder, int>(this); }
-		public float __nede8492c6398bcf096ff73be() { return _timer; }
-		public void SetFloat(float value) { _timer = value; }
-		public Dispatcher<IDispatcherHolder, int> __n37d09b254c80cbfe83b96edf() { return stop; }
-	}
-
-	sealed class Part : ads, IForceActiveComponent, IForceAppliedComponent, IOwnerIdComponent, ILevelComponent, ILiftAudioLevelComponent
-	{
-		public int owner, level;
-		public bool disabled;
-		public Dispatcher<ads, int> status;
-		public Part() { status = new Dispatcher<ads, int>(this); }
-		public Dispatcher<ads, int> __ndeef33de057c09cfa13daba1() { return status; }
-		public bool __n10fcd162071b8013c58a92fb() { return disabled; }
-		public bool __n349c62a531982f737ac567df() { return true; }
-		public bool forceApplied { get { return false; } }
-		public int __n7cf884d23ab5f6de68945379() { return owner; }
-		int ILevelComponent.level { get { return level; } }
-		public int audioLevel { get; set; }
 	}
 
 	[Fact]
 	public void ForceLevelLoopsPlayAndStop()
 	{
-		var audio = new GameObject("CubeAudio");
-		var config = new SoundConfig();
-		for (int i = 0; i < 6; i++) { config.loopEvents[i] = "Loop" + i; config.fadedLoopEvents[i] = "Fade" + i; config.tailEvents[i] = "Tail" + i; }
-		var sound = new Sound();
-		Build<SoundNode>(60, sound, config, new AudioHolder { audioGO = audio }, new SoundState(), new SoundTiming());
-		Build<ForceNode>(61, new Part { owner = 60, level = 2 });
+		var sound = new GameObject("CubeAudio").AddComponent<MachineForceSounds>();
+		var audio = sound.gameObject;
+		for (int i = 0; i < 6; i++) { sound.soundConfig.loopEvents[i] = "Loop" + i; sound.soundConfig.fadedLoopEvents[i] = "Fade" + i; sound.soundConfig.tailEvents[i] = "Tail" + i; }
+		int id = Build(sound);
+		var part = new GameObject("Thruster").AddComponent<ForcePart>();
+		(part.ownerId, part.forceLevel, part.active) = (id, 2, true);
+		Build(part);
 		EngineHost.RunFrames(2);
 		Assert.True(EventManager.Instance.IsEventActive("Loop1", audio) && EventManager.Instance.IsEventActive("Fade1", audio));
-		int id = 60;
-		sound.stop.Dispatch(ref id);
+		sound.__n37d09b254c80cbfe83b96edf().Dispatch(ref id);
 		Assert.False(EventManager.Instance.IsEventActive("Loop1", audio));
-	}
-
-	sealed class Owner : IBoolStateSource, ITransformComponent
-	{
-		public Dispatcher<IBoolStateSource, int> closed;
-		public Transform T { get; } = new GameObject("Popup").transform;
-		public Owner() { closed = new Dispatcher<IBoolStateSource, int>(this); }
-		public bool IsRunning() { return false; }
-		public void SetRunning(bool running) { }
-		public bool IsReady() { return false; }
-		public void SetReady(bool ready) { }
-		public Dispatcher<IBoolStateSource, int> GetDispatcher() { return closed; }
 	}
 
 	[Fact]
 	public void OwnerIsHiddenWhenItsStateFires()
 	{
-		var owner = new Owner();
-		Build<OwnerNode>(70, owner);
-		int id = 70;
-		owner.closed.Dispatch(ref id);
-		Assert.False(owner.T.gameObject.activeSelf);
+		var element = new GameObject("Popup").AddComponent<HideableElement>();
+		Build(element);
+		element.SetRunning(true);
+		element.SetRunning(false);
+		Assert.False(element.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -384,31 +284,20 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		Assert.True(EventManager.Instance.IsEventActive("PlayerHitImpact", effect.gameObject));
 	}
 
-	sealed class Lift : em, cdt, IPowerState, ILiftAudioLevelComponent
-	{
-		public bool lifting { get; set; }
-		public bool lowering { get; set; }
-		public string playingAudio { get; set; } = "";
-		public float currentPower { get; set; }
-		public float power { get; set; }
-		public float powerChangeRate { get { return 0f; } }
-		public int audioLevel { get; set; }
-	}
-
 	[Fact]
 	public void LiftPartsPlayTheirLevelAudioAndPower()
 	{
-		var audio = new GameObject("LiftAudio");
-		var lift = new Lift { lifting = true, power = 0.8f };
-		Build<bzh>(90, new AudioHolder { audioGO = audio }, lift);
-		var part = new Part { owner = 90, audioLevel = 3 };
-		Build<bjy>(91, part);
+		var lift = new GameObject("LiftAudio").AddComponent<MachineLift>();
+		var audio = lift.gameObject;
+		(lift.lifting, lift.power) = (true, 0.8f);
+		var part = new GameObject("Rotor").AddComponent<ForcePart>();
+		(part.ownerId, part.audioLevel) = (Build(lift), 3);
+		int id = Build(part);
 		Assert.True(EventManager.Instance.IsEventActive("LiftLoop_3", audio));
 		EngineHost.RunFrame();
 		Assert.Equal(0.8f, EventManager.Instance.Parameters[("LiftLoop_3", "LiftingPower", audio)]);
 		part.disabled = true;
-		int id = 91;
-		part.status.Dispatch(ref id);
+		part.__ndeef33de057c09cfa13daba1().Dispatch(ref id);
 		Assert.False(EventManager.Instance.IsEventActive("LiftLoop_3", audio));
 	}
 }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using GameServer;
 using Network.Events;
-using Svelto.Command;
-using Svelto.ECS;
+using Simulation.Hardware.Weapons;
+using UnityEngine;
 using Xunit;
 using State = PartyStatus.PlatoonMemberState;
 
@@ -93,42 +93,33 @@ public class EventTests : IClassFixture<MainContextFixture>
 		Assert.Equal(1500, got);
 	}
 
-	sealed class Unregistering : NodeWithID { public IBoolSetter unregister; }
-	sealed class Client : EntityDescriptor { public Client(object c) : base(new INodeBuilder[] { new NodeBuilder<Unregistering>() }, new[] { c }) { } }
-	sealed class Nodes : IQueryableNodeEngine { public IEngineNodeDB nodesDB { get; set; } }
-
+	// The client's game entity (a weapon cube with its spin motor) leaves the engines: its motor's start is no longer forwarded.
 	[Fact]
 	public void UnregisteringClientTellsTheGameServerAndLeavesTheEntitySystem()
 	{
-		var nodes = new Nodes();
-		root.enginesRoot.AddEngine(nodes);
+		var cube = new GameObject("Client");
+		var motor = cube.AddComponent<WeaponSpinMotor>();
 		var component = root.container.Inject(new ClientUnregisterComponent());
-		root.enginesRoot.BuildEntity(900, new Client(component));
+		int id = cube.GetInstanceID(), forwarded = 0;
+		root.enginesRoot.BuildEntity(id, new GameEntityDescriptor2(new object[] { cube.AddComponent<BaseWeaponMonoBehaviour>(), motor, component }));
+		motor.GetActionDispatcher().subscribers += (sender, nodeId) => forwarded++;
 		component.SetBool(true);
 		var game = Server.Get("game").Received;
 		Assert.Equal((byte)NetworkEvent.ClientUnregistered, game[game.Count - 1].Parameters[244]);
-		Assert.False(nodes.nodesDB.QueryNode(900, out Unregistering _));
-	}
-
-	sealed class Recorded : ICommand, IInjectableCommand<object>
-	{
-		object arguments;
-		public object got;
-		public ICommand Inject(object value) { arguments = value; return this; }
-		public void Execute() { got = arguments ?? "ran"; }
+		motor.GetStartDispatcher().Dispatch(ref id);
+		Assert.Equal(0, forwarded);
 	}
 
 	[Fact]
 	public void ConnectionCallbacksBecomeNetworkEvents()
 	{
-		Recorded connected = new Recorded(), failed = new Recorded();
-		root.container.Build<IMessageBus>().SendWithCommand(NetworkEvent.OnConnectedToServer, connected);
-		root.container.Build<IMessageBus>().SendWithCommand(NetworkEvent.OnFailedToConnectToServer, failed);
+		var commands = root.container.Build<ICommandBuilder>();
+		root.container.Build<IMessageBus>().SendWithCommand(NetworkEvent.OnConnectedToServer, commands.Build<SendMessageCommand>().WithText("connected"));
+		root.container.Build<IMessageBus>().SendWithCommand(NetworkEvent.OnFailedToConnectToServer, commands.Build<SendMessageCommand>().WithText("failed"));
 		var handler = root.container.Build<NetworkEventHandler>();
 		handler.OnJoinedRoom("room", 2, null);
 		handler.NotifyMessage("timeout");
-		Assert.Equal("ran", connected.got);
-		Assert.Equal(new object[] { "timeout" }, failed.got);
+		Assert.Equal(new[] { "connected", "failed" }, root.container.Build<ChatLog>().messages);
 		var room = Server.Get("game").Received[Server.Get("game").Received.Count - 1].Parameters;
 		Assert.Equal(((byte)NetworkEvent.OnConnectedToRoom, 255, 255), (room[244], ((int[])room[252])[0], System.BitConverter.ToInt32((byte[])room[245], 0)));
 	}

@@ -1,0 +1,38 @@
+using Svelto.ECS;
+using Svelto.ECS.Legacy;
+using UnityEngine;
+
+// A machine part that applies force (a thruster or a lift part): the machine it belongs to, its force level and lift audio
+// level, whether it is active, applying force or disabled, and the dispatcher that tells of its status changing.
+internal sealed class ForcePart : MonoBehaviour, ads, IForceActiveComponent, IForceAppliedComponent, IOwnerIdComponent, ILevelComponent, ILiftAudioLevelComponent, IEntityDescriptorHolder
+{
+	public int ownerId;
+	public int forceLevel;
+	public bool active;
+	public bool disabled;
+	private Dispatcher<ads, int> _status;
+
+	public bool forceApplied { get; set; }
+	public int audioLevel { get; set; }
+	public int level { get { return forceLevel; } }
+
+	private void Awake()
+	{
+		_status = new Dispatcher<ads, int>(this);
+	}
+
+	public Dispatcher<ads, int> __ndeef33de057c09cfa13daba1() { return _status; }
+
+	public bool __n10fcd162071b8013c58a92fb() { return disabled; }
+
+	public bool __n349c62a531982f737ac567df() { return active; }
+
+	public int __n7cf884d23ab5f6de68945379() { return ownerId; }
+
+	public EntityDescriptor BuildDescriptorType(object[] extraImplementors) { return new ForcePartEntityDescriptor(new object[] { this }); }
+}
+
+internal sealed class ForcePartEntityDescriptor : EntityDescriptor
+{
+	public ForcePartEntityDescriptor(object[] implementors) : base(new INodeBuilder[] { new NodeBuilder<ForceNode>(), new NodeBuilder<bjy>() }, implementors) { }
+}
