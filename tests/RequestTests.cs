@@ -556,29 +556,16 @@ public class RequestTests
 	[Fact]
 	public void SessionCommandRestartsTheContextAndShowsTheMenu()
 	{
-		TestRoot.Created = 0;
-		var context = new GameObject("Main").AddComponent<TestContext>();
 		var menu = new GameObject("Menu").AddComponent<ConfigProvider>();
-		menu.gameObject.SetActive(false);
-		var container = new Container();
-		container.Bind<Svelto.Context.UnityContext>().AsInstance(context);
-		container.Bind<ContextBehaviour>().AsInstance(container.Inject(new Session()));
-		container.Bind<ConfigProvider>().AsInstance(menu);
-		new Svelto.Command.CommandFactory(container).Build<SessionCommand>().Execute();
+		new GameObject("MainContext").AddComponent<MainContext>();
+		MainCompositionRoot main = MainCompositionRoot.current;
 		EngineHost.RunFrame();
-		Assert.Equal(2, TestRoot.Created);
-		Assert.Single(UnityEngine.Object.FindObjectsOfType<TestContext>());
+		menu.gameObject.SetActive(false);
+		main.container.Build<ICommandBuilder>().Build<SessionCommand>().Execute();
+		EngineHost.RunFrame();
+		Assert.NotSame(main, MainCompositionRoot.current);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<MainContext>());
 		Assert.True(menu.gameObject.activeSelf);
-	}
-
-	sealed class Session : ContextBehaviour { }
-	sealed class TestContext : Svelto.Context.UnityContext<TestRoot> { }
-	sealed class TestRoot : Svelto.Context.ICompositionRoot
-	{
-		public static int Created;
-		public void OnContextCreated(Svelto.Context.UnityContext context) { Created++; }
-		public void OnContextInitialized() { }
-		public void OnContextDestroyed() { }
 	}
 
 	static byte[] Dependencies()

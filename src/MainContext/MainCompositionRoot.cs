@@ -100,6 +100,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<PermissionService>().AsSingle<PermissionService>();
 		container.Bind<WorldSwitchInfo>().AsSingle<WorldSwitchInfo>();
 		container.Bind<ConfigProvider>().AsInstance(Object.FindObjectOfType<ConfigProvider>());
+		container.Bind<ContextBehaviour>().AsSingle<RestartSessionCommand>();
 		container.Bind<TestModeScreenComponent>().AsSingle<TestModeScreenComponent>();
 		container.Bind<ScreenComponent>().AsSingle<ScreenComponent>();
 		container.Bind<BuildModeScreenPresenter>().AsSingle<BuildModeScreenPresenter>();
