@@ -8,14 +8,18 @@ using Svelto.ServiceLayer;
 using UnityEngine;
 using Xunit;
 
-public class ScreenTests : IClassFixture<MainContextFixture>
+public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 {
 	readonly MainCompositionRoot root;
 	readonly GuiScreenController screens;
 	readonly Server ws = Server.Get("webservices");
 
+	readonly List<string> log = new List<string>();
+
 	public ScreenTests(MainContextFixture fixture)
 	{
+		Application.logMessageReceived += OnLog;
+		EngineHost.FixedDeltaTime = 1f / 60f;
 		Server.ResetAll();
 		FriendListState.SlotStates.Clear();
 		root = fixture.root;
@@ -23,6 +27,10 @@ public class ScreenTests : IClassFixture<MainContextFixture>
 		while (screens.IsVisible()) screens.HideCurrentScreen(false);
 		Authentication.User.Instance().Username = null;
 	}
+
+	public void Dispose() { Application.logMessageReceived -= OnLog; }
+
+	void OnLog(string message, string stackTrace, LogType type) { log.Add(message); }
 
 	T Get<T>() { return root.container.Build<T>(); }
 
@@ -141,6 +149,28 @@ public class ScreenTests : IClassFixture<MainContextFixture>
 		Assert.Equal(new[] { Key(ItemCategory.LaserCannon) }, Get<WeaponOrderingController>().GetOrderedItems()._order);
 		view.ClickButton(1);
 		Assert.Equal(Key(ItemCategory.LaserCannon), cubes.selectedItem);
+	}
+
+	[Fact]
+	public void DailyBonusCheckReportsAReturningPlayerOnceLoggedIn()
+	{
+		ws.On(63, r => Reply((71, DateTime.UtcNow.AddHours(-1).ToFileTimeUtc())));
+		var check = Get<DailyBonusCheckCommand>();
+		Assert.Equal(ScreenResult.DONE, check.GetCameraMode());
+		Assert.Empty(ws.Received);
+		Authentication.User.Instance().Username = "pilot";
+		Assert.Equal(ScreenResult.HALTED, check.GetCameraMode());
+		Assert.Contains("[Analytics] event: FlagChanged, On, IsReturningPlayer", log);
+	}
+
+	[Fact]
+	public void TimeOnEachScreenIsReportedWhenTheScreenChanges()
+	{
+		screens.ShowScreen(GuiScreens.CubeSelector);
+		EngineHost.FixedDeltaTime = 30f;
+		EngineHost.RunFrames(3);
+		screens.ShowScreen(GuiScreens.PaintColorSelector);
+		Assert.Contains("[Analytics] event: StringStringCount, Session, CubeSelector, 2", log);
 	}
 }
 

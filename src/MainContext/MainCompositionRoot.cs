@@ -119,6 +119,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<ayc>().AsSingle<ayc>();
 		container.Bind<bqy>().AsSingle<bqy>();
 		container.Bind<WeaponOrderingController>().AsSingle<WeaponOrderingController>();
+		container.Bind<DailyBonusCheckCommand>().AsSingle<DailyBonusCheckCommand>();
+		container.Bind<SessionTimeTracker>().AsSingle<SessionTimeTracker>();
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
@@ -240,6 +242,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		screens.AddScreen(container.Build<LeagueBadgeRewardController>());
 		container.Build<GarageThumbnailLoader>();
 		container.Build<WeaponOrderingController>();
+		ticker.Add(container.Build<SessionTimeTracker>());
 	}
 
 	private void AddEngines()
