@@ -22,6 +22,14 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		return id;
 	}
 
+	// A thruster or lift cube of a machine, its owner set as the hardware entity builder sets it.
+	static ForcePart Part(int machineId)
+	{
+		var cube = new GameObject("Part");
+		cube.AddComponent<Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor>().SetOwner(machineId, false, false);
+		return cube.AddComponent<ForcePart>();
+	}
+
 	[Fact]
 	public void ProtectionStatIsRegistered()
 	{
@@ -226,8 +234,8 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		var audio = sound.gameObject;
 		for (int i = 0; i < 6; i++) { sound.soundConfig.loopEvents[i] = "Loop" + i; sound.soundConfig.fadedLoopEvents[i] = "Fade" + i; sound.soundConfig.tailEvents[i] = "Tail" + i; }
 		int id = Build(sound);
-		var part = new GameObject("Thruster").AddComponent<ForcePart>();
-		(part.ownerId, part.forceLevel, part.active) = (id, 2, true);
+		var part = Part(id);
+		(part.forceLevel, part.active) = (2, true);
 		Build(part);
 		EngineHost.RunFrames(2);
 		Assert.True(EventManager.Instance.IsEventActive("Loop1", audio) && EventManager.Instance.IsEventActive("Fade1", audio));
@@ -290,8 +298,8 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		var lift = new GameObject("LiftAudio").AddComponent<MachineLift>();
 		var audio = lift.gameObject;
 		(lift.lifting, lift.power) = (true, 0.8f);
-		var part = new GameObject("Rotor").AddComponent<ForcePart>();
-		(part.ownerId, part.audioLevel) = (Build(lift), 3);
+		var part = Part(Build(lift));
+		part.audioLevel = 3;
 		int id = Build(part);
 		Assert.True(EventManager.Instance.IsEventActive("LiftLoop_3", audio));
 		EngineHost.RunFrame();

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Simulation.Hardware.Movement
 {
 	// On a movement cube (wheel, leg, thruster...): the machine it moves, and whether this client drives it.
-	internal sealed class MovementPartOwnerComponentImplementor : MonoBehaviour
+	internal sealed class MovementPartOwnerComponentImplementor : MonoBehaviour, IOwnerIdComponent
 	{
 		public int machineId;
 		public bool isLocalPlayer;
@@ -14,6 +14,11 @@ namespace Simulation.Hardware.Movement
 			this.machineId = machineId;
 			this.isLocalPlayer = isLocalPlayer;
 			this.isMainPlayer = isMainPlayer;
+		}
+
+		public int __n7cf884d23ab5f6de68945379()
+		{
+			return machineId;
 		}
 	}
 }

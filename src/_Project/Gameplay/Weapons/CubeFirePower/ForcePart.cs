@@ -2,11 +2,11 @@ using Svelto.ECS;
 using Svelto.ECS.Legacy;
 using UnityEngine;
 
-// A machine part that applies force (a thruster or a lift part): the machine it belongs to, its force level and lift audio
-// level, whether it is active, applying force or disabled, and the dispatcher that tells of its status changing.
-internal sealed class ForcePart : MonoBehaviour, ads, IForceActiveComponent, IForceAppliedComponent, IOwnerIdComponent, ILevelComponent, ILiftAudioLevelComponent, IEntityDescriptorHolder
+// A movement part that applies force (a thruster or a lift part): its force level and lift audio level, whether it is active,
+// applying force or disabled, and the dispatcher that tells of its status changing. Its entity is built from its cube's
+// components, the machine it belongs to told by its movement part owner.
+internal sealed class ForcePart : MonoBehaviour, ads, IForceActiveComponent, IForceAppliedComponent, ILevelComponent, ILiftAudioLevelComponent, IEntityDescriptorHolder
 {
-	public int ownerId;
 	public int forceLevel;
 	public bool active;
 	public bool disabled;
@@ -27,9 +27,7 @@ internal sealed class ForcePart : MonoBehaviour, ads, IForceActiveComponent, IFo
 
 	public bool __n349c62a531982f737ac567df() { return active; }
 
-	public int __n7cf884d23ab5f6de68945379() { return ownerId; }
-
-	public EntityDescriptor BuildDescriptorType(object[] extraImplementors) { return new ForcePartEntityDescriptor(new object[] { this }); }
+	public EntityDescriptor BuildDescriptorType(object[] extraImplementors) { return new ForcePartEntityDescriptor(gameObject.GetComponents<MonoBehaviour>()); }
 }
 
 internal sealed class ForcePartEntityDescriptor : EntityDescriptor
