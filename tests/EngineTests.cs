@@ -15,7 +15,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 
 	public EngineTests(MainContextFixture fixture) { root = fixture.root; }
 
-	sealed class Entity : EntityDescriptor
+	internal sealed class Entity : EntityDescriptor
 	{
 		public Entity(INodeBuilder[] builders, params object[] implementors) : base(builders, implementors) { }
 	}
@@ -187,6 +187,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		var target = player.AddComponent<PlayerTarget>();
 		target.teamId = 1;
 		var bot = new GameObject("Bot").AddComponent<AIAgentData>();
+		bot.playerId = 11;
 		bot.transform.position = new Vector3(22, 0, 3);
 		root.enginesRoot.BuildEntity(teamBase.GetInstanceID(), new Entity(new[] { new NodeBuilder<ClusterNode>() }, teamBase));
 		root.enginesRoot.BuildEntity(player.GetInstanceID(), new Entity(new[] { new NodeBuilder<PlayerTargetNode>() }, target));
@@ -368,6 +369,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	{
 		var selection = root.container.Build<ItemSelectionService>();
 		var bot = new GameObject("Bot").AddComponent<AIAgentData>();
+		bot.playerId = 12;
 		selection.SelectItem(bot.GetInstanceID(), new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small));
 		root.enginesRoot.BuildEntity(bot.GetInstanceID(), new Entity(new[] { new NodeBuilder<AIAgentDataComponentsNode>() }, bot));
 		Assert.Equal(ItemCategory.Chaingun, bot.itemCategory);
@@ -462,5 +464,50 @@ public class EngineTests : IClassFixture<MainContextFixture>
 			widest = System.Math.Max(widest, (float)(System.Math.Acos(Vector3.Dot(Vector3.forward, AimDirectionHelper.GetAimDirection(Vector3.zero, node))) * 180 / System.Math.PI));
 		Assert.InRange(widest, 1f, 5.01f);
 		Assert.Equal(new Vector3(1, 2, 3), AimDirectionHelper.GetMuzzlePosition(aiming));
+	}
+}
+
+public class AutoHealTests
+{
+	static OperationResponse Settings(float wait, float fullHeal)
+	{
+		var o = new OperationResponse();
+		o.Parameters[1] = wait;
+		o.Parameters[2] = fullHeal;
+		return o;
+	}
+
+	[Fact]
+	public void AIBotsHealAfterTheWaitOnceHit()
+	{
+		Server.ResetAll();
+		var ws = Server.Get("webservices");
+		ws.On(156, r => Settings(2f, 1f));
+		ws.On(153, r => Settings(2f, 1f));
+		ws.On(48, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { "3", new Hashtable { ["health"] = 10 } } }; return o; });
+		using var program = new MainContextFixture();
+		var root = program.root;
+		root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> { { 3, new CubeTypeData { prefab = new GameObject("Cube"), cubeData = new PersistentCubeData() } } });
+		var stats = root.container.Build<PlayerStats2>();
+		stats.health[(TargetType.Player, 5)] = stats.maxHealth[(TargetType.Player, 5)] = 1000;
+		root.container.Build<AudioService>().nodeIds[(TargetType.Player, 5)] = 50;
+		var destroyed = root.container.Build<TargetFinder>().destroyedBlocks[50] = new List<BlockData>();
+		for (int i = 0; i < 80; i++) destroyed.Add(new BlockData { BlockId = 3 });
+		var player = new GameObject("Player").AddComponent<PlayerTarget>();
+		player.playerId = 1;
+		var bot = new GameObject("Bot").AddComponent<AIAgentData>();
+		(bot.playerId, bot.machineId) = (5, 50);
+		root.enginesRoot.BuildEntity(1, new EngineTests.Entity(new[] { new NodeBuilder<PlayerTargetNode>() }, player));
+		root.enginesRoot.BuildEntity(2, new EngineTests.Entity(new[] { new NodeBuilder<AIAgentDataComponentsNode>() }, bot));
+		EngineHost.FixedDeltaTime = 0.5f;
+		EngineHost.RunFrames(5);
+		stats.health[(TargetType.Player, 5)] = 500;
+		root.container.Build<EventDispatcher>().DispatchChunkDamage(new ChunkDamageEvent { playerHit = 5 });
+		EngineHost.RunFrames(3);
+		Assert.Equal(500f, stats.GetHealthOfTarget(TargetType.Player, 5));
+		EngineHost.RunFrames(2);
+		EngineHost.FixedDeltaTime = 1f / 60f;
+		Assert.Equal(1000f, stats.GetHealthOfTarget(TargetType.Player, 5));
+		Assert.Equal(30, destroyed.Count);
 	}
 }

@@ -283,6 +283,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		AddScreens();
 		container.Build<IRequestPolicy>();
 		container.Build<HardwareEntityBuilder>();
+		AutoRegenHealEngine autoHeal = container.Inject(new AutoRegenHealEngine());
+		container.Build<IContextNotifer>().AddFrameworkDestructionListener(autoHeal);
+		enginesRoot.AddEngine(autoHeal);
 	}
 
 	public void OnContextDestroyed()

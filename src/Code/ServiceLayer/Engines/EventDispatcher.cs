@@ -7,6 +7,24 @@ internal sealed class EventDispatcher
 
 	private Action<ChunkDamageEvent> _onChunkDamage = delegate { };
 
+	private Action<int> _onSpawn = delegate { };
+
+	public void AddSpawnListener(Action<int> listener)
+	{
+		_onSpawn += listener;
+	}
+
+	public void RemoveSpawnListener(Action<int> listener)
+	{
+		_onSpawn -= listener;
+	}
+
+	// A player's machine spawned.
+	public void DispatchSpawn(int playerId)
+	{
+		_onSpawn(playerId);
+	}
+
 	public void alsd(Action<ChunkDamageEvent> listener)
 	{
 		_onChunkDamage += listener;

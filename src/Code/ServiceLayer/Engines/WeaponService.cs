@@ -12,6 +12,11 @@ internal sealed class WeaponService
 		_onEntityDied += listener;
 	}
 
+	public void wix(Action<EntityDiedEvent> listener)
+	{
+		_onEntityDied -= listener;
+	}
+
 	public void wjs(int targetId)
 	{
 		_onEntityDied(new EntityDiedEvent { targetId = targetId });

@@ -2,15 +2,33 @@ using System;
 using System.Collections.Generic;
 using Simulation.Hardware.Weapons;
 
-// The battle's targets that are in play, and the damage they take.
+// The battle's targets that are in play, their health, and the damage they take.
 internal sealed class PlayerStats2
 {
 	internal readonly HashSet<(TargetType, int)> activeTargets = new HashSet<(TargetType, int)>();
+	internal readonly Dictionary<(TargetType, int), int> health = new Dictionary<(TargetType, int), int>();
+	internal readonly Dictionary<(TargetType, int), int> maxHealth = new Dictionary<(TargetType, int), int>();
 	Action<int, int, int, TargetType> _onTargetDamaged;
 
 	public bool IsTargetActive(TargetType type, int id)
 	{
 		return activeTargets.Contains((type, id));
+	}
+
+	public float GetHealthOfTarget(TargetType type, int id)
+	{
+		return health[(type, id)];
+	}
+
+	public bool IsTargetAtShieldLimit(TargetType type, int id)
+	{
+		return health[(type, id)] >= maxHealth[(type, id)];
+	}
+
+	// Health given back to a target, up to its full health.
+	internal void Heal(TargetType type, int id, int amount)
+	{
+		health[(type, id)] = Math.Min(health[(type, id)] + amount, maxHealth[(type, id)]);
 	}
 
 	internal void AddDamageListener(Action<int, int, int, TargetType> listener)

@@ -12,8 +12,8 @@ internal sealed class AutoRegenHealEngine : INodesEngine, IWaitForFrameworkDestr
 {
     public void OnDependenciesInjected()
     {
-        GameEventBus.AddEntityDiedListener(_shieldDeath);
-        EventDispatcher.AddChunkDamageListener(_enemyDamageShield);
+        GameEventBus.wiw(_shieldDeath);
+        EventDispatcher.alsd(_enemyDamageShield);
         EventDispatcher.AddSpawnListener(_shieldSpawn);
 
         _healRequestExecutor = CommandFactory.Build<HealCommandRunner>();
@@ -39,8 +39,8 @@ internal sealed class AutoRegenHealEngine : INodesEngine, IWaitForFrameworkDestr
 
     public void OnFrameworkDestroyed()
     {
-        GameEventBus.RemoveEntityDiedListener(_shieldDeath);
-        EventDispatcher.RemoveChunkDamageListener(_enemyDamageShield);
+        GameEventBus.wix(_shieldDeath);
+        EventDispatcher.alse(_enemyDamageShield);
         EventDispatcher.RemoveSpawnListener(_shieldSpawn);
     }
 
@@ -141,7 +141,7 @@ internal sealed class AutoRegenHealEngine : INodesEngine, IWaitForFrameworkDestr
 
     void _enemyDamageShield(ChunkDamageEvent pEnemyShieldDamagedEventData)
     {
-        if (pEnemyShieldDamagedEventData.playerHit == _playerTargetNode.playerTargetGameObjectComponent.playerId)
+        if (!_shieldDataComponentsByMachineID.ContainsKey(pEnemyShieldDamagedEventData.playerHit))
             return;
 
         IAutoRegenHealDataComponent shieldDataComponent = _shieldDataComponentsByMachineID[pEnemyShieldDamagedEventData.playerHit];
@@ -152,7 +152,7 @@ internal sealed class AutoRegenHealEngine : INodesEngine, IWaitForFrameworkDestr
 
     void _shieldSpawn(int aiBotIdMachineID)
     {
-        if (_playerTargetNode.playerTargetGameObjectComponent.playerId == aiBotIdMachineID)
+        if (!_shieldDataComponentsByMachineID.ContainsKey(aiBotIdMachineID))
             return;
 
         IAutoRegenHealDataComponent shieldDataComponent = _shieldDataComponentsByMachineID[aiBotIdMachineID];
@@ -161,9 +161,9 @@ internal sealed class AutoRegenHealEngine : INodesEngine, IWaitForFrameworkDestr
 
     void _shieldDeath(EntityDiedEvent diedEvent)
     {
-        if (diedEvent.playerId != _playerTargetNode.playerTargetGameObjectComponent.playerId)
+        if (_shieldDataComponentsByMachineID.ContainsKey(diedEvent.targetId))
         {
-            var shieldData = _shieldDataComponentsByMachineID[diedEvent.playerId];
+            var shieldData = _shieldDataComponentsByMachineID[diedEvent.targetId];
             shieldData.respawnTime = _totalTime;
         }
     }
