@@ -77,6 +77,16 @@ internal sealed class GuiScreenController : IGuiScreenController
 		this.blocked = blocked;
 	}
 
+	public void ShowStartScreen()
+	{
+		HideCurrentScreen(false);
+	}
+
+	public void __nfcc1b1e3469c5df01668b45f(bool goBack)
+	{
+		HideCurrentScreen(goBack);
+	}
+
 	public void SetShortCutMode(ShortCutMode mode)
 	{
 		_previousMode = _mode;

@@ -8,5 +8,9 @@ internal enum GuiScreens
 	OpenSalvageCrateScreen,
 	GenericPopUp,
 	AvatarSelection,
-	BattleStatsScreen
+	BattleStatsScreen,
+	BundleAwardDialog,
+	ClanSeasonRewardScreen,
+	BattleExperienceScreen,
+	Garage
 }

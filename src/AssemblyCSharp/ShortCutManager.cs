@@ -1,4 +1,4 @@
-// The keyboard shortcut modes of the GUI: the mode in force and the one it replaced.
+// The keyboard shortcut modes of the GUI (the mode in force and the one it replaced), and going back through its screens.
 internal interface ShortCutManager
 {
 	void SetShortCutMode(ShortCutMode mode);
@@ -7,4 +7,10 @@ internal interface ShortCutManager
 
 	// Whether a tutorial shortcut mode is in force.
 	bool __nbb411571bcf9d487e58e9be6();
+
+	// Back to the garage, the start screen: the screens shown over it close.
+	void ShowStartScreen();
+
+	// Closes the screen shown, going back to the one before it when goBack.
+	void __nfcc1b1e3469c5df01668b45f(bool goBack);
 }

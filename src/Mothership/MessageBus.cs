@@ -2,7 +2,8 @@ using System;
 
 namespace Mothership
 {
-	// The social screens' message bus: published social messages and broadcast values go to its listeners.
+	// The social screens' message bus: published social messages and broadcast values go to its listeners; it is connected
+	// once the social client is.
 	internal sealed class MessageBus
 	{
 		public event Action<SocialMessage> published;
@@ -12,6 +13,17 @@ namespace Mothership
 		{
 			if (published != null)
 				published(message);
+		}
+
+		// Connects the social client the messages come through.
+		public void Connect()
+		{
+			ServiceLayerCleanup.kjb().kjd().Connect();
+		}
+
+		public bool IsConnected()
+		{
+			return ServiceLayerCleanup.kjb().kjd().IsConnected();
 		}
 
 		public void Broadcast<T>(T message)

@@ -5,6 +5,9 @@ namespace Utility
 {
 	internal static class Console
 	{
+		// Set once the game has started, when its log goes on in batches.
+		public static bool BatchLog;
+
 		public static void Log(string message)
 		{
 			Debug.Log(message);

@@ -66,6 +66,11 @@ internal abstract class PhotonPeer2 : IPhotonPeerListener
 		Open();
 	}
 
+	public bool IsConnected()
+	{
+		return peer.PeerState == PeerStateValue.Connected;
+	}
+
 	void Open()
 	{
 		if (!customTypesRegistered)

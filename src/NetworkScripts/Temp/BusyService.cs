@@ -14,4 +14,20 @@ internal class BusyService
 	{
 		IsShown = false;
 	}
+
+	// The overlay without a new message.
+	public void ShowBusyOverlay()
+	{
+		IsShown = true;
+	}
+
+	public void ShowBusy(string message)
+	{
+		Show(message);
+	}
+
+	public void HideBusy()
+	{
+		Hide();
+	}
 }

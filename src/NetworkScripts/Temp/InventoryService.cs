@@ -2,10 +2,17 @@ using System;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 
-// The player's inventory: Refresh drops the cached one and loads it again from the server.
+// The player's inventory: Refresh drops the cached one and loads it again from the server; the item selected in it.
 internal class InventoryService
 {
 	[Inject] internal IServiceRequestFactory RequestFactory { private get; set; }
+
+	internal ItemDescriptor selectedItem;
+
+	public void SelectItem(ItemDescriptor item)
+	{
+		selectedItem = item;
+	}
 
 	public void Refresh(Action onRefreshed)
 	{

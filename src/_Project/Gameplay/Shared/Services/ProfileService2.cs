@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using Svelto.IoC;
+
+// The player's profile rewards: awarded reward data is added to it and the inventory is loaded again to hold what was
+// awarded; it is busy until then.
+internal sealed class ProfileService2
+{
+	[Inject] internal InventoryService Inventory { private get; set; }
+
+	internal readonly Dictionary<string, object> rewards = new Dictionary<string, object>();
+	bool _busy;
+
+	public void ntj(Dictionary<string, object> rewardData)
+	{
+		AwardRewards(rewardData);
+	}
+
+	public void AwardRewards(Dictionary<string, object> rewardData)
+	{
+		foreach (KeyValuePair<string, object> reward in rewardData)
+			rewards[reward.Key] = reward.Value;
+		_busy = true;
+		Inventory.Refresh(() => _busy = false);
+	}
+
+	public bool __nc042e04fc6a069052371373e()
+	{
+		return _busy;
+	}
+
+	public bool IsInteractive()
+	{
+		return _busy;
+	}
+}
