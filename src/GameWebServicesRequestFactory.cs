@@ -24,6 +24,8 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<SessionValidRequest, SessionValidRequest>();
 		AddRelation<IPlayerDataOperationRequest, PlayerDataOperationRequest, FriendListResponse>();
 		AddRelation<CrateFetchService, GetCratesRequest>();
+		AddRelation<CrateSaveService, ConsumeCrateRequest, CrateNameRequest>();
+		AddRelation<LoadPremiumDataRequest, PremiumDataRequest>();
 		AddRelation<IPlayerLevelRequest, GetPlayerLevelRequest, int>();
 		AddRelation<SaveRequest, UpdateProfileRequest, SaveData>();
 		AddRelation<SlotRequest2, SlotRequest2, SlotRequestData>();

@@ -185,7 +185,7 @@ public class RequestTests
 		var stream = new MemoryStream();
 		var writer = new BinaryWriter(stream);
 		writer.Write(crates.Length);
-		foreach (var c in crates) { writer.Write(c.id); writer.Write(c.kind); writer.Write((byte)c.source); }
+		foreach (var c in crates) { writer.Write(c.id); writer.Write(c.kind); writer.Write((byte)c.source); writer.Write(0); writer.Write(false); writer.Write(0); writer.Write(0); }
 		return stream.ToArray();
 	}
 
@@ -195,7 +195,7 @@ public class RequestTests
 		ws.On(78, r => Reply((84, Crates(("b", 2, Loot.CrateSource.Purchase), ("a", 1, Loot.CrateSource.Purchase), ("t", 5, Loot.CrateSource.Tutorial)))));
 		var first = Ask<CrateFetchService, List<CrateData>>(factory.Create<CrateFetchService>);
 		var second = Ask<CrateFetchService, List<CrateData>>(factory.Create<CrateFetchService>);
-		Assert.Equal(new[] { "t", "a", "b" }, first.ConvertAll(c => c.Id));
+		Assert.Equal(new[] { "t", "a", "b" }, first.ConvertAll(c => c._uniqueID));
 		Assert.Equal(3, second.Count);
 		Assert.Single(ws.Received);
 	}

@@ -4,6 +4,8 @@ using ExitGames.Client.Photon;
 using GameServer;
 using Mothership;
 using Mothership.Garage.Thumbnail;
+using PlayMaker;
+using Svelto.Factories;
 using Svelto.ServiceLayer;
 using UnityEngine;
 using Xunit;
@@ -240,5 +242,112 @@ public class ScreenStartupTests
 		Assert.Equal("Laser_Small", sprites.GetSpriteNameForCode(EntityDescriptorFactory.ajeu(ItemCategory.LaserCannon, ItemSize.Small)));
 		Assert.Equal("Laser_Mega", sprites.GetSpriteName(ItemCategory.LaserCannon, ItemSize.Mega));
 		Assert.Null(sprites.GetSpriteName(ItemCategory.RocketLauncher, ItemSize.Small));
+	}
+
+	// The player's crates: a daily crate "a" with unique cubes 1 and 2 and premium cube 3, then a crate "b"; the cube types.
+	static MainCompositionRoot OpenCrateScreen(Server ws, out SalvageCrateScreenPresenter crates, out OpenSalvageCrateDisplay display)
+	{
+		var stream = new System.IO.MemoryStream();
+		var writer = new System.IO.BinaryWriter(stream);
+		writer.Write(2);
+		foreach (string id in new[] { "a", "b" })
+		{
+			writer.Write(id); writer.Write(1); writer.Write((byte)Loot.CrateSource.DailyLogin);
+			writer.Write(2); writer.Write("daily"); writer.Write("4"); writer.Write(false);
+			writer.Write(2); foreach (uint cube in new uint[] { 1, 2 }) { writer.Write(cube); writer.Write(cube * 10); writer.Write((byte)Loot.CubeRarity.Rare); }
+			writer.Write(1); writer.Write(3u); writer.Write(5u); writer.Write((byte)Loot.CubeRarity.Epic);
+		}
+		ws.On(78, r => Reply((84, stream.ToArray())));
+		ws.On(80, r => new OperationResponse());
+		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable>())));
+		MainCompositionRoot root = Start();
+		var cubeTypes = new Dictionary<uint, CubeTypeData>();
+		foreach (uint cube in new uint[] { 1, 2, 3 })
+			cubeTypes[cube] = new CubeTypeData { prefab = new GameObject("Cube" + cube), nameStrKey = "strCube" + cube, cubeData = new PersistentCubeData() };
+		root.container.Build<ICubeTypeRepository>().LoadCubeTypes(cubeTypes);
+		var screen = new GameObject("CrateScreen");
+		display = screen.AddComponent<OpenSalvageCrateDisplay>();
+		display.stateMachine = screen.AddComponent<PlayMakerFSM>();
+		root.container.Inject(display);
+		crates = root.container.Build<SalvageCrateScreenPresenter>();
+		TaskRunner.Instance.Run(crates.FetchCratesRoutine(behaviour => { }));
+		EngineHost.RunFrame();
+		crates.OpenScreen(2);
+		return root;
+	}
+
+	static object Run<T>(OpenSalvageCrateDisplay display, params object[] inputs)
+	{
+		object results = null;
+		display.stateMachine.RunAction(typeof(T), inputs, r => results = r);
+		return results;
+	}
+
+	[Fact]
+	public void CratesAreFetchedAndTheCrateScreenAnswersItsFsmWithPremiumCubeStatsForPremiumPlayersOnly()
+	{
+		SalvageCrateScreenPresenter crates;
+		OpenSalvageCrateDisplay display;
+		MainCompositionRoot root = OpenCrateScreen(ws, out crates, out display);
+		Assert.True(root.screens.IsScreenActive(GuiScreens.OpenSalvageCrateScreen) && crates.IsInteractive());
+		Assert.Equal(5u, ((GetCubeQuantityRequestResult)Run<GetCubeQuantityRequest>(display, new GetCubeQuantityRequestInputParameters { CubeIndex = 2 })).quantity);
+		Assert.Equal("strCube2", ((GetCubeNameRequestResult)Run<GetCubeNameRequest>(display, new GetCubeNameRequestInputParameters { CubeIndex = 1 })).name);
+		Assert.Equal(Loot.CubeRarity.Epic, ((GetCubeRarityRequestResult)Run<GetCubeRarityRequest>(display, new GetCubeRarityRequestInputParameters { CubeIndex = 2 })).rarity);
+		Assert.Equal(2, ((HasMoreCratesLeftRequestReturn)Run<HasMoreCratesLeftRequest>(display)).crates);
+		Assert.False(((GetPlayerIsPremiumRequestResult)Run<GetPlayerIsPremiumRequest>(display)).isPremium);
+		Assert.True(display.buyPremiumShown);
+		Run<ShowPopupNodeCommandParameters>(display, 2, true, display.gameObject);
+		Assert.True(display.hintShown && !display.hintShowsStats);
+		root.container.Build<PremiumPurchaseHandler>().OnPremiumPurchaseSuccess(TimeSpan.FromDays(30));
+		Assert.True(((GetPlayerIsPremiumRequestResult)Run<GetPlayerIsPremiumRequest>(display)).isPremium);
+		Assert.False(display.buyPremiumShown);
+		Run<ShowPopupNodeCommandParameters>(display, 2, true, display.gameObject);
+		Assert.Equal(("strCube3", true), (display.hintCube.nameStrKey, display.hintShowsStats));
+	}
+
+	[Fact]
+	public void CrateFsmCommandsSpawnTheCubesDriveThePanelsAndAdvanceToTheNextCrateUntilTheScreenCloses()
+	{
+		SalvageCrateScreenPresenter crates;
+		OpenSalvageCrateDisplay display;
+		MainCompositionRoot root = OpenCrateScreen(ws, out crates, out display);
+		var factory = (GameObjectFactory)root.container.Build<IGameObjectFactory>();
+		factory.RegisterPrefab(new GameObject("Loading").AddComponent<GenericLoadingScreen>().gameObject, "GenericLoadingScreen");
+		factory.RegisterPrefab(new GameObject("Sparks"), "Sparks");
+		Run<GenerateNextSetOfGameObjectsCommandParameters>(display, 0);
+		var cubes = ((GetCubeGameObjectsRequestReturnResult)Run<GetCubeGameObjectsRequest>(display)).cubeGameObjects;
+		Assert.Equal(new Vector3(2, 0, 0), ((GameObject)cubes.GetValue(2)).transform.position);
+		Run<ToggleSidePanelNodeCommandParameters>(display, true);
+		Run<ToggleAwardPanelNodeCommandParameters>(display, true);
+		Run<UpdateNumCratesRemainingLabelNodeInputParameters>(display, 7);
+		Assert.Equal((true, true, "4", 7), (display.cubeListShown, display.awardPanelShown, display.crateInfo, display.cratesRemaining));
+		Run<ToggleLoadingUICommandInputParameters>(display, true);
+		Assert.Equal("Opening the crate...", GameObject.Find("CubePopupWaiting_UI").GetComponent<GenericLoadingScreen>().text);
+		var sparks = new HutongGames.PlayMaker.FsmGameObject();
+		Run<CreateGameObjectWithInjectCommandParameters>(display, "Sparks", sparks, Vector3.one, Quaternion.identity);
+		Run<PlayAudioEventNodeCommandParameters>(display, "CrateOpen", Fabric.EventAction.PlaySound);
+		Assert.Equal(Vector3.one, sparks.Value.transform.position);
+		Assert.Contains(Fabric.EventManager.Instance.Posted, p => p.name == "CrateOpen");
+		Run<AdvanceToNextCrateNodeCommandParameters>(display);
+		Assert.Equal("a", ws.Received.FindLast(r => r.OperationCode == 80).Parameters[84]);
+		Assert.Equal(1, ((GetNumCratesRemainingRequestResult)Run<GetNumCratesRemainingRequest>(display)).crates);
+		Assert.True(((CanProceedToNextCrateRequestReturn)Run<CanProceedToNextCrateRequest>(display)).canProceed);
+		Run<FinishedReachedStateNodeInputParameters>(display);
+		EngineHost.RunFrame();
+		Assert.False(root.screens.IsVisible() || crates.IsInteractive() || (GameObject)cubes.GetValue(0));
+	}
+
+	[Fact]
+	public void EachPremiumClockTickAnnouncesThePremiumCubesAndShowsTheNextWaitingNotification()
+	{
+		SalvageCrateScreenPresenter crates;
+		OpenSalvageCrateDisplay display;
+		OpenCrateScreen(ws, out crates, out display);
+		Run<ReceiveSingleCubeNodeInputParameters>(display, 0);
+		Run<ReceiveSingleCubeNodeInputParameters>(display, 2);
+		EngineHost.RunFrames(61);
+		Assert.Equal(new[] { "10 strCube1 (Rare)" }, display.revealedCubes);
+		EngineHost.RunFrames(60);
+		Assert.Equal("5 strCube3 (Epic)", display.revealedCubes[1]);
 	}
 }

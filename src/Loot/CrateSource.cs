@@ -5,6 +5,9 @@ namespace Loot
 		Purchase,
 		Tutorial,
 		LevelUp,
-		Reward
+		Reward,
+		DailyLogin,
+		Singleplayer,
+		Rebate
 	}
 }

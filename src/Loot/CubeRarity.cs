@@ -6,6 +6,7 @@ namespace Loot
 		Uncommon,
 		Rare,
 		Epic,
-		Legendary
+		Legendary,
+		Undefined
 	}
 }

@@ -121,6 +121,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<WeaponOrderingController>().AsSingle<WeaponOrderingController>();
 		container.Bind<DailyBonusCheckCommand>().AsSingle<DailyBonusCheckCommand>();
 		container.Bind<SessionTimeTracker>().AsSingle<SessionTimeTracker>();
+		container.Bind<ICubeSpawner>().AsSingle<CubeSpawner>();
+		container.Bind<NotificationQueues>().AsSingle<NotificationQueues>();
+		container.Bind<SalvageCrateScreenPresenter>().AsSingle<SalvageCrateScreenPresenter>();
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
@@ -240,6 +243,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		screens.AddScreen(container.Build<ScreenComponent>());
 		screens.AddScreen(container.Build<BuildModeScreenPresenter>());
 		screens.AddScreen(container.Build<LeagueBadgeRewardController>());
+		screens.AddScreen(container.Build<SalvageCrateScreenPresenter>());
 		container.Build<GarageThumbnailLoader>();
 		container.Build<WeaponOrderingController>();
 		ticker.Add(container.Build<SessionTimeTracker>());

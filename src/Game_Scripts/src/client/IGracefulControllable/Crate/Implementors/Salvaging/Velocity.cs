@@ -221,7 +221,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
         actionRegisterer(OnFinishedReached, typeof(FinishedReachedStateNodeInputParameters));
     }
 
-    void IPlayMakerBridge.RegisterRequestHandler(Action<Type, Action<IPlayMakerDataRequest>> handlerRegisterer)
+    void IPlayMakerBridge.RegisterDataRequestHandler(Action<Type, Action<IPlayMakerDataRequest>> handlerRegisterer)
     {
         handlerRegisterer(typeof(GetCubeQuantityRequest), GetCubeQuantity);
 

@@ -1,0 +1,4 @@
+// The cube GameObjects spawned for the crate being opened.
+internal sealed class GeneratedCubes : cq
+{
+}
