@@ -17,3 +17,4 @@ namespace Simulation.Loot { }
 namespace Simulation.Qualifiers { }
 namespace Network.Services { }
 namespace Photon { }
+namespace Simulation.Functional { }

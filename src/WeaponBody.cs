@@ -3,7 +3,7 @@ using Svelto.ECS.Legacy;
 using UnityEngine;
 
 // The stats of an item on a machine (a weapon or a module), as the stats engines set them from the server's weapon stats.
-internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStatsModifiers, IItemStats, IFloatProperty, IFloatHolder
+internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStatsModifiers, IItemStats, IFloatProperty, IFloatHolder, mk
 {
 	public int buffMaxStacks;
 	public float buffDamagePerStack;
@@ -20,6 +20,7 @@ internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStat
 	public float stunTime;
 	public float stunRadius;
 	public float shieldLifetime;
+	public float projectilesPerShot = 1f;
 	private Dispatcher<IItemStats, ItemDescriptor> _descriptorDispatcher;
 	private DispatchOnChange<bool> _active;
 
@@ -85,6 +86,9 @@ internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStat
 	public void __nf0781f8d2ffebea37e957b8f(float value) { stunRadius = value; }
 
 	public void __n2570784fdd911b0d132305bf(float value) { shieldLifetime = value; }
+
+	// A shot's damage is shared by its projectiles.
+	public float __n8a90f9f909015a5671508a41() { return projectilesPerShot; }
 
 	// The power one use of the item costs.
 	public float __nfbe79b20e723ac75dc5350c1() { return manaCost; }

@@ -465,6 +465,40 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		Assert.InRange(widest, 1f, 5.01f);
 		Assert.Equal(new Vector3(1, 2, 3), AimDirectionHelper.GetMuzzlePosition(aiming));
 	}
+
+	[Fact]
+	public void WeaponHitsAreSentAsDamageToTheCubesHit()
+	{
+		Server.ResetAll();
+		var target = new GameObject("Target");
+		target.transform.position = new Vector3(0, 0, 50);
+		var grid = new GridService();
+		var cubes = new[] { new ChunkDamageEntry(new Byte3(1, 2, 3), new PersistentCubeData { cubeType = new CubeTypeID(4) }), new ChunkDamageEntry(new Byte3(2, 2, 3), new PersistentCubeData { cubeType = new CubeTypeID(5), protoniumCube = true }) };
+		foreach (var cube in cubes) grid.__nb3b69369d0d768527bdfad43(cube.wsl, cube, new GameObject("Cube"));
+		root.container.Build<HitEffects>().grids[(TargetType.Player, 8)] = grid;
+		root.container.Build<NodeFactory>().rigidbodies[(TargetType.Player, 8)] = target.AddComponent<Rigidbody>();
+		var weapon = new GameObject("Weapon");
+		weapon.AddComponent<BaseWeaponMonoBehaviour>().SetOwner(1, 0, 0, true, true, true);
+		weapon.GetComponent<BaseWeaponMonoBehaviour>().itemDescriptor = new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small);
+		var body = weapon.AddComponent<WeaponBody>();
+		body.damage = 60;
+		body.modifiers[0] = 2f;
+		body.modifiers[1] = body.modifiers[2] = 1f;
+		var aim = weapon.AddComponent<WeaponAimingMonoBehaviour>();
+		root.enginesRoot.BuildEntity(weapon.GetInstanceID(), new Entity(new[] { new NodeBuilder<PlacementData2>() }, weapon.GetComponents<MonoBehaviour>()));
+		foreach (var cell in new[] { cubes[0].wsl, cubes[0].wsl, cubes[1].wsl })
+			aim.hits[aim.hitCount++] = new CastHit { hit = true, mvz = TargetType.Player, mwa = 8, mwb = new Vector3(1, 2, 53), mwg = new HitCube { jsh = cell } };
+		int id = weapon.GetInstanceID();
+		aim.__n550dac346a9af191debdc803().Dispatch(ref id);
+		var sent = Server.Get("game").Received[0];
+		var attack = new auh();
+		attack.Deserialize((byte[])sent.Parameters[245]);
+		Assert.Equal((byte)NetworkEvent.HitPlayer, sent.Parameters[244]);
+		Assert.Equal((1, ItemCategory.LaserCannon, 2), (attack.shooterId, attack.item.itemCategory, attack.blocks.Count));
+		Assert.Equal(120, attack.blocks.Find(b => b.BlockId == 4).BlockIndex);
+		Assert.Equal(120, attack.blocks.Find(b => b.BlockId == 5).BlockIndex);
+		Assert.Equal(new Vector3(1, 2, 53) - any.puc(attack.blocks[0].BlockColor, target.GetComponent<Rigidbody>(), TargetType.Player), attack.offset);
+	}
 }
 
 public class AutoHealTests

@@ -168,6 +168,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<dot>().AsSingle<dot>();
 		container.Bind<ModelFactory>().AsSingle<ModelFactory>();
 		container.Bind<HardwareEntityBuilder>().AsSingle<HardwareEntityBuilder>();
+		container.Bind<TargetRegistry>().AsSingle<TargetRegistry>();
+		container.Bind<AmmoProvider>().AsSingle<AmmoProvider>();
 		BindEventHandlers();
 	}
 
@@ -267,6 +269,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		ItemCategoryEngine itemCategories = container.Inject(new ItemCategoryEngine());
 		container.Build<IContextNotifer>().AddFrameworkDestructionListener(itemCategories);
 		enginesRoot.AddEngine(itemCategories);
+		enginesRoot.AddEngine(container.Inject(new TurretTargetingEngine()));
 		enginesRoot.AddEngine(new AeroflakStatsEngine());
 		enginesRoot.AddEngine(new WeaponStatsEngine());
 		enginesRoot.AddEngine(new WeaponStatsEngine2());

@@ -164,7 +164,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
     {
         TargetType targetType = hit.mvz;
         int targetId = hit.mwa;
-        int count = Mathf.CeilToInt(node.Animation.__ncf8fba5dfe6a7d655765e835() * node.Animation.__n743e6da045c32e527cee9646() * node.Animation.__ne3b294bb68dbad1b54aa6aa2() / node.cubeData.__n8a90f9f909015a5671508a41());
+        int count = Mathf.CeilToInt(node.Animation.GetIntStat() * node.Animation.GetSecondModifier() * node.Animation.GetThirdModifier() / node.cubeData.__n8a90f9f909015a5671508a41());
         if (this.WeaponTargets.utq(hit.mvz, targetId))
         {
             GridService grid = this.WeaponTargets.utp(hit.mvz, targetId);
@@ -176,7 +176,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
                 this.damageByTarget.Add(targetId, dictionary);
                 Vector3 hitPoint = hit.mwb;
                 Vector3 hitNormal = hit.mwc;
-                Rigidbody rigidbody = this.Rigidbodies.aagz(targetType, targetId);
+                Rigidbody rigidbody = this.Rigidbodies.GetRigidbody(targetType, targetId);
                 this.hitInfoByTarget.Add(targetId, new axu(targetType, hitPoint, hitNormal, rigidbody, grid));
             }
             this.TargetNodes.vdo(blockData, count, node.Animation, ref dictionary);

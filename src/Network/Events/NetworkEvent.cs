@@ -14,6 +14,9 @@ namespace Network.Events
 		AwardClockCyclesRequest,
 		RequestRespawnPoint,
 		FreeRespawnPoint,
-		StopNanoBeam
+		StopNanoBeam,
+		HitPlayer,
+		HitTeamBase,
+		HitFusionTower
 	}
 }

@@ -1,3 +1,18 @@
+using System.Collections.Generic;
+using Simulation.Hardware.Weapons;
+
+// The cube grids of the battle's targets, by target kind and id.
 internal sealed class HitEffects
 {
+	internal readonly Dictionary<(TargetType, int), GridService> grids = new Dictionary<(TargetType, int), GridService>();
+
+	public bool utq(TargetType type, int id)
+	{
+		return grids.ContainsKey((type, id));
+	}
+
+	public GridService utp(TargetType type, int id)
+	{
+		return grids[(type, id)];
+	}
 }

@@ -1,3 +1,6 @@
+using UnityEngine;
+
 internal interface HealthComponent
 {
+	Transform T { get; }
 }

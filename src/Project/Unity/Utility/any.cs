@@ -8,4 +8,10 @@ internal static class any
 	{
 		return gridOffset.ToVector3();
 	}
+
+	// The world position of a cell of a target's grid.
+	public static Vector3 puc(Byte3 cell, Rigidbody target, TargetType targetType)
+	{
+		return target.transform.TransformPoint(pua((Int3)cell, targetType));
+	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Simulation.Hardware.Weapons
 {
 	// A weapon cube on a machine: the item it is, and whose it is and where on the machine once the machine spawns.
-	internal class BaseWeaponMonoBehaviour : MonoBehaviour, AmmoPart, AnimationPart
+	internal class BaseWeaponMonoBehaviour : MonoBehaviour, AmmoPart, AnimationPart, HealthComponent
 	{
 		public int playerId;
 		public int teamId;
@@ -14,6 +14,11 @@ namespace Simulation.Hardware.Weapons
 		public Byte3 gridPosition;
 
 		public ItemDescriptor itemDescriptor { get; set; }
+
+		public Transform T
+		{
+			get { return transform; }
+		}
 
 		public void SetOwner(int playerId, int teamId, int machineId, bool isLocalPlayer, bool isAlly, bool isMainPlayer)
 		{

@@ -1,10 +1,11 @@
+using Svelto.ECS.Legacy;
 using UnityEngine;
 
 namespace Simulation.Hardware.Weapons
 {
 	// How a weapon aims: the machine's raycast, the point it aims at (or for a remote player's weapon the direction it was
-	// told), whether that point is out of reach or blocked, and its barrels' fire locators firing in turn.
-	internal sealed class WeaponAimingMonoBehaviour : MonoBehaviour, bbp
+	// told), whether that point is out of reach or blocked, its barrels' fire locators firing in turn, and what its shots hit.
+	internal sealed class WeaponAimingMonoBehaviour : MonoBehaviour, bbp, InputPart
 	{
 		public WeaponRaycast weaponRaycast;
 		public bool aimOutOfRange;
@@ -13,6 +14,9 @@ namespace Simulation.Hardware.Weapons
 		public Vector3 aimDirection;
 		public Transform[] fireLocators;
 		public int currentFireLocator;
+		public readonly CastHit[] hits = new CastHit[16];
+		public int hitCount;
+		private Dispatcher<InputPart, int> _hitsDispatcher;
 
 		public void SetWeaponRaycast(WeaponRaycast raycast)
 		{
@@ -32,5 +36,14 @@ namespace Simulation.Hardware.Weapons
 		public Transform[] __ne87fd9b7a11fc5d3633944ac() { return fireLocators; }
 
 		public int __n7bfb9b5efbb0e381c1ce4f48() { return currentFireLocator; }
+
+		public Dispatcher<InputPart, int> __n550dac346a9af191debdc803()
+		{
+			return _hitsDispatcher ?? (_hitsDispatcher = new Dispatcher<InputPart, int>(this));
+		}
+
+		public CastHit[] __n373624ec89a6d24b3f512977() { return hits; }
+
+		public int __n8263c265f219a07e2dd158f8() { return hitCount; }
 	}
 }

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// The damage a shot deals to the cubes of a target: protonium cubes take the weapon's protonium damage scale.
+internal sealed class TargetRegistry
+{
+	public void vdo(ChunkDamageEntry cube, int damage, IStatsModifiers weapon, ref Dictionary<ChunkDamageEntry, int> damageByCube)
+	{
+		if (cube.GetCubeData().protoniumCube)
+			damage = Mathf.CeilToInt(damage * weapon.GetFirstModifier());
+		int dealt;
+		damageByCube.TryGetValue(cube, out dealt);
+		damageByCube[cube] = dealt + damage;
+	}
+
+	// The damaged cubes as blocks: cube type, cell and damage.
+	public void vdr(int targetId, Dictionary<ChunkDamageEntry, int> damageByCube, ref List<BlockData> blocks)
+	{
+		foreach (KeyValuePair<ChunkDamageEntry, int> cube in damageByCube)
+			blocks.Add(new BlockData { BlockId = (int)cube.Key.GetCubeData().cubeType.ID, BlockColor = cube.Key.wsl, BlockIndex = cube.Value, BlockActive = true });
+	}
+}
