@@ -20,4 +20,14 @@ internal static class ErrorLogger
 	{
 		Log(type, message, description, data);
 	}
+
+	public static void Report(string title, string message, string stackTrace, Dictionary<string, string> data)
+	{
+		Log(title, message, stackTrace, data);
+	}
+
+	public static void tin(string title, string message, string stackTrace, Dictionary<string, string> data)
+	{
+		Log(title, message, stackTrace, data);
+	}
 }

@@ -6,6 +6,7 @@ using ExitGames.Client.Photon;
 internal abstract class abz<T> : IBattleEventHandler
 {
 	readonly List<T> observers = new List<T>();
+	readonly List<Provider> scopes = new List<Provider>();
 
 	public abstract int __n3b0e03de3cdce1d11ff001b8();
 
@@ -20,10 +21,22 @@ internal abstract class abz<T> : IBattleEventHandler
 	internal void mlh(Provider provider, T observer, Action<Exception> onException)
 	{
 		observers.Add(observer);
+		scopes.Add(provider);
+	}
+
+	// Drops the observers added from a scope.
+	internal void mlj(Provider provider)
+	{
+		for (int i = observers.Count - 1; i >= 0; i--)
+			if (scopes[i] == provider)
+			{
+				observers.RemoveAt(i);
+				scopes.RemoveAt(i);
+			}
 	}
 
 	protected IEnumerable<T> mli()
 	{
-		return observers;
+		return observers.ToArray();
 	}
 }

@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using GameServer;
 using Mothership;
+using Mothership.GUI.Party;
+using Mothership.GUI.Social;
+using Robocraft.GUI;
+using SocialServiceLayer;
 using UnityEngine;
 using Xunit;
 
@@ -13,11 +18,88 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	public SocialScreenTests(MainContextFixture fixture)
 	{
 		root = fixture.root;
-		Server.ResetAll();
+		ws.Received.Clear();
 		Authentication.User.Instance().Username = "Me";
 	}
 
 	T Get<T>() { return root.container.Build<T>(); }
+
+	static MainCompositionRoot clanRoot;
+	static YourClanView clanView;
+
+	GameObject Button(GameObject parent, string name)
+	{
+		GameObject button = Child<UIButton>(parent, name);
+		GuiComponentLogic logic = Get<GuiComponentFactory>().__n59cb269d25c7ff2cbf32a8bc(GUIComponentType.Button, null, button, false).kme;
+		logic.__n74e2200b286b326831ffd91d(name);
+		logic.__n8a148658b13a7e6974fe20ee();
+		return button;
+	}
+
+	static GenericListComponent List(GameObject parent, string name, params string[] buttons)
+	{
+		var list = Child<GenericListComponent>(parent, name).GetComponent<GenericListComponent>();
+		list.rowTemplate = Child<UILabel>(list.gameObject, "Row");
+		list.rowTemplate.AddComponent<UITexture>();
+		list.rowTemplate.SetActive(false);
+		foreach (string button in buttons) Child<UIButton>(list.rowTemplate, button);
+		return list;
+	}
+
+	static string[] Rows(GenericListComponent list)
+	{
+		return Array.ConvertAll(Array.FindAll(list.GetComponentsInChildren<UILabel>(true), l => l.gameObject.activeSelf), l => l.text);
+	}
+
+	// The clan section as the GUI builds it once per main context: its buttons, lists and avatar, joined to the clan presenter.
+	YourClanView ClanView()
+	{
+		if (clanRoot == root) return clanView;
+		var go = new GameObject("Clan");
+		var view = go.AddComponent<YourClanView>();
+		foreach (string name in new[] { "LeaveClanButton", "ButtonLeaveClan", "ButtonCreateClan", "ButtonSendRequest", "ConfirmLeaveClanButton" }) Button(go, name);
+		view.membersList = List(go, "Members", "ViewMemberClicked", "MemberActions", "InviteToParty");
+		view.requestsList = List(go, "Requests");
+		view.invitationsList = List(go, "Invitations");
+		view.clanAvatar = Child<UITexture>(go, "Avatar").GetComponent<UITexture>();
+		Get<SocialScreensBinder>().SetGameObject(go);
+		clanRoot = root;
+		return clanView = view;
+	}
+
+	static Dictionary<byte, object> Clan(string name, params (string name, ClanRole role, bool online)[] members)
+	{
+		return new Dictionary<byte, object> { { 31, name }, { 32, "" }, { 34, (int)ClanType.Open }, { 35, Array.ConvertAll(members, m => m.name) },
+			{ 36, Array.ConvertAll(members, m => (int)m.role) }, { 37, new int[members.Length] }, { 38, new bool[members.Length] }, { 39, Array.ConvertAll(members, m => m.online) } };
+	}
+
+	static OperationResponse Answer(Dictionary<byte, object> parameters) { return new OperationResponse { Parameters = parameters }; }
+
+	static Dictionary<byte, object> Friends(params string[] party)
+	{
+		return new Dictionary<byte, object> { { 2, new string[0] }, { 4, new string[0] }, { 5, party }, { 6, new int[party.Length] } };
+	}
+
+	bool Shown(string name) { return ClanView().transform.Find(name).gameObject.activeSelf; }
+
+	static MainCompositionRoot friendRoot;
+	static FriendScreen friendScreen;
+
+	FriendScreen FriendScreenView()
+	{
+		if (friendRoot == root) return friendScreen;
+		var go = new GameObject("Friends");
+		friendScreen = go.AddComponent<FriendScreen>();
+		friendScreen.mainPanel = Child<UISprite>(go, "Main");
+		friendScreen.fullContent = Child<UISprite>(friendScreen.mainPanel, "Full");
+		friendScreen.friendsList = List(friendScreen.mainPanel, "List");
+		friendScreen.mainPanel.SetActive(false);
+		Get<SocialScreensBinder>().SetGameObject(go);
+		friendRoot = root;
+		return friendScreen;
+	}
+
+	static void Push(byte code, Dictionary<byte, object> parameters) { Server.Get("social").Push(new EventData { Code = code, Parameters = parameters }); }
 
 	static OperationResponse Reply(params (byte key, object value)[] parameters)
 	{
@@ -89,20 +171,45 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		Assert.Equal(before, channels.GetServiceId());
 	}
 
-	[Fact]
-	public void PartySlotShowsItsMemberAndClearsWhenTheMemberGoes()
+	// The party bar as the GUI builds it: one slot (index 1) and whatever the test adds under the bar before binding it.
+	PartyIconView PartySlot(out GameObject bar)
 	{
-		var bar = new GameObject("Party").AddComponent<PartyGUIView>();
-		var slot = Child<PartyIconView>(bar.gameObject, "Slot").GetComponent<PartyIconView>();
+		bar = new GameObject("Party");
+		bar.AddComponent<PartyGUIView>();
+		var slot = Child<PartyIconView>(bar, "Slot").GetComponent<PartyIconView>();
 		slot.PositionIndex = 1;
 		slot.PlayerAvatar = Child<UITexture>(slot.gameObject, "Avatar").GetComponent<UITexture>();
 		slot.NameLabel = Child<UILabel>(slot.gameObject, "Name").GetComponent<UILabel>();
-		foreach (string icon in new[] { "Plus", "Pending", "Ready", "Leader" }) Child<UISprite>(slot.gameObject, icon);
-		slot.PlusButton = slot.transform.Find("Plus").gameObject;
-		slot.PendingIcon = slot.transform.Find("Pending").gameObject;
-		slot.ReadyIcon = slot.transform.Find("Ready").gameObject;
-		slot.LeaderIcon = slot.transform.Find("Leader").gameObject;
-		Get<SocialScreensBinder>().SetGameObject(bar.gameObject);
+		slot.PlusButton = Child<UISprite>(slot.gameObject, "Plus");
+		slot.PendingIcon = Child<UISprite>(slot.gameObject, "Pending");
+		slot.ReadyIcon = Child<UISprite>(slot.gameObject, "Ready");
+		slot.LeaderIcon = Child<UISprite>(slot.gameObject, "Leader");
+		slot.ButtonContainer = Child<UISprite>(slot.gameObject, "Frame");
+		return slot;
+	}
+
+	GenericPopupMenuView Popup(PopupMenuType type, GameObject parent)
+	{
+		var go = Child<GenericPopupMenuView>(parent, type + "Menu");
+		var view = go.GetComponent<GenericPopupMenuView>();
+		view.popupMenuType = type;
+		view.itemTemplate = Child<UIButton>(go, "Item");
+		view.itemTemplate.AddComponent<UILabel>();
+		view.itemTemplate.SetActive(false);
+		Get<PopupMenuInitializer>().SetGameObject(go);
+		return view;
+	}
+
+	static string[] Items(GenericPopupMenuView popup)
+	{
+		return Array.ConvertAll(popup.GetComponentsInChildren<UILabel>(), item => item.text);
+	}
+
+	[Fact]
+	public void PartySlotShowsItsMemberAndClearsWhenTheMemberGoes()
+	{
+		var slot = PartySlot(out GameObject bar);
+		Get<SocialScreensBinder>().SetGameObject(bar);
 		var chain = new Svelto.SignalChain.SignalChain(bar.transform);
 		chain.DeepBroadcast(new PlayerSlotMessage(1, "Ann", new AvatarInfo(false, 1), PartyStatus.PlatoonMemberState.Invited, true));
 		chain.DeepBroadcast(new PlayerSlotMessage(2, "Bob", new AvatarInfo(false, 0), PartyStatus.PlatoonMemberState.InQueue, false));
@@ -111,5 +218,251 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		Assert.Equal((true, false, true, false, true), (slot.PlayerAvatar.gameObject.activeSelf, slot.PlusButton.activeSelf, slot.PendingIcon.activeSelf, slot.ReadyIcon.activeSelf, slot.LeaderIcon.activeSelf));
 		chain.DeepBroadcast(new PlayerSlotMessage(1, "", null, PartyStatus.PlatoonMemberState.Ready, false));
 		Assert.Equal(("", false, true, false), (slot.PlayerName, slot.PlayerAvatar.gameObject.activeSelf, slot.PlusButton.activeSelf, slot.LeaderIcon.activeSelf));
+	}
+
+	[Fact]
+	public void PartyLeaderRightClickingAMemberGetsTheMenuAndRemovesTheMember()
+	{
+		ws.On(177, r => Answer(new Dictionary<byte, object>()));
+		FriendsList.currentPlatoon = new FriendListResponse(new PartyStatus { displayName = "Me" }, new PartyStatus { displayName = "Ann", state = PartyStatus.PlatoonMemberState.Ready });
+		var slot = PartySlot(out GameObject bar);
+		var popup = Popup(PopupMenuType.Party, bar);
+		Get<SocialScreensBinder>().SetGameObject(bar);
+		new Svelto.SignalChain.SignalChain(bar.transform).DeepBroadcast(new PlayerSlotMessage(1, "Ann", new AvatarInfo(false, 0), PartyStatus.PlatoonMemberState.Ready, false));
+		Assert.False(popup.gameObject.activeSelf);
+		UICamera.Click(slot.gameObject, -2);
+		Assert.Equal(new[] { "Remove from party" }, Items(popup));
+		Assert.Equal(ShortCutMode.NoKeyboardInputAllowed, root.screens.__n56830baa46ae316b85f2e8c2());
+		UICamera.Click(popup.transform.Find("PartyRemove").gameObject);
+		Assert.Equal(("Ann", "PartyRemove"), (ws.Received[0].Parameters[1], ws.Received[0].Parameters[2]));
+		Assert.False(popup.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void PartyInvitePopupSendsTheNameShowsARefusalAndClosesOnSuccess()
+	{
+		var slot = PartySlot(out GameObject bar);
+		var go = Child<InvitePlayerToPartyGuiView>(bar, "Invite");
+		var view = go.GetComponent<InvitePlayerToPartyGuiView>();
+		view.errorLabel = Child<UILabel>(go, "Error").GetComponent<UILabel>();
+		var input = Child<UIInput>(go, "PlayerNameInput");
+		GuiComponentLogic entry = Get<GuiComponentFactory>().__n59cb269d25c7ff2cbf32a8bc(GUIComponentType.TextEntry, null, input, false).kme;
+		entry.__n74e2200b286b326831ffd91d("PlayerNameInput");
+		entry.__n8a148658b13a7e6974fe20ee();
+		Button(go, "SendInviteButton");
+		go.SetActive(false);
+		Get<SocialScreensBinder>().SetGameObject(bar);
+		UICamera.Click(slot.gameObject);
+		Assert.True(go.activeSelf);
+		ws.On(177, r => new OperationResponse { ReturnCode = 1, DebugMessage = "offline" });
+		input.GetComponent<UIInput>().value = "Cid";
+		input.GetComponent<UIInput>().Submit();
+		Assert.Equal(("Cid", "PartyInvite"), (ws.Received[0].Parameters[1], ws.Received[0].Parameters[2]));
+		Assert.Equal((true, "The social server could not do that"), (view.errorLabel.gameObject.activeSelf, view.errorLabel.text));
+		ws.On(177, r => Answer(new Dictionary<byte, object>()));
+		UICamera.Click(go.transform.Find("SendInviteButton").gameObject);
+		Assert.False(go.activeSelf);
+	}
+
+	[Fact]
+	public void OwnClanShowsItsMembersAndTheButtonsOfThePlayersRole()
+	{
+		ws.On(160, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Officer, true))));
+		ws.On(164, r => Answer(Friends()));
+		var view = ClanView();
+		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
+		EngineHost.RunFrames(3);
+		Assert.Equal((false, true, false), (Shown("LeaveClanButton"), Shown("ButtonLeaveClan"), Shown("ButtonSendRequest")));
+		Assert.Equal(new[] { "Ann", "Me" }, Rows(view.membersList));
+		ws.On(160, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
+		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.Refresh, "", null));
+		EngineHost.RunFrames(3);
+		Assert.Equal((true, false), (Shown("LeaveClanButton"), Shown("ButtonLeaveClan")));
+	}
+
+	[Fact]
+	public void AcceptedClanInviteJoinsTheClanAndLeavingItResetsTheChat()
+	{
+		ws.On(161, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true))));
+		ws.On(162, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
+		ws.On(160, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
+		ws.On(163, r => Answer(new Dictionary<byte, object>()));
+		ClanView();
+		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "Bolts", null));
+		EngineHost.RunFrames(3);
+		UICamera.Click(ClanView().transform.Find("ButtonSendRequest").gameObject);
+		EngineHost.RunFrames(3);
+		Assert.Equal("Bolts", ws.Received.Find(r => r.OperationCode == 162).Parameters[1]);
+		Assert.Equal((true, false), (Shown("LeaveClanButton"), Shown("ButtonSendRequest")));
+		Get<ChatLog>().AddMessage("hello");
+		UICamera.Click(ClanView().transform.Find("ConfirmLeaveClanButton").gameObject);
+		Assert.Contains(ws.Received, r => r.OperationCode == 163);
+		Assert.Empty(Get<ChatLog>().messages);
+	}
+
+	[Fact]
+	public void ClanScreenFollowsTheFriendListAndMembersJoining()
+	{
+		ws.On(160, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
+		ws.On(164, r => Answer(Friends()));
+		var view = ClanView();
+		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
+		EngineHost.RunFrames(3);
+		Push(25, Friends("Me", "Ann"));
+		UIButton invite = view.membersList.transform.Find("Ann/InviteToParty").GetComponent<UIButton>();
+		Assert.False(invite.isEnabled);
+		Push(25, Friends());
+		Assert.True(invite.isEnabled);
+		var joined = Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true), ("Cid", ClanRole.Member, false));
+		joined[1] = "Cid";
+		Push(24, joined);
+		Assert.Contains(Fabric.EventManager.Instance.Posted, e => e.name == "ClanMemberJoined");
+	}
+
+	[Fact]
+	public void ClanMemberMenuOffersWhatTheLeaderMayDoAndSendsTheChoice()
+	{
+		ws.On(160, r => Answer(Clan("Bolts", ("Me", ClanRole.Leader, true), ("Bob", ClanRole.Member, true))));
+		ws.On(177, r => Answer(new Dictionary<byte, object>()));
+		var view = ClanView();
+		var popup = Popup(PopupMenuType.Clan, view.gameObject);
+		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
+		EngineHost.RunFrames(3);
+		UICamera.Click(view.membersList.transform.Find("Bob/MemberActions").gameObject);
+		Assert.Equal(new[] { "Promote to officer", "Remove from the clan", "Invite to party" }, Items(popup));
+		UICamera.Click(popup.transform.Find("ClanKick").gameObject);
+		OperationRequest sent = ws.Received.Find(r => r.OperationCode == 177);
+		Assert.Equal(("Bob", "ClanKick"), (sent.Parameters[1], sent.Parameters[2]));
+		Assert.False(popup.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void GameModesOpenFromLevelFiveOutsideAPlatoon()
+	{
+		ws.On(164, r => Answer(Friends("Me", "Ann")));
+		ws.On(178, r => Answer(new Dictionary<byte, object> { { 2, 5 } }));
+		var modes = Get<GameModeAvailabilityController>();
+		Assert.Equal(GameModeAvailabilityState.PlatoonLocked, modes.GetAvailability());
+		Push(25, Friends());
+		Assert.Equal(GameModeAvailabilityState.Available, modes.GetAvailability());
+		Get<PlayerProfile>().lby().alze = 4;
+		Assert.Equal(GameModeAvailabilityState.Locked, modes.GetAvailability());
+	}
+
+	[Fact]
+	public void FriendChatCommandsAddAndListFriendsForDevelopersOnly()
+	{
+		ws.On(169, r => Answer(new Dictionary<byte, object> { { 149, false } }));
+		ws.On(166, r => Answer(new Dictionary<byte, object> { { 2, new[] { "Bob" } }, { 3, new[] { true } } }));
+		ws.On(167, r => Answer(new Dictionary<byte, object> { { 149, true }, { 2, new[] { "Bob" } } }));
+		var commands = Get<ChatCommandRegistry>();
+		var log = Get<ChatLog>().messages;
+		commands.Execute("/friend Bob");
+		Assert.Equal("There is no such chat command", log[log.Count - 1]);
+		Authentication.User.Instance().Developer = true;
+		commands.Execute("/friend Bob");
+		commands.Execute("/friends");
+		Authentication.User.Instance().Developer = false;
+		Assert.Equal("Bob", ws.Received.Find(r => r.OperationCode == 167).Parameters[1]);
+		Assert.Equal(new[] { "Friend added", "Your friends: Bob" }, log.GetRange(log.Count - 2, 2));
+	}
+
+	[Fact]
+	public void ClanSeasonRewardsAreListedThenConfirmedAndClosed()
+	{
+		ws.On(171, r => Answer(new Dictionary<byte, object> { { 31, new[] { "Bolts" } }, { 2, new[] { 2 } }, { 3, new[] { 500 } } }));
+		ws.On(51, r => Answer(new Dictionary<byte, object> { { 50, 1L }, { 47, 0 }, { 49, 0 } }));
+		var go = new GameObject("Rewards");
+		var view = go.AddComponent<ClanSeasonRewardScreenView>();
+		view.animationLength = 0f;
+		view.rewardsList = List(go, "List");
+		Button(go, ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
+		Get<SocialScreensBinder>().SetGameObject(go);
+		var rewards = Get<ClanSeasonRewardComponent>();
+		rewards.RequestRewards();
+		Assert.True(rewards.HasRewards());
+		Assert.Equal(new[] { "Bolts: rank 2, reward 500" }, Rows(view.rewardsList));
+		root.screens.ShowScreen(GuiScreens.ClanSeasonRewardScreen);
+		UICamera.Click(go.transform.Find(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME).gameObject);
+		EngineHost.RunFrames(2);
+		Assert.Equal("Me", ws.Received.Find(r => r.OperationCode == 51).Parameters[1]);
+		Assert.False(rewards.IsInteractive());
+	}
+
+	[Fact]
+	public void ChosenClanAvatarIsScaledForItsPreview()
+	{
+		string file = System.IO.Path.GetTempFileName();
+		System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", "Avatars", "0.png"), file, true);
+		var go = new GameObject("Upload");
+		var view = go.AddComponent<Mothership.GUI.Clan.UploadAvatarView>();
+		view.preview = Child<UITexture>(go, "Preview").GetComponent<UITexture>();
+		var browser = go.AddComponent<Mothership.GUI.Clan.FileBrowser>();
+		browser.title = Child<UILabel>(go, "Title").GetComponent<UILabel>();
+		browser.path = Child<UIInput>(go, "Path").GetComponent<UIInput>();
+		Get<SocialScreensBinder>().SetGameObject(go);
+		new Svelto.SignalChain.SignalChain(go.transform).Send(new SocialMessage(SocialMessageType.CreateClanUploadAvatarClicked, "", null));
+		Assert.Equal("Select a clan avatar image", browser.title.text);
+		browser.path.value = file;
+		browser.path.Submit();
+		Assert.Equal((100, 100), (view.preview.mainTexture.width, view.preview.mainTexture.height));
+	}
+
+	[Fact]
+	public void NotificationBoxesTellOfClanAndFriendInvitations()
+	{
+		NotificationsBoxView Box(NotificationsBoxType type)
+		{
+			var box = new GameObject().AddComponent<NotificationsBoxView>();
+			box.notificationsBoxType = type;
+			box.notifications = List(box.gameObject, "Lines");
+			Get<NotificationsBoxInjector>().SetGameObject(box.gameObject);
+			return box;
+		}
+		var clan = Box(NotificationsBoxType.Clan);
+		var friend = Box(NotificationsBoxType.Friend);
+		Push(22, new Dictionary<byte, object> { { 31, "Bolts" } });
+		FriendsList.alop = new List<Friend>();
+		var avatar = new ExitGames.Client.Photon.Hashtable { { "customAvatar", false }, { "avatarId", 0 } };
+		Push(1, new Dictionary<byte, object> { { 1, "Ann" }, { 31, null }, { 33, new byte[0] }, { 2, true }, { 9, avatar } });
+		Assert.Equal(new[] { "You are invited to join the clan Bolts" }, Rows(clan.notifications));
+		Assert.Equal(new[] { "Ann wants to be your friend" }, Rows(friend.notifications));
+	}
+
+	[Fact]
+	public void FriendScreenOpensAndClosesOnSocialMessagesKeepingTheShortcutMode()
+	{
+		var screen = FriendScreenView();
+		root.screens.SetShortCutMode(ShortCutMode.OnlyEsc);
+		var chain = new Svelto.SignalChain.SignalChain(screen.transform);
+		chain.Send(new SocialMessage(SocialMessageType.MaximizeFriendScreen, "", null));
+		Assert.Equal((true, ShortCutMode.AllExceptEsc), (screen.IsActive(), root.screens.__n56830baa46ae316b85f2e8c2()));
+		chain.Send(new SocialMessage(SocialMessageType.CloseSocialScreens, "FriendScreen", null));
+		Assert.Equal((false, ShortCutMode.OnlyEsc), (screen.IsActive(), root.screens.__n56830baa46ae316b85f2e8c2()));
+		Get<FriendScreenController>().OnScreenSizeChanged(800, 500);
+		Assert.False(screen.fullContent.activeSelf);
+	}
+
+	[Fact]
+	public void FriendMenuOffersAPartyInviteOnlyForAFriendOutOfThePartyAndRefreshesTheList()
+	{
+		var screen = FriendScreenView();
+		UICamera.currentCamera = new GameObject().AddComponent<Camera>();
+		var popup = Popup(PopupMenuType.Friend, screen.gameObject);
+		Button(popup.gameObject, "ConfirmButton");
+		ws.On(165, r => Answer(new Dictionary<byte, object>()));
+		ws.On(164, r => Answer(Friends()));
+		var menu = Get<SocialPopupPresenter>();
+		var ann = new Friend("Ann") { IsOnline = true };
+		menu.OpenFriendMenu(ann);
+		Assert.Equal(new[] { "Invite to party", "Remove friend" }, Items(popup));
+		ws.On(164, r => Answer(Friends("Me", "Ann")));
+		menu.OpenFriendMenu(ann);
+		Assert.Equal(new[] { "Remove friend" }, Items(popup));
+		ws.On(166, r => Answer(new Dictionary<byte, object> { { 2, new[] { "Ann" } }, { 3, new[] { true } } }));
+		UICamera.Click(popup.transform.Find("RemoveFriend").gameObject);
+		UICamera.Click(popup.transform.Find("ConfirmButton").gameObject);
+		Assert.Equal("Ann", ws.Received.Find(r => r.OperationCode == 166).Parameters[1]);
+		Assert.Equal(new[] { "Ann" }, Rows(screen.friendsList));
 	}
 }

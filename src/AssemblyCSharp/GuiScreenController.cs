@@ -98,6 +98,11 @@ internal sealed class GuiScreenController : IGuiScreenController
 		_mode = _previousMode;
 	}
 
+	public ShortCutMode __n56830baa46ae316b85f2e8c2()
+	{
+		return _mode;
+	}
+
 	public bool __nbb411571bcf9d487e58e9be6()
 	{
 		return _mode == ShortCutMode.Tutorial_CubeSelector;

@@ -5,5 +5,6 @@ internal enum ScreenResult
 	None,
 	Push,
 	HALTED = None,
-	DONE = Push
+	DONE = Push,
+	Shown = None
 }

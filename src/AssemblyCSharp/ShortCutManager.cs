@@ -5,6 +5,9 @@ internal interface ShortCutManager
 
 	void RestoreShortCutMode();
 
+	// The mode in force.
+	ShortCutMode __n56830baa46ae316b85f2e8c2();
+
 	// Whether a tutorial shortcut mode is in force.
 	bool __nbb411571bcf9d487e58e9be6();
 

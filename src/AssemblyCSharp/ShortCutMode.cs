@@ -7,5 +7,6 @@ internal enum ShortCutMode
 	BackTop,
 	BuildMode,
 	Exit,
-	AllShortCuts
+	AllShortCuts,
+	AllExceptEsc
 }

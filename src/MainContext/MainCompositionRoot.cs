@@ -184,6 +184,27 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<EditableTextFieldViewInitializer>().AsSingle<EditableTextFieldViewInitializer>();
 		container.Bind<AddFriendViewInitializer>().AsSingle<AddFriendViewInitializer>();
 		container.Bind<SocialScreensBinder>().AsSingle<SocialScreensBinder>();
+		container.Bind<ServiceRequestFactory2>().AsInstance(container.Build<FriendRequestFactory>());
+		container.Bind<ServiceContainer>().AsSingle<ServiceContainer>();
+		new ClanEventBindings(events);
+		container.Bind<SocialScreenManager>().AsSingle<SocialScreenManager>();
+		container.Bind<ClanViewBinderService>().AsSingle<ClanViewBinderService>();
+		container.Bind<ClanPopupController>().AsSingle<ClanPopupController>();
+		container.Bind<ClanPresenter>().AsSingle<ClanPresenter>();
+		container.Bind<SocialPopupPresenter>().AsSingle<SocialPopupPresenter>();
+		container.Bind<PartyPopupMenuPresenter>().AsSingle<PartyPopupMenuPresenter>();
+		container.Bind<PopupMenuInitializer>().AsSingle<PopupMenuInitializer>();
+		container.Bind<NotificationsBoxInjector>().AsSingle<NotificationsBoxInjector>();
+		container.Bind<FriendScreenController>().AsSingle<FriendScreenController>();
+		container.Bind<IComponentResourceHandlerRepository>().AsSingle<ComponentResourceHandlerRepository>();
+		container.Bind<ClanSeasonRewardComponent>().AsSingle<ClanSeasonRewardComponent>();
+		screens.AddScreen(container.Build<ClanSeasonRewardComponent>());
+		container.Bind<ChatCommandRegistry>().AsSingle<ChatCommandRegistry>();
+		container.Bind<DialogPresenter>().AsSingle<DialogPresenter>();
+		container.Bind<FriendListCommands>().AsSingle<FriendListCommands>();
+		container.Build<FriendListCommands>();
+		container.Bind<PlayerProfile>().AsSingle<PlayerProfile>();
+		container.Bind<GameModeAvailabilityController>().AsSingle<GameModeAvailabilityController>();
 	}
 
 	private void BindTicked<T>(T service) where T : ITickable

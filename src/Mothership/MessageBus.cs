@@ -31,5 +31,10 @@ namespace Mothership
 			if (broadcast != null)
 				broadcast(message);
 		}
+
+		public void Send<T>(T message)
+		{
+			Broadcast(message);
+		}
 	}
 }

@@ -92,14 +92,14 @@ sealed class InvitePartyController
             _focusMessage.Message = MessageType.SetUnfocus;
             _signalChain.DeepBroadcast(_focusMessage);
             _view.Hide();
-            ShortCuts.__n3946d6707f30e4e79ab97057(_previousShortCutMode);
+            ShortCuts.SetShortCutMode(_previousShortCutMode);
         }
     }
 
     void ShowView(ShowPartyInviteMessage message)
     {
         _previousShortCutMode = ShortCuts.__n56830baa46ae316b85f2e8c2();
-        ShortCuts.__n3946d6707f30e4e79ab97057(ShortCutMode.NoKeyboardInputAllowed);
+        ShortCuts.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
         _view.ShowNoErrorMsg();
         _view.Show(message.sax);
         _focusMessage.Message = MessageType.SetFocus;

@@ -1,10 +1,18 @@
+using System;
+using ExitGames.Client.Photon;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
 using UnityEngine;
 
 // The party bar's controller: a click on a free slot opens the invite popup; a click on a member opens that member's menu
-// with what the player may do: leave or change avatar for oneself, and, as the leader, cancel an invitation or remove a member.
+// with what the player may do: leave or change avatar for oneself, and, as the leader, cancel an invitation or remove a
+// member. A name given in the invite popup is invited, and a menu choice is sent to the server or opens the avatar screen.
 internal sealed class PartyPresenter
 {
 	PartyGUIView view;
+
+	[Inject] internal FriendRequestFactory RequestFactory { private get; set; }
+	[Inject] internal IGuiScreenController ScreenNavigator { private get; set; }
 
 	public void SetView(PartyGUIView partyView)
 	{
@@ -13,6 +21,10 @@ internal sealed class PartyPresenter
 
 	public void OnMessage(object message)
 	{
+		if (message is TextValueHolder)
+			Invite(((TextValueHolder)message).GetValue());
+		else if (message is PartyPopupMenuEntry)
+			OnMenuChoice((PartyPopupMenuEntry)message);
 		Mothership_PartyIconOver click = message as Mothership_PartyIconOver;
 		if (click == null)
 			return;
@@ -20,6 +32,32 @@ internal sealed class PartyPresenter
 			view.BroadcastDown(new ShowPartyInviteMessage(click.buttonContainer));
 		else
 			view.BroadcastDown(new PartyMenuEntry(click.buttonContainer.GetComponent<UIWidget>(), click.playerName, GetMenuItems(click.playerName)));
+	}
+
+	void Invite(string name)
+	{
+		Send(name, "PartyInvite", () => view.BroadcastDown(new PartyErrorMessage(true, string.Empty)), behaviour => view.BroadcastDown(new PartyErrorMessage(false, behaviour.errorBody)));
+	}
+
+	void OnMenuChoice(PartyPopupMenuEntry choice)
+	{
+		if (choice.item == PartyPopupMenuItems.ChangeAvatar)
+			ScreenNavigator.ShowScreen(GuiScreens.AvatarSelection);
+		else if (choice.item == PartyPopupMenuItems.LeaveParty)
+			Send(Authentication.User.Instance().Username, "PartyLeave", () => view.BroadcastDown(new PartyLeaveMessage()), ErrorDialogueService.ShowServiceError);
+		else
+			Send(choice.label, choice.item == PartyPopupMenuItems.RemoveFromParty ? "PartyRemove" : "PartyCancelInvite", null, ErrorDialogueService.ShowServiceError);
+	}
+
+	void Send(string playerName, string action, Action onDone, Action<ServiceBehaviour> onFailed)
+	{
+		SocialActionRequest request = RequestFactory.Create<SocialActionRequest, string>(playerName);
+		request.action = action;
+		request.SetAnswer(new ServiceAnswer<OperationResponse>(delegate
+		{
+			if (onDone != null)
+				onDone();
+		}, onFailed)).Execute();
 	}
 
 	static PartyPopupMenuItems GetMenuItems(string name)
@@ -43,4 +81,37 @@ internal sealed class ShowPartyInviteMessage
 	{
 		sax = slot;
 	}
+}
+
+// The answer to a party invitation sent: whether it went, and the error when it did not.
+internal sealed class PartyErrorMessage
+{
+	readonly bool sent;
+	readonly string error;
+
+	public PartyErrorMessage(bool sent, string error)
+	{
+		this.sent = sent;
+		this.error = error;
+	}
+
+	public bool abat()
+	{
+		return sent;
+	}
+
+	public string abav()
+	{
+		return error;
+	}
+}
+
+// The player left the party.
+internal sealed class PartyLeaveMessage
+{
+}
+
+// The party GUI closed.
+internal sealed class PartyCloseMessage
+{
 }

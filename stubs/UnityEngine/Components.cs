@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Camera, Renderer, Material, Animation, Animator and AnimationCurve: plain components and assets holding their values; no rendering.
+// Stand-in for UnityEngine's Camera (orthographic viewport to world), Renderer, Material, Animation, Animator and AnimationCurve: plain components and assets holding their values; no rendering.
 using System.Linq;
 
 namespace UnityEngine
@@ -6,6 +6,13 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera"); } }
+		public float orthographicSize = 1f;
+		// An orthographic camera's view: the viewport's centre on the camera, its height twice orthographicSize.
+		public Vector3 ViewportToWorldPoint(Vector3 position)
+		{
+			float aspect = (float)Screen.width / Screen.height;
+			return transform.TransformPoint(new Vector3((position.x * 2f - 1f) * orthographicSize * aspect, (position.y * 2f - 1f) * orthographicSize, position.z));
+		}
 	}
 	public class Renderer : Component { }
 	public class Material : Object { }

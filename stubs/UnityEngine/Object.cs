@@ -93,7 +93,7 @@ namespace UnityEngine
 				return copy;
 			}
 			Type vt = value?.GetType();
-			if (vt != null && vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(vt.GetGenericArguments()[0]))
+			if (vt != null && vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				var list = (IList)Activator.CreateInstance(vt);
 				foreach (object item in (IList)value) list.Add(Remap(item, map));

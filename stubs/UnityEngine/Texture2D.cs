@@ -56,6 +56,35 @@ namespace UnityEngine
 			height = h;
 			return rects;
 		}
+		// Pixels row by row from the bottom row up, as Unity orders them.
+		public Color[] GetPixels()
+		{
+			var pixels = new Color[width * height];
+			for (int y = 0; y < height; y++)
+				for (int x = 0; x < width; x++)
+				{
+					Rgba32 p = image[x, height - 1 - y];
+					pixels[y * width + x] = new Color(p.R / 255f, p.G / 255f, p.B / 255f, p.A / 255f);
+				}
+			return pixels;
+		}
+		public void SetPixels(Color[] pixels)
+		{
+			for (int y = 0; y < height; y++)
+				for (int x = 0; x < width; x++)
+				{
+					Color c = pixels[y * width + x];
+					image[x, height - 1 - y] = new Rgba32(c.r, c.g, c.b, c.a);
+				}
+		}
+		// A new size with undefined pixels, to be set with SetPixels.
+		public bool Resize(int width, int height)
+		{
+			image = new Image<Rgba32>(width, height);
+			this.width = width;
+			this.height = height;
+			return true;
+		}
 		public byte[] EncodeToJPG()
 		{
 			using (var stream = new MemoryStream())

@@ -30,4 +30,24 @@ internal class BusyService
 	{
 		Hide();
 	}
+
+	public void Open(string message)
+	{
+		Show(message);
+	}
+
+	public void Close()
+	{
+		Hide();
+	}
+
+	public void uoa(string message)
+	{
+		Show(message);
+	}
+
+	public void uob()
+	{
+		Hide();
+	}
 }

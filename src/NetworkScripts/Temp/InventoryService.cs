@@ -25,4 +25,14 @@ internal class InventoryService
 		}));
 		((IServiceRequest)request).Execute();
 	}
+
+	// Confirmed rewards stop the inventory's new-items notification; who asked is told.
+	public void StopShowingNotification(Action onStopped)
+	{
+		NotificationStopped = true;
+		if (onStopped != null)
+			onStopped();
+	}
+
+	public bool NotificationStopped;
 }

@@ -63,7 +63,11 @@ namespace Robocraft.GUI
 			if (type == GUIComponentType.Button)
 				view.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => Report(MessageType.ButtonClicked, null)));
 			else if (type == GUIComponentType.TextEntry)
-				view.GetComponent<UIInput>().onSubmit.Add(new EventDelegate(() => Report(MessageType.TextEntrySubmitted, new DataContainer(UIInput.current.value))));
+			{
+				UIInput input = view.GetComponent<UIInput>();
+				input.onChange.Add(new EventDelegate(() => Report(MessageType.TextEntryChanged, new DataContainer(input.value))));
+				input.onSubmit.Add(new EventDelegate(() => Report(MessageType.TextEntrySubmitted, new DataContainer(input.value))));
+			}
 		}
 
 		void Report(MessageType message, DataContainer data)

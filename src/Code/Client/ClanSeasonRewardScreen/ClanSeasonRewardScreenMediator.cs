@@ -188,7 +188,7 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
     return CursorMode.Default;
   }
 
-  public bool IsPersistent()
+  public bool IsMenuOpen()
   {
     return false;
   }

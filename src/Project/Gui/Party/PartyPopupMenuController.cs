@@ -105,7 +105,7 @@ sealed class PartyPopupMenuPresenter : FriendsPopupBase
     
     protected override void DisableShortcuts()
     {
-        ShortcutService.__n3946d6707f30e4e79ab97057(ShortCutMode.NoKeyboardInputAllowed);
+        ShortcutService.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
         base.DisableShortcuts();
     }
     
@@ -113,7 +113,7 @@ sealed class PartyPopupMenuPresenter : FriendsPopupBase
     {
         if(uwn.gameObject.activeSelf)
         {
-            ShortcutService.__n2c4a793e750cda05410b6655();
+            ShortcutService.RestoreShortCutMode();
         }
 
         base.OnHide();

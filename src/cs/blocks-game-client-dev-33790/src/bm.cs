@@ -70,7 +70,6 @@ internal sealed class abu { }
 internal sealed class amu { }
 internal sealed class dqf { }
 internal sealed class dfk { }
-internal sealed class bbl { }
 internal sealed class dhn { }
 internal sealed class btc { }
 internal sealed class bfj { }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using SocialServiceLayer;
 
@@ -17,15 +18,21 @@ internal sealed class ClanDataSnapshot
 	{
 		if (!response.Parameters.ContainsKey(31))
 			return null;
-		string[] names = (string[])response.Parameters[35];
-		int[] roles = (int[])response.Parameters[36];
-		int[] statuses = (int[])response.Parameters[37];
-		bool[] inParty = (bool[])response.Parameters[38];
-		bool[] online = (bool[])response.Parameters[39];
+		ClanMember[] members = ParseMembers(response.Parameters);
+		ClanInfo info = new ClanInfo((string)response.Parameters[31], (string)response.Parameters[32], (ClanType)(int)response.Parameters[34], members.Length);
+		return new ClanDataSnapshot(info, members);
+	}
+
+	public static ClanMember[] ParseMembers(Dictionary<byte, object> parameters)
+	{
+		string[] names = (string[])parameters[35];
+		int[] roles = (int[])parameters[36];
+		int[] statuses = (int[])parameters[37];
+		bool[] inParty = (bool[])parameters[38];
+		bool[] online = (bool[])parameters[39];
 		ClanMember[] members = new ClanMember[names.Length];
 		for (int i = 0; i < names.Length; i++)
 			members[i] = new ClanMember(names[i], (ClanRole)roles[i], (ClanMemberStatus)statuses[i], inParty[i], online[i]);
-		ClanInfo info = new ClanInfo((string)response.Parameters[31], (string)response.Parameters[32], (ClanType)(int)response.Parameters[34], names.Length);
-		return new ClanDataSnapshot(info, members);
+		return members;
 	}
 }

@@ -123,9 +123,9 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
             else if (a.Originator == "ButtonCreateClan")
                 ShowClanList();
             else if (a.Originator == "ConfirmLeaveClanButton")
-                CancelLeaveClanButtonClicked();
-            else if (a.Originator == "CancelLeaveClanButton")
                 ConfirmLeaveClanButtonClicked();
+            else if (a.Originator == "CancelLeaveClanButton")
+                CancelLeaveClanButtonClicked();
         }
         else if (a.Message == MessageType.FinishedLoading)
         {

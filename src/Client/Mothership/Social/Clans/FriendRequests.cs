@@ -28,12 +28,18 @@ internal sealed class LoadFriendListRequest : SocialRequest<string, FriendListRe
 
 	protected override FriendListResponse ParseResponse(OperationResponse response)
 	{
-		string[] names = (string[])response.Parameters[5];
-		int[] states = (int[])response.Parameters[6];
+		return Parse(response.Parameters);
+	}
+
+	// Friends (parameter 2), friend requests (4), and the party's members (5) with their states (6).
+	public static FriendListResponse Parse(Dictionary<byte, object> parameters)
+	{
+		string[] names = (string[])parameters[5];
+		int[] states = (int[])parameters[6];
 		PartyStatus[] party = new PartyStatus[names.Length];
 		for (int i = 0; i < names.Length; i++)
 			party[i] = new PartyStatus { displayName = names[i], state = (PartyStatus.PlatoonMemberState)states[i] };
-		FriendsList.currentPlatoon = new FriendListResponse((string[])response.Parameters[2], (string[])response.Parameters[4], party);
+		FriendsList.currentPlatoon = new FriendListResponse((string[])parameters[2], (string[])parameters[4], party);
 		return FriendsList.currentPlatoon;
 	}
 }

@@ -71,7 +71,7 @@ internal sealed class FriendScreenController : IDependenciesInjectedListener
                 if (!_friendScreen.IsActive())
                 {
                     _previousShortCutMode = ScreenNavigator.__n56830baa46ae316b85f2e8c2();
-                    ScreenNavigator.__n3946d6707f30e4e79ab97057(ShortCutMode.AllExceptEsc);
+                    ScreenNavigator.SetShortCutMode(ShortCutMode.AllExceptEsc);
                     _friendScreen.ShowMainPanel();
                 }
                 else
@@ -98,7 +98,7 @@ internal sealed class FriendScreenController : IDependenciesInjectedListener
     {
         if (_friendScreen.IsActive())
         {
-            ScreenNavigator.__n3946d6707f30e4e79ab97057(_previousShortCutMode);
+            ScreenNavigator.SetShortCutMode(_previousShortCutMode);
             _friendScreen.HideMainPanel();
             _friendScreen.BubbleSocialMessage(new Mothership.SocialMessage(Mothership.SocialMessageType.FriendScreenClosed, string.Empty, null));
         }

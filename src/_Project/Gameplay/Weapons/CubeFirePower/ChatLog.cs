@@ -12,4 +12,9 @@ internal sealed class ChatLog
 		else
 			messages.Add(text);
 	}
+
+	public void AddMessage(string text)
+	{
+		hdr(text);
+	}
 }

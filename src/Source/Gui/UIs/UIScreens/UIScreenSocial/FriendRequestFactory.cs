@@ -24,6 +24,10 @@ internal sealed class FriendRequestFactory : ServiceRequestFactory, ServiceReque
 		AddRelation<ChatChannelsRequest, ChatChannelsRequest>();
 		AddRelation<JoinChannelRequest, JoinChannelRequest, ChannelInfo>();
 		AddRelation<LeaveChannelRequest, LeaveChannelRequest, ChannelInfo>();
+		AddRelation<SocialActionRequest, SocialActionRequest, string>();
+		AddRelation<ClanSeasonRewardsRequest, ClanSeasonRewardsRequest>();
+		AddRelation<PlayerProgressionRequest, PlayerProgressionRequest>();
+		AddRelation<IResetSeasonRewardRequest, ResetSeasonRewardRequest, string>();
 	}
 }
 

@@ -1,0 +1,71 @@
+using UnityEngine;
+
+namespace Robocraft.GUI
+{
+	internal enum PopupMenuType
+	{
+		Clan,
+		Friend,
+		Party
+	}
+
+	// A popup menu of the social screens: items made from an item template (a button with a label), its controller told of
+	// every message for it and of each frame it is shown.
+	internal sealed class GenericPopupMenuView : GenericViewBase
+	{
+		public PopupMenuType popupMenuType;
+		public GameObject itemTemplate;
+		FriendsPopupBase controller;
+		readonly System.Collections.Generic.List<GameObject> items = new System.Collections.Generic.List<GameObject>();
+
+		public void InjectController(FriendsPopupBase popupController)
+		{
+			controller = popupController;
+		}
+
+		public void AddItem(string label, string id)
+		{
+			GameObject item = Instantiate(itemTemplate);
+			item.transform.SetParent(itemTemplate.transform.parent, false);
+			item.SetActive(true);
+			item.GetComponentInChildren<UILabel>(true).text = label;
+			GuiComponentLogic logic = new GuiComponentFactory().__n59cb269d25c7ff2cbf32a8bc(GUIComponentType.Button, null, item, false).kme;
+			logic.__n74e2200b286b326831ffd91d(id);
+			logic.__n8a148658b13a7e6974fe20ee();
+			items.Add(item);
+		}
+
+		public void ClearItems()
+		{
+			foreach (GameObject item in items)
+			{
+				item.transform.SetParent(null, false);
+				Destroy(item);
+			}
+			items.Clear();
+		}
+
+		public void Show()
+		{
+			gameObject.SetActive(true);
+		}
+
+		public void Hide()
+		{
+			gameObject.SetActive(false);
+		}
+
+		void Update()
+		{
+			controller.__n3238215a2babb5d4943ebfdd();
+		}
+
+		protected override void OnMessage(object message)
+		{
+			if (message is GenericComponentMessage)
+				controller.OnComponentMessage((GenericComponentMessage)message);
+			else
+				controller.OnMessage(message);
+		}
+	}
+}

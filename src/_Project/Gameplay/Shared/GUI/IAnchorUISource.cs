@@ -1,0 +1,4 @@
+// A screen other GUI anchors itself to.
+internal interface IAnchorUISource
+{
+}
