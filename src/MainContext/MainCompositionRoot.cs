@@ -190,7 +190,6 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<SocialScreenManager>().AsSingle<SocialScreenManager>();
 		container.Bind<ClanViewBinderService>().AsSingle<ClanViewBinderService>();
 		container.Bind<ClanPopupController>().AsSingle<ClanPopupController>();
-		container.Bind<ClanPresenter>().AsSingle<ClanPresenter>();
 		container.Bind<SocialPopupPresenter>().AsSingle<SocialPopupPresenter>();
 		container.Bind<PartyPopupMenuPresenter>().AsSingle<PartyPopupMenuPresenter>();
 		container.Bind<PopupMenuInitializer>().AsSingle<PopupMenuInitializer>();

@@ -3,6 +3,7 @@ using Mothership;
 using Mothership.GUI.Clan;
 using Mothership.GUI.Party;
 using Mothership.GUI.Social;
+using Svelto.Context;
 using Svelto.IoC;
 using UnityEngine;
 
@@ -12,7 +13,7 @@ internal sealed class SocialScreensBinder : IGameObjectReceiver
 {
 	[Inject] internal IContainer Container { private get; set; }
 	[Inject] internal ChatChannelList ChatChannels { private get; set; }
-	[Inject] internal ClanPresenter Clan { private get; set; }
+	[Inject] internal IContextNotifer ContextNotifier { private get; set; }
 	[Inject] internal SocialScreenManager SocialScreens { private get; set; }
 	[Inject] internal FriendScreenController FriendScreens { private get; set; }
 	[Inject] internal ClanSeasonRewardComponent SeasonRewards { private get; set; }
@@ -37,9 +38,11 @@ internal sealed class SocialScreensBinder : IGameObjectReceiver
 		}
 		foreach (YourClanView view in gameObject.GetComponentsInChildren<YourClanView>(true))
 		{
-			Clan.Initialize();
-			SocialScreens.RegisterDispatchers(new List<BaseSocialViewDispatcher> { Clan });
-			Clan.SetView(view);
+			ClanPresenter clan = Container.Inject(new ClanPresenter());
+			ContextNotifier.AddFrameworkDestructionListener(clan);
+			clan.Initialize();
+			SocialScreens.RegisterDispatchers(new List<BaseSocialViewDispatcher> { clan });
+			clan.SetView(view);
 		}
 		foreach (FriendScreen view in gameObject.GetComponentsInChildren<FriendScreen>(true))
 		{
