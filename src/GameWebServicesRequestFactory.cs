@@ -26,6 +26,8 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<CrateFetchService, GetCratesRequest>();
 		AddRelation<CrateSaveService, ConsumeCrateRequest, CrateNameRequest>();
 		AddRelation<LoadPremiumDataRequest, PremiumDataRequest>();
+		AddRelation<ReviewIdRequest, WebServices.ReviewIdService>();
+		AddRelation<ReviewStatusRequest, ReviewStatusRequest>();
 		AddRelation<IPlayerLevelRequest, GetPlayerLevelRequest, int>();
 		AddRelation<SaveRequest, UpdateProfileRequest, SaveData>();
 		AddRelation<SlotRequest2, SlotRequest2, SlotRequestData>();

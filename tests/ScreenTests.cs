@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using ExitGames.Client.Photon;
 using GameServer;
 using Mothership;
 using Mothership.Garage.Thumbnail;
 using PlayMaker;
+using Steamworks;
 using Svelto.Factories;
 using Svelto.ServiceLayer;
 using UnityEngine;
@@ -349,5 +351,37 @@ public class ScreenStartupTests
 		Assert.Equal(new[] { "10 strCube1 (Rare)" }, display.revealedCubes);
 		EngineHost.RunFrames(60);
 		Assert.Equal("5 strCube3 (Epic)", display.revealedCubes[1]);
+	}
+
+	[Fact]
+	public void ReviewPopupShowsAtTheSessionTheServerNamesWhileSteamRunsAndOpensTheReviewPage()
+	{
+		ws.On(153, r => Reply((1, 0f), (2, 1u), (3, 0f), (4, 0f), (5, 1u), (6, DateTime.UtcNow.ToFileTimeUtc())));
+		ws.On(86, r => Reply((1, true)));
+		MainCompositionRoot root = Start();
+		var review = root.container.Build<ReviewPromptController>();
+		var view = root.container.Inject(new GameObject("ReviewPopup").AddComponent<ReviewRequestView>());
+		Assert.False(review.TryShowReviewPopup());
+		FieldInfo steam = typeof(SteamService).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
+		SteamAPI.HostLoggedOnUser = 76561198000000042;
+		steam.SetValue(null, null);
+		var log = new List<string>();
+		Application.LogCallback onLog = (message, stackTrace, type) => log.Add(message);
+		Application.logMessageReceived += onLog;
+		try
+		{
+			Assert.True(review.TryShowReviewPopup() && review.IsReviewOpen());
+			view.OnButtonClicked(ButtonType.Confirm);
+			Assert.Equal(StringLookup.Get(-1237778004), SteamFriends.OverlayPage);
+			Assert.Contains("[Analytics] event: ReviewPrompt, Accepted", log);
+			Assert.False(review.IsReviewOpen() || view.gameObject.activeSelf || root.screens.IsVisible());
+		}
+		finally
+		{
+			Application.logMessageReceived -= onLog;
+			SteamAPI.HostCloseOverlay();
+			SteamAPI.HostLoggedOnUser = 0;
+			steam.SetValue(null, null);
+		}
 	}
 }

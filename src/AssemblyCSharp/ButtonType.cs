@@ -1,3 +1,8 @@
 internal enum ButtonType
 {
+	Confirm,
+	Cancel,
+	PurchasePremium,
+	Upload,
+	SelectCustomAvatar
 }

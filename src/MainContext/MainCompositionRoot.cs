@@ -124,6 +124,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<ICubeSpawner>().AsSingle<CubeSpawner>();
 		container.Bind<NotificationQueues>().AsSingle<NotificationQueues>();
 		container.Bind<SalvageCrateScreenPresenter>().AsSingle<SalvageCrateScreenPresenter>();
+		container.Bind<ReviewPromptController>().AsSingle<ReviewPromptController>();
+		container.Bind<GenericPopUpScreen>().AsSingle<GenericPopUpScreen>();
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
@@ -266,6 +268,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		screens.AddScreen(container.Build<BuildModeScreenPresenter>());
 		screens.AddScreen(container.Build<LeagueBadgeRewardController>());
 		screens.AddScreen(container.Build<SalvageCrateScreenPresenter>());
+		screens.AddScreen(container.Build<GenericPopUpScreen>());
 		container.Build<GarageThumbnailLoader>();
 		container.Build<WeaponOrderingController>();
 		ticker.Add(container.Build<SessionTimeTracker>());

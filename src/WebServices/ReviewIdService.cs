@@ -3,10 +3,14 @@ using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 using Svelto.Tasks;
 
+internal interface ReviewIdRequest : IServiceRequest, IAnswerOnComplete<TimedSample>, ITask
+{
+	// One Execute for both the service request and the task.
+	new void Execute();
+}
+
 namespace WebServices
 {
-	internal interface ReviewIdRequest : IServiceRequest, IAnswerOnComplete<TimedSample>, ITask { }
-
 	// The player's review sample (operation 153: amount, level, rate, threshold, count and the time as a file time, parameters 1 to 6).
 	internal sealed class ReviewIdService : CompletableTask<TimedSample>, ReviewIdRequest
 	{

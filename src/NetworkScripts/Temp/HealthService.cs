@@ -1,8 +1,8 @@
 using System;
 
-// The health display's target: the entity whose health is followed; the player's level; and the network clock's sync
-// time, told to its listeners.
-internal class HealthService
+// The health display's target: the entity whose health is followed; the player's level; the network clock's sync time,
+// told to its listeners; and the sessions played on this machine, counted as each main context starts.
+internal class HealthService : Svelto.Context.IWaitForFrameworkInitialization
 {
 	internal uint targetId;
 	internal uint level;
@@ -33,5 +33,15 @@ internal class HealthService
 	public void OnSyncTime(uint time)
 	{
 		_onSyncTime(time);
+	}
+
+	public void OnFrameworkInitialized()
+	{
+		UnityEngine.PlayerPrefs.SetInt("SessionsPlayed", UnityEngine.PlayerPrefs.GetInt("SessionsPlayed", 0) + 1);
+	}
+
+	public uint __ncaba39cef2c4e1517b044e64()
+	{
+		return (uint)UnityEngine.PlayerPrefs.GetInt("SessionsPlayed", 0);
 	}
 }
