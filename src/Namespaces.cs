@@ -18,3 +18,4 @@ namespace Simulation.Qualifiers { }
 namespace Network.Services { }
 namespace Photon { }
 namespace Simulation.Functional { }
+namespace Simulation.SinglePlayer.AlignmentRectifier { }

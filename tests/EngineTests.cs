@@ -499,6 +499,33 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		Assert.Equal(120, attack.blocks.Find(b => b.BlockId == 5).BlockIndex);
 		Assert.Equal(new Vector3(1, 2, 53) - any.puc(attack.blocks[0].BlockColor, target.GetComponent<Rigidbody>(), TargetType.Player), attack.offset);
 	}
+
+	sealed class Bots : SingleNodeEngine<AIBotNode>
+	{
+		public readonly List<AIBotNode> nodes = new List<AIBotNode>();
+		protected override void Add(AIBotNode node) { nodes.Add(node); }
+		protected override void Remove(AIBotNode node) { }
+	}
+
+	[Fact]
+	public void SpawnedAIBotsGetAControllerAndAnEntity()
+	{
+		var bots = new Bots();
+		root.enginesRoot.AddEngine(bots);
+		root.container.Build<ColliderSource>().teams[3] = 1;
+		var machine = new GameObject("Bot");
+		var wrapper = new GameObject("AI").AddComponent<AIInputWrapper>();
+		wrapper.transform.parent = machine.transform;
+		var context = new MachineSpawnContext { EntityId = 90, Root = machine, Parts = new Svelto.DataStructures.FasterList<ChunkDamageEntry>() };
+		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 3, Context = context, IsAIBot = true, BotName = "Rusty" });
+		var bot = (AIBotController)root.container.Build<MechInputManager>().inputHandlers[90];
+		Assert.Equal((90, machine, wrapper), (bot.id, bot.root, bot.input));
+		Assert.Equal((90, "Rusty"), (bots.nodes[0].ID, bots.nodes[0].name.name));
+		Assert.Same(bot, bots.nodes[0].controller);
+		context.EntityId = 91;
+		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 3, Context = context, IsMainPlayer = true });
+		Assert.Same(root.container.Build<InputDeviceSource>(), root.container.Build<MechInputManager>().inputHandlers[91]);
+	}
 }
 
 public class AutoHealTests

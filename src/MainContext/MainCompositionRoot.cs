@@ -172,6 +172,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<HardwareEntityBuilder>().AsSingle<HardwareEntityBuilder>();
 		container.Bind<TargetRegistry>().AsSingle<TargetRegistry>();
 		container.Bind<AmmoProvider>().AsSingle<AmmoProvider>();
+		container.Bind<InputSettings>().AsSingle<InputSettings>();
+		container.Bind<InputDeviceSource>().AsSingle<InputDeviceSource>();
+		container.Bind<MechInputManager>().AsSingle<AIBotSpawner>();
 		BindEventHandlers();
 	}
 
@@ -313,6 +316,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		AddScreens();
 		container.Build<IRequestPolicy>();
 		container.Build<HardwareEntityBuilder>();
+		container.Build<MechInputManager>();
 		AutoRegenHealEngine autoHeal = container.Inject(new AutoRegenHealEngine());
 		container.Build<IContextNotifer>().AddFrameworkDestructionListener(autoHeal);
 		enginesRoot.AddEngine(autoHeal);

@@ -38,10 +38,13 @@ internal sealed class WeaponService
 	}
 }
 
-// A machine's event: its player (targetId) and, when it spawns, its spawn context and whether it is the main player's.
+// A machine's event: its player (targetId) and, when it spawns, its spawn context, whether it is the main player's, and
+// whether it is an AI bot and the bot's name.
 internal sealed class EntityDiedEvent
 {
 	public int targetId;
 	public MachineSpawnContext Context;
 	public bool IsMainPlayer;
+	public bool IsAIBot;
+	public string BotName;
 }

@@ -18,9 +18,9 @@ internal class AIBotSpawner : MechInputManager
     {
         if (a.IsAIBot)
         {
-            var id = a.SpawnContext.EntityId;
+            var id = a.Context.EntityId;
             var botNameComponent = new AIBotNameComponent(a.BotName);
-            var botFacade = new AIBotController(a.SpawnContext.Root, InputSettings, a.SpawnContext.Root.GetComponentInChildren<AIInputWrapper>(), LegConstants.Default, InputDeviceSource);
+            var botFacade = new AIBotController(a.Context.Root, InputSettings, a.Context.Root.GetComponentInChildren<AIInputWrapper>(), LegConstants.Default, InputDeviceSource);
             botFacade.SetId(id);
             inputHandlers[id] = botFacade;
 

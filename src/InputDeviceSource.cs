@@ -1,0 +1,4 @@
+// The player's input device, the input of the machine the player drives.
+internal sealed class InputDeviceSource : IInputReceiver
+{
+}
