@@ -526,6 +526,24 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 3, Context = context, IsMainPlayer = true });
 		Assert.Same(root.container.Build<InputDeviceSource>(), root.container.Build<MechInputManager>().inputHandlers[91]);
 	}
+
+	[Fact]
+	public void ReconHitsEarnClockCyclesByTheStreak()
+	{
+		Server.ResetAll();
+		root.container.Build<btw>().cyclesPerHit[BuildModeType.Recon] = 0.5f;
+		root.container.Build<ColliderSource>().localPlayerId = 1;
+		var events = root.container.Build<EventDispatcher>();
+		void Hit(bool kills) { events.DispatchChunkDamage(new ChunkDamageEvent { adgr = true, adgn = 1, playerHit = 4, adgu = 20, adgs = kills }); }
+		Hit(true);
+		Hit(false);
+		root.container.Build<WeaponService>().wjs(1);
+		Hit(true);
+		root.container.Build<WorldSwitchInfo>().SwitchTo(new MatchParameters("Test", false));
+		Hit(false);
+		var cycles = Server.Get("game").Received.ConvertAll(r => { var award = new oa(0, 0f); award.Deserialize((byte[])r.Parameters[245]); return award.clockCycles; });
+		Assert.Equal(new[] { 10f, 20f, 10f, 10f }, cycles);
+	}
 }
 
 public class AutoHealTests

@@ -175,6 +175,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<InputSettings>().AsSingle<InputSettings>();
 		container.Bind<InputDeviceSource>().AsSingle<InputDeviceSource>();
 		container.Bind<MechInputManager>().AsSingle<AIBotSpawner>();
+		container.Bind<ReconStreak>().AsSingle<ReconStreak>();
+		container.Bind<WorldSwitchCoordinator>().AsSingle<WorldSwitchCoordinator>();
 		BindEventHandlers();
 	}
 
@@ -317,6 +319,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Build<IRequestPolicy>();
 		container.Build<HardwareEntityBuilder>();
 		container.Build<MechInputManager>();
+		container.Build<WorldSwitchCoordinator>();
 		AutoRegenHealEngine autoHeal = container.Inject(new AutoRegenHealEngine());
 		container.Build<IContextNotifer>().AddFrameworkDestructionListener(autoHeal);
 		enginesRoot.AddEngine(autoHeal);

@@ -9,7 +9,7 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
 {
     public WorldSwitchCoordinator() {}
 
-    public override void OnDependenciesInjected()
+    public void OnDependenciesInjected()
     {
         this.arhd.__nb669a32d1702942c254a6b33(new Action<WorldSwitchMode>(this.OnWorldSwitching));
         this.fjl = this.flj();
@@ -17,7 +17,7 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
         this.arhl.wiw(new Action<EntityDiedEvent>(this.OnEntityDied));
     }
 
-    public override void OnFrameworkDestroyed()
+    public void OnFrameworkDestroyed()
     {
         this.arhd.__n8205b2ae7aa8a80a0a6be5dc(new Action<WorldSwitchMode>(this.OnWorldSwitching));
         this.fjl = null;
@@ -32,7 +32,7 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
 
     private void OnEntityDied(EntityDiedEvent deathEvent)
     {
-        if (this.arhh.ljo(Simulation.Hardware.Weapons.TargetType.Player, deathEvent.aluy))
+        if (this.arhh.ljo(Simulation.Hardware.Weapons.TargetType.Player, deathEvent.targetId))
         {
             this.arhm.afvs();
         }
@@ -45,7 +45,7 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
             uint amount = this.arhm.afvt(damageEvent.adgn, damageEvent.adgu);
             if (amount > 0u)
             {
-                this.fjl.SetParameters(damageEvent.adgn, damageEvent.adgo, amount, BuildModeType.Recon);
+                this.fjl.SetParameters(damageEvent.adgn, damageEvent.playerHit, amount, BuildModeType.Recon);
                 this.fjl.Execute();
             }
             if (damageEvent.adgs)
@@ -53,5 +53,30 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
                 this.arhm.afvu();
             }
         }
+    }
+
+    [Inject] internal WorldSwitchInfo arhd { private get; set; }
+
+    [Inject] internal EventDispatcher arhf { private get; set; }
+
+    [Inject] internal ColliderSource arhh { private get; set; }
+
+    [Inject] internal WeaponService arhl { private get; set; }
+
+    [Inject] internal ReconStreak arhm { private get; set; }
+
+    [Inject] internal ModelFactory Models { private get; set; }
+
+    private AwardClockCyclesCommand fjl;
+
+    private AwardClockCyclesCommand flj()
+    {
+        return this.Models.CreateModel();
+    }
+
+    // The streak does not carry into the next world.
+    private Action fli()
+    {
+        return this.arhm.afvs;
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 internal enum WorldSwitchMode
 {
 	Mothership,
@@ -6,13 +9,37 @@ internal enum WorldSwitchMode
 }
 
 // The world the game is switching to: the match a mode command asked for, single- or multiplayer, or the garage.
+// Switching tells the listeners the new mode, then runs what they asked to be done before the world changes.
 internal sealed class WorldSwitchInfo
 {
 	private MatchParameters _match;
 
+	private Action<WorldSwitchMode> _onSwitching = delegate { };
+
+	private readonly List<Action> _beforeSwitch = new List<Action>();
+
 	public void SwitchTo(MatchParameters match)
 	{
 		_match = match;
+		_onSwitching(GetMode());
+		foreach (Action action in _beforeSwitch)
+			action();
+		_beforeSwitch.Clear();
+	}
+
+	public void __nb669a32d1702942c254a6b33(Action<WorldSwitchMode> listener)
+	{
+		_onSwitching += listener;
+	}
+
+	public void __n8205b2ae7aa8a80a0a6be5dc(Action<WorldSwitchMode> listener)
+	{
+		_onSwitching -= listener;
+	}
+
+	public List<Action> __n5899575f1467660b8d73c3d2()
+	{
+		return _beforeSwitch;
 	}
 
 	public MatchParameters GetMatch()
