@@ -28,6 +28,9 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<LoadPremiumDataRequest, PremiumDataRequest>();
 		AddRelation<ReviewIdRequest, WebServices.ReviewIdService>();
 		AddRelation<ReviewStatusRequest, ReviewStatusRequest>();
+		AddRelation<LoadAvatarInfoRequest, LoadAvatarInfoRequest>();
+		AddRelation<SetAvatarInfoRequest, SetAvatarInfoRequest, AvatarInfo>();
+		AddRelation<UploadCustomAvatarRequest, UploadCustomAvatarRequest, byte[]>();
 		AddRelation<IPlayerLevelRequest, GetPlayerLevelRequest, int>();
 		AddRelation<SaveRequest, UpdateProfileRequest, SaveData>();
 		AddRelation<SlotRequest2, SlotRequest2, SlotRequestData>();

@@ -176,6 +176,62 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		screens.ShowScreen(GuiScreens.PaintColorSelector);
 		Assert.Contains("[Analytics] event: StringStringCount, Session, CubeSelector, 2", log);
 	}
+
+	// The avatar selection screen as its scene holds it: a preset button and the custom avatar button, each with its
+	// texture and selection border, the previews, the upload and buy-premium buttons and the file browser.
+	AvatarSelectionView AvatarScreen()
+	{
+		GameObject Child(GameObject parent, string name) { var go = new GameObject(name); go.transform.parent = parent.transform; return go; }
+		GameObject AvatarButton(GameObject parent, string name) { var go = Child(parent, name); Child(go, "texture").AddComponent<UITexture>(); Child(go, "border default image"); return go; }
+		var screen = new GameObject("AvatarSelection");
+		var view = screen.AddComponent<AvatarSelectionView>();
+		var browser = screen.AddComponent<FileBrowser>();
+		browser.title = Child(screen, "Title").AddComponent<UILabel>();
+		browser.path = Child(screen, "Path").AddComponent<UIInput>();
+		view.PresetAvatarGameObjects = new[] { AvatarButton(screen, "Preset0"), AvatarButton(screen, "Preset1") };
+		view.CustomAvatarGameObjectHasUploaded = AvatarButton(screen, "Custom");
+		view.CustomAvatarPreviewTextures = new[] { Child(screen, "Preview").AddComponent<UITexture>() };
+		view.UploadButtonGameObject = Child(screen, "Upload");
+		view.BuyPremiumButtonGameObject = Child(screen, "BuyPremium");
+		view.CustomAvatarGameObjectNotUploadedHasPremium = Child(screen, "CustomPremium");
+		view.CustomAvatarGameObjectNotUploadedNoPremium = Child(screen, "CustomNoPremium");
+		return root.container.Inject(view);
+	}
+
+	[Fact]
+	public void AvatarScreenLetsOnlyPremiumPlayersUploadTheirPictureAsASmallJpgAndSavesTheChoice()
+	{
+		Authentication.User.Instance().Username = "pilot";
+		int premiumSeconds = 0;
+		ws.On(82, r => Reply((1, false), (2, 0)));
+		ws.On(81, r => Reply((86, premiumSeconds)));
+		foreach (byte op in new byte[] { 83, 84, 85 }) ws.On(op, r => new OperationResponse());
+		AvatarSelectionView view = AvatarScreen();
+		screens.ShowScreen(GuiScreens.AvatarSelection);
+		Assert.True(view.gameObject.activeSelf && view.BuyPremiumButtonGameObject.activeSelf && !view.UploadButtonGameObject.activeSelf);
+		view.HandleButtonInput(ButtonType.PurchasePremium);
+		Assert.Contains("https://store.steampowered.com/app/301520/", EngineHost.OpenedUrls);
+		premiumSeconds = 3600;
+		Get<PremiumPurchaseHandler>().OnPremiumPurchaseSuccess(TimeSpan.FromHours(1));
+		Assert.True(view.UploadButtonGameObject.activeSelf && !view.BuyPremiumButtonGameObject.activeSelf);
+		string file = System.IO.Path.GetTempFileName();
+		System.IO.File.WriteAllBytes(file, new Texture2D(640, 480, TextureFormat.RGB24, false).EncodeToJPG());
+		view.HandleButtonInput(ButtonType.Upload);
+		var path = view.GetComponent<FileBrowser>().path;
+		path.value = file;
+		path.Submit();
+		EngineHost.RunFrames(30);
+		UICamera.Click(view.PresetAvatarGameObjects[0]);
+		Assert.True(view.PresetAvatarGameObjects[0].transform.Find("border default image").gameObject.activeSelf);
+		view.HandleButtonInput(ButtonType.SelectCustomAvatar);
+		view.HandleButtonInput(ButtonType.Confirm);
+		var uploaded = new Texture2D(1, 1, TextureFormat.RGB24, false);
+		Assert.True(uploaded.LoadImage((byte[])ws.Received.Find(r => r.OperationCode == 84).Parameters[1]));
+		Assert.Equal((100, 100), (uploaded.width, uploaded.height));
+		Assert.True(Authentication.User.Instance().Avatar.IsCustomAvatar);
+		Assert.False(view.gameObject.activeSelf);
+		Assert.Single(ws.Received, r => r.OperationCode == 85);
+	}
 }
 
 // Screens whose services load from the server as the main context starts: each test sets what the server answers, then

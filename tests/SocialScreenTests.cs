@@ -397,7 +397,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		var go = new GameObject("Upload");
 		var view = go.AddComponent<Mothership.GUI.Clan.UploadAvatarView>();
 		view.preview = Child<UITexture>(go, "Preview").GetComponent<UITexture>();
-		var browser = go.AddComponent<Mothership.GUI.Clan.FileBrowser>();
+		var browser = go.AddComponent<FileBrowser>();
 		browser.title = Child<UILabel>(go, "Title").GetComponent<UILabel>();
 		browser.path = Child<UIInput>(go, "Path").GetComponent<UIInput>();
 		Get<SocialScreensBinder>().SetGameObject(go);

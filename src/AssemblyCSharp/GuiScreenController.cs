@@ -6,7 +6,7 @@ using System.Collections.Generic;
 // state whose hook answers false closes itself later by hiding again.
 internal sealed class GuiScreenController : IGuiScreenController
 {
-	readonly Dictionary<GuiScreens, IGuiState> _states = new Dictionary<GuiScreens, IGuiState>();
+	readonly Dictionary<GuiScreens, Func<IGuiState>> _states = new Dictionary<GuiScreens, Func<IGuiState>>();
 	readonly Stack<IGuiState> _opened = new Stack<IGuiState>();
 	IGuiState _current, _closing;
 	ShortCutMode _mode, _previousMode;
@@ -14,7 +14,13 @@ internal sealed class GuiScreenController : IGuiScreenController
 
 	public void AddScreen(IGuiState state)
 	{
-		_states[state.GetScreen()] = state;
+		_states[state.GetScreen()] = () => state;
+	}
+
+	// A state made when its screen is first shown, for one that needs its scene view first.
+	public void AddScreen(GuiScreens screen, Func<IGuiState> state)
+	{
+		_states[screen] = state;
 	}
 
 	public void AddScreenChangedListener(Action<GuiScreens> listener)
@@ -36,7 +42,7 @@ internal sealed class GuiScreenController : IGuiScreenController
 	{
 		if (_current != null)
 			_opened.Push(_current);
-		Enter(_states[screen]);
+		Enter(_states[screen]());
 	}
 
 	public bool IsVisible()

@@ -8,6 +8,7 @@ namespace Authentication
 	{
 		static User instance;
 		public string Username;
+		public AvatarInfo Avatar;
 		public string Color;
 		public string Token;
 		public bool Developer;

@@ -126,6 +126,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<SalvageCrateScreenPresenter>().AsSingle<SalvageCrateScreenPresenter>();
 		container.Bind<ReviewPromptController>().AsSingle<ReviewPromptController>();
 		container.Bind<GenericPopUpScreen>().AsSingle<GenericPopUpScreen>();
+		container.Bind<AvatarSelectionPresenter>().AsSingle<AvatarSelectionPresenter>();
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
@@ -274,6 +275,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		screens.AddScreen(container.Build<LeagueBadgeRewardController>());
 		screens.AddScreen(container.Build<SalvageCrateScreenPresenter>());
 		screens.AddScreen(container.Build<GenericPopUpScreen>());
+		screens.AddScreen(GuiScreens.AvatarSelection, () => container.Build<AvatarSelectionPresenter>());
 		container.Build<GarageThumbnailLoader>();
 		container.Build<WeaponOrderingController>();
 		ticker.Add(container.Build<SessionTimeTracker>());

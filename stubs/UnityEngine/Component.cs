@@ -10,6 +10,15 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+		// Calls the method of that name taking the value on every behaviour of the GameObject.
+		public void SendMessage(string methodName, object value)
+		{
+			foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour>())
+			{
+				System.Reflection.MethodInfo m = b.GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new[] { value.GetType() }, null);
+				if (m != null) m.Invoke(b, new[] { value });
+			}
+		}
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }

@@ -50,4 +50,14 @@ internal class BusyService
 	{
 		Hide();
 	}
+
+	public void ShowPleaseWait(string message)
+	{
+		Show(message);
+	}
+
+	public void CloseLoadingDialog()
+	{
+		Hide();
+	}
 }

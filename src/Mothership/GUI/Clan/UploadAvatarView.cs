@@ -31,28 +31,4 @@ namespace Mothership.GUI.Clan
 				uploader.OnSocialMessage((SocialMessage)message);
 		}
 	}
-
-	// A dialog to pick a file: its title and the path field, shown while the player picks; submitting the path (empty to
-	// cancel) hands it over.
-	internal sealed class FileBrowser : MonoBehaviour
-	{
-		public UILabel title;
-		public UIInput path;
-		System.Action<string> onSelected;
-
-		public void ShowBrowser(string browserTitle, System.Action<string> onFileSelected)
-		{
-			if (onSelected == null)
-				path.onSubmit.Add(new EventDelegate(OnPathSubmitted));
-			title.text = browserTitle;
-			onSelected = onFileSelected;
-			path.gameObject.SetActive(true);
-		}
-
-		void OnPathSubmitted()
-		{
-			path.gameObject.SetActive(false);
-			onSelected(path.value);
-		}
-	}
 }

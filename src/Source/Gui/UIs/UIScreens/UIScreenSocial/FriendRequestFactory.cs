@@ -28,6 +28,7 @@ internal sealed class FriendRequestFactory : ServiceRequestFactory, ServiceReque
 		AddRelation<ClanSeasonRewardsRequest, ClanSeasonRewardsRequest>();
 		AddRelation<PlayerProgressionRequest, PlayerProgressionRequest>();
 		AddRelation<IResetSeasonRewardRequest, ResetSeasonRewardRequest, string>();
+		AddRelation<CloseLobbyRequest, CloseLobbyRequest>();
 	}
 }
 
