@@ -31,6 +31,11 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<LoadAvatarInfoRequest, LoadAvatarInfoRequest>();
 		AddRelation<SetAvatarInfoRequest, SetAvatarInfoRequest, AvatarInfo>();
 		AddRelation<UploadCustomAvatarRequest, UploadCustomAvatarRequest, byte[]>();
+		AddRelation<alg, alg>();
+		AddRelation<bov, bov, axe>();
+		AddRelation<dhf, dhf, qr>();
+		AddRelation<bsj, bsj>();
+		AddRelation<dgr, dgr>();
 		AddRelation<IPlayerLevelRequest, GetPlayerLevelRequest, int>();
 		AddRelation<SaveRequest, UpdateProfileRequest, SaveData>();
 		AddRelation<SlotRequest2, SlotRequest2, SlotRequestData>();

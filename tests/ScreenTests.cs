@@ -232,6 +232,74 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		Assert.False(view.gameObject.activeSelf);
 		Assert.Single(ws.Received, r => r.OperationCode == 85);
 	}
+
+	// The garage tutorial on its screen, with the session loaded: the server's time an hour ago, firing allowed.
+	GarageTutorialController Tutorial(out TutorialScreenBase screen)
+	{
+		FriendListState.iaf = FriendListState.iag = FriendListState.iah = null;
+		ws.On(63, r => Reply((71, DateTime.UtcNow.AddHours(-1).ToFileTimeUtc())));
+		ws.On(122, r => Reply((140, true), (141, false), (142, false)));
+		var tutorial = Get<GarageTutorialController>();
+		var go = new GameObject("TutorialScreen");
+		screen = root.container.Inject(go.AddComponent<TutorialScreenBase>());
+		screen.stateMachine = go.AddComponent<PlayMakerFSM>();
+		screen.dialog = new GameObject("Dialog").AddComponent<UILabel>();
+		tutorial.Activate();
+		tutorial.ShowScreen(screen);
+		Assert.True(EngineHost.RunUntil(tutorial.IsSessionLoaded, 10));
+		return tutorial;
+	}
+
+	static object Run<T>(PlayMakerFSM fsm, params object[] inputs)
+	{
+		object results = null;
+		fsm.RunAction(typeof(T), inputs, r => results = r);
+		return results;
+	}
+
+	[Fact]
+	public void TutorialFsmCommandsShowTheDialogToggleInputAndReportStepsWithinADayOfTheSession()
+	{
+		TutorialScreenBase screen;
+		var tutorial = Tutorial(out screen);
+		Assert.True(((aqf)tutorial).__ne60aab86c2b696fc2e011e74());
+		Run<ShowTutorialDialogCommandParameters>(screen.stateMachine, "Place a cube here", 2);
+		Assert.Equal(("Place a cube here", true), (screen.dialog.text, screen.dialog.gameObject.activeSelf));
+		EngineHost.RunFrames(150);
+		Assert.False(screen.dialog.gameObject.activeSelf);
+		Run<PlayMaker.Tutorial.ToggleFunctionalityNodeInputParameters>(screen.stateMachine, PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanPlaceCubesWithLMB, false);
+		Assert.False(((InputMaskState)Get<dau>()).IsEnabled(InputMask.UserInputCategory.BuildModeInputAxis, 0));
+		Run<PlayMaker.Tutorial.SendAnalyticEventNodeInputParameters>(screen.stateMachine, "FirstCubePlaced");
+		Assert.Contains("[Analytics] event: FlagChanged, On, FirstCubePlaced", log);
+	}
+
+	[Fact]
+	public void TutorialFsmRequestsSaveAndLoadTheStageResetTheRobotAndCompleteTheTutorial()
+	{
+		TutorialScreenBase screen;
+		var tutorial = Tutorial(out screen);
+		int saved = 0;
+		ws.On(94, r => { saved = (int)r.Parameters[1]; return new OperationResponse(); });
+		ws.On(93, r => Reply((1, saved)));
+		ws.On(95, r => Reply((2, 4u)));
+		ws.On(96, r => new OperationResponse());
+		ws.On(97, r => new OperationResponse());
+		Assert.NotNull(Run<SaveTutorialStagePlaymakerRequest>(screen.stateMachine, new SaveTutorialStagePlaymakerRequestInputParameters { stage = 3 }));
+		Assert.Equal(3, ((GetTutorialStagePlaymakerRequestResult)Run<GetTutorialStagePlaymakerRequest>(screen.stateMachine)).stage);
+		Assert.NotNull(Run<ResetTutorialRobotPlaymakerRequest>(screen.stateMachine, new ResetTutorialRobotRequestInputParameters { stage = 3 }));
+		Assert.NotNull(Run<ResetTutorialInventoryPlaymakerRequest>(screen.stateMachine));
+		Assert.False(Get<BusyService>().IsShown);
+		object reloaded = null;
+		screen.stateMachine.RunAction(typeof(ReloadTutorialRobotPlaymakerRequest), new object[0], r => reloaded = r);
+		Assert.Null(reloaded);
+		Get<dmn>().OnServerTime(1);
+		Assert.NotNull(reloaded);
+		Assert.True((bool)Run<PlayMaker.Tutorial.CanProceedTutorialRequest>(screen.stateMachine));
+		Run<PlayMaker.Tutorial.CompleteTutorialNodeInputParameters>(screen.stateMachine);
+		Assert.True(tutorial.IsCompleted() && !tutorial.CanProceed());
+		ws.On(93, r => new OperationResponse { ReturnCode = 5 });
+		Assert.Throws<TutorialControllerBase.TutorialException>(() => Run<GetTutorialStagePlaymakerRequest>(screen.stateMachine));
+	}
 }
 
 // Screens whose services load from the server as the main context starts: each test sets what the server answers, then

@@ -127,6 +127,10 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<ReviewPromptController>().AsSingle<ReviewPromptController>();
 		container.Bind<GenericPopUpScreen>().AsSingle<GenericPopUpScreen>();
 		container.Bind<AvatarSelectionPresenter>().AsSingle<AvatarSelectionPresenter>();
+		container.Bind<dau>().AsSingle<InputMaskState>();
+		dqa tutorialMessages = new dqa();
+		container.Bind<dqa>().AsInstance(tutorialMessages);
+		container.Bind<GarageTutorialController>().AsInstance(new GarageTutorialController(tutorialMessages));
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
@@ -276,6 +280,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		screens.AddScreen(container.Build<SalvageCrateScreenPresenter>());
 		screens.AddScreen(container.Build<GenericPopUpScreen>());
 		screens.AddScreen(GuiScreens.AvatarSelection, () => container.Build<AvatarSelectionPresenter>());
+		container.Inject(container.Build<GarageTutorialController>());
 		container.Build<GarageThumbnailLoader>();
 		container.Build<WeaponOrderingController>();
 		ticker.Add(container.Build<SessionTimeTracker>());

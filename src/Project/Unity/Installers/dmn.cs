@@ -1,8 +1,10 @@
 using System;
 
-// The server clock: the server's current time and the session key, told to their listeners as they arrive.
+// The server clock: the server's current time and the session key, told to their listeners as they arrive; work that
+// waits for the clock's next time.
 internal sealed class dmn
 {
+	Action _onNextTime = delegate { };
 	uint _time;
 	Action<uint> _onTime = delegate { };
 	Action _onTimeChanged = delegate { };
@@ -49,6 +51,15 @@ internal sealed class dmn
 		_time = time;
 		_onTimeChanged();
 		_onTime(time);
+		Action next = _onNextTime;
+		_onNextTime = delegate { };
+		next();
+	}
+
+	// Runs the action once the server's next time has arrived.
+	public void akdh(Action action)
+	{
+		_onNextTime += action;
 	}
 
 	public void OnSessionKey(string key)

@@ -382,7 +382,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 		RegisterCommands(a);
 	}
 
-	void IPlayMakerBridge.__n0d321b13cc7fc891efde454e(System.Action<System.Type, System.Action<PlayMaker.IPlayMakerDataRequest>> a)
+	void IPlayMakerBridge.RegisterDataRequestHandler(System.Action<System.Type, System.Action<PlayMaker.IPlayMakerDataRequest>> a)
 	{
 		a(typeof(PlayMaker.GetTutorialStagePlaymakerRequest), GetStage);
 		a(typeof(PlayMaker.SaveTutorialStagePlaymakerRequest), SaveStage);

@@ -85,4 +85,19 @@ sealed class InputMaskState : dau
     {
         _inputDisabled = isInputDisabled;
     }
+
+    public void __n55a209181676e03740337cd3(bool rejectByDefault)
+    {
+        SetBlocked(rejectByDefault);
+    }
+
+    public void __n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory category, int actionIndex)
+    {
+        Enable(category, actionIndex);
+    }
+
+    public void __nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory category, int actionIndex)
+    {
+        Disable(category, actionIndex);
+    }
 }

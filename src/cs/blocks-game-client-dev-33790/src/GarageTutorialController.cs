@@ -1,0 +1,62 @@
+using System;
+using PlayMaker;
+using PlayMaker.Tutorial;
+using Svelto.IoC;
+
+// The garage tutorial: activated, it loads the player's session state and runs on the tutorial screen's FSM, which may
+// go on while the session is loaded and the tutorial not yet completed, and which completes it at its end; the busy
+// overlay shows while one of its requests waits on the server.
+internal sealed class GarageTutorialController : TutorialControllerBase
+{
+	public GarageTutorialController(dqa dispatcher) : base(dispatcher)
+	{
+	}
+
+	[Inject]
+	internal BusyService Busy { private get; set; }
+
+	public override void Activate()
+	{
+		LoadSessionState();
+	}
+
+	protected override void RegisterCommands(Action<Action<sm>, Type> register)
+	{
+		register(delegate { SubmitWithRetry(); }, typeof(CompleteTutorialNodeInputParameters));
+	}
+
+	protected override void RegisterRequests(Action<Type, Action<IPlayMakerDataRequest>> register)
+	{
+		register(typeof(CanProceedTutorialRequest), delegate(IPlayMakerDataRequest request)
+		{
+			request.AssignResults(CanProceed());
+			request.Execute();
+		});
+	}
+
+	public override void OnBeforeRequest()
+	{
+		Busy.ShowBusyOverlay();
+	}
+
+	public override void OnAfterRequest()
+	{
+		Busy.HideBusy();
+	}
+
+	public override void ShowScreen(TutorialScreenBase screen)
+	{
+		PlayMakerActions.Join(screen.stateMachine, this);
+		screen.Show();
+	}
+
+	public override void Refresh()
+	{
+		LoadSessionState();
+	}
+
+	public override bool CanProceed()
+	{
+		return IsSessionLoaded() && !IsCompleted();
+	}
+}

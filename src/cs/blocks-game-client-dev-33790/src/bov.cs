@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+// Saves the tutorial stage the player reached: op 94 with the stage.
+internal sealed class bov : ServiceQueryBase<bool>, IServiceRequest<axe>
+{
+	private axe _stage;
+
+	public bov() : base("strWebServicesError", "strUnableSaveTutorial", 0)
+	{
+	}
+
+	public void Inject(axe stage)
+	{
+		_stage = stage;
+	}
+
+	protected override byte GetOperationCode()
+	{
+		return 94;
+	}
+
+	protected override OperationRequest CreateOperationRequest()
+	{
+		return new OperationRequest { Parameters = new Dictionary<byte, object> { { 1, _stage.stage } } };
+	}
+
+	protected override bool ParseResponse(OperationResponse response)
+	{
+		return true;
+	}
+}
+
+internal sealed class axe
+{
+	public readonly int stage;
+
+	public axe(int stage)
+	{
+		this.stage = stage;
+	}
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+
+// Puts back the tutorial's inventory: op 96.
+internal sealed class bsj : ServiceQueryBase<bool>
+{
+	public bsj() : base("strWebServicesError", "strUnableResetTutorialInventory", 0)
+	{
+	}
+
+	protected override byte GetOperationCode()
+	{
+		return 96;
+	}
+
+	protected override OperationRequest CreateOperationRequest()
+	{
+		return new OperationRequest { Parameters = new Dictionary<byte, object>() };
+	}
+
+	protected override bool ParseResponse(OperationResponse response)
+	{
+		return true;
+	}
+}
