@@ -468,13 +468,14 @@ public class ScreenStartupTests
 	{
 		SalvageCrateScreenPresenter crates;
 		OpenSalvageCrateDisplay display;
-		OpenCrateScreen(ws, out crates, out display);
+		var notifications = OpenCrateScreen(ws, out crates, out display).container.Build<NotificationQueues>();
 		Run<ReceiveSingleCubeNodeInputParameters>(display, 0);
 		Run<ReceiveSingleCubeNodeInputParameters>(display, 2);
-		EngineHost.RunFrames(61);
+		notifications.ShowNext("ENGINE_NOTIFICATIONS_QUEUE");
+		notifications.ShowNext("ENGINE_NOTIFICATIONS_QUEUE");
 		Assert.Equal(new[] { "10 strCube1 (Rare)" }, display.revealedCubes);
-		EngineHost.RunFrames(60);
-		Assert.Equal("5 strCube3 (Epic)", display.revealedCubes[1]);
+		EngineHost.RunFrames(61);
+		Assert.Equal(new[] { "10 strCube1 (Rare)", "5 strCube3 (Epic)" }, display.revealedCubes);
 	}
 
 	[Fact]
