@@ -109,7 +109,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		var stored = new Dictionary<string, byte[]>();
 		ws.On(87, r => { stored[(string)r.Parameters[1]] = (byte[])r.Parameters[2]; return new OperationResponse(); });
 		ws.On(88, r => Reply((2, stored[(string)r.Parameters[1]])));
-		ws.On(89, r => Reply((45, 1234)));
+		ws.On(89, r => Reply((45, 3000000000u)));
 		ws.On(45, r => new OperationResponse());
 		ws.On(38, r => Reply((45, 1), (42, "Tank"), (40, "7"), (41, "9")));
 		var loader = Get<GarageThumbnailLoader>();
@@ -120,7 +120,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		EngineHost.RunFrames(2);
 		Assert.Equal(GarageThumbnailLoader.BuildCacheKey("7-9"), Assert.Single(stored.Keys));
 		var save = ws.Received.Find(r => r.OperationCode == 45).Parameters;
-		Assert.Equal(("7-9", 3, 1234), ((string)save[54], (int)save[55], (int)save[45]));
+		Assert.Equal(("7-9", 3, 3000000000u), ((string)save[54], (int)save[55], unchecked((uint)(int)save[45])));
 		ready = null;
 		loader.RequestThumbnail(slot);
 		Assert.Null(ready);

@@ -26,7 +26,7 @@ internal sealed class UpdateProfileRequest : PhotonRequestBase, Svelto.ServiceLa
 		operationRequest.Parameters = new System.Collections.Generic.Dictionary<byte, object>();
 		operationRequest.Parameters[54] = saveData.SlotId.ToString();
 		operationRequest.Parameters[55] = Convert.ToInt32(saveData.Version);
-		operationRequest.Parameters[45] = Convert.ToInt32(saveData.Hash);
+		operationRequest.Parameters[45] = unchecked((int)saveData.Hash);
 		operationRequest.OperationCode = GetOperationCode();
 		return operationRequest;
 	}

@@ -459,7 +459,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
     /// </summary>
     public void Tick(TimeSpan timeDelta)
     {
-        if ( ! HasScreen() || ! _openSalvageCrateScreen.IsActive())
+        if ( ! HasScreen() || ! _openSalvageCrateScreen.IsActive() || ! HasCurrentCrate())
         {
             return;
         }
