@@ -4,7 +4,8 @@ using Login;
 using UnityEngine;
 
 // Plays Unity's part for the game's start: loads the login scene, types the user name and password given into its inputs,
-// clicks the login button and runs frames until the game asks for the next scene or shows its error dialog.
+// clicks the login button and runs frames until the game asks for the next scene or shows its error dialog; then loads
+// the main scene and runs frames until the main context's start-up sequence has finished.
 internal static class Program
 {
 	static int Main(string[] args)
@@ -25,7 +26,12 @@ internal static class Program
 		if (level != null)
 		{
 			Console.WriteLine("Logged in as " + Authentication.User.Instance().Username + "; the game asks for the scene \"" + level + "\".");
-			return 0;
+			EngineHost.UnloadScene();
+			MainScene.Load();
+			if (EngineHost.RunUntil(() => Utility.Console.BatchLog, 600))
+				return 0;
+			Console.WriteLine("The main context's start-up did not finish.");
+			return 1;
 		}
 		ConfirmationDialogData shown = login.errorDialog.Shown;
 		Console.WriteLine(shown == null ? "The login did not finish." : "Error dialog: " + shown.GetTitle() + ": " + shown.GetMessage() + " [" + shown.GetConfirmLabel() + "]");

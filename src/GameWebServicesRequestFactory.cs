@@ -22,6 +22,8 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<IConfigRequest, ConfigRequest>();
 		AddRelation<IMatchDataRequest, MatchDataRequest>();
 		AddRelation<SessionValidRequest, SessionValidRequest>();
+		AddRelation<PurchaseRequest, PurchaseRequest>();
+		AddRelation<LoginDataRequest, LoginDataRequest, string>();
 		AddRelation<IPlayerDataOperationRequest, PlayerDataOperationRequest, FriendListResponse>();
 		AddRelation<CrateFetchService, GetCratesRequest>();
 		AddRelation<CrateSaveService, ConsumeCrateRequest, CrateNameRequest>();

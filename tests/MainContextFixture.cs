@@ -1,7 +1,8 @@
 using System;
 using UnityEngine;
 
-// Builds the program as the main scene does: a GameObject holding MainContext, then a frame so the context starts.
+// Builds the program as the main scene does: a GameObject holding MainContext, then frames so the context starts and
+// the start-up sequence has sent its first requests.
 public sealed class MainContextFixture : IDisposable
 {
 	internal readonly MainCompositionRoot root;
@@ -10,7 +11,7 @@ public sealed class MainContextFixture : IDisposable
 	{
 		EngineHost.Reset();
 		new GameObject("MainContext").AddComponent<MainContext>();
-		EngineHost.RunFrame();
+		EngineHost.RunFrames(3);
 		root = MainCompositionRoot.current;
 	}
 

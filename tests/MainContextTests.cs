@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using System.Text;
 using ExitGames.Client.Photon;
 using GameServer;
+using Svelto.Factories;
 using UnityEngine;
 using Xunit;
 
@@ -66,6 +67,42 @@ public class MainContextTests : IClassFixture<MainContextFixture>
 		Assert.Equal(("room", 42, "map"), (session.GetSessionToken(), session.GetPort(), session.GetServerAddress()));
 		Assert.Equal(Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("room42map"))), session.ComputeHash());
 	}
+
+	[Fact]
+	public void PendingPurchaseIsRetriedUntilConfirmedAndGivesItsPremiumTime()
+	{
+		int asked = 0;
+		var purchase = new Hashtable { ["type"] = (int)ShopItemType.Premium, ["premiumSeconds"] = 86400 };
+		Server.Get("webservices").On(192, r => ++asked == 1 ? new OperationResponse { ReturnCode = 1, DebugMessage = "busy" } : new OperationResponse { Parameters = { [1] = new[] { purchase } } });
+		var panel = new GameObject("Panel");
+		panel.AddComponent<GenericLoadingScreen>();
+		panel.SetActive(false);
+		((GameObjectFactory)Get<IGameObjectFactory>()).RegisterPrefab(panel, "GenericLoadingPanel");
+		TimeSpan? premium = null;
+		Get<TimeSubscriptionService>().AddTimeListener(time => premium = time);
+		EngineHost.FixedDeltaTime = 1f;
+		Get<PurchaseRetryTicker>().SetRetrying(true);
+		Assert.True(EngineHost.RunUntil(() => premium != null, 30));
+		EngineHost.FixedDeltaTime = 1f / 60f;
+		Assert.Equal((2, TimeSpan.FromDays(1)), (asked, premium.Value));
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<GenericLoadingScreen>(), screen => screen.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void PostLoginSequenceLoadsCratesAndProfileDataThenGoesBack()
+	{
+		FriendListState.CachedCrates = null;
+		var ws = Server.Get("webservices");
+		ws.On(78, r => new OperationResponse { Parameters = { [84] = new byte[4] } });
+		ws.On(51, r => new OperationResponse { Parameters = { [61] = new Hashtable { ["00000001"] = 3u } } });
+		root.screens.ShowScreen(GuiScreens.BattleExperienceScreen);
+		bool done = false;
+		Get<ScreenLoadSequencer>().RunSequence(new Dictionary<string, object> { ["bundle"] = 1 }, null, () => done = true);
+		Assert.True(EngineHost.RunUntil(() => done, 20));
+		Assert.Equal(1, Get<ProfileService2>().rewards["bundle"]);
+		Assert.Equal(3u, Get<CubeInventory>().GetCubeCount(new CubeTypeID(1)));
+		Assert.False(root.screens.IsVisible());
+	}
 }
 
 // The session check runs once, as its main context starts: this class starts its own.
@@ -75,7 +112,7 @@ public class SessionCheckTests
 	public void InvalidSessionIsReportedAndTheSessionRestartedOnConfirm()
 	{
 		EngineHost.Reset();
-		Server.Get("webservices").On(161, r => new OperationResponse { Parameters = { [1] = false } });
+		Server.Get("webservices").On(190, r => new OperationResponse { Parameters = { [1] = false } });
 		ErrorDialogueService.ResetPendingActions();
 		var dialog = new GameObject().AddComponent<GenericErrorDialogue>();
 		ErrorDialogueService.SetLoadingScreen(dialog.gameObject);
@@ -90,5 +127,30 @@ public class SessionCheckTests
 		Assert.True(checking.container.Build<InventoryModel>().loadingShown);
 		Assert.NotSame(checking, MainCompositionRoot.current);
 		Assert.NotNull(MainCompositionRoot.current);
+	}
+}
+
+// The main scene as the example loads it after login, with the server's answers for a player with nothing waiting.
+public class StartupTests
+{
+	[Fact]
+	public void StartupSequenceRunsInOrderToTheStartScreen()
+	{
+		EngineHost.Reset();
+		FriendListState.CachedCrates = null;
+		Utility.Console.BatchLog = false;
+		var log = new List<string>();
+		Application.LogCallback record = (message, trace, type) => log.Add(message);
+		Application.logMessageReceived += record;
+		MainCompositionRoot root = MainScene.Load();
+		bool finished = EngineHost.RunUntil(() => Utility.Console.BatchLog, 100);
+		Application.logMessageReceived -= record;
+		var steps = new[] { "HUD activated", "Checking for a review request", "Start-up rewards done; showing the start screen", "Start-up finished" };
+		Assert.True(finished);
+		Assert.Equal(steps, log.FindAll(message => Array.IndexOf(steps, message) >= 0));
+		Assert.Equal("Garage 1", root.container.Build<PlayerCharacterService>().robot.name);
+		Assert.True(root.container.Build<PlayerSetupController>().finished);
+		Assert.False(root.container.Build<BusyService>().IsShown || root.container.Build<HudManager>().loading);
+		Assert.Contains(Server.Get("webservices").Received, request => request.OperationCode == 192);
 	}
 }

@@ -250,7 +250,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<T>().AsInstance(handler);
 	}
 
-	// The session and time services, and what starts with the main context.
+	// The session and time services, and what starts with the main context: the scene's GUI under the context is injected
+	// and joined to its controllers, and GameBootstrap runs the start-up sequence once the framework is initialised.
 	private void BindStartup(UnityContext context)
 	{
 		container.Bind<UnityContext>().AsInstance(context);
@@ -268,6 +269,29 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Build<TimeSyncListener>();
 		container.Build<SocialCommandScheduler>();
 		container.Build<SessionBootstrapper>();
+		container.Bind<SaveDataService>().AsSingle<SaveDataService>();
+		container.Bind<InventoryPresenter>().AsSingle<InventoryPresenter>();
+		container.Bind<HudManager>().AsSingle<HudManager>();
+		container.Bind<CameraRigController>().AsSingle<CameraRigController>();
+		container.Bind<PlayerSetupController>().AsSingle<PlayerSetupController>();
+		container.Bind<MultiplayerSyncService>().AsSingle<MultiplayerSyncService>();
+		container.Bind<UserDataStore>().AsSingle<UserDataStore>();
+		container.Bind<ResultsScreenController>().AsSingle<ResultsScreenController>();
+		container.Bind<WorldLoaderService>().AsSingle<WorldLoaderService>();
+		container.Bind<PlayerCharacterService>().AsSingle<PlayerCharacterService>();
+		container.Bind<ICubeCatalog>().AsSingle<CubeCatalog>();
+		container.Bind<ProfileService2>().AsSingle<ProfileService2>();
+		container.Bind<ScreenLoadSequencer>().AsSingle<ScreenLoadSequencer>();
+		container.Bind<BattleExperienceService>().AsSingle<BattleExperienceService>();
+		screens.AddScreen(container.Build<BattleExperienceService>());
+		container.Bind<PurchaseRetryTicker>().AsSingle<PurchaseRetryTicker>();
+		ticker.Add(container.Build<PurchaseRetryTicker>());
+		foreach (MonoBehaviour behaviour in context.GetComponentsInChildren<MonoBehaviour>(true))
+			if (behaviour != context)
+				container.Inject(behaviour);
+		container.Build<SocialScreensBinder>().SetGameObject(context.gameObject);
+		container.Bind<GameBootstrap>().AsSingle<GameBootstrap>();
+		container.Build<GameBootstrap>();
 	}
 
 	// The GUI states the screen controller shows.

@@ -10,7 +10,7 @@ internal sealed class SessionValidRequest : ServiceRequestBase<bool>
 
 	protected override byte GetOperationCode()
 	{
-		return 161;
+		return 190;
 	}
 
 	protected override bool ParseResponse(OperationResponse response)

@@ -19,7 +19,7 @@ internal sealed class LoginDataRequest : CompletableTask<LoginDataResponse>, ISe
 
 	protected override byte GetOperationCode()
 	{
-		return 162;
+		return 191;
 	}
 
 	protected override OperationRequest CreateOperationRequest()

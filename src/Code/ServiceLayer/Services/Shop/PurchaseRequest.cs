@@ -31,7 +31,7 @@ internal sealed class PurchaseRequest : CompletableTask<FasterList<PurchaseReque
 
 	protected override byte GetOperationCode()
 	{
-		return 163;
+		return 192;
 	}
 
 	protected override FasterList<PurchaseRequestData> ParseResponse(OperationResponse response)

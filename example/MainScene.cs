@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using GameServer;
+using Mothership;
+using Robocraft.GUI;
+using UnityEngine;
+
+// The main scene as Unity loads it after login: the server stand-in gets its answers to what the main context asks as it
+// starts, then the scene's GUI (salvage crate screen, league badge screen, clan season rewards, friend screen) is made
+// under the MainContext object, which wakes last.
+internal static class MainScene
+{
+	public static MainCompositionRoot Load()
+	{
+		Serve();
+		GameObject root = new GameObject("MainContext");
+		GameObject crates = Child(root, "CrateScreen");
+		crates.AddComponent<OpenSalvageCrateDisplay>().stateMachine = crates.AddComponent<PlayMakerFSM>();
+		crates.SetActive(false);
+		Child(root, "LeagueBadge").AddComponent<LeagueRewardBadgeUnlockScreen>().gameObject.SetActive(false);
+		GameObject rewards = Child(root, "ClanSeasonRewards");
+		rewards.AddComponent<ClanSeasonRewardScreenView>().rewardsList = List(rewards);
+		Child(rewards, ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME).AddComponent<UIButton>();
+		rewards.SetActive(false);
+		GameObject friends = Child(root, "FriendScreen");
+		FriendScreen friendScreen = friends.AddComponent<FriendScreen>();
+		friendScreen.mainPanel = Child(friends, "MainPanel");
+		friendScreen.fullContent = Child(friendScreen.mainPanel, "FullContent");
+		friendScreen.friendsList = List(friendScreen.fullContent);
+		root.AddComponent<MainContext>();
+		return MainCompositionRoot.current;
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.SetParent(parent.transform, false);
+		return child;
+	}
+
+	static GenericListComponent List(GameObject parent)
+	{
+		GenericListComponent list = Child(parent, "List").AddComponent<GenericListComponent>();
+		list.rowTemplate = Child(list.gameObject, "Row");
+		list.rowTemplate.AddComponent<UILabel>();
+		list.rowTemplate.AddComponent<UITexture>();
+		list.rowTemplate.SetActive(false);
+		return list;
+	}
+
+	// A player with no crates, rewards, badge, battles or purchases waiting, whose session is valid.
+	static void Serve()
+	{
+		Server webServices = Server.Get("webservices");
+		Answer(webServices, 190, (1, true));
+		Answer(webServices, 170, (149, false));
+		Answer(webServices, 171, (31, new string[0]), (2, new int[0]), (3, new int[0]));
+		Answer(webServices, 78, (84, new byte[4]));
+		Answer(webServices, 38, (45, 1), (42, "Garage 1"), (40, "1"), (41, "1"));
+		Answer(webServices, 51, (61, new Hashtable()));
+		Answer(webServices, 53, (50, 0), (54, 0), (55, 0), (56, 0), (57, 0), (58, 0), (59, 0), (61, 0));
+		Answer(webServices, 79, (1, new Dictionary<string, Hashtable>()));
+		Answer(webServices, 81, (86, 0));
+		Answer(webServices, 86, (1, false));
+		Answer(webServices, 61, (69, new Hashtable()));
+		Answer(webServices, 8, (15, new string[0]));
+		Answer(webServices, 192, (1, new Hashtable[0]));
+	}
+
+	static void Answer(Server server, byte operation, params (byte key, object value)[] parameters)
+	{
+		server.On(operation, request =>
+		{
+			OperationResponse response = new OperationResponse();
+			foreach ((byte key, object value) in parameters)
+				response.Parameters[key] = value;
+			return response;
+		});
+	}
+}
