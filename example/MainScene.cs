@@ -6,8 +6,8 @@ using Robocraft.GUI;
 using UnityEngine;
 
 // The main scene as Unity loads it after login: the server stand-in gets its answers to what the main context asks as it
-// starts, then the scene's GUI (salvage crate screen, league badge screen, clan season rewards, friend screen) is made
-// under the MainContext object, which wakes last.
+// starts, then the scene's GUI (salvage crate screen, league badge screen, clan season rewards, friend screen, bundle
+// award dialog) is made under the MainContext object, which wakes last.
 internal static class MainScene
 {
 	public static MainCompositionRoot Load()
@@ -27,6 +27,11 @@ internal static class MainScene
 		friendScreen.mainPanel = Child(friends, "MainPanel");
 		friendScreen.fullContent = Child(friendScreen.mainPanel, "FullContent");
 		friendScreen.friendsList = List(friendScreen.fullContent);
+		GameObject bundles = Child(root, "BundleAwardDialog");
+		ResultsDialog dialog = bundles.AddComponent<ResultsDialog>();
+		dialog.text = Child(bundles, "Text").AddComponent<UILabel>();
+		dialog.Submit = Child(bundles, "Submit").AddComponent<UIButton>();
+		bundles.SetActive(false);
 		root.AddComponent<MainContext>();
 		return MainCompositionRoot.current;
 	}

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using ExitGames.Client.Photon;
 using GameServer;
+using Steamworks;
 using Svelto.Factories;
 using UnityEngine;
 using Xunit;
@@ -87,22 +89,6 @@ public class MainContextTests : IClassFixture<MainContextFixture>
 		Assert.Equal((2, TimeSpan.FromDays(1)), (asked, premium.Value));
 		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<GenericLoadingScreen>(), screen => screen.gameObject.activeSelf);
 	}
-
-	[Fact]
-	public void PostLoginSequenceLoadsCratesAndProfileDataThenGoesBack()
-	{
-		FriendListState.CachedCrates = null;
-		var ws = Server.Get("webservices");
-		ws.On(78, r => new OperationResponse { Parameters = { [84] = new byte[4] } });
-		ws.On(51, r => new OperationResponse { Parameters = { [61] = new Hashtable { ["00000001"] = 3u } } });
-		root.screens.ShowScreen(GuiScreens.BattleExperienceScreen);
-		bool done = false;
-		Get<ScreenLoadSequencer>().RunSequence(new Dictionary<string, object> { ["bundle"] = 1 }, null, () => done = true);
-		Assert.True(EngineHost.RunUntil(() => done, 20));
-		Assert.Equal(1, Get<ProfileService2>().rewards["bundle"]);
-		Assert.Equal(3u, Get<CubeInventory>().GetCubeCount(new CubeTypeID(1)));
-		Assert.False(root.screens.IsVisible());
-	}
 }
 
 // The session check runs once, as its main context starts: this class starts its own.
@@ -152,5 +138,37 @@ public class StartupTests
 		Assert.True(root.container.Build<PlayerSetupController>().finished);
 		Assert.False(root.container.Build<BusyService>().IsShown || root.container.Build<HudManager>().loading);
 		Assert.Contains(Server.Get("webservices").Received, request => request.OperationCode == 192);
+		Assert.True(root.screens.IsScreenActive(GuiScreens.Garage));
+	}
+
+	[Fact]
+	public void SteamLoginRewardsAreShownThenThePostLoginSequenceLoadsThemAndGoesToTheGarage()
+	{
+		EngineHost.Reset();
+		FriendListState.CachedCrates = null;
+		Utility.Console.BatchLog = false;
+		FieldInfo steam = typeof(SteamService).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
+		SteamAPI.HostLoggedOnUser = 76561198000000042;
+		steam.SetValue(null, null);
+		try
+		{
+			var ws = Server.Get("webservices");
+			ws.On(191, r => new OperationResponse { Parameters = { [2] = new Dictionary<string, object> { ["wins"] = 2 }, [3] = new Dictionary<string, object> { ["bundle"] = 1 }, [4] = new string[0] } });
+			MainCompositionRoot root = MainScene.Load();
+			ws.On(51, r => new OperationResponse { Parameters = { [61] = new Hashtable { ["00000001"] = 3u } } });
+			Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.BundleAwardDialog), 50));
+			ResultsDialog dialog = root.container.Build<ResultsScreenController>().Dialog;
+			Assert.Equal("wins", dialog.text.text.Trim());
+			UICamera.Click(dialog.Submit.gameObject);
+			Assert.True(EngineHost.RunUntil(() => Utility.Console.BatchLog, 100));
+			Assert.Equal(1, root.container.Build<ProfileService2>().rewards["bundle"]);
+			Assert.Equal(3u, root.container.Build<CubeInventory>().GetCubeCount(new CubeTypeID(1)));
+			Assert.True(root.screens.IsScreenActive(GuiScreens.Garage) && root.container.Build<PremiumPurchaseHandler>().HasTransferred());
+		}
+		finally
+		{
+			SteamAPI.HostLoggedOnUser = 0;
+			steam.SetValue(null, null);
+		}
 	}
 }

@@ -85,7 +85,7 @@ internal sealed class GuiScreenController : IGuiScreenController
 
 	public void ShowStartScreen()
 	{
-		HideCurrentScreen(false);
+		ShowScreen(GuiScreens.Garage);
 	}
 
 	public void __nfcc1b1e3469c5df01668b45f(bool goBack)

@@ -11,7 +11,7 @@ internal interface ShortCutManager
 	// Whether a tutorial shortcut mode is in force.
 	bool __nbb411571bcf9d487e58e9be6();
 
-	// Back to the garage, the start screen: the screens shown over it close.
+	// Shows the garage, the start screen.
 	void ShowStartScreen();
 
 	// Closes the screen shown, going back to the one before it when goBack.

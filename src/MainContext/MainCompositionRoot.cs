@@ -284,6 +284,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<ScreenLoadSequencer>().AsSingle<ScreenLoadSequencer>();
 		container.Bind<BattleExperienceService>().AsSingle<BattleExperienceService>();
 		screens.AddScreen(container.Build<BattleExperienceService>());
+		screens.AddScreen(container.Build<HudManager>());
+		screens.AddScreen(container.Build<ResultsScreenController>());
 		container.Bind<PurchaseRetryTicker>().AsSingle<PurchaseRetryTicker>();
 		ticker.Add(container.Build<PurchaseRetryTicker>());
 		foreach (MonoBehaviour behaviour in context.GetComponentsInChildren<MonoBehaviour>(true))

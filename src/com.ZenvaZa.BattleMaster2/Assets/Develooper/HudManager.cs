@@ -2,8 +2,8 @@ using System;
 using Svelto.IoC;
 
 // The garage HUD: its loading bar, ready once the player's robot it shows is loaded, busy until activated; then
-// prepared, laid out and shown.
-internal sealed class HudManager
+// prepared, laid out and shown. It is the garage screen, the start screen.
+internal sealed class HudManager : IGuiState
 {
 	[Inject] internal PlayerCharacterService Player { private get; set; }
 
@@ -43,5 +43,61 @@ internal sealed class HudManager
 	public void Show()
 	{
 		shown = true;
+	}
+
+	public GuiScreens GetScreen()
+	{
+		return GuiScreens.Garage;
+	}
+
+	public TopBarStyle GetTopBarStyle()
+	{
+		return TopBarStyle.ExitAndHelp;
+	}
+
+	public ShortCutMode GetShortCutMode()
+	{
+		return ShortCutMode.AllShortCuts;
+	}
+
+	public bool IsTopBarVisible()
+	{
+		return true;
+	}
+
+	public bool IsPanelOpen()
+	{
+		return false;
+	}
+
+	public bool IsMenuOpen()
+	{
+		return false;
+	}
+
+	public CursorMode GetPanelState()
+	{
+		return CursorMode.Default;
+	}
+
+	public ScreenResult GetCameraMode()
+	{
+		Show();
+		return ScreenResult.None;
+	}
+
+	public bool IsInputBlocked()
+	{
+		shown = false;
+		return true;
+	}
+
+	public void SetInputBlocked(bool blocked)
+	{
+	}
+
+	public bool IsInteractive()
+	{
+		return shown;
 	}
 }

@@ -1,19 +1,83 @@
+using Svelto.IoC;
 using UnityEngine;
 
-// The bundle award results: Show puts the text of what was awarded on its dialog, whose Submit button goes on.
-internal sealed class ResultsScreenController
+// The bundle award screen: Show puts the text of what was awarded on its dialog, which is up while the screen is shown.
+internal sealed class ResultsScreenController : IGuiState
 {
-	public readonly ResultsDialog Dialog = new ResultsDialog();
-
-	internal string shownText;
+	public ResultsDialog Dialog;
 
 	public void Show(string text)
 	{
-		shownText = text;
+		Dialog.text.text = text;
+	}
+
+	public GuiScreens GetScreen()
+	{
+		return GuiScreens.BundleAwardDialog;
+	}
+
+	public TopBarStyle GetTopBarStyle()
+	{
+		return TopBarStyle.OffScreen;
+	}
+
+	public ShortCutMode GetShortCutMode()
+	{
+		return ShortCutMode.NoKeyboardInputAllowed;
+	}
+
+	public bool IsTopBarVisible()
+	{
+		return false;
+	}
+
+	public bool IsPanelOpen()
+	{
+		return IsInteractive();
+	}
+
+	public bool IsMenuOpen()
+	{
+		return false;
+	}
+
+	public CursorMode GetPanelState()
+	{
+		return CursorMode.Default;
+	}
+
+	public ScreenResult GetCameraMode()
+	{
+		Dialog.gameObject.SetActive(true);
+		return ScreenResult.None;
+	}
+
+	public bool IsInputBlocked()
+	{
+		Dialog.gameObject.SetActive(false);
+		return true;
+	}
+
+	public void SetInputBlocked(bool blocked)
+	{
+	}
+
+	public bool IsInteractive()
+	{
+		return Dialog.gameObject.activeSelf;
 	}
 }
 
-internal sealed class ResultsDialog
+// The main scene's bundle award dialog: the text of what was awarded, and the Submit button that goes on.
+internal sealed class ResultsDialog : MonoBehaviour, IDependenciesInjectedListener
 {
-	public readonly UIButton Submit = new GameObject("Submit").AddComponent<UIButton>();
+	public UILabel text;
+	public UIButton Submit;
+
+	[Inject] internal ResultsScreenController Controller { private get; set; }
+
+	public void OnDependenciesInjected()
+	{
+		Controller.Dialog = this;
+	}
 }
