@@ -6,7 +6,7 @@ using Svelto.IoC;
 using Svelto.Tasks;
 using UnityEngine;
 
-sealed class SteamLoginController : apm
+sealed class SteamLoginController : ILoginOverlay
 {
     Callback<GameOverlayActivated_t> _callback;
 

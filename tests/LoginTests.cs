@@ -13,6 +13,7 @@ using Robocraft.GUI;
 using Simulation.Hardware.Weapons;
 using Steamworks;
 using Svelto.Command;
+using Svelto.Factories;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 using UnityEngine;
@@ -65,6 +66,20 @@ public class LoginTests : IDisposable
 		var response = new OperationResponse { ReturnCode = code, DebugMessage = "Down for maintenance" };
 		foreach (var p in parameters) response.Parameters[p.Item1] = p.Item2;
 		return response;
+	}
+
+	// Runs body with Steam running for the user the example's server data links to pilot.
+	internal static void WithSteam(Action body)
+	{
+		FieldInfo steam = typeof(SteamService).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
+		SteamAPI.HostLoggedOnUser = 76561198000000042;
+		steam.SetValue(null, null);
+		try { body(); }
+		finally
+		{
+			SteamAPI.HostLoggedOnUser = 0;
+			steam.SetValue(null, null);
+		}
 	}
 
 	[Fact]
@@ -149,10 +164,7 @@ public class LoginTests : IDisposable
 	[Fact]
 	public void SteamLoginFromTheSteamPanelReachesTheSceneLoad()
 	{
-		FieldInfo steam = typeof(SteamService).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
-		SteamAPI.HostLoggedOnUser = 76561198000000042;
-		steam.SetValue(null, null);
-		try
+		WithSteam(() =>
 		{
 			Load();
 			Assert.False(login.Panel.gameObject.activeSelf);
@@ -160,12 +172,7 @@ public class LoginTests : IDisposable
 			UICamera.Click(login.SteamLogin.transform.Find("LoginButton").gameObject);
 			EngineHost.RunUntil(() => EngineHost.RequestedLevels.Count > 0, 300);
 			Assert.Equal(("pilot", "Main"), (User.Instance().Username, EngineHost.RequestedLevels.Single()));
-		}
-		finally
-		{
-			SteamAPI.HostLoggedOnUser = 0;
-			steam.SetValue(null, null);
-		}
+		});
 	}
 
 	[Fact]
@@ -238,6 +245,35 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 		Assert.False(ended);
 		EngineHost.RunFrames(20);
 		Assert.True(ended);
+	}
+
+	[Fact]
+	public void SteamOverlayOpensTheSignedPageAndRetriesPurchasesOnceClosed()
+	{
+		LoginTests.WithSteam(() =>
+		{
+			Server.Get("auth").On(4, r => new OperationResponse { Parameters = { { 1, new Dictionary<string, object> { { "Url", "https://robots.test/" + r.Parameters[6] + "?steam=" + r.Parameters[3] } } } } });
+			((GameObjectFactory)container.Build<IGameObjectFactory>()).RegisterPrefab(new GameObject("Loading").AddComponent<GenericLoadingScreen>().gameObject, "GenericLoadingPanel");
+			var overlay = (SteamLoginController)container.Build<OverlayFactoryProvider>().CreateOverlay();
+			int closed = 0;
+			overlay.AddLoginListener(() => closed++);
+			((apm)overlay).__n0f6f47e5b5266c6f8236fa63("shop");
+			EngineHost.RunFrames(2);
+			Assert.Equal("https://robots.test/shop?steam=76561198000000042", SteamFriends.OverlayPage);
+			SteamAPI.HostCloseOverlay();
+			EngineHost.RunFrame();
+			Assert.Equal(1, closed);
+		});
+	}
+
+	[Fact]
+	public void WithoutSteamTheOverlayOpensThePageInTheBrowser()
+	{
+		((GameObjectFactory)container.Build<IGameObjectFactory>()).RegisterPrefab(new GameObject("Overlay"), "LoginOverlay");
+		apm overlay = container.Build<OverlayFactoryProvider>().CreateOverlay();
+		overlay.__n0f6f47e5b5266c6f8236fa63("https://robots.test/shop");
+		Assert.True(overlay.__nc042e04fc6a069052371373e());
+		Assert.Equal("https://robots.test/shop", EngineHost.OpenedUrls.Last());
 	}
 
 	[Fact]

@@ -5,8 +5,9 @@ using ExitGames.Client.Photon;
 namespace Authentication
 {
 	// The account service of the auth server ("auth" in Resources/config/servers): logs a player in with a name and password
-	// (operation 1) or with the Steam account (operation 2), or links the two (operation 3). Its answer is the account's data
-	// (Username, Token, Developer, Color, OutfitCosmeticIdData); a refusal carries the key of the game's text for it.
+	// (operation 1) or with the Steam account (operation 2), links the two (operation 3), or signs the player in on a page of
+	// the game's site (operation 4). Its answer is the account's data (Username, Token, Developer, Color, OutfitCosmeticIdData)
+	// or the page's Url; a refusal carries the key of the game's text for it.
 	internal sealed class RoboAuthService : IPhotonPeerListener
 	{
 		readonly PhotonPeer peer;
@@ -36,6 +37,11 @@ namespace Authentication
 		public static void LinkSteamAccount(string username, string password, ulong steamId, Action onLinked, Action<Exception> onError)
 		{
 			new RoboAuthService(new OperationRequest { OperationCode = 3, Parameters = { { 1, username }, { 2, password }, { 3, (long)steamId } } }, data => onLinked(), onError);
+		}
+
+		public static void RequestWebPage(string username, bool steam, ulong steamId, string buildNo, string page, Action<Dictionary<string, object>> onSuccess, Action<Exception> onError)
+		{
+			new RoboAuthService(new OperationRequest { OperationCode = 4, Parameters = { { 1, username }, { 3, (long)steamId }, { 4, steam }, { 5, buildNo }, { 6, page } } }, onSuccess, onError);
 		}
 
 		public void OnStatusChanged(StatusCode statusCode)

@@ -144,6 +144,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<EffectPool>().AsSingle<EffectPool>();
 		container.Bind<TagService>().AsSingle<TagService>();
 		container.Bind<NovaEffectSpawner>().AsSingle<NovaEffectSpawner>();
+		container.Bind<IMonoBehaviourFactory>().AsInstance(new MonoBehaviourFactory());
+		container.Bind<OverlayFactoryProvider>().AsSingle<OverlayFactoryProvider>();
 		container.Bind<NodeFactory>().AsSingle<NodeFactory>();
 		container.Bind<HitEffects>().AsSingle<HitEffects>();
 		container.Bind<TargetFinder>().AsSingle<TargetFinder>();

@@ -7,7 +7,12 @@ namespace Steamworks
 		public static ulong HostLoggedOnUser;
 		internal static bool initialised;
 		internal static readonly System.Collections.Generic.List<System.Action> posted = new System.Collections.Generic.List<System.Action>();
-		public static bool Init() { return initialised = HostLoggedOnUser != 0; }
+		// A new Steam session: no callback of an earlier one is still due.
+		public static bool Init()
+		{
+			posted.Clear();
+			return initialised = HostLoggedOnUser != 0;
+		}
 		public static void RunCallbacks()
 		{
 			System.Action[] due = posted.ToArray();
