@@ -15,25 +15,29 @@ public class EngineTests : IClassFixture<MainContextFixture>
 
 	public EngineTests(MainContextFixture fixture) { root = fixture.root; }
 
-	internal sealed class Entity : EntityDescriptor
-	{
-		public Entity(INodeBuilder[] builders, params object[] implementors) : base(builders, implementors) { }
-	}
+	// Builds an entity as the hardware entity builder does: keyed by its GameObject, from the descriptor its holder hands out.
+	void Build(Component part) { root.enginesRoot.BuildEntity(part.gameObject.GetInstanceID(), part.GetComponent<IEntityDescriptorHolder>().BuildDescriptorType(null)); }
 
-	// The server's stats for one item, fetched by the game's weapon stats request (which caches them), then a weapon cube
-	// of that item as a machine prefab holds it, built as an entity with the given nodes.
-	GameObject Weapon(ItemDescriptor item, Hashtable stats, params INodeBuilder[] nodes)
+	// The engines root's node database, as the game's queryable engines read it.
+	IEngineNodeDB Nodes() { var engine = new WeaponStatsEngine3(); root.enginesRoot.AddEngine(engine); return engine.GetNodeDB(); }
+
+	// The server's stats for one item, fetched by the game's weapon stats request (which caches them), then a cube of the
+	// local player (1) of that item as a machine prefab holds it, with its descriptor holder H, built as its entity.
+	GameObject Weapon<H>(ItemDescriptor item, Hashtable stats) where H : MonoBehaviour
 	{
 		FriendListState.hzp = null;
 		Server.Get("webservices").On(47, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { EntityDescriptorFactory.ajeu(item).ToString(), stats } }; return o; });
 		root.container.Build<IServiceRequestFactory>().Create<IStatsRequest>().Execute();
 		var cube = new GameObject("Weapon");
-		cube.AddComponent<BaseWeaponMonoBehaviour>().itemDescriptor = item;
+		var weapon = cube.AddComponent<BaseWeaponMonoBehaviour>();
+		weapon.itemDescriptor = item;
+		weapon.SetOwner(1, 0, 0, true, true, true);
 		cube.AddComponent<WeaponView>();
 		cube.AddComponent<WeaponBody>();
 		cube.AddComponent<en>();
 		cube.AddComponent<brn>();
-		root.enginesRoot.BuildEntity(cube.GetInstanceID(), new Entity(nodes, cube.GetComponents<MonoBehaviour>()));
+		cube.AddComponent<WeaponAimingMonoBehaviour>();
+		Build(cube.AddComponent<H>());
 		return cube;
 	}
 
@@ -59,7 +63,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	public void AeroflakStatsReachViewAndBody()
 	{
 		var stats = new Hashtable { ["aeroflakProximityDamage"] = 120, ["aeroflakDamageRadius"] = 4, ["aeroflakExplosionRadius"] = 6, ["aeroflakGroundClearance"] = 2, ["aeroflakBuffMaxStacks"] = 5, ["aeroflakBuffDamagePerStack"] = 0.1f, ["aeroflakBuffTimeToExpire"] = 3 };
-		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Large), stats, new NodeBuilder<AeroflakNode>());
+		var cube = Weapon<AeroflakEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Large), stats);
 		var view = cube.GetComponent<WeaponView>();
 		var body = cube.GetComponent<WeaponBody>();
 		Assert.Equal((120f, 4f, 6f, 2f), (view.proximityDamage, view.damageRadius, view.explosionRadius, view.groundClearance));
@@ -69,7 +73,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void EmpStatsReachTheModule()
 	{
-		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Small), new Hashtable { ["countdownTime"] = 1.5f, ["stunTime"] = 4f, ["stunRadius"] = 30f }, new NodeBuilder<VehicleNode2>());
+		var cube = Weapon<FullEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Small), new Hashtable { ["countdownTime"] = 1.5f, ["stunTime"] = 4f, ["stunRadius"] = 30f });
 		var body = cube.GetComponent<WeaponBody>();
 		Assert.Equal((1.5f, 4f, 30f), (body.countdownTime, body.stunTime, body.stunRadius));
 	}
@@ -77,7 +81,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ItemSlotGetsCooldownManaAndRange()
 	{
-		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Small), new Hashtable { ["cooldownBetweenShots"] = 0.8f, ["manaCost"] = 12, ["moduleRange"] = 200 }, new NodeBuilder<ItemSlotNode>());
+		var cube = Weapon<FullEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Small), new Hashtable { ["cooldownBetweenShots"] = 0.8f, ["manaCost"] = 12, ["moduleRange"] = 200 });
 		var body = cube.GetComponent<WeaponBody>();
 		Assert.Equal((0.8f, 12f, 200f), (body.cooldown, body.manaCost, body.range));
 	}
@@ -86,7 +90,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	public void WeaponStatsReachAccuracySpeedRangeDamageAndCooldown()
 	{
 		var stats = new Hashtable { ["baseInaccuracy"] = 0.5f, ["accuracyDecayTime"] = 2, ["projectileSpeed"] = 300, ["projectileRange"] = 450, ["damageInflicted"] = 90, ["protoniumDamageScale"] = 1.5f, ["shieldDamageScale"] = 0.5f, ["manaCost"] = 3, ["cooldownBetweenShots"] = 0.1f, ["groupFireScales"] = new[] { 1f, 0.7f }, ["smartRotationMaxStacks"] = 4 };
-		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Medium), stats, new NodeBuilder<PlayerNode2>());
+		var cube = Weapon<GameEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Medium), stats);
 		var body = cube.GetComponent<WeaponBody>();
 		Assert.Equal((0.5f, 2f), (cube.GetComponent<en>().baseInaccuracy, cube.GetComponent<en>().accuracyDecayTime));
 		Assert.Equal((300f, 450f, 90), (cube.GetComponent<brn>().projectileSpeed, body.maxRange, body.damage));
@@ -97,7 +101,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ShieldLifetimeComesFromTheMediumShieldStats()
 	{
-		var cube = Weapon(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Medium), new Hashtable { ["shieldLifetime"] = 8f }, new NodeBuilder<WeaponNode3>());
+		var cube = Weapon<ShipEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Medium), new Hashtable { ["shieldLifetime"] = 8f });
 		Assert.Equal(8f, cube.GetComponent<WeaponBody>().shieldLifetime);
 	}
 
@@ -189,9 +193,9 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		var bot = new GameObject("Bot").AddComponent<AIAgentData>();
 		bot.playerId = 11;
 		bot.transform.position = new Vector3(22, 0, 3);
-		root.enginesRoot.BuildEntity(teamBase.GetInstanceID(), new Entity(new[] { new NodeBuilder<ClusterNode>() }, teamBase));
-		root.enginesRoot.BuildEntity(player.GetInstanceID(), new Entity(new[] { new NodeBuilder<PlayerTargetNode>() }, target));
-		root.enginesRoot.BuildEntity(bot.GetInstanceID(), new Entity(new[] { new NodeBuilder<AIAgentDataComponentsNode>() }, bot));
+		Build(teamBase);
+		Build(target);
+		Build(bot);
 		root.container.Build<RespawnRequestObserver>().Dispatch();
 		var sent = Server.Get("game").Received[0];
 		var given = new SpawnPointData();
@@ -260,28 +264,14 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		Assert.False(local.transform.Find("Arrow").gameObject.activeSelf);
 	}
 
-	// An item cube of the local player (1) with its cooldown and power cost, built with the given nodes.
-	GameObject Item(ItemDescriptor item, float cooldown, float cost, params INodeBuilder[] nodes)
-	{
-		var cube = new GameObject("Item");
-		var weapon = cube.AddComponent<BaseWeaponMonoBehaviour>();
-		weapon.itemDescriptor = item;
-		weapon.SetOwner(1, 0, 0, true, true, true);
-		var body = cube.AddComponent<WeaponBody>();
-		body.cooldown = cooldown;
-		body.manaCost = cost;
-		root.enginesRoot.BuildEntity(cube.GetInstanceID(), new Entity(nodes, weapon, body));
-		return cube;
-	}
-
 	[Fact]
 	public void CrosshairIsUnavailableDuringCooldownAndWithoutPower()
 	{
 		var laser = new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small);
-		Item(laser, 2f, 20f, new NodeBuilder<CooldownNode>());
+		Weapon<GameEntityDescriptorHolder>(laser, new Hashtable { ["cooldownBetweenShots"] = 2f, ["manaCost"] = 20 });
 		var power = new GameObject("Hud").AddComponent<PowerBar>();
 		power.power = 50;
-		root.enginesRoot.BuildEntity(power.GetInstanceID(), new Entity(new[] { new NodeBuilder<ItemSelectionNode>() }, power));
+		Build(power);
 		var crosshair = root.container.Build<CrosshairState>();
 		root.container.Build<ItemSelectionService>().SelectItem(0, laser);
 		int player = 1;
@@ -303,8 +293,8 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	{
 		var shield = new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Large);
 		var crosshair = root.container.Build<CrosshairState>();
-		var first = Item(shield, 0, 0, new NodeBuilder<ItemNode>()).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
-		var second = Item(shield, 0, 0, new NodeBuilder<ItemNode>()).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
+		var first = Weapon<FullEntityDescriptorHolder>(shield, new Hashtable()).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
+		var second = Weapon<FullEntityDescriptorHolder>(shield, new Hashtable()).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
 		root.container.Build<ItemSelectionService>().SelectItem(0, shield);
 		first.value = true;
 		Assert.True(crosshair.noFire);
@@ -370,10 +360,10 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		var selection = root.container.Build<ItemSelectionService>();
 		var bot = new GameObject("Bot").AddComponent<AIAgentData>();
 		bot.playerId = 12;
-		selection.SelectItem(bot.GetInstanceID(), new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small));
-		root.enginesRoot.BuildEntity(bot.GetInstanceID(), new Entity(new[] { new NodeBuilder<AIAgentDataComponentsNode>() }, bot));
+		selection.SelectItem(bot.gameObject.GetInstanceID(), new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small));
+		Build(bot);
 		Assert.Equal(ItemCategory.Chaingun, bot.itemCategory);
-		selection.SelectItem(bot.GetInstanceID(), new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Small));
+		selection.SelectItem(bot.gameObject.GetInstanceID(), new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Small));
 		Assert.Equal(ItemCategory.RocketLauncher, bot.itemCategory);
 	}
 
@@ -397,18 +387,6 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		Assert.Equal((byte)NetworkEvent.AwardClockCyclesRequest, Server.Get("game").Received[0].Parameters[244]);
 	}
 
-	// A machine part prefab's entity descriptor holder: the part's nodes from its components and the extra implementors.
-	sealed class Holder : MonoBehaviour, IEntityDescriptorHolder
-	{
-		public object[] extra;
-
-		public EntityDescriptor BuildDescriptorType(object[] extraImplementors)
-		{
-			extra = extraImplementors ?? new object[0];
-			return new Entity(new INodeBuilder[] { new NodeBuilder<ProgressNode>() }, gameObject.GetComponents<MonoBehaviour>());
-		}
-	}
-
 	[Fact]
 	public void SpawnedMachinePartsGetTheirOwnersAndEntities()
 	{
@@ -426,39 +404,45 @@ public class EngineTests : IClassFixture<MainContextFixture>
 			var entry = new ChunkDamageEntry(new Byte3(x, 0, 0), new PersistentCubeData { itemData = item });
 			context.Parts.Add(entry);
 			context.Tracker.__nb3b69369d0d768527bdfad43(entry.wsl, entry, cube);
-			cube.AddComponent<Holder>();
 			return cube.AddComponent<T>();
 		}
-		var laser = Part<BaseWeaponMonoBehaviour>(1, new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small));
-		laser.gameObject.AddComponent<WeaponAimingMonoBehaviour>();
-		var chainguns = new[] { Part<BaseWeaponMonoBehaviour>(2, new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small)), Part<BaseWeaponMonoBehaviour>(3, new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small)) };
+		BaseWeaponMonoBehaviour Gun(byte x, ItemCategory category)
+		{
+			var gun = Part<BaseWeaponMonoBehaviour>(x, new ItemDescriptorImpl(category, ItemSize.Small));
+			gun.gameObject.AddComponent<WeaponAimingMonoBehaviour>();
+			gun.gameObject.AddComponent<TurretEntityDescriptorHolder>();
+			return gun;
+		}
+		var laser = Gun(1, ItemCategory.LaserCannon);
+		var chainguns = new[] { Gun(2, ItemCategory.Chaingun), Gun(3, ItemCategory.Chaingun) };
 		var module = Part<Simulation.Hardware.BaseModuleMonoBehaviour>(4, new ModuleItem(ItemCategory.ShieldModule, ItemSize.Medium));
 		var booster = Part<Simulation.BaseBoosterMonobehaviour>(5, new BoosterItem(ItemCategory.NotAWeapon, ItemSize.Small));
 		var wheel = Part<Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor>(6, null);
+		wheel.gameObject.AddComponent<ForcePart>();
 		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 1, Context = context, IsMainPlayer = true });
 		Assert.Equal((1, 2, 77, true, true, 1), (laser.playerId, laser.teamId, laser.machineId, laser.isLocalPlayer, laser.isAlly, laser.gridPosition.x));
 		Assert.Same(raycast, laser.GetComponent<WeaponAimingMonoBehaviour>().weaponRaycast);
-		Assert.Same(chainguns[0].GetComponent<Holder>().extra[0], chainguns[1].GetComponent<Holder>().extra[0]);
-		Assert.Equal(77, ((ChaingunData)chainguns[1].GetComponent<Holder>().extra[0]).machineId);
+		var nodes = Nodes();
+		Assert.True(nodes.QueryNode<PlacementData2>(laser.gameObject.GetInstanceID(), out _) && nodes.QueryNode<PlacementData2>(chainguns[1].gameObject.GetInstanceID(), out _));
+		Assert.Equal((1, 77), (nodes.QueryNodes<ack>().Count, nodes.QueryNodes<ack>()[0].ID));
+		Assert.True(nodes.QueryNode<bjy>(wheel.gameObject.GetInstanceID(), out _));
 		Assert.Equal((1, 4f), (module.playerId, module.machineTo.z));
 		Assert.Same(body, module.machineRigidbody);
 		Assert.Equal((1, 77, true), (booster.playerId, wheel.machineId, wheel.isLocalPlayer));
-		Assert.NotNull(laser.GetComponent<Holder>().extra);
 	}
 
 	[Fact]
 	public void ShotsSpreadWithinTheAccuracyConeFromTheCurrentBarrel()
 	{
-		var cube = new GameObject("Weapon");
-		cube.AddComponent<BaseWeaponMonoBehaviour>().SetOwner(1, 0, 0, true, true, true);
-		var aiming = cube.AddComponent<WeaponAimingMonoBehaviour>();
+		var cube = Weapon<GameEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Medium), new Hashtable());
+		var aiming = cube.GetComponent<WeaponAimingMonoBehaviour>();
 		aiming.aimPoint = new Vector3(0, 0, 100);
 		var barrels = new[] { new GameObject("Barrel"), new GameObject("Barrel") };
 		barrels[1].transform.position = new Vector3(1, 2, 3);
 		aiming.fireLocators = new[] { barrels[0].transform, barrels[1].transform };
 		aiming.currentFireLocator = 1;
-		cube.AddComponent<en>().totalAccuracy = 5f;
-		var node = (ProgressNode)new NodeBuilder<ProgressNode>().Build(1, cube.GetComponents<MonoBehaviour>());
+		cube.GetComponent<en>().totalAccuracy = 5f;
+		var node = Nodes().QueryNode<ProgressNode>(cube.GetInstanceID());
 		float widest = 0f;
 		for (int i = 0; i < 200; i++)
 			widest = System.Math.Max(widest, (float)(System.Math.Acos(Vector3.Dot(Vector3.forward, AimDirectionHelper.GetAimDirection(Vector3.zero, node))) * 180 / System.Math.PI));
@@ -477,15 +461,12 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		foreach (var cube in cubes) grid.__nb3b69369d0d768527bdfad43(cube.wsl, cube, new GameObject("Cube"));
 		root.container.Build<HitEffects>().grids[(TargetType.Player, 8)] = grid;
 		root.container.Build<NodeFactory>().rigidbodies[(TargetType.Player, 8)] = target.AddComponent<Rigidbody>();
-		var weapon = new GameObject("Weapon");
-		weapon.AddComponent<BaseWeaponMonoBehaviour>().SetOwner(1, 0, 0, true, true, true);
-		weapon.GetComponent<BaseWeaponMonoBehaviour>().itemDescriptor = new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small);
-		var body = weapon.AddComponent<WeaponBody>();
+		var weapon = Weapon<TurretEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small), new Hashtable());
+		var body = weapon.GetComponent<WeaponBody>();
 		body.damage = 60;
 		body.modifiers[0] = 2f;
 		body.modifiers[1] = body.modifiers[2] = 1f;
-		var aim = weapon.AddComponent<WeaponAimingMonoBehaviour>();
-		root.enginesRoot.BuildEntity(weapon.GetInstanceID(), new Entity(new[] { new NodeBuilder<PlacementData2>() }, weapon.GetComponents<MonoBehaviour>()));
+		var aim = weapon.GetComponent<WeaponAimingMonoBehaviour>();
 		foreach (var cell in new[] { cubes[0].wsl, cubes[0].wsl, cubes[1].wsl })
 			aim.hits[aim.hitCount++] = new CastHit { hit = true, mvz = TargetType.Player, mwa = 8, mwb = new Vector3(1, 2, 53), mwg = new HitCube { jsh = cell } };
 		int id = weapon.GetInstanceID();
@@ -500,18 +481,9 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		Assert.Equal(new Vector3(1, 2, 53) - any.puc(attack.blocks[0].BlockColor, target.GetComponent<Rigidbody>(), TargetType.Player), attack.offset);
 	}
 
-	sealed class Bots : SingleNodeEngine<AIBotNode>
-	{
-		public readonly List<AIBotNode> nodes = new List<AIBotNode>();
-		protected override void Add(AIBotNode node) { nodes.Add(node); }
-		protected override void Remove(AIBotNode node) { }
-	}
-
 	[Fact]
 	public void SpawnedAIBotsGetAControllerAndAnEntity()
 	{
-		var bots = new Bots();
-		root.enginesRoot.AddEngine(bots);
 		root.container.Build<ColliderSource>().teams[3] = 1;
 		var machine = new GameObject("Bot");
 		var wrapper = new GameObject("AI").AddComponent<AIInputWrapper>();
@@ -520,8 +492,9 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 3, Context = context, IsAIBot = true, BotName = "Rusty" });
 		var bot = (AIBotController)root.container.Build<MechInputManager>().inputHandlers[90];
 		Assert.Equal((90, machine, wrapper), (bot.id, bot.root, bot.input));
-		Assert.Equal((90, "Rusty"), (bots.nodes[0].ID, bots.nodes[0].name.name));
-		Assert.Same(bot, bots.nodes[0].controller);
+		var node = Nodes().QueryNode<AIBotNode>(90);
+		Assert.Equal("Rusty", node.name.name);
+		Assert.Same(bot, node.controller);
 		context.EntityId = 91;
 		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 3, Context = context, IsMainPlayer = true });
 		Assert.Same(root.container.Build<InputDeviceSource>(), root.container.Build<MechInputManager>().inputHandlers[91]);
@@ -576,8 +549,8 @@ public class AutoHealTests
 		player.playerId = 1;
 		var bot = new GameObject("Bot").AddComponent<AIAgentData>();
 		(bot.playerId, bot.machineId) = (5, 50);
-		root.enginesRoot.BuildEntity(1, new EngineTests.Entity(new[] { new NodeBuilder<PlayerTargetNode>() }, player));
-		root.enginesRoot.BuildEntity(2, new EngineTests.Entity(new[] { new NodeBuilder<AIAgentDataComponentsNode>() }, bot));
+		root.enginesRoot.BuildEntity(1, player.BuildDescriptorType(null));
+		root.enginesRoot.BuildEntity(2, bot.BuildDescriptorType(null));
 		EngineHost.FixedDeltaTime = 0.5f;
 		EngineHost.RunFrames(5);
 		stats.health[(TargetType.Player, 5)] = 500;

@@ -1,7 +1,8 @@
+using Svelto.ECS;
 using UnityEngine;
 
 // A team's base: the team it belongs to and the spawning points under it.
-internal sealed class AttachedWeapon : MonoBehaviour
+internal sealed class AttachedWeapon : MonoBehaviour, IEntityDescriptorHolder
 {
 	public int teamId;
 
@@ -14,4 +15,11 @@ internal sealed class AttachedWeapon : MonoBehaviour
 	{
 		return GetComponentsInChildren<SpawningPoint>();
 	}
+
+	public EntityDescriptor BuildDescriptorType(object[] extraImplementors) { return new TeamBaseEntityDescriptor(new object[] { this }); }
+}
+
+internal sealed class TeamBaseEntityDescriptor : EntityDescriptor
+{
+	public TeamBaseEntityDescriptor(object[] implementors) : base(new INodeBuilder[] { new NodeBuilder<ClusterNode>() }, implementors) { }
 }

@@ -1,7 +1,8 @@
+using Svelto.ECS;
 using UnityEngine;
 
 // On the local player's machine: the player, its team and the machine's rigidbody.
-internal sealed class PlayerTarget : MonoBehaviour
+internal sealed class PlayerTarget : MonoBehaviour, IEntityDescriptorHolder
 {
 	public int playerId;
 
@@ -11,4 +12,11 @@ internal sealed class PlayerTarget : MonoBehaviour
 	{
 		get { return GetComponent<Rigidbody>(); }
 	}
+
+	public EntityDescriptor BuildDescriptorType(object[] extraImplementors) { return new PlayerTargetEntityDescriptor(new object[] { this }); }
+}
+
+internal sealed class PlayerTargetEntityDescriptor : EntityDescriptor
+{
+	public PlayerTargetEntityDescriptor(object[] implementors) : base(new INodeBuilder[] { new NodeBuilder<PlayerTargetNode>() }, implementors) { }
 }
