@@ -360,3 +360,33 @@ public class UtilityTests
 		Assert.True(bounds.Offset() == new Vector3(0f, 1f, 0f));
 	}
 }
+
+public class CubeAwardTests : IClassFixture<MainContextFixture>
+{
+	readonly MainCompositionRoot root;
+
+	public CubeAwardTests(MainContextFixture fixture) { root = fixture.root; }
+
+	Dictionary<int, Dictionary<uint, uint>> Awarded(int index)
+	{
+		var sent = GameServer.Server.Get("game").Received.FindAll(r => (byte)r.Parameters[244] == (byte)Network.Events.NetworkEvent.AwardDestroyedCubes);
+		return index < sent.Count ? new NestedMapPacket((byte[])sent[index].Parameters[245]).GetEntries() : null;
+	}
+
+	[Fact]
+	public void DestroyedCubesAreAwardedAfterFiveSecondsOrAtTheKill()
+	{
+		var events = root.container.Build<EventDispatcher>();
+		var hit = new ChunkDamageEvent { adgr = true, playerHit = 4 };
+		hit.destroyedPixelInfo.Add(new ChunkDamageEntry(new Byte3(), new PersistentCubeData { cubeType = new CubeTypeID(5) }));
+		hit.destroyedPixelInfo.Add(new ChunkDamageEntry(new Byte3(), new PersistentCubeData { cubeType = new CubeTypeID(5) }));
+		events.DispatchChunkDamage(hit);
+		EngineHost.RunFrames(60);
+		Assert.Null(Awarded(0));
+		EngineHost.RunFrames(4 * 60 + 5);
+		Assert.Equal(2u, Awarded(0)[4][5]);
+		events.DispatchChunkDamage(hit);
+		events.DispatchChunkDamage(new ChunkDamageEvent { adgr = true, playerHit = 4, adgs = true, destroyedPixelInfo = hit.destroyedPixelInfo });
+		Assert.Equal(2u, Awarded(2)[4][5]);
+	}
+}

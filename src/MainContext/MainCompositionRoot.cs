@@ -162,6 +162,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Inject(new TargetEffectSpawner());
 		container.Bind<EventDispatcher>().AsSingle<EventDispatcher>();
 		container.Bind<ItemEventBus>().AsSingle<ItemEventBus>();
+		container.Bind<ObserverFactory>().AsSingle<ObserverFactory>();
+		BindTicked(container.Inject(new DestroyedCubeAwardEngine()));
 		container.Bind<TargetPool>().AsSingle<TargetPool>();
 		ticker.Add(container.Build<TargetPool>());
 		container.Bind<RocketChargeController>().AsSingle<RocketChargeController>();

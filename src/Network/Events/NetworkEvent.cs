@@ -17,6 +17,7 @@ namespace Network.Events
 		StopNanoBeam,
 		HitPlayer,
 		HitTeamBase,
-		HitFusionTower
+		HitFusionTower,
+		AwardDestroyedCubes
 	}
 }
