@@ -46,6 +46,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	{
 		var cube = new Hashtable { ["health"] = 500, ["shields"] = 2, ["cpuRating"] = 7, ["supportedLegs"] = 5, ["itemCategory"] = (int)ItemCategory.LaserCannon, ["itemSize"] = (int)ItemSize.Small };
 		var gold = new Hashtable { ["cloneOf"] = 12, ["nameStrKey"] = "strGoldLaser", ["buildVisibility"] = (int)BuildVisibility.Hidden };
+		new CubeDataRequest().ClearCache();
 		Server.Get("webservices").On(48, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { "c", cube }, { "1f", gold } }; return o; });
 		var prefab = new GameObject("Laser");
 		var cubes = root.container.Build<ICubeTypeRepository>();
@@ -536,6 +537,7 @@ public class AutoHealTests
 		var ws = Server.Get("webservices");
 		ws.On(156, r => Settings(2f, 1f));
 		ws.On(153, r => Settings(2f, 1f));
+		new CubeDataRequest().ClearCache();
 		ws.On(48, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { "3", new Hashtable { ["health"] = 10 } } }; return o; });
 		using var program = new MainContextFixture();
 		var root = program.root;

@@ -372,23 +372,17 @@ public class RequestTests
 		Assert.Equal(129, ws.Received[0].OperationCode);
 	}
 
-	sealed class CachedLevelRequest : CachedRequest<int>
-	{
-		public CachedLevelRequest() : base("strRobocloudError", "strUnableLoadSetting", 0) { }
-		protected override byte GetOperationCode() { return 141; }
-		protected override int ParseResponse(OperationResponse response) { return (int)response[1]; }
-	}
-
 	[Fact]
 	public void CachedRequestAnswersAgainFromTheCachedResponse()
 	{
-		ws.On(141, r => Reply((1, 6)));
-		Assert.Equal(6, Ask<CachedLevelRequest, int>(() => new CachedLevelRequest()));
-		var again = new CachedLevelRequest();
-		Assert.Equal(6, Ask<CachedLevelRequest, int>(() => again));
+		var again = factory.Create<CubeDataRequest>();
+		again.ClearCache();
+		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable> { { "a", new Hashtable() } })));
+		Ask<CubeDataRequest, ReadOnlyDictionary<CubeTypeID, CubeDefinition>>(factory.Create<CubeDataRequest>);
+		Assert.True(Ask<CubeDataRequest, ReadOnlyDictionary<CubeTypeID, CubeDefinition>>(() => again).ContainsKey(new CubeTypeID(10)));
 		Assert.Single(ws.Received);
 		again.ClearCache();
-		Ask<CachedLevelRequest, int>(() => again);
+		Ask<CubeDataRequest, ReadOnlyDictionary<CubeTypeID, CubeDefinition>>(() => again);
 		Assert.Equal(2, ws.Received.Count);
 	}
 

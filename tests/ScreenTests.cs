@@ -354,6 +354,7 @@ public class ScreenStartupTests
 	public void ItemSpritesComeFromTheActivableCubeTypesWithTheLaserSpritesSetApart()
 	{
 		Hashtable Item(ItemCategory category, ItemSize size) { return new Hashtable { ["itemCategory"] = (int)category, ["itemSize"] = (int)size }; }
+		new CubeDataRequest().ClearCache();
 		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable> { { "1", Item(ItemCategory.LaserCannon, ItemSize.Small) }, { "2", Item(ItemCategory.RocketLauncher, ItemSize.Medium) }, { "3", new Hashtable() } })));
 		ItemSpriteNameProvider sprites = null;
 		Start(root =>
@@ -385,6 +386,7 @@ public class ScreenStartupTests
 		}
 		ws.On(78, r => Reply((84, stream.ToArray())));
 		ws.On(80, r => new OperationResponse());
+		new CubeDataRequest().ClearCache();
 		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable>())));
 		MainCompositionRoot root = Start();
 		var cubeTypes = new Dictionary<uint, CubeTypeData>();

@@ -319,6 +319,7 @@ public class UtilityTests
 	public void CubeVisibilityFollowsCategoryAndBuildVisibility()
 	{
 		using var program = new MainContextFixture();
+		new CubeDataRequest().ClearCache();
 		GameServer.Server.Get("webservices").On(48, r => { var o = new ExitGames.Client.Photon.OperationResponse(); o.Parameters[1] = new Dictionary<string, ExitGames.Client.Photon.Hashtable> { { "5", new ExitGames.Client.Photon.Hashtable { ["buildVisibility"] = (int)BuildVisibility.Hidden } } }; return o; });
 		program.root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> {
 			{ 4, new CubeTypeData { active = true, prefab = new GameObject("Plate"), cubeData = new PersistentCubeData { category = CubeCategory.Chassis } } },

@@ -4,7 +4,7 @@ using ExitGames.Client.Photon;
 using Svelto.DataStructures;
 
 // The server's definitions of the cube types, by cube id (hexadecimal keys).
-internal sealed class CubeDataRequest : MaintenanceAwareRequest<ReadOnlyDictionary<CubeTypeID, CubeDefinition>>
+internal sealed class CubeDataRequest : CachedRequest<ReadOnlyDictionary<CubeTypeID, CubeDefinition>>
 {
 	public CubeDataRequest() : base(StringLookup.akge(-1237742382), "strUnableLoadCubeData", 3)
 	{
