@@ -19,7 +19,6 @@ namespace UnityEngine
 				if (m != null) m.Invoke(b, new[] { value });
 			}
 		}
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
@@ -69,8 +68,6 @@ namespace UnityEngine
 			destroyed = true;
 		}
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-		public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) EngineHost.Finish(routine); }
 		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, null); }
 	}
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider?.transform; } }
 	}
 	public class Collider : Component
 	{

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string s ? s : ""; }

@@ -8,6 +8,5 @@ namespace Svelto.Ticker
 	public interface ITicker
 	{
 		void Add(ITickableBase tickable);
-		void Remove(ITickableBase tickable);
 	}
 }

@@ -19,21 +19,15 @@ namespace Svelto.Ticker
 			if (tickable is ILateTickable l) _behaviour.lateTicked.Add(l);
 			if (tickable is IPhysicallyTickable p) _behaviour.physicallyTicked.Add(p);
 		}
-		public void Remove(ITickableBase tickable)
-		{
-			if (tickable is ITickable t) _behaviour.ticked.Remove(t);
-			if (tickable is ILateTickable l) _behaviour.lateTicked.Remove(l);
-			if (tickable is IPhysicallyTickable p) _behaviour.physicallyTicked.Remove(p);
-		}
 	}
-	// Each pass runs over a copy, so tickables may add or remove tickables while being ticked; one removed mid-pass is skipped.
+	// Each pass runs over a copy, so tickables may add tickables while being ticked.
 	public sealed class TickBehaviour : MonoBehaviour
 	{
 		internal readonly List<ITickable> ticked = new List<ITickable>();
 		internal readonly List<ILateTickable> lateTicked = new List<ILateTickable>();
 		internal readonly List<IPhysicallyTickable> physicallyTicked = new List<IPhysicallyTickable>();
-		void Update() { foreach (ITickable t in ticked.ToArray()) if (ticked.Contains(t)) t.Tick(Time.deltaTime); }
-		void LateUpdate() { foreach (ILateTickable t in lateTicked.ToArray()) if (lateTicked.Contains(t)) t.LateTick(Time.deltaTime); }
-		void FixedUpdate() { foreach (IPhysicallyTickable t in physicallyTicked.ToArray()) if (physicallyTicked.Contains(t)) t.PhysicsTick(Time.deltaTime); }
+		void Update() { foreach (ITickable t in ticked.ToArray()) t.Tick(Time.deltaTime); }
+		void LateUpdate() { foreach (ILateTickable t in lateTicked.ToArray()) t.LateTick(Time.deltaTime); }
+		void FixedUpdate() { foreach (IPhysicallyTickable t in physicallyTicked.ToArray()) t.PhysicsTick(Time.deltaTime); }
 	}
 }
