@@ -160,10 +160,10 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	{
 		ws.On(63, r => Reply((71, DateTime.UtcNow.AddHours(-1).ToFileTimeUtc())));
 		var check = Get<DailyBonusCheckCommand>();
-		Assert.Equal(ScreenResult.DONE, check.GetCameraMode());
+		Assert.Equal(ScreenResult.Push, check.GetCameraMode());
 		Assert.Empty(ws.Received);
 		Authentication.User.Instance().Username = "pilot";
-		Assert.Equal(ScreenResult.HALTED, check.GetCameraMode());
+		Assert.Equal(ScreenResult.None, check.GetCameraMode());
 		Assert.Contains("[Analytics] event: FlagChanged, On, IsReturningPlayer", log);
 	}
 

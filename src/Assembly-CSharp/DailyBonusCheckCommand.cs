@@ -22,9 +22,9 @@ internal sealed class DailyBonusCheckCommand : TestModeScreenComponent
 		if (this.Permissions.aaos())
 		{
 			this.RequestLastLoginTime();
-			return ScreenResult.HALTED;
+			return ScreenResult.None;
 		}
-		return ScreenResult.DONE;
+		return ScreenResult.Push;
 	}
 
 	protected void RequestLastLoginTime()
@@ -43,7 +43,7 @@ internal sealed class DailyBonusCheckCommand : TestModeScreenComponent
 		}, delegate(ServiceBehaviour behaviour)
 		{
 			Utility.Console.Log("Login Error");
-			ErrorLogger.LogError("Startup Error", "Missing last login time", null, null);
+			ErrorLogger.Log("Startup Error", "Missing last login time", null, null);
 		}));
 		lastLoginTime.Execute();
 	}

@@ -88,11 +88,6 @@ internal sealed class GuiScreenController : IGuiScreenController
 		ShowScreen(GuiScreens.Garage);
 	}
 
-	public void __nfcc1b1e3469c5df01668b45f(bool goBack)
-	{
-		HideCurrentScreen(goBack);
-	}
-
 	public void SetShortCutMode(ShortCutMode mode)
 	{
 		_previousMode = _mode;

@@ -1,4 +1,4 @@
-// The keyboard shortcut modes of the GUI (the mode in force and the one it replaced), and going back through its screens.
+// The keyboard shortcut modes of the GUI (the mode in force and the one it replaced).
 internal interface ShortCutManager
 {
 	void SetShortCutMode(ShortCutMode mode);
@@ -13,7 +13,4 @@ internal interface ShortCutManager
 
 	// Shows the garage, the start screen.
 	void ShowStartScreen();
-
-	// Closes the screen shown, going back to the one before it when goBack.
-	void __nfcc1b1e3469c5df01668b45f(bool goBack);
 }

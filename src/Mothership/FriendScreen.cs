@@ -44,11 +44,6 @@ namespace Mothership
 			fullContent.SetActive(true);
 		}
 
-		public void BubbleSocialMessage(SocialMessage message)
-		{
-			BubbleMessageUp(message);
-		}
-
 		// A refresh with the friends found shows them in the friend list.
 		public void SendFriendMessage(SocialMessage message)
 		{

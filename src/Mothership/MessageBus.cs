@@ -31,10 +31,5 @@ namespace Mothership
 			if (broadcast != null)
 				broadcast(message);
 		}
-
-		public void Send<T>(T message)
-		{
-			Broadcast(message);
-		}
 	}
 }

@@ -102,7 +102,7 @@ internal sealed class GameModeAvailabilityController : IWaitForFrameworkDestruct
 
     private void OnRequestFailed(ServiceBehaviour behaviour)
     {
-        ErrorLogger.tin(behaviour.errorTitle, behaviour.errorBody, null, null);
+        ErrorLogger.Log(behaviour.errorTitle, behaviour.errorBody, null, null);
     }
 
     private void OnFriendListLoaded(FriendListResponse response)

@@ -32,7 +32,7 @@ internal sealed class ClanAvatarUploader
 	private void OnFileSelected(string path)
 	{
 		StartUploadCooldown();
-		view.BubbleUpToClanRoot(avatarSelectedMessage);
+		view.BubbleMessageUp(avatarSelectedMessage);
 		if (string.IsNullOrEmpty(path))
 		{
 			return;

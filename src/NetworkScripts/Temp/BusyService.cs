@@ -20,44 +20,4 @@ internal class BusyService
 	{
 		IsShown = true;
 	}
-
-	public void ShowBusy(string message)
-	{
-		Show(message);
-	}
-
-	public void HideBusy()
-	{
-		Hide();
-	}
-
-	public void Open(string message)
-	{
-		Show(message);
-	}
-
-	public void Close()
-	{
-		Hide();
-	}
-
-	public void uoa(string message)
-	{
-		Show(message);
-	}
-
-	public void uob()
-	{
-		Hide();
-	}
-
-	public void ShowPleaseWait(string message)
-	{
-		Show(message);
-	}
-
-	public void CloseLoadingDialog()
-	{
-		Hide();
-	}
 }

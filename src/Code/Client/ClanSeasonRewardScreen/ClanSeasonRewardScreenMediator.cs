@@ -19,18 +19,18 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   public void HandleMessage(GenericComponentMessage message) {
     if(message.Message == MessageType.ButtonClicked
       && message.Originator == ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME) {
-      this.LoadingOverlay.Open("ClanSeasonRewardScreenMediator.HandleUiMessage");
+      this.LoadingOverlay.Show("ClanSeasonRewardScreenMediator.HandleUiMessage");
       IRequestDone request = ((IServiceRequestFactory)this.RequestFactory).Create<IRequestDone>();
       request.Inject(Authentication.User.Instance().Username);
       request.SetAnswer(new ServiceAnswer<AuthResult>(result => {
-        this.LoadingOverlay.Close();
+        this.LoadingOverlay.Hide();
         this.viewableComponent.PlayCloseAnimation();
         this.hideTask.SetEnumerator(WaitForHideAnimation(ConfirmSeasonRewardCallback)).Start();
         this.ScreenSync.StopShowingNotification(null);
       },
       // on failure
       sb => {
-        this.LoadingOverlay.Close();
+        this.LoadingOverlay.Hide();
         ConfirmationDialogData alert = new ConfirmationDialogData(sb.errorTitle, sb.errorBody, Localization.Get("Common.Okay"));
         ErrorDialogueService.ShowError(alert, null, true);
       }));
@@ -56,12 +56,12 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   }
 
   public void RequestRewards() {
-    this.LoadingOverlay.Open("ClanSeasonRewardScreenMediator.HandleUiMessage");
+    this.LoadingOverlay.Show("ClanSeasonRewardScreenMediator.HandleUiMessage");
     this.componentHandler.LoadRewards(OnGetServerRewardsCallback, OnRequestFailed);
   }
 
   void OnGetServerRewardsCallback() {
-    this.LoadingOverlay.Close();
+    this.LoadingOverlay.Hide();
     this.animationFinished = true;
     if (this.componentHandler.GetCount() > 0) {
       this.hasBeenPopulated = true;
@@ -70,14 +70,14 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   }
 
   void OnRequestFailed(ServiceBehaviour failure) {
-    this.LoadingOverlay.Close();
+    this.LoadingOverlay.Hide();
     this.animationFinished = true;
     ConfirmationDialogData alert = new ConfirmationDialogData(failure.errorTitle, failure.errorBody, Localization.Get("Common.Okay"));
     ErrorDialogueService.ShowError(alert, null, true);
   }
 
   void PopulateScreen(GenericComponentMessage message) {
-    this.viewableComponent.DeepBroadcastDownMessage(message);
+    this.viewableComponent.DispatchGenericMessage(message);
   }
 
   public IEnumerator CreateResetRequest() {
@@ -237,7 +237,7 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   {
     this.viewableComponent.Show();
     this.viewableComponent.PlayOpenAnimation();
-    return ScreenResult.Shown;
+    return ScreenResult.None;
   }
 
   IEnumerator WaitForHideAnimation(Action callback)

@@ -18,11 +18,6 @@ internal sealed class ClanSeasonRewardScreenView : GenericViewBase
 		viewName = VIEW_NAME;
 	}
 
-	public void DeepBroadcastDownMessage(GenericComponentMessage message)
-	{
-		DispatchGenericMessage(message);
-	}
-
 	public void Show()
 	{
 		gameObject.SetActive(true);

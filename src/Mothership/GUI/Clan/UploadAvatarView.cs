@@ -15,11 +15,6 @@ namespace Mothership.GUI.Clan
 			uploader = avatarUploader;
 		}
 
-		public void BubbleUpToClanRoot(SocialMessage message)
-		{
-			BubbleMessageUp(message);
-		}
-
 		public void SetClanAvatarPreview(Texture2D texture)
 		{
 			preview.mainTexture = texture;

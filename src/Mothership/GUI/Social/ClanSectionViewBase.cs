@@ -14,11 +14,6 @@ namespace Mothership.GUI.Social
 			dispatcher = clanSectionsDispatcher;
 		}
 
-		public void BubbleSocialMessageUp(SocialMessage message)
-		{
-			BubbleMessageUp(message);
-		}
-
 		protected override void OnMessage(object message)
 		{
 			if (message is GenericComponentMessage)

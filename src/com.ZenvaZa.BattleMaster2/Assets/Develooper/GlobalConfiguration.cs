@@ -340,7 +340,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 
 	protected void InitializeWorld()
 	{
-		SceneLoader.ShowBusy(StringLookup.Get(-1237774206));
+		SceneLoader.Show(StringLookup.Get(-1237774206));
 		CameraRig.Reset();
 	}
 
@@ -352,7 +352,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 
 	protected void HideLoadingScreen()
 	{
-		SceneLoader.HideBusy();
+		SceneLoader.Hide();
 	}
 
 	private void OnGetServerClusterInfo(LoginDataResponse response)

@@ -47,7 +47,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 		uwr(topBagTarget);
 		selectedFriend = friend;
 		uws();
-		Loading.uoa(StringLookup.akge(-1237766693));
+		Loading.Show(StringLookup.akge(-1237766693));
 		((IServiceRequestFactory)ServiceFactory).Create<FriendsRequest>().SetAnswer(new ServiceAnswer<FriendsFetchResult>(new Action<FriendsFetchResult>(OnFriendsFetched), new Action<ServiceBehaviour>(OnFriendLookupFailed))).Execute();
 	}
 
@@ -59,7 +59,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 
 	private void OnFriendLookupFailed(ServiceBehaviour behaviour)
 	{
-		Loading.uob();
+		Loading.Hide();
 		uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237771853)), StringLookup.akge(-1237771863));
 		__n0f6f47e5b5266c6f8236fa63();
 	}
@@ -69,7 +69,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 		hasFetchResult = result != null;
 		((IServiceRequestFactory)ServiceFactory).Create<FriendsListRequest>().SetAnswer(new ServiceAnswer<FriendListResponse>(new Action<FriendListResponse>((FriendListResponse response) =>
 		{
-			Loading.uob();
+			Loading.Hide();
 			if (!hasFetchResult && selectedFriend.IsOnline)
 			{
 				if (response.isg() <= 0 || !response.isl(selectedFriend.Name) && response.ism())
@@ -158,10 +158,10 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 
 	public void RefreshFriendList(Friend friend)
 	{
-		Loading.uoa(StringLookup.akge(-1237766144));
+		Loading.Show(StringLookup.akge(-1237766144));
 		IServiceRequest request = ((IServiceRequestFactory)ServiceFactory).Create<FriendLookupRequest, string>(friend.Name).SetAnswer(new ServiceAnswer<IList<Friend>>(new Action<IList<Friend>>((IList<Friend> friends) =>
 		{
-			Loading.uob();
+			Loading.Hide();
 			Channel.ForwardSocialMessage(new SocialMessage(SocialMessageType.Refresh, string.Empty, friends));
 		}), new Action<ServiceBehaviour>(OnRefreshFailed)));
 		request.Execute();

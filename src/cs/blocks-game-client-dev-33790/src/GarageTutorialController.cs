@@ -41,7 +41,7 @@ internal sealed class GarageTutorialController : TutorialControllerBase
 
 	public override void OnAfterRequest()
 	{
-		Busy.HideBusy();
+		Busy.Hide();
 	}
 
 	public override void ShowScreen(TutorialScreenBase screen)

@@ -481,7 +481,7 @@ namespace Login
 		{
 			if (this._errorLogReady)
 			{
-				ErrorLogger.ForceLog(type, message, description, null);
+				ErrorLogger.Log(type, message, description, null);
 			}
 			if (this._loadingRoutine != null)
 			{

@@ -178,14 +178,14 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
     public void OpenClanByName(string clanName)
     {
         SocialBus.Publish(new SocialMessage(SocialMessageType.SingleTabOnTopBackClicked, string.Empty, new TabBackData(false, false)));
-        SocialBus.Send<InvitationsLoaded>(new InvitationsLoaded(null));
+        SocialBus.Broadcast<InvitationsLoaded>(new InvitationsLoaded(null));
         launchDeserializedData = null;
         hasClan = true;
         viewedClanTag = clanName;
         viewMode = ClanViewMode.YourClan;
         SocialBus.Publish(new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.YourClan)));
         SocialBus.Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, string.Empty, null));
-        ParentView.BubbleSocialMessageUp(new SocialMessage(SocialMessageType.ClanJoined, string.Empty, null));
+        ParentView.BubbleMessageUp(new SocialMessage(SocialMessageType.ClanJoined, string.Empty, null));
         TaskBuilder.Build<OpenClanCommand>().Inject(clanName).Execute();
     }
 
@@ -272,7 +272,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "CreateClanButton"));
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "ButtonCreateClan"));
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "ButtonSendRequest"));
-        ParentView.BubbleSocialMessageUp(new SocialMessage(SocialMessageType.ClanLeft, string.Empty, null));
+        ParentView.BubbleMessageUp(new SocialMessage(SocialMessageType.ClanLeft, string.Empty, null));
     }
 
     private void OnClanMembersUpdated(ClanMember[] clanMemberInfos, PlayerFilterCriteria criteria)
@@ -614,7 +614,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         var data = new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.CreateClan));
         SocialMessenger.Publish(data);
 
-        ParentView.BubbleSocialMessageUp(new SocialMessage(SocialMessageType.ClanLeft, string.Empty, null));
+        ParentView.BubbleMessageUp(new SocialMessage(SocialMessageType.ClanLeft, string.Empty, null));
 
         TaskBuilder.Build<ResetCommand>().Execute();
 

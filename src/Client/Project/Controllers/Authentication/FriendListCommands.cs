@@ -242,7 +242,7 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
 
     private void Crash(ServiceBehaviour behaviour)
     {
-        ErrorLogger.Report(behaviour.errorTitle, behaviour.errorBody, null, null);
+        ErrorLogger.Log(behaviour.errorTitle, behaviour.errorBody, null, null);
         Utility.Console.LogError(behaviour.errorTitle + StringLookup.Get(-1237730255) + behaviour.errorBody, true);
     }
 

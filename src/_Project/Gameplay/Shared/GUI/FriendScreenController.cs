@@ -100,7 +100,7 @@ internal sealed class FriendScreenController : IDependenciesInjectedListener
         {
             ScreenNavigator.SetShortCutMode(_previousShortCutMode);
             _friendScreen.HideMainPanel();
-            _friendScreen.BubbleSocialMessage(new Mothership.SocialMessage(Mothership.SocialMessageType.FriendScreenClosed, string.Empty, null));
+            _friendScreen.BubbleMessageUp(new Mothership.SocialMessage(Mothership.SocialMessageType.FriendScreenClosed, string.Empty, null));
         }
     }
 

@@ -94,7 +94,7 @@ internal sealed class ScreenLoadSequencer
         {
             yield return null;
         }
-        ScreenNavigator.__nfcc1b1e3469c5df01668b45f(true);
+        ScreenNavigator.HideCurrentScreen(true);
         Utility.Console.Log(StringLookup.akge(-1237775135));
         onComplete();
     }

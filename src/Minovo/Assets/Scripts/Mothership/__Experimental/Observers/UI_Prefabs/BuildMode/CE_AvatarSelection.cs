@@ -154,7 +154,7 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
     {
         if (isCustomAvatarSelectedUnUploaded)
         {
-            LoadingScreenService.ShowPleaseWait ("Sending avatar to server...");
+            LoadingScreenService.Show ("Sending avatar to server...");
             var request = ServiceRequestFactory.Create<UploadCustomAvatarRequest>();
             request.Inject(customAvatarJpgBitmap);
             request.SetAnswer(new ServiceAnswer(() => OnCustomAvatarUploaded(data), ErrorDialogueService.ShowServiceError)).Execute();
@@ -246,7 +246,7 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
 
     void OnPremiumDataLoaded(PremiumData data)
     {
-        LoadingScreenService.CloseLoadingDialog();
+        LoadingScreenService.Hide();
         isPremiumUser = data.IsPremium();
         UpdatePremiumRelatedButtonData (isPremiumUser, isCustomAvatarUploaded());
         view.gameObject.SetActive (true);
@@ -254,13 +254,13 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
 
     void OnCustomAvatarUploaded(AvatarInfo data)
     {
-        LoadingScreenService.CloseLoadingDialog();
+        LoadingScreenService.Hide();
         SaveAvatarInfo (data);
     }
 
     void SaveAvatarInfo(AvatarInfo data)
     {
-        LoadingScreenService.ShowPleaseWait ("Sending avatar to server...");
+        LoadingScreenService.Show ("Sending avatar to server...");
         var request = ServiceRequestFactory.Create<SetAvatarInfoRequest>();
         request.Inject(data);
         request.SetAnswer(new ServiceAnswer(() => OnAvatarSelectionDataSet(data), OnServiceRequestFailed)).Execute();
@@ -268,13 +268,13 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
 
     void OnServiceRequestFailed(ServiceBehaviour behaviour)
     {
-        LoadingScreenService.CloseLoadingDialog();
+        LoadingScreenService.Hide();
         ErrorDialogueService.ShowServiceError (behaviour);
     }
 
     void OnAvatarSelectionDataSet(AvatarInfo avatarData)
     {
-        LoadingScreenService.CloseLoadingDialog();
+        LoadingScreenService.Hide();
         CommandBuilderService.Build<SetAvatarInfoCommand>().WithAvatarInfo(avatarData).Execute();
 
         var request = ((IServiceRequestFactory)ServiceRequestFactoryBase).Create<CloseLobbyRequest>();
@@ -373,7 +373,7 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
 
     void GetClientAvatarPoolInfo()
     {
-        LoadingScreenService.ShowPleaseWait ("Sending avatar to server...");
+        LoadingScreenService.Show ("Sending avatar to server...");
         ServiceRequestFactory.Create<LoadAvatarInfoRequest>().SetAnswer(new ServiceAnswer<AvatarInfo>(OnAvatarInfoLoaded, OnServiceRequestFailed)).Execute();
     }
 
