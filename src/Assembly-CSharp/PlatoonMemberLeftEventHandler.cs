@@ -15,7 +15,7 @@ internal sealed class PlatoonMemberLeftEventHandler : PhotonEventHandlerBase<str
 	protected override void ParseData(EventData eventData)
 	{
 		string text = (string)eventData.Parameters[1];
-		if (!FriendsList.currentPlatoon.Contains(text))
+		if (!FriendsList.currentPlatoon.IsInParty(text))
 		{
 			return;
 		}
@@ -29,7 +29,7 @@ internal sealed class PlatoonMemberLeftEventHandler : PhotonEventHandlerBase<str
 				break;
 			}
 		}
-		if (FriendsList.currentPlatoon.Count() > 2)
+		if (FriendsList.currentPlatoon.GetPartySize() > 2)
 		{
 			FriendsList.currentPlatoon.RemoveMemberByName(text);
 		}

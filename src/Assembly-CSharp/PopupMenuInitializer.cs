@@ -79,7 +79,7 @@ internal sealed class PopupMenuInitializer : IGameObjectReceiver
 		case PopupMenuType.Party:
 			component.SetViewName("PartyView");
 			component.InjectController(this.PartyPopupController);
-			this.PartyPopupController.Initialize(component);
+			this.PartyPopupController.OnViewAttached(component);
 			break;
 		}
 	}

@@ -19,6 +19,6 @@ internal sealed class ResetCommand : ICommand
 
     public void Execute()
     {
-        Service.hdr(null);
+        Service.AddMessage(null);
     }
 }

@@ -65,7 +65,7 @@ internal sealed class GameModeAvailabilityController : IWaitForFrameworkDestruct
 
     public GameModeAvailabilityState GetAvailability()
     {
-        if (this.friendList != null && this.friendList.isf())
+        if (this.friendList != null && this.friendList.IsInPlatoon())
         {
             return GameModeAvailabilityState.PlatoonLocked;
         }

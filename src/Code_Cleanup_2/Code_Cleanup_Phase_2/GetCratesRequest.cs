@@ -41,11 +41,6 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 		forceReload = true;
 	}
 
-	public void BeginExecute()
-	{
-		Execute();
-	}
-
 	public override void Execute()
 	{
 		if (forceReload || FriendListState.CachedCrates == null)

@@ -17,21 +17,9 @@ internal class CubeInventory
 		Inventory.Refresh(onRefreshed);
 	}
 
-	// Loads the inventory, then calls back.
-	public void Load(System.Action onLoaded)
-	{
-		Inventory.Refresh(onLoaded);
-	}
-
 	// A purchase set the player's count of the cube.
 	public void SetCubeCountFromPurchase(CubeTypeID cube, uint count)
 	{
 		FriendListState.CachedInventory.Items[cube.ID.ToString("x8")] = count;
-	}
-
-	// Runs the action once the inventory has been loaded again (with what the player was just given).
-	public void Schedule(System.Action action)
-	{
-		RefreshInventory(action);
 	}
 }

@@ -39,55 +39,25 @@ internal sealed class FriendListResponse
 		return members.Find(member => member.displayName == name);
 	}
 
-	public bool Contains(string name)
-	{
-		return GetMember(name) != null;
-	}
-
-	public int Count()
-	{
-		return members.Count;
-	}
-
 	public bool IsInPlatoon()
 	{
 		return members.Count > 0;
 	}
 
-	public bool isf()
-	{
-		return IsInPlatoon();
-	}
-
 	public int GetPartySize()
 	{
-		return Count();
-	}
-
-	public int isg()
-	{
-		return Count();
+		return members.Count;
 	}
 
 	public bool IsInParty(string name)
 	{
-		return Contains(name);
-	}
-
-	public bool isl(string name)
-	{
-		return Contains(name);
+		return GetMember(name) != null;
 	}
 
 	// Only the platoon's leader (its first member) invites; a player in no platoon starts one.
 	public bool CanInvite()
 	{
 		return members.Count == 0 || members[0].displayName == Authentication.User.Instance().Username;
-	}
-
-	public bool ism()
-	{
-		return CanInvite();
 	}
 
 	public void RemoveMemberByName(string name)

@@ -13,11 +13,11 @@ sealed class PartyPopupMenuPresenter : FriendsPopupBase
     [Inject]
     internal ShortCutManager ShortcutService { private get; set; }
 
-    internal override void Initialize(GenericPopupMenuView genericPopupView)
+    internal override void OnViewAttached(GenericPopupMenuView genericPopupView)
     {
         fireBubbleEvent = new BubbleSignal<PartyGUIView>(genericPopupView.transform);
         
-        base.Initialize(genericPopupView);
+        base.OnViewAttached(genericPopupView);
         OnHide();
         leavePartyMenuData = new PartyPopupMenuEntry(string.Empty, PartyPopupMenuItems.LeaveParty);
         changeAvatarMenuData = new PartyPopupMenuEntry(string.Empty, PartyPopupMenuItems.ChangeAvatar);

@@ -405,7 +405,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 		InitializeWorld();
 		SessionState.SelectItem(null);
 		ChatService.SetTransferred(true);
-		TaskDispatcher.Load(() => HudController.Prepare(() =>
+		TaskDispatcher.RefreshInventory(() => HudController.Prepare(() =>
 		{
 			HudController.ApplyLayout();
 			HudController.Show();

@@ -8,14 +8,9 @@ internal abstract class FriendsPopupBase
 {
 	protected GenericPopupMenuView uwn;
 
-	internal virtual void Initialize(GenericPopupMenuView genericPopupView)
-	{
-		uwn = genericPopupView;
-	}
-
 	internal virtual void OnViewAttached(GenericPopupMenuView view)
 	{
-		Initialize(view);
+		uwn = view;
 	}
 
 	internal abstract void OnComponentMessage(GenericComponentMessage message);
@@ -40,11 +35,6 @@ internal abstract class FriendsPopupBase
 	protected void uwt(string label, string id)
 	{
 		uwn.AddItem(label, id);
-	}
-
-	protected void __n0f6f47e5b5266c6f8236fa63()
-	{
-		DisableShortcuts();
 	}
 
 	// Opens the menu, which takes the input while it is shown.

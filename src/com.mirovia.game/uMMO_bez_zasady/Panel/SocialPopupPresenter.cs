@@ -61,7 +61,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 	{
 		Loading.Hide();
 		uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237771853)), StringLookup.akge(-1237771863));
-		__n0f6f47e5b5266c6f8236fa63();
+		DisableShortcuts();
 	}
 
 	private void OnFriendsFetched(FriendsFetchResult result)
@@ -72,13 +72,13 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 			Loading.Hide();
 			if (!hasFetchResult && selectedFriend.IsOnline)
 			{
-				if (response.isg() <= 0 || !response.isl(selectedFriend.Name) && response.ism())
+				if (response.GetPartySize() <= 0 || !response.IsInParty(selectedFriend.Name) && response.CanInvite())
 				{
 					uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237766658)), StringLookup.akge(-1237766889));
 				}
 			}
 			uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237771853)), StringLookup.akge(-1237771863));
-			__n0f6f47e5b5266c6f8236fa63();
+			DisableShortcuts();
 		}), new Action<ServiceBehaviour>(OnFriendLookupFailed))).Execute();
 	}
 

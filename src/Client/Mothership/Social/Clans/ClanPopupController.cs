@@ -28,7 +28,7 @@ internal sealed class ClanPopupController : FriendsPopupBase
 		}
 		if (!isInParty)
 			AddAction("PartyInvite");
-		__n0f6f47e5b5266c6f8236fa63();
+		DisableShortcuts();
 	}
 
 	void AddAction(string action)

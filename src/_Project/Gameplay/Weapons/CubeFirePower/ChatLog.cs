@@ -1,20 +1,15 @@
 using System.Collections.Generic;
 
-// The chat's messages: hdr posts a text; hdr(null) clears the log.
+// The chat's messages: AddMessage posts a text; AddMessage(null) clears the log.
 internal sealed class ChatLog
 {
 	internal readonly List<string> messages = new List<string>();
 
-	public void hdr(string text)
+	public void AddMessage(string text)
 	{
 		if (text == null)
 			messages.Clear();
 		else
 			messages.Add(text);
-	}
-
-	public void AddMessage(string text)
-	{
-		hdr(text);
 	}
 }

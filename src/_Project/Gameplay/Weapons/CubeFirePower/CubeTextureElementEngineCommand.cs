@@ -28,6 +28,6 @@ internal sealed class SendMessageCommand : ICommand
 
     public void Execute()
     {
-        MessageBus.hdr(_text);
+        MessageBus.AddMessage(_text);
     }
 }

@@ -40,7 +40,7 @@ sealed class EventWiring : IWaitForFrameworkDestruction, IDependenciesInjectedLi
 
     void OnCellsMoved(Int3 position)
     {
-        Board.wbz();
+        Board.wca();
         Grid.aijd();
     }
 

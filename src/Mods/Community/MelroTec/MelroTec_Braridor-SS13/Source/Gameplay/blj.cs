@@ -22,11 +22,6 @@ internal sealed class blj
 		counts[entry.GetCubeData().category]--;
 	}
 
-	public void wbz()
-	{
-		wca();
-	}
-
 	public void wca()
 	{
 		counts.Clear();

@@ -48,7 +48,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
 
         var crateService = ServiceRequests.Create<CrateFetchService>();
         crateService.SetAnswer(getCratesContinuation);
-        crateService.BeginExecute();
+        crateService.Execute();
 
         yield return crateService;
 
@@ -497,7 +497,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
 
         ShowLoadingScreen();
 
-        DeferredActions.Schedule(() =>
+        DeferredActions.RefreshInventory(() =>
         {
             request.AssignResults(new FlushLastCrateAndInventoryRequestReturn());
             request.Execute();
