@@ -20,8 +20,8 @@ internal sealed class GameModeAvailabilityController : IWaitForFrameworkDestruct
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
         this.LoadFriendList(new Action<FriendListResponse>(this.OnFriendListLoaded));
-        this.provider = this.ServiceContainer.__nb0fff3d0c1127e789df6955c();
-        this.provider.__nec880c3a51c7480b45715f9d<bmf, FriendListResponse>(new Action<FriendListResponse>(this.OnFriendListChanged), null);
+        this.provider = this.ServiceContainer.CreateProvider();
+        this.provider.Subscribe<bmf, FriendListResponse>(new Action<FriendListResponse>(this.OnFriendListChanged), null);
     }
 
     [Svelto.IoC.Inject]

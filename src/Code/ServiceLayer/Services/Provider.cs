@@ -20,11 +20,6 @@ internal class Provider : IDisposable
 		unsubscribers.Add(() => handler.mlj(this));
 	}
 
-	public void __nec880c3a51c7480b45715f9d<TEvent, T>(Action<T> observer, Action<ServiceBehaviour> onError)
-	{
-		Subscribe<TEvent, T>(observer, onError);
-	}
-
 	public void Subscribe<TEvent, T1, T2>(Action<T1, T2> observer, Action<ServiceBehaviour> onError)
 	{
 		Add(Handler<TEvent, abz<Action<T1, T2>>>(), observer);

@@ -5,9 +5,4 @@ internal sealed class ServiceContainer
 	{
 		return new Provider();
 	}
-
-	public Provider __nb0fff3d0c1127e789df6955c()
-	{
-		return CreateProvider();
-	}
 }
