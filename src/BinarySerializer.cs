@@ -17,22 +17,16 @@ internal static class BinarySerializer
 
 	public struct PackedVector
 	{
-		public short x;
-		public short y;
-		public short z;
-		public short Packed0 { get { return x; } set { x = value; } }
-		public short Packed1 { get { return y; } set { y = value; } }
-		public short Packed2 { get { return z; } set { z = value; } }
+		public short Packed0;
+		public short Packed1;
+		public short Packed2;
 	}
 
 	public struct PackedQuaternion
 	{
-		public short x;
-		public short y;
-		public short z;
-		public short Packed0 { get { return x; } set { x = value; } }
-		public short Packed1 { get { return y; } set { y = value; } }
-		public short Packed2 { get { return z; } set { z = value; } }
+		public short Packed0;
+		public short Packed1;
+		public short Packed2;
 	}
 
 	static float Scale(PackingMode mode)
@@ -49,52 +43,40 @@ internal static class BinarySerializer
 		}
 	}
 
-	public static short Pack(float value, PackingMode mode)
+	public static short jkx(float value, PackingMode mode)
 	{
 		if (mode == PackingMode.FullRange)
 			return BitConverter.HalfToInt16Bits((Half)value);
 		return (short)Math.Clamp(Math.Round(value * Scale(mode)), short.MinValue, short.MaxValue);
 	}
 
-	public static float Unpack(short value, PackingMode mode)
+	public static float jky(short value, PackingMode mode)
 	{
 		if (mode == PackingMode.FullRange)
 			return (float)BitConverter.Int16BitsToHalf(value);
 		return value / Scale(mode);
 	}
 
-	public static short jkx(float value, PackingMode mode) => Pack(value, mode);
-
-	public static float jky(short value, PackingMode mode) => Unpack(value, mode);
-
-	public static PackedVector PackVector(Vector3 v, PackingMode mode)
+	public static PackedVector CompressVector(Vector3 v, PackingMode mode)
 	{
-		return new PackedVector { x = Pack(v.x, mode), y = Pack(v.y, mode), z = Pack(v.z, mode) };
+		return new PackedVector { Packed0 = jkx(v.x, mode), Packed1 = jkx(v.y, mode), Packed2 = jkx(v.z, mode) };
 	}
 
-	public static Vector3 UnpackVector(PackedVector p, PackingMode mode)
+	public static Vector3 DecompressVector(PackedVector p, PackingMode mode)
 	{
-		return new Vector3(Unpack(p.x, mode), Unpack(p.y, mode), Unpack(p.z, mode));
+		return new Vector3(jky(p.Packed0, mode), jky(p.Packed1, mode), jky(p.Packed2, mode));
 	}
 
 	// Only x, y and z travel: the rotation is sent with w >= 0 (q and -q are the same rotation) and w is rebuilt.
-	public static PackedQuaternion PackQuaternion(Quaternion q, PackingMode mode)
+	public static PackedQuaternion CompressQuaternion(Quaternion q, PackingMode mode)
 	{
 		float sign = q.w < 0f ? -1f : 1f;
-		return new PackedQuaternion { x = Pack(q.x * sign, mode), y = Pack(q.y * sign, mode), z = Pack(q.z * sign, mode) };
+		return new PackedQuaternion { Packed0 = jkx(q.x * sign, mode), Packed1 = jkx(q.y * sign, mode), Packed2 = jkx(q.z * sign, mode) };
 	}
 
-	public static Quaternion UnpackQuaternion(PackedQuaternion p, PackingMode mode)
+	public static Quaternion DecompressQuaternion(PackedQuaternion p, PackingMode mode)
 	{
-		float x = Unpack(p.x, mode), y = Unpack(p.y, mode), z = Unpack(p.z, mode);
+		float x = jky(p.Packed0, mode), y = jky(p.Packed1, mode), z = jky(p.Packed2, mode);
 		return new Quaternion(x, y, z, (float)Math.Sqrt(Math.Max(0f, 1f - x * x - y * y - z * z)));
 	}
-
-	public static PackedVector CompressVector(Vector3 v, PackingMode mode) => PackVector(v, mode);
-
-	public static Vector3 DecompressVector(PackedVector p, PackingMode mode) => UnpackVector(p, mode);
-
-	public static PackedQuaternion CompressQuaternion(Quaternion q, PackingMode mode) => PackQuaternion(q, mode);
-
-	public static Quaternion DecompressQuaternion(PackedQuaternion p, PackingMode mode) => UnpackQuaternion(p, mode);
 }

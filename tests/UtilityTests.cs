@@ -118,14 +118,14 @@ public class UtilityTests
 	[Fact]
 	public void InputMaskDisablesPerCategoryAndBlocksUnsetActions()
 	{
-		dau mask = new InputMaskState();
-		mask.Disable(InputMask.UserInputCategory.EditingInputAxis, 2);
-		var state = (InputMaskState)mask;
+		var state = new InputMaskState();
+		dau mask = state;
+		mask.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 2);
 		Assert.False(state.IsEnabled(InputMask.UserInputCategory.EditingInputAxis, 2));
 		Assert.True(state.IsEnabled(InputMask.UserInputCategory.BuildModeInputAxis, 2));
-		state.SetBlocked(true);
+		mask.__n55a209181676e03740337cd3(true);
 		Assert.False(state.IsEnabled(InputMask.UserInputCategory.GUIShortcutInputAxis, 1));
-		mask.Enable(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
+		mask.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
 		Assert.True(state.IsEnabled(InputMask.UserInputCategory.GUIShortcutInputAxis, 1));
 	}
 

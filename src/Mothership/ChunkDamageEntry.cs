@@ -11,7 +11,7 @@ internal sealed class ChunkDamageEntry
 		_cubeData = cubeData;
 	}
 
-	public PersistentCubeData GetCubeData()
+	public PersistentCubeData GetCubeInfo()
 	{
 		return _cubeData;
 	}

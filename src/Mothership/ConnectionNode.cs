@@ -31,7 +31,7 @@ internal sealed class ConnectionNode
     public void SetNodeData(ChunkDamageEntry nodeData)
     {
         _nodeData = nodeData;
-        _connectionPoints = _nodeData.GetCubeData().connectionPoints;
+        _connectionPoints = _nodeData.GetCubeInfo().connectionPoints;
     }
 
     public ConnectionNode GetParent()

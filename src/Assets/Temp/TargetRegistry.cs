@@ -6,7 +6,7 @@ internal sealed class TargetRegistry
 {
 	public void vdo(ChunkDamageEntry cube, int damage, IStatsModifiers weapon, ref Dictionary<ChunkDamageEntry, int> damageByCube)
 	{
-		if (cube.GetCubeData().protoniumCube)
+		if (cube.GetCubeInfo().protoniumCube)
 			damage = Mathf.CeilToInt(damage * weapon.GetFirstModifier());
 		int dealt;
 		damageByCube.TryGetValue(cube, out dealt);
@@ -17,6 +17,6 @@ internal sealed class TargetRegistry
 	public void vdr(int targetId, Dictionary<ChunkDamageEntry, int> damageByCube, ref List<BlockData> blocks)
 	{
 		foreach (KeyValuePair<ChunkDamageEntry, int> cube in damageByCube)
-			blocks.Add(new BlockData { BlockId = (int)cube.Key.GetCubeData().cubeType.ID, BlockColor = cube.Key.wsl, BlockIndex = cube.Value, BlockActive = true });
+			blocks.Add(new BlockData { BlockId = (int)cube.Key.GetCubeInfo().cubeType.ID, BlockColor = cube.Key.wsl, BlockIndex = cube.Value, BlockActive = true });
 	}
 }

@@ -72,7 +72,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 		for (int i = context.Parts.Count - 1; i >= 0; i--)
 		{
 			ChunkDamageEntry part = context.Parts[i];
-			ItemDescriptor itemDescriptor = part.GetCubeData().itemData;
+			ItemDescriptor itemDescriptor = part.GetCubeInfo().itemData;
 			if (itemDescriptor != null)
 			{
 				Transform partTransform = context.Tracker.__n04e3c68055b4368913ad3b5c(part.wsl).transform;

@@ -11,12 +11,12 @@ internal sealed class CubeCounter
         for (int i = 0; i < entries.Count; i++)
         {
             ChunkDamageEntry entry = entries[i];
-            if (!IsCountedCategory(entry.GetCubeData().category))
+            if (!IsCountedCategory(entry.GetCubeInfo().category))
             {
                 continue;
             }
 
-            CubeTypeID cubeType = entry.GetCubeData().cubeType;
+            CubeTypeID cubeType = entry.GetCubeInfo().cubeType;
             if (!context.CubeCounts.ContainsKey(cubeType))
             {
                 context.CubeCounts[cubeType] = 0;
@@ -33,12 +33,12 @@ internal sealed class CubeCounter
         for (int i = 0; i < entries.Count; i++)
         {
             ChunkDamageEntry entry = entries[i];
-            if (!IsCountedCategory(entry.GetCubeData().category))
+            if (!IsCountedCategory(entry.GetCubeInfo().category))
             {
                 continue;
             }
 
-            CubeTypeID cubeType = entry.GetCubeData().cubeType;
+            CubeTypeID cubeType = entry.GetCubeInfo().cubeType;
             context.CubeCounts[cubeType] = context.CubeCounts[cubeType] - 1;
         }
     }
@@ -48,12 +48,12 @@ internal sealed class CubeCounter
         for (int i = 0; i < entries.Count; i++)
         {
             ChunkDamageEntry entry = entries[i];
-            if (!IsCountedCategory(entry.GetCubeData().category))
+            if (!IsCountedCategory(entry.GetCubeInfo().category))
             {
                 continue;
             }
 
-            CubeTypeID cubeType = entry.GetCubeData().cubeType;
+            CubeTypeID cubeType = entry.GetCubeInfo().cubeType;
             context.CubeCounts[cubeType] = context.CubeCounts[cubeType] + 1;
         }
     }

@@ -73,7 +73,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void OnCubeAdded(ChunkDamageEntry entry)
     {
-        PersistentCubeData cubeData = entry.GetCubeData();
+        PersistentCubeData cubeData = entry.GetCubeInfo();
         ItemDescriptor itemDescriptor = cubeData.aosa;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
@@ -96,7 +96,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void OnCubeRemoved(ChunkDamageEntry entry)
     {
-        PersistentCubeData cubeData = entry.GetCubeData();
+        PersistentCubeData cubeData = entry.GetCubeInfo();
         ItemDescriptor itemDescriptor = cubeData.aosa;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {

@@ -10,7 +10,7 @@ internal sealed class bqy
 	{
 		uint count = 0;
 		foreach (ChunkDamageEntry entry in Grid.__nd30da813646284c837a1da4a())
-			if (item.Equals(entry.GetCubeData().itemData))
+			if (item.Equals(entry.GetCubeInfo().itemData))
 				count++;
 		return count;
 	}

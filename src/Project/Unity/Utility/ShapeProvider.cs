@@ -4,7 +4,7 @@ internal sealed class ShapeProvider
 	public ShapeData adhw(ChunkDamageEntry entry)
 	{
 		ShapeData shape = new ShapeData();
-		foreach (ConnectionPoint point in entry.GetCubeData().connectionPoints)
+		foreach (ConnectionPoint point in entry.GetCubeInfo().connectionPoints)
 		{
 			shape.zxc = new Int3(System.Math.Min(shape.zxc.x, point.offset.x), System.Math.Min(shape.zxc.y, point.offset.y), System.Math.Min(shape.zxc.z, point.offset.z));
 			shape.zxd = new Int3(System.Math.Max(shape.zxd.x, point.offset.x), System.Math.Max(shape.zxd.y, point.offset.y), System.Math.Max(shape.zxd.z, point.offset.z));

@@ -64,7 +64,7 @@ internal abstract class CubeAwardQueueBase
                 cubeCounts.Add(id, countsById);
             }
 
-            uint cubeId = entry.GetCubeData().cubeType.ID;
+            uint cubeId = entry.GetCubeInfo().cubeType.ID;
             if (!countsById.ContainsKey(cubeId))
             {
                 countsById.Add(cubeId, 0u);

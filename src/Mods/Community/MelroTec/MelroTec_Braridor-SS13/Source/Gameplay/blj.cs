@@ -13,13 +13,13 @@ internal sealed class blj
 	public void wcb(ChunkDamageEntry entry)
 	{
 		int count;
-		counts.TryGetValue(entry.GetCubeData().category, out count);
-		counts[entry.GetCubeData().category] = count + 1;
+		counts.TryGetValue(entry.GetCubeInfo().category, out count);
+		counts[entry.GetCubeInfo().category] = count + 1;
 	}
 
 	public void wcc(ChunkDamageEntry entry)
 	{
-		counts[entry.GetCubeData().category]--;
+		counts[entry.GetCubeInfo().category]--;
 	}
 
 	public void wca()

@@ -8,13 +8,13 @@ internal sealed class cyl
 	public void aghi(ChunkDamageEntry entry)
 	{
 		HashSet<ChunkDamageEntry> ofType;
-		if (!cubes.TryGetValue(entry.GetCubeData().cubeType, out ofType))
-			cubes[entry.GetCubeData().cubeType] = ofType = new HashSet<ChunkDamageEntry>();
+		if (!cubes.TryGetValue(entry.GetCubeInfo().cubeType, out ofType))
+			cubes[entry.GetCubeInfo().cubeType] = ofType = new HashSet<ChunkDamageEntry>();
 		ofType.Add(entry);
 	}
 
 	public void aghj(ChunkDamageEntry entry)
 	{
-		cubes[entry.GetCubeData().cubeType].Remove(entry);
+		cubes[entry.GetCubeInfo().cubeType].Remove(entry);
 	}
 }

@@ -33,10 +33,6 @@ internal enum EditingInputAxis
 
 internal interface dau
 {
-	void Disable(InputMask.UserInputCategory category, int actionIndex);
-
-	void Enable(InputMask.UserInputCategory category, int actionIndex);
-
 	// Whether an action nobody enabled is refused.
 	void __n55a209181676e03740337cd3(bool rejectByDefault);
 

@@ -40,20 +40,20 @@ sealed class CubeSnapshot : SerializableData
             stream.Write(encoding.GetBytes(Label), 0, Label.Length);
             stream.Write(BitConverter.GetBytes(Quantity), 0, 4);
 
-            BinarySerializer.PackedVector packedPosition = BinarySerializer.PackVector(Position, BinarySerializer.PackingMode.FullRange);
-            BinarySerializer.PackedQuaternion packedRotation = BinarySerializer.PackQuaternion(Rotation, BinarySerializer.PackingMode.Normalized);
+            BinarySerializer.PackedVector packedPosition = BinarySerializer.CompressVector(Position, BinarySerializer.PackingMode.FullRange);
+            BinarySerializer.PackedQuaternion packedRotation = BinarySerializer.CompressQuaternion(Rotation, BinarySerializer.PackingMode.Normalized);
 
-            stream.Write(BitConverter.GetBytes(packedPosition.x), 0, 2);
-            stream.Write(BitConverter.GetBytes(packedPosition.y), 0, 2);
-            stream.Write(BitConverter.GetBytes(packedPosition.z), 0, 2);
-            stream.Write(BitConverter.GetBytes(packedRotation.x), 0, 2);
-            stream.Write(BitConverter.GetBytes(packedRotation.y), 0, 2);
-            stream.Write(BitConverter.GetBytes(packedRotation.z), 0, 2);
+            stream.Write(BitConverter.GetBytes(packedPosition.Packed0), 0, 2);
+            stream.Write(BitConverter.GetBytes(packedPosition.Packed1), 0, 2);
+            stream.Write(BitConverter.GetBytes(packedPosition.Packed2), 0, 2);
+            stream.Write(BitConverter.GetBytes(packedRotation.Packed0), 0, 2);
+            stream.Write(BitConverter.GetBytes(packedRotation.Packed1), 0, 2);
+            stream.Write(BitConverter.GetBytes(packedRotation.Packed2), 0, 2);
 
-            BinarySerializer.PackedVector packedScale = BinarySerializer.PackVector(Scale, BinarySerializer.PackingMode.FullRange);
-            stream.Write(BitConverter.GetBytes(packedScale.x), 0, 2);
-            stream.Write(BitConverter.GetBytes(packedScale.y), 0, 2);
-            stream.Write(BitConverter.GetBytes(packedScale.z), 0, 2);
+            BinarySerializer.PackedVector packedScale = BinarySerializer.CompressVector(Scale, BinarySerializer.PackingMode.FullRange);
+            stream.Write(BitConverter.GetBytes(packedScale.Packed0), 0, 2);
+            stream.Write(BitConverter.GetBytes(packedScale.Packed1), 0, 2);
+            stream.Write(BitConverter.GetBytes(packedScale.Packed2), 0, 2);
 
             return stream.ToArray();
         }
@@ -74,20 +74,20 @@ sealed class CubeSnapshot : SerializableData
 
             var packedPosition = new BinarySerializer.PackedVector();
             var packedRotation = new BinarySerializer.PackedQuaternion();
-            packedPosition.x = reader.ReadInt16();
-            packedPosition.y = reader.ReadInt16();
-            packedPosition.z = reader.ReadInt16();
-            packedRotation.x = reader.ReadInt16();
-            packedRotation.y = reader.ReadInt16();
-            packedRotation.z = reader.ReadInt16();
-            Position = BinarySerializer.UnpackVector(packedPosition, BinarySerializer.PackingMode.FullRange);
-            Rotation = BinarySerializer.UnpackQuaternion(packedRotation, BinarySerializer.PackingMode.Normalized);
+            packedPosition.Packed0 = reader.ReadInt16();
+            packedPosition.Packed1 = reader.ReadInt16();
+            packedPosition.Packed2 = reader.ReadInt16();
+            packedRotation.Packed0 = reader.ReadInt16();
+            packedRotation.Packed1 = reader.ReadInt16();
+            packedRotation.Packed2 = reader.ReadInt16();
+            Position = BinarySerializer.DecompressVector(packedPosition, BinarySerializer.PackingMode.FullRange);
+            Rotation = BinarySerializer.DecompressQuaternion(packedRotation, BinarySerializer.PackingMode.Normalized);
 
             var packedScale = new BinarySerializer.PackedVector();
-            packedScale.x = reader.ReadInt16();
-            packedScale.y = reader.ReadInt16();
-            packedScale.z = reader.ReadInt16();
-            Scale = BinarySerializer.UnpackVector(packedScale, BinarySerializer.PackingMode.FullRange);
+            packedScale.Packed0 = reader.ReadInt16();
+            packedScale.Packed1 = reader.ReadInt16();
+            packedScale.Packed2 = reader.ReadInt16();
+            Scale = BinarySerializer.DecompressVector(packedScale, BinarySerializer.PackingMode.FullRange);
         }
     }
 }
