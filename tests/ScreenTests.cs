@@ -371,7 +371,8 @@ public class ScreenStartupTests
 		Assert.Null(sprites.GetSpriteName(ItemCategory.RocketLauncher, ItemSize.Small));
 	}
 
-	// The player's crates: a daily crate "a" with unique cubes 1 and 2 and premium cube 3, then a crate "b"; the cube types.
+	// The main scene started for a player with crates waiting: a daily crate "a" with unique cubes 1 and 2 and premium
+	// cube 3, then a crate "b"; the start-up fetches them and opens the crate screen.
 	static MainCompositionRoot OpenCrateScreen(Server ws, out SalvageCrateScreenPresenter crates, out OpenSalvageCrateDisplay display)
 	{
 		var stream = new System.IO.MemoryStream();
@@ -384,23 +385,18 @@ public class ScreenStartupTests
 			writer.Write(2); foreach (uint cube in new uint[] { 1, 2 }) { writer.Write(cube); writer.Write(cube * 10); writer.Write((byte)Loot.CubeRarity.Rare); }
 			writer.Write(1); writer.Write(3u); writer.Write(5u); writer.Write((byte)Loot.CubeRarity.Epic);
 		}
-		ws.On(78, r => Reply((84, stream.ToArray())));
-		ws.On(80, r => new OperationResponse());
 		new CubeDataRequest().ClearCache();
 		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable>())));
-		MainCompositionRoot root = Start();
+		MainCompositionRoot root = MainScene.Load();
+		ws.On(78, r => Reply((84, stream.ToArray())));
+		ws.On(80, r => new OperationResponse());
 		var cubeTypes = new Dictionary<uint, CubeTypeData>();
 		foreach (uint cube in new uint[] { 1, 2, 3 })
 			cubeTypes[cube] = new CubeTypeData { prefab = new GameObject("Cube" + cube), nameStrKey = "strCube" + cube, cubeData = new PersistentCubeData() };
 		root.container.Build<ICubeTypeRepository>().LoadCubeTypes(cubeTypes);
-		var screen = new GameObject("CrateScreen");
-		display = screen.AddComponent<OpenSalvageCrateDisplay>();
-		display.stateMachine = screen.AddComponent<PlayMakerFSM>();
-		root.container.Inject(display);
+		display = root.container.Build<Svelto.Context.UnityContext>().GetComponentInChildren<OpenSalvageCrateDisplay>(true);
 		crates = root.container.Build<SalvageCrateScreenPresenter>();
-		TaskRunner.Instance.Run(crates.FetchCratesRoutine(behaviour => { }));
-		EngineHost.RunFrame();
-		crates.OpenScreen(2);
+		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.OpenSalvageCrateScreen), 100));
 		return root;
 	}
 
@@ -462,7 +458,8 @@ public class ScreenStartupTests
 		Assert.True(((CanProceedToNextCrateRequestReturn)Run<CanProceedToNextCrateRequest>(display)).canProceed);
 		Run<FinishedReachedStateNodeInputParameters>(display);
 		EngineHost.RunFrame();
-		Assert.False(root.screens.IsVisible() || crates.IsInteractive() || (GameObject)cubes.GetValue(0));
+		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.Garage), 100));
+		Assert.False(crates.IsInteractive() || (GameObject)cubes.GetValue(0));
 	}
 
 	[Fact]
