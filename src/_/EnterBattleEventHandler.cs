@@ -123,6 +123,6 @@ sealed class EnterBattleEventHandler : LobbyEventHandlerBase<BattleEnterInfo>, I
         SessionState.AvatarInfos = new ReadOnlyDictionary<string,AvatarInfo>(avatarInfos);
         SessionState.SetClanInfos(new ReadOnlyDictionary<string, ClanInfo>(battleClanInfo));
         BattleEnterInfo enterInfo = new BattleEnterInfo(new ReadOnlyDictionary<string, PlayerDataDependency>(playersData), battleInfo,SessionState.AvatarInfos,SessionState.GetClanInfos());
-        vkk(enterInfo);
+        Broadcast(enterInfo);
     }
 }

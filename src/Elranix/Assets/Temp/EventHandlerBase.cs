@@ -9,9 +9,4 @@ internal abstract class EventHandlerBase<T> : WeakActionPublisher<T>
 	{
 		return (byte)GetEventCode();
 	}
-
-	protected void vkk(T value)
-	{
-		Broadcast(value);
-	}
 }

@@ -16,6 +16,6 @@ internal sealed class PlatoonInviteCancelledHandler : EventHandlerBase<string>, 
     {
         string playerName = (string)eventData.Parameters[19];
         FriendsList.alos = null;
-        this.vkk(playerName);
+        this.Broadcast(playerName);
     }
 }

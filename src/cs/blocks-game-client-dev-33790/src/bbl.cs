@@ -11,6 +11,6 @@ internal sealed class bbl : EventHandlerBase<FriendListResponse>
 
 	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
 	{
-		vkk(LoadFriendListRequest.Parse(eventData.Parameters));
+		Broadcast(LoadFriendListRequest.Parse(eventData.Parameters));
 	}
 }

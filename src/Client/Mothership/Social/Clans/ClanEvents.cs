@@ -29,7 +29,7 @@ internal sealed class ClanMembersUpdatedHandler : PhotonEventHandlerBase<ClanMem
 		return SocialEventCode.ClanMembersUpdated;
 	}
 
-	protected override void ParseData(EventData eventData)
+	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
 	{
 		NotifyObservers(ClanDataSnapshot.ParseMembers(eventData.Parameters), new PlayerFilterCriteria((string)eventData[40], (bool?)eventData[41], null));
 	}
@@ -38,7 +38,7 @@ internal sealed class ClanMembersUpdatedHandler : PhotonEventHandlerBase<ClanMem
 // A member joined or left the clan: the members after it, and the one named in parameter 1 (none when it left).
 internal abstract class ClanMemberChangeHandler : PhotonEventHandlerBase<ClanMember[], ClanMember>
 {
-	protected override void ParseData(EventData eventData)
+	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
 	{
 		ClanMember[] members = ClanDataSnapshot.ParseMembers(eventData.Parameters);
 		NotifyObservers(members, Array.Find(members, member => member.Name == (string)eventData[1]));
@@ -86,7 +86,7 @@ internal sealed class ClanInviteReceivedHandler : EventHandlerBase<ClanInviteDat
 
 	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
 	{
-		vkk(new ClanInviteData((string)eventData[31]));
+		Broadcast(new ClanInviteData((string)eventData[31]));
 	}
 }
 

@@ -1,5 +1,4 @@
 using System;
-using ExitGames.Client.Photon;
 using LobbyServiceLayer.Photon;
 
 // Base of the lobby event handlers whose observers take two values.
@@ -10,13 +9,6 @@ internal abstract class EventHandlerGeneric<T1, T2> : abz<Action<T1, T2>>
 	public override int __n3b0e03de3cdce1d11ff001b8()
 	{
 		return (byte)GetEventCode();
-	}
-
-	protected abstract void ParseData(EventData eventData);
-
-	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
-	{
-		ParseData(eventData);
 	}
 
 	protected void NotifyObservers(T1 first, T2 second)

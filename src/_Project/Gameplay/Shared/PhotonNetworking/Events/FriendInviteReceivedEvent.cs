@@ -42,6 +42,6 @@ internal sealed class FriendInviteEventHandler : EventHandlerBase<dhr>, IBattleE
             FriendsList.alop[num].ClanName = text2;
         }
         dhr result = new dhr(text, FriendsList.alop.AsReadOnly());
-        vkk(result);
+        Broadcast(result);
     }
 }
