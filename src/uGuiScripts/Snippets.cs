@@ -735,7 +735,7 @@ internal sealed class NovaEffectSpawner {
         SupernovaEffect effect;
         UnityEngine.Transform baseTransform;
         int attackerTeam = otherTeam;
-        Weapons.__n3946d6707f30e4e79ab97057(ShortCutMode.OnlyEsc);
+        Weapons.SetShortCutMode(ShortCutMode.OnlyEsc);
         Shop.amse = false;
         effectObject = GameObjectFactory.Build(UnityEngine.Resources.Load(StringLookup.akge(-1237811169)) as UnityEngine.GameObject);
         effect = effectObject.GetComponent<SupernovaEffect>();

@@ -16,9 +16,4 @@ internal sealed class ViewModel
 	{
 		currentScreen = screen;
 	}
-
-	public void __n3946d6707f30e4e79ab97057(ShortCutMode mode)
-	{
-		SetShortCutMode(mode);
-	}
 }

@@ -33,7 +33,7 @@ sealed class PlayerDataOperationRequest : OperationRequestBase, IServiceRequest,
 
     public override void Execute()
     {
-        ServiceLayerCleanup.Instance().UpdateCache(response);
+        ServiceLayerCleanup.kjb().UpdateCache(response);
         base.Execute();
     }
 }

@@ -4,16 +4,11 @@ internal sealed class ServiceLayerCleanup
 	static ServiceLayerCleanup instance;
 	readonly PhotonPeer2 peer = new PhotonPeerSettings();
 
-	public static ServiceLayerCleanup Instance()
+	public static ServiceLayerCleanup kjb()
 	{
 		if (instance == null)
 			instance = new ServiceLayerCleanup();
 		return instance;
-	}
-
-	public static ServiceLayerCleanup kjb()
-	{
-		return Instance();
 	}
 
 	public PhotonPeer2 kjd()

@@ -3,6 +3,6 @@ internal static class NetworkCleanup
 {
 	public static void ClearTask()
 	{
-		ServiceLayerCleanup.Instance().kjd().wuq();
+		ServiceLayerCleanup.kjb().kjd().wuq();
 	}
 }
