@@ -368,28 +368,6 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
-	public void ClanSeasonRewardsAreListedThenConfirmedAndClosed()
-	{
-		ws.On(171, r => Answer(new Dictionary<byte, object> { { 31, new[] { "Bolts" } }, { 2, new[] { 2 } }, { 3, new[] { 500 } } }));
-		ws.On(51, r => Answer(new Dictionary<byte, object> { { 50, 1L }, { 47, 0 }, { 49, 0 } }));
-		var go = new GameObject("Rewards");
-		var view = go.AddComponent<ClanSeasonRewardScreenView>();
-		view.animationLength = 0f;
-		view.rewardsList = List(go, "List");
-		Button(go, ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
-		Get<SocialScreensBinder>().SetGameObject(go);
-		var rewards = Get<ClanSeasonRewardComponent>();
-		rewards.RequestRewards();
-		Assert.True(rewards.HasRewards());
-		Assert.Equal(new[] { "Bolts: rank 2, reward 500" }, Rows(view.rewardsList));
-		root.screens.ShowScreen(GuiScreens.ClanSeasonRewardScreen);
-		UICamera.Click(go.transform.Find(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME).gameObject);
-		EngineHost.RunFrames(2);
-		Assert.Equal("Me", ws.Received.Find(r => r.OperationCode == 51).Parameters[1]);
-		Assert.False(rewards.IsInteractive());
-	}
-
-	[Fact]
 	public void ChosenClanAvatarIsScaledForItsPreview()
 	{
 		string file = System.IO.Path.GetTempFileName();
@@ -464,5 +442,32 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		UICamera.Click(popup.transform.Find("ConfirmButton").gameObject);
 		Assert.Equal("Ann", ws.Received.Find(r => r.OperationCode == 166).Parameters[1]);
 		Assert.Equal(new[] { "Ann" }, Rows(screen.friendsList));
+	}
+}
+
+// The clan season rewards as the start-up sequence of the main scene shows them, the confirm button joined as the GUI joins it.
+public class ClanSeasonRewardStartupTests
+{
+	[Fact]
+	public void ClanSeasonRewardsAreListedThenConfirmedAndClosed()
+	{
+		EngineHost.Reset();
+		Server.ResetAll();
+		FriendListState.CachedCrates = null;
+		Authentication.User.Instance().Username = "Me";
+		Server ws = Server.Get("webservices");
+		MainCompositionRoot root = MainScene.Load();
+		ws.On(171, r => new OperationResponse { Parameters = { [31] = new[] { "Bolts" }, [2] = new[] { 2 }, [3] = new[] { 500 } } });
+		ws.On(51, r => new OperationResponse { Parameters = { [61] = new Hashtable(), [50] = 1L, [47] = 0, [49] = 0 } });
+		var view = root.container.Build<Svelto.Context.UnityContext>().GetComponentInChildren<ClanSeasonRewardScreenView>(true);
+		GameObject confirm = view.transform.Find(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME).gameObject;
+		GuiComponentLogic logic = root.container.Build<GuiComponentFactory>().__n59cb269d25c7ff2cbf32a8bc(GUIComponentType.Button, null, confirm, false).kme;
+		logic.__n74e2200b286b326831ffd91d(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
+		logic.__n8a148658b13a7e6974fe20ee();
+		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.ClanSeasonRewardScreen), 100));
+		Assert.Contains("Bolts: rank 2, reward 500", Array.ConvertAll(view.rewardsList.GetComponentsInChildren<UILabel>(), l => l.text));
+		UICamera.Click(confirm);
+		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.Garage), 100));
+		Assert.Contains(ws.Received, r => r.OperationCode == 51 && "Me".Equals(r.Parameters.GetValueOrDefault((byte)1)));
 	}
 }
