@@ -41,11 +41,6 @@ namespace WebServices
 			return answer;
 		}
 
-		protected IServiceAnswer<T> hyf()
-		{
-			return answer;
-		}
-
 		public IServiceRequest SetAnswer(IServiceAnswer<T> serviceAnswer)
 		{
 			answer = serviceAnswer;
@@ -68,11 +63,6 @@ namespace WebServices
 			request.OperationCode = GetOperationCode();
 			pending = true;
 			return request;
-		}
-
-		void IPhotonOperationHandler.OnOperationResponse(OperationResponse response)
-		{
-			__nffa43ffa473c9f3c3699d49a(response);
 		}
 
 		public virtual void __nffa43ffa473c9f3c3699d49a(OperationResponse response)

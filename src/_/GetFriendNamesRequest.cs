@@ -24,8 +24,8 @@ sealed class GetFriendNamesRequest : FriendRequestBase<HashSet<string>>, IServic
     {
         if (FriendListState.hzk != null)
         {
-            if (hyf() != null && hyf().succeed != null)
-                hyf().succeed(new HashSet<string>(FriendListState.hzk, StringComparer.InvariantCultureIgnoreCase));
+            if (GetAnswer() != null && GetAnswer().succeed != null)
+                GetAnswer().succeed(new HashSet<string>(FriendListState.hzk, StringComparer.InvariantCultureIgnoreCase));
         }
         else
         {

@@ -87,9 +87,9 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
             cached.alzd = FriendListState.hyx.hnn.Value;
             this.SetDone(true);
             this.SetProgress(1f);
-            if (this.hyf() != null && this.hyf().succeed != null)
+            if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
             {
-                this.hyf().succeed(cached);
+                this.GetAnswer().succeed(cached);
             }
             if (this.onComplete != null)
             {
@@ -101,9 +101,9 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
             CounterSet stored = this.ParseStats(FriendListState.hza);
             this.SetDone(true);
             this.SetProgress(1f);
-            if (this.hyf() != null && this.hyf().succeed != null)
+            if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
             {
-                this.hyf().succeed(stored);
+                this.GetAnswer().succeed(stored);
             }
             if (this.onComplete != null)
             {

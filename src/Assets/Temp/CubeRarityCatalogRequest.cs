@@ -44,9 +44,9 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
         }
         else
         {
-            if (this.hyf() != null && this.hyf().succeed != null)
+            if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
             {
-                this.hyf().succeed(new ReadOnlyDictionary<uint, CubeRarityData>(FriendListState.hzs));
+                this.GetAnswer().succeed(new ReadOnlyDictionary<uint, CubeRarityData>(FriendListState.hzs));
             }
             this.Complete();
         }

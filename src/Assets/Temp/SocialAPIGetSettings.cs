@@ -19,7 +19,7 @@ internal sealed class ConfigRequest : ParameterizedRequest<Dictionary<string, ob
     {
         if (FriendsList.aloq != null)
         {
-            this.hyf().succeed(FriendsList.aloq);
+            this.GetAnswer().succeed(FriendsList.aloq);
         }
         else
         {

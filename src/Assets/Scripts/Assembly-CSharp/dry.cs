@@ -69,9 +69,9 @@ internal sealed class WeaponStatsRequest : MaintenanceAwareRequest<IDictionary<i
         }
         else
         {
-            if (hyf() != null && hyf().succeed != null)
+            if (GetAnswer() != null && GetAnswer().succeed != null)
             {
-                hyf().succeed(new ReadOnlyDictionary<int, WeaponStatsData>(FriendListState.hzp));
+                GetAnswer().succeed(new ReadOnlyDictionary<int, WeaponStatsData>(FriendListState.hzp));
             }
             NotifyCompleted();
         }

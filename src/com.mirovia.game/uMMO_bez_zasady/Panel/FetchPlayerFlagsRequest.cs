@@ -47,10 +47,10 @@ internal sealed class FetchPlayerFlagsRequest : CompletableTask<ItemFlags>, ISer
 	{
 		if (FriendListState.iaf.HasValue && FriendListState.iah.HasValue && FriendListState.iag.HasValue)
 		{
-			if (hyf() != null && hyf().succeed != null)
+			if (GetAnswer() != null && GetAnswer().succeed != null)
 			{
 				ItemFlags flags = new ItemFlags(FriendListState.iag.Value, FriendListState.iah.Value, FriendListState.iaf.Value);
-				hyf().succeed(flags);
+				GetAnswer().succeed(flags);
 			}
 			MarkDone();
 			return;
