@@ -267,14 +267,14 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void OwnClanShowsItsMembersAndTheButtonsOfThePlayersRole()
 	{
-		ws.On(160, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Officer, true))));
+		ws.On(179, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Officer, true))));
 		ws.On(164, r => Answer(Friends()));
 		var view = ClanView();
 		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
 		EngineHost.RunFrames(3);
 		Assert.Equal((false, true, false), (Shown("LeaveClanButton"), Shown("ButtonLeaveClan"), Shown("ButtonSendRequest")));
 		Assert.Equal(new[] { "Ann", "Me" }, Rows(view.membersList));
-		ws.On(160, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
+		ws.On(179, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
 		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.Refresh, "", null));
 		EngineHost.RunFrames(3);
 		Assert.Equal((true, false), (Shown("LeaveClanButton"), Shown("ButtonLeaveClan")));
@@ -285,7 +285,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	{
 		ws.On(161, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true))));
 		ws.On(162, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
-		ws.On(160, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
+		ws.On(179, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
 		ws.On(163, r => Answer(new Dictionary<byte, object>()));
 		ClanView();
 		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "Bolts", null));
@@ -303,7 +303,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ClanScreenFollowsTheFriendListAndMembersJoining()
 	{
-		ws.On(160, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
+		ws.On(179, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
 		ws.On(164, r => Answer(Friends()));
 		var view = ClanView();
 		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
@@ -322,7 +322,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ClanMemberMenuOffersWhatTheLeaderMayDoAndSendsTheChoice()
 	{
-		ws.On(160, r => Answer(Clan("Bolts", ("Me", ClanRole.Leader, true), ("Bob", ClanRole.Member, true))));
+		ws.On(179, r => Answer(Clan("Bolts", ("Me", ClanRole.Leader, true), ("Bob", ClanRole.Member, true))));
 		ws.On(177, r => Answer(new Dictionary<byte, object>()));
 		var view = ClanView();
 		var popup = Popup(PopupMenuType.Clan, view.gameObject);

@@ -21,7 +21,7 @@ internal interface ILeaveClanRequest : IServiceRequest, IAnswerOnComplete
 // The player's own clan (null when the player is in none).
 internal sealed class LoadMyClanRequest : SocialRequest<string, ClanDataSnapshot>, ILoadMyClanRequest
 {
-	public LoadMyClanRequest() : base(160) { }
+	public LoadMyClanRequest() : base(179) { }
 
 	protected override ClanDataSnapshot ParseResponse(OperationResponse response)
 	{
