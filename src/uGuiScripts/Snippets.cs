@@ -813,7 +813,7 @@ internal sealed class StopNanoBeamCommand : Svelto.Command.ICommand, Svelto.Comm
     }
 
     public void Execute() {
-        CommandBus.__naa3ee21e7d6e9e9173ac0a7f(Network.Events.NetworkEvent.StopNanoBeam, _payload);
+        CommandBus.HandleEvent(Network.Events.NetworkEvent.StopNanoBeam, _payload);
     }
 }
 internal sealed class TextValueHolder {

@@ -37,7 +37,7 @@ internal sealed class ClientUnregisterComponent : Svelto.ES.Legacy.IComponent, I
 	{
 		if (value)
 		{
-			Dispatcher.Dispatch(Network.Events.NetworkEvent.ClientUnregistered, new SerializableData());
+			Dispatcher.HandleEvent(Network.Events.NetworkEvent.ClientUnregistered, new SerializableData());
 			ContextReference.Target.RemoveComponent(this);
 		}
 	}

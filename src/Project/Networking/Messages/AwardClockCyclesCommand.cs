@@ -27,7 +27,7 @@ class AwardClockCyclesCommand : ICommand, IInjectableCommandWithStruct<AttackMes
         if (ClockCycleCalculator.ypz(attackerId, targetId, buildModeType, hitAmount, out clockCycles) && clockCycles > 0f)
         {
             awardData.iec(attackerId, clockCycles, buildModeType);
-            NetworkDispatcher.__naa3ee21e7d6e9e9173ac0a7f(NetworkEvent.AwardClockCyclesRequest, awardData);
+            NetworkDispatcher.HandleEvent(NetworkEvent.AwardClockCyclesRequest, awardData);
         }
     }
 

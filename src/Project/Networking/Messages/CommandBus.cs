@@ -18,10 +18,6 @@ internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
 		peer = new PhotonPeer(this, ConnectionProtocol.Udp);
 	}
 
-	public void __naa3ee21e7d6e9e9173ac0a7f(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, true); }
-
-	public void Dispatch(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, true); }
-
 	public void HandleEvent(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, true); }
 
 	public void HandleEventByIndex(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, true); }

@@ -13,6 +13,6 @@ internal sealed class RequestRespawnCommand : Svelto.Command.ICommand
 
 	public void Execute()
 	{
-		Router.__naa3ee21e7d6e9e9173ac0a7f(NetworkEvent.RequestRespawnPoint, new SerializableData());
+		Router.HandleEvent(NetworkEvent.RequestRespawnPoint, new SerializableData());
 	}
 }
