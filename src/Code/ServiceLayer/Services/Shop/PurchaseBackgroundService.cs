@@ -165,10 +165,10 @@ internal sealed class PurchaseRetryTicker : ITickable
 
         if (donatedCubes != null)
         {
-            RewardStore.AwardRewards(donatedCubes);
+            RewardStore.ntj(donatedCubes);
         }
 
-        while (RewardStore.IsInteractive())
+        while (RewardStore.__nc042e04fc6a069052371373e())
         {
             yield return null;
         }

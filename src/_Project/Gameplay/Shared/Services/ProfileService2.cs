@@ -12,11 +12,6 @@ internal sealed class ProfileService2
 
 	public void ntj(Dictionary<string, object> rewardData)
 	{
-		AwardRewards(rewardData);
-	}
-
-	public void AwardRewards(Dictionary<string, object> rewardData)
-	{
 		foreach (KeyValuePair<string, object> reward in rewardData)
 			rewards[reward.Key] = reward.Value;
 		_busy = true;
@@ -24,11 +19,6 @@ internal sealed class ProfileService2
 	}
 
 	public bool __nc042e04fc6a069052371373e()
-	{
-		return _busy;
-	}
-
-	public bool IsInteractive()
 	{
 		return _busy;
 	}
