@@ -239,10 +239,9 @@ public class UtilityTests
 		entries.Add(Cube(2, 0, 0, CubeCategory.Chassis, 6));
 		entries.Add(Cube(3, 0, 0, CubeCategory.Cosmetic, 7));
 		var receiver = new CubeCountReceiver();
-		CubeCounter.CubeCountContext counted = null;
-		receiver.AddCountsListener((type, id, context) => counted = context);
 		var counter = new CubeCounter();
 		counter.CountTargetCubes(12, TargetType.Player, entries, receiver, new AudioService());
+		var counted = receiver.counts[(TargetType.Player, 12)];
 		Assert.Equal(2, counted.CubeCounts[new CubeTypeID(5)]);
 		Assert.Single(counted.CubeCounts);
 		Assert.False(counter.HasSingleCube(counted));

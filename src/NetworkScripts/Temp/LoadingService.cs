@@ -1,6 +1,6 @@
 using System;
 
-// The robot preview overlay of the shop: the GUI opens and closes it and selects robots in it; the shop shows robots on it.
+// The robot preview overlay of the shop: the GUI opens it; the shop shows robots on it.
 internal class LoadingService
 {
 	event Action onShow, onHide, onReload;
@@ -16,8 +16,6 @@ internal class LoadingService
 	public void RegisterOnRobotSelected(Action<RobotEntry> listener) { onRobotSelected += listener; }
 
 	public void Show() { if (onShow != null) onShow(); }
-	public void Hide() { if (onHide != null) onHide(); }
-	public void SelectRobot(RobotEntry robot) { if (onRobotSelected != null) onRobotSelected(robot); }
 
 	public void ShowRobot(byte[] robotData, byte[] robotColours, string robotName, int robotId)
 	{

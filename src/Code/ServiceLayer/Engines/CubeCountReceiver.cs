@@ -1,18 +1,13 @@
-using System;
+using System.Collections.Generic;
 using Simulation.Hardware.Weapons;
 
-// Hands the cube counts of a target on to whoever listens for them.
+// Keeps the latest cube counts of each target.
 internal sealed class CubeCountReceiver
 {
-	private Action<TargetType, int, CubeCounter.CubeCountContext> _onCountsReceived = delegate { };
-
-	public void AddCountsListener(Action<TargetType, int, CubeCounter.CubeCountContext> listener)
-	{
-		_onCountsReceived += listener;
-	}
+	internal readonly Dictionary<(TargetType, int), CubeCounter.CubeCountContext> counts = new Dictionary<(TargetType, int), CubeCounter.CubeCountContext>();
 
 	public void ReceiveCubeCounts(TargetType targetType, int id, CubeCounter.CubeCountContext context)
 	{
-		_onCountsReceived(targetType, id, context);
+		counts[(targetType, id)] = context;
 	}
 }
