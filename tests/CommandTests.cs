@@ -195,7 +195,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		var effect = new GameObject("win");
 		effect.AddComponent<Animation>().clipLength = 0.5f;
 		((GameObjectFactory)root.container.Build<IGameObjectFactory>()).RegisterPrefab(effect, "WinEffect");
-		ws.On(152, r => new OperationResponse());
+		ws.On(182, r => new OperationResponse());
 		SessionState.RoomId = 4;
 		var start = DateTime.UtcNow;
 		commands.Build<GameWonCommand>().Execute();
@@ -214,7 +214,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	public void InvitationAnswersAreSentThenInvitationsAreFetchedAndAnnounced()
 	{
 		ws.On(151, r => new OperationResponse());
-		ws.On(150, r => { var reply = new OperationResponse(); reply.Parameters[1] = new[] { "ann" }; return reply; });
+		ws.On(180, r => { var reply = new OperationResponse(); reply.Parameters[1] = new[] { "ann" }; return reply; });
 		var bus = root.container.Build<MessageBus>();
 		var published = new List<SocialMessageType>();
 		InvitationsLoaded loaded = null;
@@ -222,7 +222,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		bus.broadcast += b => loaded = b as InvitationsLoaded;
 		commands.Build<FetchInvitationsCommand>().Inject(new CommandArgs { InvitationResponses = new Dictionary<string, bool> { { "bob", true } } }).Execute();
 		EngineHost.RunFrames(5);
-		Assert.Equal(new byte[] { 151, 150 }, ws.Received.Select(r => r.OperationCode));
+		Assert.Equal(new byte[] { 151, 180 }, ws.Received.Select(r => r.OperationCode));
 		Assert.True(((Dictionary<string, bool>)ws.Received[0].Parameters[1])["bob"]);
 		Assert.Equal("ann", Assert.Single(loaded.invitations).inviter);
 		Assert.Equal(new[] { SocialMessageType.DataNeedsRefreshing }, published);
@@ -314,12 +314,12 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		FriendsList.mPlayerClanInfo = new ClanInfo("Bolts", "", ClanType.Open, 9);
 		FriendListState.CachedInventory = new InventoryData(new ExitGames.Client.Photon.Hashtable());
 		ws.On(14, r => { var reply = new OperationResponse(); reply.Parameters[10] = new byte[4]; return reply; });
-		var answers = new Dictionary<byte, object> { { 153, 5f }, { 154, 3 }, { 155, new[] { 100f } }, { 156, 5f }, { 157, "idle" }, { 158, new[] { 2 } }, { 159, 1 } };
+		var answers = new Dictionary<byte, object> { { 183, 5f }, { 184, 3 }, { 185, new[] { 100f } }, { 186, 5f }, { 187, "idle" }, { 188, new[] { 2 } }, { 189, 1 } };
 		foreach (var answer in answers)
 			ws.On(answer.Key, r => { var reply = new OperationResponse(); reply.Parameters[1] = answer.Value; reply.Parameters[2] = 10f; return reply; });
 		commands.Build<LoadPlayerDataCommand>().Execute();
 		Assert.True(EngineHost.RunUntil(() => SessionState.MapName == "Quarry", 10));
-		Assert.Equal(new byte[] { 14, 153, 154, 155, 156, 157, 158, 159 }, ws.Received.Select(r => r.OperationCode).OrderBy(c => c));
+		Assert.Equal(new byte[] { 14, 183, 184, 185, 186, 187, 188, 189 }, ws.Received.Select(r => r.OperationCode).OrderBy(c => c));
 		Assert.Equal(GameModeType.PraticeMode, SessionState.GameMode);
 		Assert.Empty(SessionState.PlayerDependencies);
 		Assert.Equal("Bolts", SessionState.GetClanInfos()["pilot"].ClanName);

@@ -535,8 +535,8 @@ public class AutoHealTests
 	{
 		Server.ResetAll();
 		var ws = Server.Get("webservices");
-		ws.On(156, r => Settings(2f, 1f));
-		ws.On(153, r => Settings(2f, 1f));
+		ws.On(186, r => Settings(2f, 1f));
+		ws.On(183, r => Settings(2f, 1f));
 		new CubeDataRequest().ClearCache();
 		ws.On(48, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { "3", new Hashtable { ["health"] = 10 } } }; return o; });
 		using var program = new MainContextFixture();

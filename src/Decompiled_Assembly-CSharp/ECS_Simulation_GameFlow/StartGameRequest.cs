@@ -17,7 +17,7 @@ internal sealed class StartGameRequest : PhotonRequestBase, IServiceRequest<bool
 
 	protected override byte GetOperationCode()
 	{
-		return 152;
+		return 182;
 	}
 
 	protected override OperationRequest CreateOperationRequest()

@@ -9,7 +9,7 @@ internal sealed class AutoRegenSettingsRequest : CompletableTask<AutoRegenHealth
 
 	protected override byte GetOperationCode()
 	{
-		return 156;
+		return 186;
 	}
 
 	protected override AutoRegenHealthSettingsData ParseResponse(OperationResponse response)

@@ -9,7 +9,7 @@ internal sealed class GetFSMWeaponStateRequest : CompletableTask<WeaponStateData
 
 	protected override byte GetOperationCode()
 	{
-		return 157;
+		return 187;
 	}
 
 	protected override WeaponStateData ParseResponse(OperationResponse response)

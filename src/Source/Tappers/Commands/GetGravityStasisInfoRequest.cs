@@ -10,7 +10,7 @@ internal sealed class GetGravityStasisInfoRequest : CompletableTask<List<int>>
 
 	protected override byte GetOperationCode()
 	{
-		return 158;
+		return 188;
 	}
 
 	protected override List<int> ParseResponse(OperationResponse response)

@@ -11,7 +11,7 @@ internal sealed class GetOverclockerLevelDataRequest : CompletableTask<ReadOnlyD
 
 	protected override byte GetOperationCode()
 	{
-		return 155;
+		return 185;
 	}
 
 	protected override ReadOnlyDictionary<uint, OverclockerLevelData> ParseResponse(OperationResponse response)

@@ -9,7 +9,7 @@ internal sealed class GetValueRequest : CompletableTask<int>
 
 	protected override byte GetOperationCode()
 	{
-		return 154;
+		return 184;
 	}
 
 	protected override int ParseResponse(OperationResponse response)

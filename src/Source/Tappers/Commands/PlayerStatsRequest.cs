@@ -9,7 +9,7 @@ internal sealed class PlayerStatsRequest : CompletableTask<PlayerStatsData>
 
 	protected override byte GetOperationCode()
 	{
-		return 153;
+		return 183;
 	}
 
 	protected override PlayerStatsData ParseResponse(OperationResponse response)

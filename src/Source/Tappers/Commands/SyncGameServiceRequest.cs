@@ -9,7 +9,7 @@ internal sealed class SyncGameServiceRequest : CompletableTask<GameModeData>
 
 	protected override byte GetOperationCode()
 	{
-		return 159;
+		return 189;
 	}
 
 	protected override GameModeData ParseResponse(OperationResponse response)

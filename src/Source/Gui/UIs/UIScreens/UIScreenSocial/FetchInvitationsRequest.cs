@@ -16,7 +16,7 @@ internal sealed class FetchInvitationsRequest : CompletableTask<Invitation[]>
 
 	protected override byte GetOperationCode()
 	{
-		return 150;
+		return 180;
 	}
 
 	protected override OperationRequest CreateOperationRequest()
