@@ -476,8 +476,8 @@ public class RequestTests
 		return child.AddComponent<T>();
 	}
 
-	// Opens the community robot shop as the main context would: the presenter injected, its views bound, its overlay shown.
-	(Container, Mothership.RobotShopCommunityListView, Mothership.RobotShopModelView) OpenRobotShop()
+	// Opens the community robot shop in the main context: its presenter from the context, its views bound, its overlay shown.
+	(Svelto.Context.ContextContainer, Mothership.RobotShopCommunityListView, Mothership.RobotShopModelView) OpenRobotShop()
 	{
 		var cubes = new MemoryStream();
 		var w = new BinaryWriter(cubes);
@@ -489,16 +489,10 @@ public class RequestTests
 		ws.On(131, r => Reply((1, 30), (2, 2)));
 		ws.On(130, r => Reply((1, new[] { Table(("id", 5), ("name", "Crab"), ("owner", "Ann"), ("price", 500), ("cubes", cubes.ToArray())) })));
 		FriendListState.CachedInventory = new InventoryData(Table(("0000001a", 2)));
-		var container = new Container();
-		container.Bind<IServiceRequestFactory>().AsInstance(factory);
-		container.Bind<TransactionService>().AsSingle<TransactionService>();
-		container.Bind<HealthService>().AsSingle<HealthService>();
-		container.Bind<LoadingService>().AsSingle<LoadingService>();
-		container.Bind<BusyService>().AsSingle<BusyService>();
-		container.Bind<NotifierService>().AsSingle<NotifierService>();
-		container.Bind<InventoryService>().AsSingle<InventoryService>();
-		container.Bind<CubeInventory>().AsSingle<CubeInventory>();
-		var shop = container.Inject(new RobotShopPresenter());
+		new GameObject("MainContext").AddComponent<MainContext>();
+		EngineHost.RunFrame();
+		var container = MainCompositionRoot.current.container;
+		var shop = container.Build<RobotShopPresenter>();
 		var root = new GameObject("Shop");
 		var list = View<Mothership.RobotShopCommunityListView>(root);
 		(list.earningButton, list.earningsLabel, list.collectedEarningsLabel) = (View<UIButton>(root), View<UILabel>(root), View<UILabel>(root));

@@ -1,4 +1,3 @@
-using Mothership;
 using SinglePlayerServiceLayer.Photon;
 using Mothership;
 using Mothership.Garage.Thumbnail;
@@ -113,6 +112,9 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<ItemSpriteNameProvider>().AsSingle<ItemSpriteNameProvider>();
 		container.Bind<SlotTracker>().AsSingle<SlotTracker>();
 		container.Bind<NotifierService>().AsSingle<NotifierService>();
+		container.Bind<TransactionService>().AsSingle<TransactionService>();
+		container.Bind<LoadingService>().AsSingle<LoadingService>();
+		container.Bind<RobotShopPresenter>().AsSingle<RobotShopPresenter>();
 		container.Bind<GarageThumbnailLoader>().AsSingle<GarageThumbnailLoader>();
 		container.Bind<bol>().AsSingle<bol>();
 		container.Bind<dpb>().AsSingle<dpb>();
