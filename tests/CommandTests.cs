@@ -27,7 +27,6 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		Server.ResetAll();
 		root = fixture.root;
 		commands = root.container.Build<ICommandBuilder>();
-		root.container.Build<btw>().cyclesPerHit.Clear();
 	}
 
 	// Checks the last event the game server got is of that code and reads its payload into data.
@@ -67,12 +66,11 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ClockCyclesAreRequestedOnlyWhenTheAttackEarnsThem()
 	{
-		root.container.Build<btw>().cyclesPerHit[BuildModeType.Recon] = 2.5f;
 		var attack = new AttackMessage(3, 8, 4, BuildModeType.Recon);
 		commands.Build<AwardClockCyclesCommand>().Inject(ref attack).Execute();
 		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
 		Assert.Equal((3, 10f, BuildModeType.Recon), (award.playerId, award.clockCycles, award.buildModeType));
-		attack = new AttackMessage(3, 8, 4, BuildModeType.StartBattle);
+		attack = new AttackMessage(3, 8, 0, BuildModeType.Recon);
 		commands.Build<AwardClockCyclesCommand>().Inject(ref attack).Execute();
 		Assert.Single(game.Received);
 	}
@@ -80,7 +78,6 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void HudContextBuildsTheClockCycleAward()
 	{
-		root.container.Build<btw>().cyclesPerHit[BuildModeType.Spawn] = 1f;
 		var attack = new AttackMessage(6, 0, 2, BuildModeType.Spawn);
 		root.container.Inject(new BuildContextProvider()).BuildHud().Inject(ref attack).Execute();
 		Assert.Equal(2f, Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f)).clockCycles);
@@ -89,7 +86,6 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void SentBlueprintEarnsClockCycles()
 	{
-		root.container.Build<btw>().cyclesPerHit[BuildModeType.SendBlueprint] = 3f;
 		Inject(commands.Build<BuildAttackCommand>(), new AttackPayload { ijh = 5, targetId = 1 }).Execute();
 		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
 		Assert.Equal((5, 3f, BuildModeType.SendBlueprint), (award.playerId, award.clockCycles, award.buildModeType));
@@ -277,7 +273,6 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void SpawnEarnsClockCycles()
 	{
-		root.container.Build<btw>().cyclesPerHit[BuildModeType.Spawn] = 1f;
 		Inject(commands.Build<SpawnRequestCommand>(), new SpawnCommandData(7)).Execute();
 		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
 		Assert.Equal((7, 1f, BuildModeType.Spawn), (award.playerId, award.clockCycles, award.buildModeType));
@@ -286,7 +281,6 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void BattleStartEarnsClockCycles()
 	{
-		root.container.Build<btw>().cyclesPerHit[BuildModeType.StartBattle] = 4f;
 		Inject(commands.Build<StartBattleCommand>(), new SpawnCommandData(8)).Execute();
 		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
 		Assert.Equal((8, 4f, BuildModeType.StartBattle), (award.playerId, award.clockCycles, award.buildModeType));

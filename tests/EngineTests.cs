@@ -381,7 +381,6 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	public void ModelFactoryBuildsTheClockCycleAwardCommand()
 	{
 		Server.ResetAll();
-		root.container.Build<btw>().cyclesPerHit[BuildModeType.Recon] = 2f;
 		var award = root.container.Build<ModelFactory>().CreateModel();
 		award.SetParameters(5, 9, 3, BuildModeType.Recon);
 		award.Execute();
@@ -505,7 +504,6 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	public void ReconHitsEarnClockCyclesByTheStreak()
 	{
 		Server.ResetAll();
-		root.container.Build<btw>().cyclesPerHit[BuildModeType.Recon] = 0.5f;
 		root.container.Build<ColliderSource>().localPlayerId = 1;
 		var events = root.container.Build<EventDispatcher>();
 		void Hit(bool kills) { events.DispatchChunkDamage(new ChunkDamageEvent { adgr = true, adgn = 1, playerHit = 4, adgu = 20, adgs = kills }); }
@@ -516,7 +514,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		root.container.Build<WorldSwitchInfo>().SwitchTo(new MatchParameters("Test", false));
 		Hit(false);
 		var cycles = Server.Get("game").Received.ConvertAll(r => { var award = new oa(0, 0f); award.Deserialize((byte[])r.Parameters[245]); return award.clockCycles; });
-		Assert.Equal(new[] { 10f, 20f, 10f, 10f }, cycles);
+		Assert.Equal(new[] { 50f, 100f, 50f, 50f }, cycles);
 	}
 }
 

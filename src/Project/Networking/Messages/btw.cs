@@ -1,13 +1,25 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
 
-// The clock-cycle (overclock) rules: the cycles each build mode earns per hit; and the players' overclock events: level up, clock cycles gathered, level reset.
+// The clock-cycle (overclock) rules: the cycles each build mode earns per hit (Resources/config/clock_cycles: "mode<TAB>cycles" lines); and the players' overclock events: level up, clock cycles gathered, level reset.
 internal sealed class btw
 {
-	internal readonly Dictionary<BuildModeType, float> cyclesPerHit = new Dictionary<BuildModeType, float>();
+	readonly Dictionary<BuildModeType, float> cyclesPerHit = new Dictionary<BuildModeType, float>();
 	Action<int, uint> _levelUp;
 	Action<int, float, float, float> _clockUpdated;
 	Action<int, uint> _reset;
+
+	public btw()
+	{
+		foreach (string line in ((TextAsset)Resources.Load("config/clock_cycles")).text.Split('\n'))
+		{
+			string[] rule = line.Trim().Split('\t');
+			if (rule.Length == 2)
+				cyclesPerHit[(BuildModeType)Enum.Parse(typeof(BuildModeType), rule[0])] = float.Parse(rule[1], CultureInfo.InvariantCulture);
+		}
+	}
 
 	public bool ypz(int attackerId, int targetId, BuildModeType buildModeType, uint hitAmount, out float clockCycles)
 	{
