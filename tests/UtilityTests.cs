@@ -210,7 +210,7 @@ public class UtilityTests
 		Assert.True(channels.ContainsKey(new LookupKey("CLAN", ChannelPrivacy.Private)));
 		Assert.False(channels.ContainsKey(new LookupKey("clan", ChannelPrivacy.Battle)));
 	}
-	static ChunkDamageEntry Cube(byte x, byte y, byte z, CubeCategory category = CubeCategory.Weapon, uint type = 1, params Int3[] joins)
+	internal static ChunkDamageEntry Cube(byte x, byte y, byte z, CubeCategory category = CubeCategory.Weapon, uint type = 1, params Int3[] joins)
 	{
 		var data = new PersistentCubeData { category = category, cubeType = new CubeTypeID(type) };
 		foreach (var join in joins) data.connectionPoints.Add(new ConnectionPoint { offset = join });
@@ -265,35 +265,6 @@ public class UtilityTests
 		grandchild.SetParent(root);
 		Assert.Equal(0, child.GetOutputs().Count);
 		Assert.Equal(1, grandchild.GetDepth());
-	}
-
-	[Fact]
-	public void PieceGroupMoverMovesCubesAndDropsThoseLeavingTheGrid()
-	{
-		var container = new Container();
-		container.Bind<GridService>().AsSingle<GridService>();
-		container.Bind<NodeRepository>().AsSingle<NodeRepository>();
-		container.Bind<ShapeProvider>().AsSingle<ShapeProvider>();
-		container.Bind<PieceGroupMover>().AsSingle<PieceGroupMover>();
-		var grid = container.Build<GridService>();
-		var mover = container.Build<PieceGroupMover>();
-		var near = Cube(0, 5, 0);
-		var far = Cube(4, 5, 0, joins: new Int3(2, 0, 0));
-		var nearObject = new GameObject("near") { transform = { position = new Vector3(0, 5, 0) } };
-		grid.__nb3b69369d0d768527bdfad43(near.wsl, near, nearObject);
-		grid.__nb3b69369d0d768527bdfad43(far.wsl, far, new GameObject("far") { transform = { position = new Vector3(4, 5, 0) } });
-		var group = new HashSet<ChunkDamageEntry> { near, far };
-		Assert.False(mover.CanPlaceAll(group, new Int3(-1, 0, 0)));
-		Assert.True(mover.CanPlaceWithShape(group, new Int3(249, 0, 0)));
-		Assert.False(mover.CanPlaceWithShape(group, new Int3(250, 0, 0)));
-		HashSet<ChunkDamageEntry> changed = null;
-		mover.AddGroupChangedListener(entries => changed = entries);
-		mover.MoveGroup(group, new Int3(-2, 1, 0));
-		EngineHost.RunFrame();
-		Assert.Equal(new Byte3(2, 6, 0), far.wsl);
-		Assert.Equal(new Vector3(2, 6, 0), grid.__n04e3c68055b4368913ad3b5c(far.wsl).transform.position);
-		Assert.True(nearObject == null);
-		Assert.Equal(new[] { far }, changed);
 	}
 
 	[Fact]
@@ -361,11 +332,11 @@ public class UtilityTests
 	}
 }
 
-public class CubeAwardTests : IClassFixture<MainContextFixture>
+public class UtilityContextTests : IClassFixture<MainContextFixture>
 {
 	readonly MainCompositionRoot root;
 
-	public CubeAwardTests(MainContextFixture fixture) { root = fixture.root; }
+	public UtilityContextTests(MainContextFixture fixture) { root = fixture.root; }
 
 	Dictionary<int, Dictionary<uint, uint>> Awarded(int index)
 	{
@@ -389,4 +360,29 @@ public class CubeAwardTests : IClassFixture<MainContextFixture>
 		events.DispatchChunkDamage(new ChunkDamageEvent { adgr = true, playerHit = 4, adgs = true, destroyedPixelInfo = hit.destroyedPixelInfo });
 		Assert.Equal(2u, Awarded(2)[4][5]);
 	}
+
+	[Fact]
+	public void PieceGroupMoverMovesCubesAndDropsThoseLeavingTheGrid()
+	{
+		var grid = root.container.Build<GridService>();
+		var mover = root.container.Build<PieceGroupMover>();
+		var near = UtilityTests.Cube(0, 5, 0);
+		var far = UtilityTests.Cube(4, 5, 0, joins: new Int3(2, 0, 0));
+		var nearObject = new GameObject("near") { transform = { position = new Vector3(0, 5, 0) } };
+		root.container.Build<NodeRepository>().AddEntry(near, nearObject);
+		root.container.Build<NodeRepository>().AddEntry(far, new GameObject("far") { transform = { position = new Vector3(4, 5, 0) } });
+		var group = new HashSet<ChunkDamageEntry> { near, far };
+		Assert.False(mover.CanPlaceAll(group, new Int3(-1, 0, 0)));
+		Assert.True(mover.CanPlaceWithShape(group, new Int3(249, 0, 0)));
+		Assert.False(mover.CanPlaceWithShape(group, new Int3(250, 0, 0)));
+		HashSet<ChunkDamageEntry> changed = null;
+		mover.AddGroupChangedListener(entries => changed = entries);
+		mover.MoveGroup(group, new Int3(-2, 1, 0));
+		EngineHost.RunFrame();
+		Assert.Equal(new Byte3(2, 6, 0), far.wsl);
+		Assert.Equal(new Vector3(2, 6, 0), grid.__n04e3c68055b4368913ad3b5c(far.wsl).transform.position);
+		Assert.True(nearObject == null);
+		Assert.Equal(new[] { far }, changed);
+	}
+
 }
