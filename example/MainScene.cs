@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using GameServer;
@@ -6,13 +7,21 @@ using Robocraft.GUI;
 using UnityEngine;
 
 // The main scene as Unity loads it after login: the server stand-in gets its answers to what the main context asks as it
-// starts, then the scene's GUI (salvage crate screen, league badge screen, clan season rewards, friend screen, bundle
-// award dialog) is made under the MainContext object, which wakes last.
+// starts (with those a run varies over them), the error dialogue's prefab is put in Resources, the main menu (the
+// ConfigProvider with the practice maps) is made, then the scene's GUI (salvage crate screen, league badge screen, clan
+// season rewards, friend screen, bundle award dialog) is made under the MainContext object, which wakes last.
 internal static class MainScene
 {
-	public static MainCompositionRoot Load()
+	public static MainCompositionRoot Load(Action<Server> answers = null)
 	{
 		Serve();
+		if (answers != null)
+			answers(Server.Get("webservices"));
+		GameObject errorDialogue = new GameObject("GenericErrorDialogue");
+		errorDialogue.SetActive(false);
+		errorDialogue.AddComponent<GenericErrorDialogue>();
+		Resources.HostPrefabs["GenericErrorDialogue"] = errorDialogue;
+		new GameObject("MainMenu").AddComponent<ConfigProvider>().maps = new[] { "Quarry", "Canyon" };
 		GameObject root = new GameObject("MainContext");
 		GameObject crates = Child(root, "CrateScreen");
 		crates.AddComponent<OpenSalvageCrateDisplay>().stateMachine = crates.AddComponent<PlayMakerFSM>();
@@ -62,7 +71,8 @@ internal static class MainScene
 		Answer(webServices, 171, (31, new string[0]), (2, new int[0]), (3, new int[0]));
 		Answer(webServices, 78, (84, new byte[4]));
 		Answer(webServices, 38, (45, 1), (42, "Garage 1"), (40, "1"), (41, "1"));
-		Answer(webServices, 51, (61, new Hashtable()));
+		// Operation 51 is asked by two requests: the Photon authentication sends the user name, the inventory nothing.
+		webServices.On(51, request => request.Parameters.ContainsKey(1) ? Response((50, 5000000000L), (47, 1), (49, 1)) : Response((61, new Hashtable())));
 		Answer(webServices, 53, (50, 0), (54, 0), (55, 0), (56, 0), (57, 0), (58, 0), (59, 0), (61, 0));
 		Answer(webServices, 79, (1, new Dictionary<string, Hashtable>()));
 		Answer(webServices, 81, (86, 0));
@@ -74,12 +84,14 @@ internal static class MainScene
 
 	static void Answer(Server server, byte operation, params (byte key, object value)[] parameters)
 	{
-		server.On(operation, request =>
-		{
-			OperationResponse response = new OperationResponse();
-			foreach ((byte key, object value) in parameters)
-				response.Parameters[key] = value;
-			return response;
-		});
+		server.On(operation, request => Response(parameters));
+	}
+
+	static OperationResponse Response(params (byte key, object value)[] parameters)
+	{
+		OperationResponse response = new OperationResponse();
+		foreach ((byte key, object value) in parameters)
+			response.Parameters[key] = value;
+		return response;
 	}
 }

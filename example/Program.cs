@@ -5,7 +5,9 @@ using UnityEngine;
 
 // Plays Unity's part for the game's start: loads the login scene, types the user name and password given into its inputs,
 // clicks the login button and runs frames until the game asks for the next scene or shows its error dialog; then loads
-// the main scene and runs frames until the main context's start-up sequence has finished.
+// the main scene (a frame after the login scene is gone, as a level load takes frames) and runs frames until the main
+// context's start-up sequence has finished and its session check has been answered; a refused session shows the game's
+// error dialog, and the program stops there with exit code 1.
 internal static class Program
 {
 	static int Main(string[] args)
@@ -27,9 +29,18 @@ internal static class Program
 		{
 			Console.WriteLine("Logged in as " + Authentication.User.Instance().Username + "; the game asks for the scene \"" + level + "\".");
 			EngineHost.UnloadScene();
+			EngineHost.RunFrame();
 			MainScene.Load();
-			if (EngineHost.RunUntil(() => Utility.Console.BatchLog, 600))
-				return 0;
+			GameServer.Server webServices = GameServer.Server.Get("webservices");
+			if (EngineHost.RunUntil(() => Utility.Console.BatchLog && webServices.Received.Exists(r => r.OperationCode == 190), 600))
+			{
+				EngineHost.RunFrames(2);
+				GenericErrorDialogue dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>();
+				if (dialog == null || !dialog.isOpen)
+					return 0;
+				Console.WriteLine("Error dialog: " + dialog.Shown.GetTitle() + ": " + dialog.Shown.GetMessage() + " [" + dialog.Shown.GetConfirmLabel() + "]");
+				return 1;
+			}
 			Console.WriteLine("The main context's start-up did not finish.");
 			return 1;
 		}

@@ -300,24 +300,37 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void PracticeGameLoadsThePlayersDataThenSetsUpTheGameAndLocksInput()
 	{
-		Authentication.User.Instance().Username = "pilot";
-		var menu = new GameObject("menu").AddComponent<ConfigProvider>();
-		menu.maps = new[] { "Quarry" };
-		SessionState.MapName = null;
-		root.container.Bind<ConfigProvider>().AsInstance(menu);
-		FriendsList.mPlayerClanInfo = new ClanInfo("Bolts", "", ClanType.Open, 9);
-		FriendListState.CachedInventory = new InventoryData(new ExitGames.Client.Photon.Hashtable());
-		ws.On(14, r => { var reply = new OperationResponse(); reply.Parameters[10] = new byte[4]; return reply; });
-		var answers = new Dictionary<byte, object> { { 183, 5f }, { 184, 3 }, { 185, new[] { 100f } }, { 186, 5f }, { 187, "idle" }, { 188, new[] { 2 } }, { 189, 1 } };
-		foreach (var answer in answers)
-			ws.On(answer.Key, r => { var reply = new OperationResponse(); reply.Parameters[1] = answer.Value; reply.Parameters[2] = 10f; return reply; });
-		commands.Build<LoadPlayerDataCommand>().Execute();
-		Assert.True(EngineHost.RunUntil(() => SessionState.MapName == "Quarry", 10));
+		StartPracticeGame(0);
+		Assert.True(EngineHost.RunUntil(() => SessionState.MapName == UnityEngine.Object.FindObjectOfType<ConfigProvider>().ResolveCurrentTimeMap(), 10));
 		Assert.Equal(new byte[] { 14, 183, 184, 185, 186, 187, 188, 189 }, ws.Received.Select(r => r.OperationCode).OrderBy(c => c));
 		Assert.Equal(GameModeType.PraticeMode, SessionState.GameMode);
 		Assert.Empty(SessionState.PlayerDependencies);
 		Assert.Equal("Bolts", SessionState.GetClanInfos()["pilot"].ClanName);
 		Assert.False(root.container.Build<BusyService>().IsShown);
 		Assert.True(((GuiScreenController)root.container.Build<IGuiScreenController>()).blocked);
+	}
+
+	[Fact]
+	public void PracticeGameSetUpStopsAtARefusedRequest()
+	{
+		StartPracticeGame(186);
+		EngineHost.RunFrames(10);
+		Assert.Null(SessionState.MapName);
+		Assert.False(((GuiScreenController)root.container.Build<IGuiScreenController>()).blocked);
+	}
+
+	// Loads the player's data for a practice game, the server answering each request (refused: the one it refuses).
+	void StartPracticeGame(byte refused)
+	{
+		Authentication.User.Instance().Username = "pilot";
+		SessionState.MapName = null;
+		((GuiScreenController)root.container.Build<IGuiScreenController>()).blocked = false;
+		FriendsList.mPlayerClanInfo = new ClanInfo("Bolts", "", ClanType.Open, 9);
+		FriendListState.CachedInventory = new InventoryData(new ExitGames.Client.Photon.Hashtable());
+		ws.On(14, r => { var reply = new OperationResponse(); reply.Parameters[10] = new byte[4]; return reply; });
+		var answers = new Dictionary<byte, object> { { 183, 5f }, { 184, 3 }, { 185, new[] { 100f } }, { 186, 5f }, { 187, "idle" }, { 188, new[] { 2 } }, { 189, 1 } };
+		foreach (var answer in answers)
+			ws.On(answer.Key, r => { var reply = new OperationResponse { ReturnCode = (short)(answer.Key == refused ? 1 : 0) }; reply.Parameters[1] = answer.Value; reply.Parameters[2] = 10f; return reply; });
+		commands.Build<LoadPlayerDataCommand>().Execute();
 	}
 }

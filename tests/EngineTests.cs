@@ -28,6 +28,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		FriendListState.hzp = null;
 		Server.Get("webservices").On(47, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { EntityDescriptorFactory.ajeu(item).ToString(), stats } }; return o; });
 		root.container.Build<IServiceRequestFactory>().Create<IStatsRequest>().Execute();
+		EngineHost.RunFrame();
 		var cube = new GameObject("Weapon");
 		var weapon = cube.AddComponent<BaseWeaponMonoBehaviour>();
 		weapon.itemDescriptor = item;
@@ -51,6 +52,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		var prefab = new GameObject("Laser");
 		var cubes = root.container.Build<ICubeTypeRepository>();
 		cubes.LoadCubeTypes(new Dictionary<uint, CubeTypeData> { { 12, new CubeTypeData { prefab = prefab, cubeData = new PersistentCubeData { category = CubeCategory.Weapon } } } });
+		EngineHost.RunFrame();
 		PersistentCubeData laser = cubes.GetCubeTypeData(new CubeTypeID(12)).cubeData, clone = cubes.GetCubeTypeData(new CubeTypeID(0x1f)).cubeData;
 		Assert.Equal((500, 500, 7u, 6), (cubes.GetCubeHealthById(12), clone.health, laser.cpuRating, laser.connectionPoints.Count));
 		Assert.True(laser.supportedLegTypes.supports_LEGTYPE_TRACK && laser.supportedLegTypes.supports_LEGTYPE_GRIPPER && !laser.supportedLegTypes.supports_LEGTYPE_WHEEL);
@@ -540,6 +542,7 @@ public class AutoHealTests
 		using var program = new MainContextFixture();
 		var root = program.root;
 		root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> { { 3, new CubeTypeData { prefab = new GameObject("Cube"), cubeData = new PersistentCubeData() } } });
+		EngineHost.RunFrame();
 		var stats = root.container.Build<PlayerStats2>();
 		stats.health[(TargetType.Player, 5)] = stats.maxHealth[(TargetType.Player, 5)] = 1000;
 		root.container.Build<AudioService>().nodeIds[(TargetType.Player, 5)] = 50;

@@ -19,6 +19,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	static void Push(string server, byte code, Dictionary<byte, object> parameters)
 	{
 		Server.Get(server).Push(new EventData { Code = code, Parameters = parameters });
+		EngineHost.RunFrame();
 	}
 
 	static FriendListResponse Platoon(params string[] names)

@@ -258,7 +258,7 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 			int closed = 0;
 			overlay.AddLoginListener(() => closed++);
 			((apm)overlay).__n0f6f47e5b5266c6f8236fa63("shop");
-			EngineHost.RunFrames(2);
+			EngineHost.RunFrames(4);
 			Assert.Equal("https://robots.test/shop?steam=76561198000000042", SteamFriends.OverlayPage);
 			SteamAPI.HostCloseOverlay();
 			EngineHost.RunFrame();

@@ -1,8 +1,8 @@
 using System;
 using UnityEngine;
 
-// Builds the program as the main scene does: a GameObject holding MainContext, then frames so the context starts and
-// the start-up sequence has sent its first requests.
+// Starts the program as the example does: the main scene (example/MainScene.cs) with its server answers, then frames
+// until GameBootstrap's start-up sequence has finished.
 public sealed class MainContextFixture : IDisposable
 {
 	internal readonly MainCompositionRoot root;
@@ -10,9 +10,10 @@ public sealed class MainContextFixture : IDisposable
 	public MainContextFixture()
 	{
 		EngineHost.Reset();
-		new GameObject("MainContext").AddComponent<MainContext>();
-		EngineHost.RunFrames(3);
-		root = MainCompositionRoot.current;
+		Utility.Console.BatchLog = false;
+		root = MainScene.Load();
+		if (!EngineHost.RunUntil(() => Utility.Console.BatchLog, 600))
+			throw new InvalidOperationException("The main context's start-up did not finish");
 	}
 
 	public void Dispose()

@@ -1,4 +1,5 @@
 using System;
+using IEnumerator = System.Collections.IEnumerator;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -7,6 +8,7 @@ using ExitGames.Client.Photon;
 using GameServer;
 using Steamworks;
 using Svelto.Factories;
+using Svelto.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -62,32 +64,54 @@ public class MainContextTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
+	public void TheTaskRunnerTakesTheRoutinesItRunsFromTheProgramsPoolAndGivesThemBack()
+	{
+		IEnumerator Steps(List<int> log) { log.Add(1); yield return null; log.Add(2); }
+		var pool = (PausableTaskPool)TaskRunner.Instance.taskPool;
+		for (int i = 0; i < 100; i++) pool.Rent(); // takes the routines the start-up gave back
+		ITaskRoutine routine = pool.Rent();
+		routine.SetEnumerator(Steps(new List<int>())).Start();
+		EngineHost.RunFrames(3);
+		var steps = new List<int>();
+		TaskRunner.Instance.Run(Steps(steps));
+		Assert.NotSame(routine, pool.Rent());
+		EngineHost.RunFrames(3);
+		Assert.Equal(new[] { 1, 2 }, steps);
+		Assert.Same(routine, pool.Rent());
+	}
+
+	[Fact]
 	public void BattleEntryGivesTheGameServerSessionAndItsHash()
 	{
 		Server.Get("social").Push(new EventData { Code = 10, Parameters = new Dictionary<byte, object> { { 5, new Hashtable[0] }, { 6, "room" }, { 7, 42 }, { 8, "map" }, { 1, 0 }, { 23, new Hashtable() }, { 9, new byte[0] }, { 10, new byte[0] } } });
+		EngineHost.RunFrame();
 		var session = Get<ServerSessionInfo>();
 		Assert.Equal(("room", 42, "map"), (session.GetSessionToken(), session.GetPort(), session.GetServerAddress()));
 		Assert.Equal(Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("room42map"))), session.ComputeHash());
 	}
 
 	[Fact]
-	public void PendingPurchaseIsRetriedUntilConfirmedAndGivesItsPremiumTime()
+	public void EachPendingPurchaseIsRetriedUntilConfirmedAndGivesItsPremiumTime()
 	{
 		int asked = 0;
 		var purchase = new Hashtable { ["type"] = (int)ShopItemType.Premium, ["premiumSeconds"] = 86400 };
-		Server.Get("webservices").On(192, r => ++asked == 1 ? new OperationResponse { ReturnCode = 1, DebugMessage = "busy" } : new OperationResponse { Parameters = { [1] = new[] { purchase } } });
+		Server.Get("webservices").On(192, r => ++asked % 2 == 1 ? new OperationResponse { ReturnCode = 1, DebugMessage = "busy" } : new OperationResponse { Parameters = { [1] = new[] { purchase } } });
 		var panel = new GameObject("Panel");
 		panel.AddComponent<GenericLoadingScreen>();
 		panel.SetActive(false);
 		((GameObjectFactory)Get<IGameObjectFactory>()).RegisterPrefab(panel, "GenericLoadingPanel");
-		TimeSpan? premium = null;
-		Get<TimeSubscriptionService>().AddTimeListener(time => premium = time);
+		var premium = new List<TimeSpan>();
+		Get<TimeSubscriptionService>().AddTimeListener(time => premium.Add(time));
 		EngineHost.FixedDeltaTime = 1f;
-		Get<PurchaseRetryTicker>().SetRetrying(true);
-		Assert.True(EngineHost.RunUntil(() => premium != null, 30));
+		foreach (int purchases in new[] { 1, 2 })
+		{
+			Get<PurchaseRetryTicker>().SetRetrying(true);
+			Assert.True(EngineHost.RunUntil(() => premium.Count == purchases, 30));
+			EngineHost.RunFrame();
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<GenericLoadingScreen>(), screen => screen.gameObject.activeSelf);
+		}
 		EngineHost.FixedDeltaTime = 1f / 60f;
-		Assert.Equal((2, TimeSpan.FromDays(1)), (asked, premium.Value));
-		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<GenericLoadingScreen>(), screen => screen.gameObject.activeSelf);
+		Assert.Equal((4, TimeSpan.FromDays(1)), (asked, premium[1]));
 	}
 }
 
@@ -95,24 +119,24 @@ public class MainContextTests : IClassFixture<MainContextFixture>
 public class SessionCheckTests
 {
 	[Fact]
-	public void InvalidSessionIsReportedAndTheSessionRestartedOnConfirm()
+	public void InvalidSessionIsReportedAndTheSessionRestartedOnConfirmWithItsOwnEventHandlers()
 	{
 		EngineHost.Reset();
-		Server.Get("webservices").On(190, r => new OperationResponse { Parameters = { [1] = false } });
 		ErrorDialogueService.ResetPendingActions();
-		var dialog = new GameObject().AddComponent<GenericErrorDialogue>();
-		ErrorDialogueService.SetLoadingScreen(dialog.gameObject);
-		new GameObject("MainContext").AddComponent<MainContext>();
-		MainCompositionRoot checking = MainCompositionRoot.current;
-		EngineHost.RunFrames(3);
-		for (int i = 0; i < 5 && dialog.Shown.GetTitle() != "Session expired"; i++)
-			dialog.Shown.GetConfirmAction()();
+		MainCompositionRoot checking = MainScene.Load(server => server.On(190, r => new OperationResponse { Parameters = { [1] = false } }));
+		GenericErrorDialogue dialog = null;
+		Assert.True(EngineHost.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>()) != null && dialog.isOpen, 100));
 		Assert.Equal("Session expired", dialog.Shown.GetTitle());
+		var told = new List<string>();
+		((ClanMemberJoinedHandler)bm.Bound(typeof(ClanMemberJoinedEvent))).mlh(new Provider(), (members, joined) => told.Add("first"), null);
 		dialog.Shown.GetConfirmAction()();
 		EngineHost.RunFrame();
 		Assert.True(checking.container.Build<InventoryModel>().loadingShown);
 		Assert.NotSame(checking, MainCompositionRoot.current);
-		Assert.NotNull(MainCompositionRoot.current);
+		((ClanMemberJoinedHandler)bm.Bound(typeof(ClanMemberJoinedEvent))).mlh(new Provider(), (members, joined) => told.Add("second"), null);
+		Server.Get("social").Push(new EventData { Code = 24, Parameters = { { 1, "Cid" }, { 35, new[] { "Cid" } }, { 36, new[] { 0 } }, { 37, new int[1] }, { 38, new bool[1] }, { 39, new[] { true } } } });
+		EngineHost.RunFrame();
+		Assert.Equal(new[] { "second" }, told);
 	}
 }
 

@@ -25,9 +25,9 @@ public class RequestTests
 
 	public RequestTests()
 	{
+		ServiceLocatorHolder.Reset();
 		EngineHost.Reset();
 		Server.ResetAll();
-		ServiceLocatorHolder.Reset();
 		foreach (Type cache in new[] { typeof(FriendListState), typeof(FriendsList), typeof(FriendsData) })
 			foreach (FieldInfo field in cache.GetFields(BindingFlags.Static | BindingFlags.Public))
 				if (field.IsInitOnly) ((IDictionary)field.GetValue(null)).Clear(); else field.SetValue(null, null);
@@ -47,13 +47,16 @@ public class RequestTests
 		return table;
 	}
 
-	// Executes a request from the factory and answers what its success callback got (default if it failed).
+	// Executes a request from the factory, runs frames until it is answered and answers what its success callback got
+	// (default if it failed).
 	T Ask<I, T>(Func<I> create) where I : IServiceRequest, IAnswerOnComplete<T>
 	{
 		T got = default(T);
+		bool answered = false;
 		I request = create();
-		request.SetAnswer(new ServiceAnswer<T>(r => got = r, b => { }));
+		request.SetAnswer(new ServiceAnswer<T>(r => { got = r; answered = true; }, b => answered = true));
 		request.Execute();
+		EngineHost.RunUntil(() => answered, 30);
 		return got;
 	}
 
@@ -175,6 +178,7 @@ public class RequestTests
 		ws.On(2, r => Reply());
 		var list = new FriendListResponse(new[] { "Ann", "Bob" }, new[] { "Cid" });
 		factory.Create<IPlayerDataOperationRequest, FriendListResponse>(list).Execute();
+		EngineHost.RunFrames(2);
 		Assert.Equal(new[] { "Ann", "Bob" }, ws.Received[0].Parameters[2]);
 		Assert.Equal(new[] { "Cid" }, ws.Received[0].Parameters[4]);
 		Assert.Same(list, FriendsList.currentPlatoon);
@@ -215,6 +219,7 @@ public class RequestTests
 		ws.On(45, r => Reply());
 		bool saved = false;
 		factory.Create<SaveRequest, SaveData>(new SaveData(new UniqueSlotIdentifier(4, 9), 3, 99)).SetAnswer(new ServiceAnswer(() => saved = true)).Execute();
+		EngineHost.RunFrames(2);
 		Assert.True(saved);
 		Assert.Equal(("4-9", 3, 99), ((string)ws.Received[0].Parameters[54], ws.Received[0].Parameters[55], ws.Received[0].Parameters[45]));
 	}
@@ -239,6 +244,7 @@ public class RequestTests
 		peer.Connect();
 		var sent = new Friend("Ann");
 		Server.Get("social").Push(new EventData { Code = 4, Parameters = { { 1, sent }, { 2, new PartyStatus() } } });
+		EngineHost.RunFrame();
 		Assert.Equal("Ann", ((Friend)got[1]).Name);
 		Assert.NotSame(sent, got[1]);
 		Assert.IsType<PartyStatus>(got[2]);
@@ -279,6 +285,7 @@ public class RequestTests
 		var bad = factory.Create<IRequestDone, string>("bad");
 		bad.SetAnswer(new ServiceAnswer<AuthResult>(b => failure = b));
 		bad.Execute();
+		EngineHost.RunFrames(3);
 		Assert.Equal((5000000000L, 12, 3), (result.SessionId, result.PlayerId, result.AccountLevel));
 		Assert.True(((PhotonAuthRequest)request).isDone);
 		Assert.Equal("The authentication reply has no player id", failure.exceptionThrown.Message);
@@ -294,6 +301,7 @@ public class RequestTests
 			var request = new CachedResponseRequest("strRobocloudError", "strUnableLoadSetting", 140);
 			request.SetAnswer(new ServiceAnswer<object>(r => answers.Add(((OperationResponse)r)[1])));
 			request.Execute();
+			EngineHost.RunFrames(2);
 		}
 		Assert.Equal(new object[] { "hello", "hello" }, answers);
 		Assert.Single(ws.Received);
@@ -332,25 +340,6 @@ public class RequestTests
 	}
 
 	[Fact]
-	public void TaskPoolHandsBackFinishedTasks()
-	{
-		var pool = new PausableTaskPool();
-		ITaskRoutine task = pool.Rent();
-		int steps = 0;
-		task.SetEnumerator(Steps(() => steps++)).Start();
-		EngineHost.RunFrames(3);
-		Assert.Equal(2, steps);
-		Assert.Same(task, pool.Rent());
-	}
-
-	static IEnumerator Steps(Action step)
-	{
-		step();
-		yield return null;
-		step();
-	}
-
-	[Fact]
 	public void LobbyEventListenerDispatchesTheEventsOfItsPeer()
 	{
 		var dispatcher = new cuf();
@@ -359,8 +348,10 @@ public class RequestTests
 		new LobbyEventListener(dispatcher);
 		ServiceLayerCleanup.kjb().kjd().Connect();
 		Server.Get("social").Push(new EventData { Code = 8 });
+		EngineHost.RunFrame();
 		Assert.Null(got);
 		Server.Get("social").Push(new EventData { Code = 9, Parameters = { { 1, "go" } } });
+		EngineHost.RunFrame();
 		Assert.Equal("go", got[1]);
 	}
 
@@ -501,6 +492,7 @@ public class RequestTests
 		shop.BindCommunityView(list);
 		shop.BindModelView(model);
 		container.Build<LoadingService>().Show();
+		EngineHost.RunFrames(8);
 		return (container, list, model);
 	}
 
@@ -517,6 +509,7 @@ public class RequestTests
 		var overlay = container.Build<LoadingService>();
 		Assert.Equal(("Crab", 5, "Crab"), (overlay.RobotName, overlay.RobotId, model.nameLabel.text));
 		list.OnRobotBuySunkCostEvent(0);
+		EngineHost.RunFrames(3);
 		OperationRequest purchase = ws.Received.Find(r => r.OperationCode == 138);
 		Assert.Equal((5, 420), (purchase.Parameters[1], purchase.Parameters[2]));
 		Assert.False(container.Build<BusyService>().IsShown);
@@ -530,12 +523,15 @@ public class RequestTests
 		ws.On(137, r => Reply());
 		var (container, list, model) = OpenRobotShop();
 		list.OnSearchParametersUpdatedEvent(new SearchParameters { WeaponType = 3, CpuCategory = 2, SearchText = "crab" });
+		EngineHost.RunFrames(3);
 		OperationRequest filtered = ws.Received.FindLast(r => r.OperationCode == 130);
 		Assert.Equal(((int)ItemCategory.Chaingun, 600, 900, "crab"), (filtered.Parameters[5], filtered.Parameters[6], filtered.Parameters[7], filtered.Parameters[9]));
 		list.OnClaimCommunityShopEarningsEvent();
+		EngineHost.RunFrames(3);
 		Assert.Equal("30 / 2", list.collectedEarningsLabel.text);
 		model.OnDevOnlySetFeaturedRequestedEvent();
 		model.OnReportAbuseRequestedEvent("rude");
+		EngineHost.RunFrames(3);
 		Assert.Equal(5, ws.Received.Find(r => r.OperationCode == 134).Parameters[1]);
 		Assert.Equal("rude", ws.Received.Find(r => r.OperationCode == 137).Parameters[2]);
 		Assert.Equal(4, ws.Received.FindAll(r => r.OperationCode == 130).Count);
@@ -544,10 +540,9 @@ public class RequestTests
 	[Fact]
 	public void SessionCommandRestartsTheContextAndShowsTheMenu()
 	{
-		var menu = new GameObject("Menu").AddComponent<ConfigProvider>();
-		new GameObject("MainContext").AddComponent<MainContext>();
-		MainCompositionRoot main = MainCompositionRoot.current;
+		MainCompositionRoot main = MainScene.Load();
 		EngineHost.RunFrame();
+		var menu = UnityEngine.Object.FindObjectOfType<ConfigProvider>();
 		menu.gameObject.SetActive(false);
 		main.container.Build<ICommandBuilder>().Build<SessionCommand>().Execute();
 		EngineHost.RunFrame();
@@ -609,6 +604,7 @@ public class RequestTests
 	{
 		ws.On(90, r => Reply());
 		factory.Create<cwo, ProfileData2>(new ProfileData2 { ffo = 1, ffp = 2, ffq = 3 }).Execute();
+		EngineHost.RunFrame();
 		var sent = ws.Received[0].Parameters;
 		Assert.Equal((1, 2, 3, "3f9a1c27"), (sent[43], sent[97], sent[98], sent[99]));
 	}
@@ -632,8 +628,10 @@ public class RequestTests
 		int events = 0;
 		ServiceLocatorHolder.GetInstance().GetRegistry().EventReceived += e => events++;
 		ws.Push(new EventData());
+		EngineHost.RunFrame();
 		ServiceLocatorHolder.Reset();
 		ws.Push(new EventData());
+		EngineHost.RunFrame();
 		Assert.Equal(1, events);
 	}
 
@@ -684,13 +682,21 @@ public class RequestTests
 		ws.On(61, r => new OperationResponse { ReturnCode = 7, DebugMessage = "busy" });
 		ServiceBehaviour failure = null;
 		factory.Create<IPlayerStatusRequest>().SetAnswer(new ServiceAnswer<PartState>(b => failure = b)).Execute();
+		EngineHost.RunFrames(3);
 		Assert.Equal((9, "busy", "Web services error", "Quit"), (failure.errorCode, failure.exceptionThrown.Message, failure.errorTitle, failure.alternativeText));
 		failure.Alternative();
 		Assert.Equal(1, EngineHost.QuitCount);
+		var thrown = new List<string>();
+		Application.LogCallback log = (message, stack, type) => { if (type == LogType.Exception) thrown.Add(message.Split(':')[0]); };
+		Application.logMessageReceived += log;
 		ws.On(61, r => new OperationResponse { ReturnCode = 125, DebugMessage = "maintenance" });
-		Assert.Throws<QuitDueToMaintenanceException>(() => factory.Create<IPlayerStatusRequest>().Execute());
+		factory.Create<IPlayerStatusRequest>().Execute();
+		EngineHost.RunFrames(3);
 		ws.On(61, r => new OperationResponse { ReturnCode = 12 });
-		Assert.Throws<EacErrorCodes>(() => factory.Create<IPlayerStatusRequest>().Execute());
+		factory.Create<IPlayerStatusRequest>().Execute();
+		EngineHost.RunFrames(3);
+		Application.logMessageReceived -= log;
+		Assert.Equal(new[] { "QuitDueToMaintenanceException", "EacErrorCodes" }, thrown);
 	}
 
 	[Fact]
@@ -698,6 +704,7 @@ public class RequestTests
 	{
 		ServiceBehaviour failure = null;
 		factory.Create<INameRequest>().SetAnswer(new ServiceAnswer<string>(b => failure = b)).Execute();
+		EngineHost.RunFrames(5);
 		Assert.Equal(4, ws.Received.Count);
 		Assert.NotNull(failure);
 		ws.On(8, r => Reply((2, "Ann")));

@@ -117,7 +117,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		loader.SetThumbnailCreator(new GameObject("ThumbnailCamera").AddComponent<ThumbnailCreator>());
 		loader.SetReadyCallback((id, texture) => ready = texture);
 		Get<SlotTracker>().SlotChanged(slot, 3, 120);
-		EngineHost.RunFrames(2);
+		EngineHost.RunFrames(6);
 		Assert.Equal(GarageThumbnailLoader.BuildCacheKey("7-9"), Assert.Single(stored.Keys));
 		var save = ws.Received.Find(r => r.OperationCode == 45).Parameters;
 		Assert.Equal(("7-9", 3, 3000000000u), ((string)save[54], (int)save[55], unchecked((uint)(int)save[45])));
@@ -125,7 +125,9 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		loader.RequestThumbnail(slot);
 		Assert.Null(ready);
 		Get<IServiceRequestFactory>().Create<ISlotRequest>().Execute();
+		EngineHost.RunFrames(3);
 		loader.RequestThumbnail(slot);
+		EngineHost.RunFrames(3);
 		Assert.Equal(128, ready.width);
 	}
 
@@ -139,11 +141,13 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		var view = Get<bol>();
 		var cubes = Get<NodeRepository>();
 		Get<dpb>().Dispatch(3);
+		EngineHost.RunFrames(3);
 		cubes.AddEntry(Cube(1, ItemCategory.LaserCannon), new GameObject("Laser"));
 		ChunkDamageEntry rocket = Cube(2, ItemCategory.RocketLauncher);
 		cubes.AddEntry(rocket, new GameObject("Rocket"));
 		cubes.AddEntry(Cube(3, ItemCategory.RocketLauncher), new GameObject("Rocket"));
 		view.MoveButton(1, 0);
+		EngineHost.RunFrames(3);
 		var saved = ws.Received.Find(r => r.OperationCode == 99).Parameters;
 		Assert.Equal(3u, saved[54]);
 		Assert.Equal(new[] { Key(ItemCategory.RocketLauncher), Key(ItemCategory.LaserCannon) }, saved[60]);
@@ -163,6 +167,8 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		Assert.Equal(ScreenResult.Push, check.GetCameraMode());
 		Assert.Empty(ws.Received);
 		Authentication.User.Instance().Username = "pilot";
+		check.GetCameraMode();
+		EngineHost.RunFrames(3);
 		Assert.Equal(ScreenResult.None, check.GetCameraMode());
 		Assert.Contains("[Analytics] event: FlagChanged, On, IsReturningPlayer", log);
 	}
@@ -208,11 +214,13 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		foreach (byte op in new byte[] { 83, 84, 85 }) ws.On(op, r => new OperationResponse());
 		AvatarSelectionView view = AvatarScreen();
 		screens.ShowScreen(GuiScreens.AvatarSelection);
+		EngineHost.RunFrames(3);
 		Assert.True(view.gameObject.activeSelf && view.BuyPremiumButtonGameObject.activeSelf && !view.UploadButtonGameObject.activeSelf);
 		view.HandleButtonInput(ButtonType.PurchasePremium);
 		Assert.Contains("https://store.steampowered.com/app/301520/", EngineHost.OpenedUrls);
 		premiumSeconds = 3600;
 		Get<PremiumPurchaseHandler>().OnPremiumPurchaseSuccess(TimeSpan.FromHours(1));
+		EngineHost.RunFrames(3);
 		Assert.True(view.UploadButtonGameObject.activeSelf && !view.BuyPremiumButtonGameObject.activeSelf);
 		string file = System.IO.Path.GetTempFileName();
 		System.IO.File.WriteAllBytes(file, new Texture2D(640, 480, TextureFormat.RGB24, false).EncodeToJPG());
@@ -225,6 +233,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		Assert.True(view.PresetAvatarGameObjects[0].transform.Find("border default image").gameObject.activeSelf);
 		view.HandleButtonInput(ButtonType.SelectCustomAvatar);
 		view.HandleButtonInput(ButtonType.Confirm);
+		EngineHost.RunFrames(3);
 		var uploaded = new Texture2D(1, 1, TextureFormat.RGB24, false);
 		Assert.True(uploaded.LoadImage((byte[])ws.Received.Find(r => r.OperationCode == 84).Parameters[1]));
 		Assert.Equal((100, 100), (uploaded.width, uploaded.height));
@@ -254,6 +263,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	{
 		object results = null;
 		fsm.RunAction(typeof(T), inputs, r => results = r);
+		EngineHost.RunUntil(() => results != null, 5);
 		return results;
 	}
 
@@ -293,12 +303,14 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		screen.stateMachine.RunAction(typeof(ReloadTutorialRobotPlaymakerRequest), new object[0], r => reloaded = r);
 		Assert.Null(reloaded);
 		Get<dmn>().OnServerTime(1);
+		EngineHost.RunFrames(3);
 		Assert.NotNull(reloaded);
 		Assert.True((bool)Run<PlayMaker.Tutorial.CanProceedTutorialRequest>(screen.stateMachine));
 		Run<PlayMaker.Tutorial.CompleteTutorialNodeInputParameters>(screen.stateMachine);
 		Assert.True(tutorial.IsCompleted() && !tutorial.CanProceed());
 		ws.On(93, r => new OperationResponse { ReturnCode = 5 });
-		Assert.Throws<TutorialControllerBase.TutorialException>(() => Run<GetTutorialStagePlaymakerRequest>(screen.stateMachine));
+		Run<GetTutorialStagePlaymakerRequest>(screen.stateMachine);
+		Assert.Contains(log, m => m.StartsWith(nameof(TutorialControllerBase.TutorialException)));
 	}
 }
 
@@ -323,22 +335,21 @@ public class ScreenStartupTests
 		return response;
 	}
 
-	// Starts the main context as the main scene does; before's work is done before the framework is initialised.
-	static MainCompositionRoot Start(Action<MainCompositionRoot> before = null)
+	// Starts the main scene as the example does, with the web services' answers that answers sets over the scene's, then
+	// before's work before the first frame, and runs its start-up to the end.
+	static MainCompositionRoot Start(Action<Server> answers, Action<MainCompositionRoot> before = null)
 	{
-		new GameObject("MainContext").AddComponent<MainContext>();
-		MainCompositionRoot root = MainCompositionRoot.current;
+		Utility.Console.BatchLog = false;
+		MainCompositionRoot root = MainScene.Load(answers);
 		if (before != null) before(root);
-		EngineHost.RunFrame();
+		Assert.True(EngineHost.RunUntil(() => Utility.Console.BatchLog, 600));
 		return root;
 	}
 
 	[Fact]
 	public void LeagueBadgeScreenShowsTheNewBadgeOnceTheInventoryIsLoadedAndClosesAfterItsAnimation()
 	{
-		ws.On(61, r => Reply((69, new Hashtable { { "active", true }, { "slot", 2 }, { "highlighted", true } })));
-		ws.On(51, r => Reply((61, new Hashtable())));
-		MainCompositionRoot root = Start();
+		MainCompositionRoot root = Start(server => server.On(61, r => Reply((69, new Hashtable { { "active", true }, { "slot", 2 }, { "highlighted", true } }))));
 		var badges = root.container.Build<LeagueBadgeRewardController>();
 		var screen = root.container.Inject(new GameObject("Badge").AddComponent<LeagueRewardBadgeUnlockScreen>());
 		Assert.True(badges.HasNewBadge() && badges.CanShowBadge());
@@ -357,7 +368,7 @@ public class ScreenStartupTests
 		new CubeDataRequest().ClearCache();
 		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable> { { "1", Item(ItemCategory.LaserCannon, ItemSize.Small) }, { "2", Item(ItemCategory.RocketLauncher, ItemSize.Medium) }, { "3", new Hashtable() } })));
 		ItemSpriteNameProvider sprites = null;
-		Start(root =>
+		Start(null, root =>
 		{
 			root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> {
 				{ 1, new CubeTypeData { prefab = new GameObject("Laser"), spriteName = "laser", cubeData = new PersistentCubeData() } },
@@ -453,6 +464,7 @@ public class ScreenStartupTests
 		Assert.Equal(Vector3.one, sparks.Value.transform.position);
 		Assert.Contains(Fabric.EventManager.Instance.Posted, p => p.name == "CrateOpen");
 		Run<AdvanceToNextCrateNodeCommandParameters>(display);
+		EngineHost.RunFrames(3);
 		Assert.Equal("a", ws.Received.FindLast(r => r.OperationCode == 80).Parameters[84]);
 		Assert.Equal(1, ((GetNumCratesRemainingRequestResult)Run<GetNumCratesRemainingRequest>(display)).crates);
 		Assert.True(((CanProceedToNextCrateRequestReturn)Run<CanProceedToNextCrateRequest>(display)).canProceed);
@@ -480,9 +492,11 @@ public class ScreenStartupTests
 	[Fact]
 	public void ReviewPopupShowsAtTheSessionTheServerNamesWhileSteamRunsAndOpensTheReviewPage()
 	{
-		ws.On(153, r => Reply((1, 0f), (2, 1u), (3, 0f), (4, 0f), (5, 1u), (6, DateTime.UtcNow.ToFileTimeUtc())));
-		ws.On(86, r => Reply((1, true)));
-		MainCompositionRoot root = Start();
+		MainCompositionRoot root = Start(server =>
+		{
+			server.On(153, r => Reply((1, 0f), (2, 1u), (3, 0f), (4, 0f), (5, 1u), (6, DateTime.UtcNow.ToFileTimeUtc())));
+			server.On(86, r => Reply((1, true)));
+		});
 		var review = root.container.Build<ReviewPromptController>();
 		var view = root.container.Inject(new GameObject("ReviewPopup").AddComponent<ReviewRequestView>());
 		Assert.False(review.TryShowReviewPopup());
@@ -498,7 +512,7 @@ public class ScreenStartupTests
 			view.OnButtonClicked(ButtonType.Confirm);
 			Assert.Equal(StringLookup.Get(-1237778004), SteamFriends.OverlayPage);
 			Assert.Contains("[Analytics] event: ReviewPrompt, Accepted", log);
-			Assert.False(review.IsReviewOpen() || view.gameObject.activeSelf || root.screens.IsVisible());
+			Assert.False(review.IsReviewOpen() || view.gameObject.activeSelf || root.screens.IsScreenActive(GuiScreens.GenericPopUp));
 		}
 		finally
 		{

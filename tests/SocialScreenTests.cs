@@ -99,7 +99,11 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		return friendScreen;
 	}
 
-	static void Push(byte code, Dictionary<byte, object> parameters) { Server.Get("social").Push(new EventData { Code = code, Parameters = parameters }); }
+	static void Push(byte code, Dictionary<byte, object> parameters)
+	{
+		Server.Get("social").Push(new EventData { Code = code, Parameters = parameters });
+		EngineHost.RunFrame();
+	}
 
 	static OperationResponse Reply(params (byte key, object value)[] parameters)
 	{
@@ -148,6 +152,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		var view = new GameObject().AddComponent<ChatFilterView>();
 		view.popupList = view.gameObject.AddComponent<UIPopupList>();
 		Get<SocialScreensBinder>().SetGameObject(view.gameObject);
+		EngineHost.RunFrames(3);
 		Assert.Equal(new[] { "Add channel...", "general", "Bolts (private)" }, view.popupList.items);
 		view.popupList.value = "general";
 		view.popupList.value = "Add channel...";
@@ -164,9 +169,11 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		var channels = Get<ChatChannelList>();
 		int before = channels.GetServiceId();
 		mode.OnActivate();
+		EngineHost.RunFrames(3);
 		Assert.Equal(("42", (int)ChannelPrivacy.Battle), ((string)ws.Received[0].Parameters[1], (int)ws.Received[0].Parameters[2]));
 		Assert.Equal("42", channels.GetService<ChannelInfo>(channels.GetServiceId() - 1).__nd75dd6ebaf0b44968dacb873());
 		mode.OnDeactivate();
+		EngineHost.RunFrames(3);
 		Assert.Equal(175, ws.Received[1].OperationCode);
 		Assert.Equal(before, channels.GetServiceId());
 	}
@@ -253,14 +260,17 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		go.SetActive(false);
 		Get<SocialScreensBinder>().SetGameObject(bar);
 		UICamera.Click(slot.gameObject);
+		EngineHost.RunFrames(3);
 		Assert.True(go.activeSelf);
 		ws.On(177, r => new OperationResponse { ReturnCode = 1, DebugMessage = "offline" });
 		input.GetComponent<UIInput>().value = "Cid";
 		input.GetComponent<UIInput>().Submit();
+		EngineHost.RunFrames(3);
 		Assert.Equal(("Cid", "PartyInvite"), (ws.Received[0].Parameters[1], ws.Received[0].Parameters[2]));
 		Assert.Equal((true, "The social server could not do that"), (view.errorLabel.gameObject.activeSelf, view.errorLabel.text));
 		ws.On(177, r => Answer(new Dictionary<byte, object>()));
 		UICamera.Click(go.transform.Find("SendInviteButton").gameObject);
+		EngineHost.RunFrames(3);
 		Assert.False(go.activeSelf);
 	}
 
@@ -271,7 +281,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		ws.On(164, r => Answer(Friends()));
 		var view = ClanView();
 		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
-		EngineHost.RunFrames(3);
+		EngineHost.RunFrames(5);
 		Assert.Equal((false, true, false), (Shown("LeaveClanButton"), Shown("ButtonLeaveClan"), Shown("ButtonSendRequest")));
 		Assert.Equal(new[] { "Ann", "Me" }, Rows(view.membersList));
 		ws.On(179, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Me", ClanRole.Member, true))));
@@ -296,6 +306,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		Assert.Equal((true, false), (Shown("LeaveClanButton"), Shown("ButtonSendRequest")));
 		Get<ChatLog>().AddMessage("hello");
 		UICamera.Click(ClanView().transform.Find("ConfirmLeaveClanButton").gameObject);
+		EngineHost.RunFrames(3);
 		Assert.Contains(ws.Received, r => r.OperationCode == 163);
 		Assert.Empty(Get<ChatLog>().messages);
 	}
@@ -307,7 +318,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		ws.On(164, r => Answer(Friends()));
 		var view = ClanView();
 		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
-		EngineHost.RunFrames(3);
+		EngineHost.RunFrames(5);
 		Push(25, Friends("Me", "Ann"));
 		UIButton invite = view.membersList.transform.Find("Ann/InviteToParty").GetComponent<UIButton>();
 		Assert.False(invite.isEnabled);
@@ -327,10 +338,11 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		var view = ClanView();
 		var popup = Popup(PopupMenuType.Clan, view.gameObject);
 		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
-		EngineHost.RunFrames(3);
+		EngineHost.RunFrames(5);
 		UICamera.Click(view.membersList.transform.Find("Bob/MemberActions").gameObject);
 		Assert.Equal(new[] { "Promote to officer", "Remove from the clan", "Invite to party" }, Items(popup));
 		UICamera.Click(popup.transform.Find("ClanKick").gameObject);
+		EngineHost.RunFrames(3);
 		OperationRequest sent = ws.Received.Find(r => r.OperationCode == 177);
 		Assert.Equal(("Bob", "ClanKick"), (sent.Parameters[1], sent.Parameters[2]));
 		Assert.False(popup.gameObject.activeSelf);
@@ -342,6 +354,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		ws.On(164, r => Answer(Friends("Me", "Ann")));
 		ws.On(178, r => Answer(new Dictionary<byte, object> { { 2, 5 } }));
 		var modes = Get<GameModeAvailabilityController>();
+		EngineHost.RunFrames(3);
 		Assert.Equal(GameModeAvailabilityState.PlatoonLocked, modes.GetAvailability());
 		Push(25, Friends());
 		Assert.Equal(GameModeAvailabilityState.Available, modes.GetAvailability());
@@ -361,7 +374,9 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		Assert.Equal("There is no such chat command", log[log.Count - 1]);
 		Authentication.User.Instance().Developer = true;
 		commands.Execute("/friend Bob");
+		EngineHost.RunFrames(3);
 		commands.Execute("/friends");
+		EngineHost.RunFrames(3);
 		Authentication.User.Instance().Developer = false;
 		Assert.Equal("Bob", ws.Received.Find(r => r.OperationCode == 167).Parameters[1]);
 		Assert.Equal(new[] { "Friend added", "Your friends: Bob" }, log.GetRange(log.Count - 2, 2));
@@ -433,13 +448,16 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		var menu = Get<SocialPopupPresenter>();
 		var ann = new Friend("Ann") { IsOnline = true };
 		menu.OpenFriendMenu(ann);
+		EngineHost.RunFrames(3);
 		Assert.Equal(new[] { "Invite to party", "Remove friend" }, Items(popup));
 		ws.On(164, r => Answer(Friends("Me", "Ann")));
 		menu.OpenFriendMenu(ann);
+		EngineHost.RunFrames(3);
 		Assert.Equal(new[] { "Remove friend" }, Items(popup));
 		ws.On(166, r => Answer(new Dictionary<byte, object> { { 2, new[] { "Ann" } }, { 3, new[] { true } } }));
 		UICamera.Click(popup.transform.Find("RemoveFriend").gameObject);
 		UICamera.Click(popup.transform.Find("ConfirmButton").gameObject);
+		EngineHost.RunFrames(3);
 		Assert.Equal("Ann", ws.Received.Find(r => r.OperationCode == 166).Parameters[1]);
 		Assert.Equal(new[] { "Ann" }, Rows(screen.friendsList));
 	}
@@ -456,9 +474,7 @@ public class ClanSeasonRewardStartupTests
 		FriendListState.CachedCrates = null;
 		Authentication.User.Instance().Username = "Me";
 		Server ws = Server.Get("webservices");
-		MainCompositionRoot root = MainScene.Load();
-		ws.On(171, r => new OperationResponse { Parameters = { [31] = new[] { "Bolts" }, [2] = new[] { 2 }, [3] = new[] { 500 } } });
-		ws.On(51, r => new OperationResponse { Parameters = { [61] = new Hashtable(), [50] = 1L, [47] = 0, [49] = 0 } });
+		MainCompositionRoot root = MainScene.Load(server => server.On(171, r => new OperationResponse { Parameters = { [31] = new[] { "Bolts" }, [2] = new[] { 2 }, [3] = new[] { 500 } } }));
 		var view = root.container.Build<Svelto.Context.UnityContext>().GetComponentInChildren<ClanSeasonRewardScreenView>(true);
 		GameObject confirm = view.transform.Find(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME).gameObject;
 		GuiComponentLogic logic = root.container.Build<GuiComponentFactory>().__n59cb269d25c7ff2cbf32a8bc(GUIComponentType.Button, null, confirm, false).kme;

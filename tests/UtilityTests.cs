@@ -294,6 +294,7 @@ public class UtilityTests
 		program.root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> {
 			{ 4, new CubeTypeData { active = true, prefab = new GameObject("Plate"), cubeData = new PersistentCubeData { category = CubeCategory.Chassis } } },
 			{ 5, new CubeTypeData { active = true, prefab = new GameObject("Secret"), cubeData = new PersistentCubeData { category = CubeCategory.Chassis } } } });
+		EngineHost.RunFrame();
 		var rules = program.root.container.Inject(new CubeVisibilityRules());
 		Assert.True(rules.IsCubeVisible(new CubeTypeID(4), CubeCategory.Chassis));
 		Assert.False(rules.IsCubeVisible(new CubeTypeID(4), CubeCategory.Weapon));

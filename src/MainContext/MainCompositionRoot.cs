@@ -52,6 +52,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	private void BindServices()
 	{
+		TaskRunner.Instance.taskPool = new PausableTaskPool();
 		container.Bind<IServiceRequestFactory>().AsInstance(new GameWebServicesRequestFactory());
 		CommandBus commandBus = new CommandBus();
 		container.Bind<CommandBus>().AsInstance(commandBus);
@@ -134,6 +135,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<dqa>().AsInstance(tutorialMessages);
 		container.Bind<GarageTutorialController>().AsInstance(new GarageTutorialController(tutorialMessages));
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
+		ErrorDialogueService.SetLoadingScreen(container.Build<IGameObjectFactory>());
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
 		container.Bind<blw>().AsSingle<blw>();
 		container.Bind<CrackDecalPool>().AsSingle<CrackDecalPool>();

@@ -52,10 +52,24 @@ namespace ExitGames.Client.Photon
 		void OnEvent(EventData eventData);
 	}
 	// The wire is in process: a server reached by address answers at once, and values of registered custom types cross
-	// it through their serialize/deserialize methods, as they would over a socket.
+	// it through their serialize/deserialize methods, as they would over a socket. What arrives (answers, events, status
+	// changes) is kept and handed to the listeners, in order, at the start of the next frame the host runs; an exception
+	// thrown by a listener is logged, as Unity logs one thrown in the update that services the peer.
 	public class PhotonPeer
 	{
 		static readonly Dictionary<Type, KeyValuePair<SerializeMethod, DeserializeMethod>> customTypes = new Dictionary<Type, KeyValuePair<SerializeMethod, DeserializeMethod>>();
+		static readonly List<Action> arrived = new List<Action>();
+		internal static void DeliverArrived()
+		{
+			Action[] due = arrived.ToArray();
+			arrived.Clear();
+			foreach (Action deliver in due)
+			{
+				try { deliver(); }
+				catch (Exception e) { UnityEngine.Debug.LogException(e); }
+			}
+		}
+		internal static void ForgetArrived() { arrived.Clear(); }
 		readonly IPhotonPeerListener listener;
 		GameServer.Server server;
 		public PeerStateValue PeerState { get { return server == null ? PeerStateValue.Disconnected : PeerStateValue.Connected; } }
@@ -69,9 +83,9 @@ namespace ExitGames.Client.Photon
 		public virtual bool Connect(string serverAddress, string applicationName)
 		{
 			server = GameServer.Server.At(serverAddress);
-			if (server == null) { listener.OnStatusChanged(StatusCode.ExceptionOnConnect); return false; }
+			if (server == null) { arrived.Add(() => listener.OnStatusChanged(StatusCode.ExceptionOnConnect)); return false; }
 			if (!server.peers.Contains(this)) server.peers.Add(this);
-			listener.OnStatusChanged(StatusCode.Connect);
+			arrived.Add(() => listener.OnStatusChanged(StatusCode.Connect));
 			return true;
 		}
 		public virtual void Disconnect()
@@ -79,19 +93,21 @@ namespace ExitGames.Client.Photon
 			if (server == null) return;
 			server.peers.Remove(this);
 			server = null;
-			listener.OnStatusChanged(StatusCode.Disconnect);
+			arrived.Add(() => listener.OnStatusChanged(StatusCode.Disconnect));
 		}
 		public virtual bool OpCustom(OperationRequest operationRequest, bool sendReliable, byte channelId, bool encrypt)
 		{
 			if (server == null) return false;
 			OperationRequest sent = new OperationRequest { OperationCode = operationRequest.OperationCode, Parameters = Wire(operationRequest.Parameters) };
 			OperationResponse response = server.Handle(sent);
-			listener.OnOperationResponse(new OperationResponse { OperationCode = response.OperationCode, ReturnCode = response.ReturnCode, DebugMessage = response.DebugMessage, Parameters = Wire(response.Parameters) });
+			OperationResponse received = new OperationResponse { OperationCode = response.OperationCode, ReturnCode = response.ReturnCode, DebugMessage = response.DebugMessage, Parameters = Wire(response.Parameters) };
+			arrived.Add(() => listener.OnOperationResponse(received));
 			return true;
 		}
 		internal void Deliver(EventData eventData)
 		{
-			listener.OnEvent(new EventData { Code = eventData.Code, Parameters = Wire(eventData.Parameters) });
+			EventData received = new EventData { Code = eventData.Code, Parameters = Wire(eventData.Parameters) };
+			arrived.Add(() => listener.OnEvent(received));
 		}
 		static Dictionary<byte, object> Wire(Dictionary<byte, object> parameters)
 		{

@@ -1,7 +1,7 @@
 // Stand-in for the Unity player loop: EngineHost is the host side (not a Unity API) that the example program and tests drive.
 // Host API:
 //   EngineHost.FixedDeltaTime            seconds each frame advances Time by (default 1/60)
-//   EngineHost.RunFrame()                one frame: Start (before a behaviour's first update), FixedUpdate, Update, coroutines
+//   EngineHost.RunFrame()                one frame: the Photon peers' arrived answers, events and status changes, Start (before a behaviour's first update), FixedUpdate, Update, coroutines
 //                                        (yield null / WaitForSeconds / nested IEnumerator / Coroutine), LateUpdate,
 //                                        WaitForEndOfFrame coroutines, then the Object.Destroy calls of the frame
 //   EngineHost.RunFrames(n), EngineHost.RunUntil(condition, maxFrames) (true once condition holds, checked before each frame)
@@ -38,6 +38,7 @@ namespace UnityEngine
 		public static void RunFrame()
 		{
 			Time.Advance(FixedDeltaTime);
+			ExitGames.Client.Photon.PhotonPeer.DeliverArrived();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.started && b.isActiveAndEnabled) { b.started = true; Send(b, "Start"); }
 			Call("FixedUpdate");
@@ -92,6 +93,7 @@ namespace UnityEngine
 			RequestedLevels.Clear();
 			levels.Clear();
 			Resources.HostPrefabs.Clear();
+			ExitGames.Client.Photon.PhotonPeer.ForgetArrived();
 		}
 		internal static AsyncOperation RequestLevel(string name, bool additive)
 		{

@@ -1,20 +1,24 @@
 using System;
 using System.Collections.Generic;
 
-// Event handler bindings: each handler is created once and bound under the interface its observers know it by; the
-// Photon event handlers among them are handed to the dispatcher of their client's events.
+// Event handler bindings: each handler is created once and bound under the interface its observers know it by (the
+// latest binding of a key is the one found); the Photon event handlers among those these bindings made are handed to
+// the dispatcher of their client's events.
 internal abstract class bm
 {
 	static readonly Dictionary<Type, object> bound = new Dictionary<Type, object>();
+	readonly List<object> made = new List<object>();
 
 	protected void euh<TKey, THandler>() where THandler : new()
 	{
-		bound[typeof(TKey)] = new THandler();
+		THandler handler = new THandler();
+		bound[typeof(TKey)] = handler;
+		made.Add(handler);
 	}
 
 	internal void Register(cuf dispatcher)
 	{
-		foreach (object handler in bound.Values)
+		foreach (object handler in made)
 		{
 			IBattleEventHandler eventHandler = handler as IBattleEventHandler;
 			if (eventHandler != null)
