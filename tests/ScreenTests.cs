@@ -334,20 +334,19 @@ public class ScreenStartupTests
 	}
 
 	[Fact]
-	public void LeagueBadgeScreenShowsTheNewBadgeOnceTheInventoryIsLoadedAndClosesAfterItsAnimation()
+	public void StartUpShowsTheNewLeagueBadgeForItsSlotAndGoesOnToTheGarageOnceThePlayerClicksIt()
 	{
-		ws.On(61, r => Reply((69, new Hashtable { { "active", true }, { "slot", 2 }, { "highlighted", true } })));
-		ws.On(51, r => Reply((61, new Hashtable())));
-		MainCompositionRoot root = Start();
-		var badges = root.container.Build<LeagueBadgeRewardController>();
-		var screen = root.container.Inject(new GameObject("Badge").AddComponent<LeagueRewardBadgeUnlockScreen>());
-		Assert.True(badges.HasNewBadge() && badges.CanShowBadge());
-		root.screens.ShowScreen(GuiScreens.LeagueBadgeRewardsScreen);
-		Assert.Equal(2, screen.shownSlot);
-		root.screens.HideCurrentScreen(true);
-		Assert.True(screen.IsActive());
-		Assert.True(EngineHost.RunUntil(() => !screen.IsActive(), 60));
-		Assert.False(root.screens.IsVisible());
+		Utility.Console.BatchLog = false;
+		MainCompositionRoot root = MainScene.Load();
+		ws.On(61, r => Reply((69, new Hashtable { { "active", true }, { "slot", 3 }, { "highlighted", true } })));
+		var screen = root.container.Build<Svelto.Context.UnityContext>().GetComponentInChildren<LeagueRewardBadgeUnlockScreen>(true);
+		Assert.True(EngineHost.RunUntil(screen.IsActive, 200));
+		Assert.Equal(3, screen.shownSlot);
+		EngineHost.RunFrames(60);
+		Assert.False(Utility.Console.BatchLog);
+		UICamera.Click(screen.gameObject);
+		Assert.True(EngineHost.RunUntil(() => Utility.Console.BatchLog, 200));
+		Assert.True(!screen.IsActive() && root.screens.IsScreenActive(GuiScreens.Garage));
 	}
 
 	[Fact]

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Mothership
 {
-	// The screen that shows a league badge reward: opened on the badge of a league slot, closed after its hide animation.
+	// The screen that shows a league badge reward: opened on the badge of a league slot, closed by a click on it after its hide animation.
 	internal sealed class LeagueRewardBadgeUnlockScreen : MonoBehaviour, IDependenciesInjectedListener
 	{
 		public float hideAnimationSeconds = 0.5f;
@@ -33,6 +33,11 @@ namespace Mothership
 		public void Hide()
 		{
 			gameObject.SetActive(false);
+		}
+
+		private void OnClick()
+		{
+			Controller.IsInputBlocked();
 		}
 
 		public bool IsActive()
