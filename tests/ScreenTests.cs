@@ -130,29 +130,35 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	}
 
 	[Fact]
-	public void WeaponOrderFollowsTheSlotsCubesAndIsSavedAsThePlayerReordersIt()
+	public void WeaponBarShowsTheLoadedOrderThenTheOtherWeaponsAndSavesThemAllAsThePlayerReordersIt()
 	{
 		int Key(ItemCategory category) { return EntityDescriptorFactory.ajeu(category, ItemSize.Small); }
 		ChunkDamageEntry Cube(byte x, ItemCategory category) { return new ChunkDamageEntry(new Byte3(x, 0, 0), new PersistentCubeData { itemData = new ItemDescriptorImpl(category, ItemSize.Small) }); }
-		ws.On(98, r => Reply((60, new[] { Key(ItemCategory.Chaingun) })));
+		int rocketKey = Key(ItemCategory.RocketLauncher), chaingunKey = Key(ItemCategory.Chaingun), laserKey = Key(ItemCategory.LaserCannon);
+		ws.On(98, r => Reply((60, new[] { rocketKey, chaingunKey })));
 		ws.On(99, r => new OperationResponse());
 		var view = Get<bol>();
 		var cubes = Get<NodeRepository>();
-		Get<dpb>().Dispatch(3);
-		cubes.AddEntry(Cube(1, ItemCategory.LaserCannon), new GameObject("Laser"));
+		// The fragment holds no caller that loads a garage slot into build mode; the test tells it as that caller would.
+		Get<dpb>().Dispatch(5);
+		EngineHost.RunFrame();
+		cubes.AddEntry(Cube(1, ItemCategory.Chaingun), new GameObject("Chaingun"));
 		ChunkDamageEntry rocket = Cube(2, ItemCategory.RocketLauncher);
 		cubes.AddEntry(rocket, new GameObject("Rocket"));
 		cubes.AddEntry(Cube(3, ItemCategory.RocketLauncher), new GameObject("Rocket"));
-		view.MoveButton(1, 0);
+		cubes.AddEntry(Cube(4, ItemCategory.LaserCannon), new GameObject("Laser"));
+		Assert.Equal(new[] { rocketKey, chaingunKey, laserKey }, view.buttons.ConvertAll(b => b.itemDescriptorKey));
+		view.MoveButton(0, 0);
+		EngineHost.RunFrame();
 		var saved = ws.Received.Find(r => r.OperationCode == 99).Parameters;
-		Assert.Equal(3u, saved[54]);
-		Assert.Equal(new[] { Key(ItemCategory.RocketLauncher), Key(ItemCategory.LaserCannon) }, saved[60]);
+		Assert.Equal(5u, saved[54]);
+		Assert.Equal(new[] { rocketKey, chaingunKey, laserKey }, saved[60]);
 		cubes.__n2c488addbfc67c7f781656af(rocket);
-		Assert.Equal(2, Get<WeaponOrderingController>().GetOrderedItems().Count());
+		Assert.Equal(3, Get<WeaponOrderingController>().GetOrderedItems().Count());
 		cubes.__n2c488addbfc67c7f781656af(Cube(3, ItemCategory.RocketLauncher));
-		Assert.Equal(new[] { Key(ItemCategory.LaserCannon) }, Get<WeaponOrderingController>().GetOrderedItems()._order);
-		view.ClickButton(1);
-		Assert.Equal(Key(ItemCategory.LaserCannon), cubes.selectedItem);
+		Assert.Equal(new[] { chaingunKey, laserKey }, Get<WeaponOrderingController>().GetOrderedItems()._order);
+		view.ClickButton(2);
+		Assert.Equal(laserKey, cubes.selectedItem);
 	}
 
 	[Fact]

@@ -89,6 +89,8 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
                     OrderingView.wyk(itemKey);
                 }
             }
+            else
+                OrderingView.wyl(itemKey, orderedItems);
             orderedItems.uya(itemKey);
             hasOrderedItems = true;
         }

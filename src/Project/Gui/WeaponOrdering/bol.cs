@@ -36,6 +36,15 @@ internal sealed class bol
 		wyj(itemKey);
 	}
 
+	// A weapon of the loaded order takes its place in the bar, before the weapons that come later in that order; once.
+	public void wyl(int itemKey, bhe order)
+	{
+		if (buttons.Exists(b => b.itemDescriptorKey == itemKey))
+			return;
+		int at = buttons.FindIndex(b => order._order.IndexOf(b.itemDescriptorKey) > order._order.IndexOf(itemKey));
+		buttons.Insert(at < 0 ? buttons.Count : at, new WeaponReorderButton(itemKey));
+	}
+
 	// GUI: the player dropped a button in another place.
 	public void MoveButton(int from, int to)
 	{
