@@ -200,10 +200,9 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		Assert.True(SessionState.RoomId == null && SessionState.StartTime >= start);
 		Assert.Equal(true, ws.Received[0].Parameters[1]);
 		Assert.Contains(EventManager.Instance.Posted, p => p.name == "WinJingle");
-		var gui = root.container.Build<ViewModel>();
 		EngineHost.RunFrame();
-		Assert.Null(gui.currentScreen);
-		Assert.True(EngineHost.RunUntil(() => gui.currentScreen == GuiScreens.BattleStatsScreen, 60));
+		Assert.False(root.screens.IsScreenActive(GuiScreens.BattleStatsScreen));
+		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.BattleStatsScreen), 60));
 	}
 
 	[Fact]

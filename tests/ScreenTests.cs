@@ -59,14 +59,16 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	}
 
 	[Fact]
-	public void PaintColourSelectorTakesTheWholeScreenWhileShown()
+	public void PaintColourSelectorTakesTheWholeScreenWhileShownAndGivesItBackForBuildMode()
 	{
 		var fullscreen = Get<FullscreenService>();
 		screens.ShowScreen(GuiScreens.PaintColorSelector);
 		Assert.True(fullscreen.aisl());
+		// The fragment holds no caller of the selector's OpenBuildMode (its build mode button); the test calls it as that would.
+		Get<BuildModeScreenPresenter>().OpenBuildMode();
+		Assert.True(screens.IsScreenActive(GuiScreens.BuildMode) && !fullscreen.aisl());
 		screens.HideCurrentScreen(true);
-		Assert.False(fullscreen.aisl());
-		Assert.False(screens.IsVisible());
+		Assert.True(screens.IsScreenActive(GuiScreens.PaintColorSelector) && fullscreen.aisl());
 	}
 
 	[Fact]

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 
 // The game's screen controller: shows one GUI state at a time over the screens it was opened from. Showing a state puts
-// its shortcut mode in force and calls its show hook (GetCameraMode); hiding calls its hide hook (IsInputBlocked), and a
-// state whose hook answers false closes itself later by hiding again.
+// its shortcut mode in force and calls its show hook (GetCameraMode), and the hide hook (IsInputBlocked) of the one it
+// covers; hiding calls its hide hook, and a state whose hook answers false closes itself later by hiding again.
 internal sealed class GuiScreenController : IGuiScreenController
 {
 	readonly Dictionary<GuiScreens, Func<IGuiState>> _states = new Dictionary<GuiScreens, Func<IGuiState>>();
@@ -41,7 +41,10 @@ internal sealed class GuiScreenController : IGuiScreenController
 	public void ShowScreen(GuiScreens screen)
 	{
 		if (_current != null)
+		{
+			_current.IsInputBlocked();
 			_opened.Push(_current);
+		}
 		Enter(_states[screen]());
 	}
 

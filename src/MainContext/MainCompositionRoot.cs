@@ -308,6 +308,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		screens.AddScreen(container.Build<TestModeScreenComponent>());
 		screens.AddScreen(container.Build<ScreenComponent>());
 		screens.AddScreen(container.Build<BuildModeScreenPresenter>());
+		screens.AddScreen(new PlainScreenState(GuiScreens.BuildMode, TopBarStyle.ExitAndHelp, ShortCutMode.BuildMode));
+		screens.AddScreen(new PlainScreenState(GuiScreens.BattleStatsScreen, TopBarStyle.OffScreen, ShortCutMode.OnlyEsc));
 		screens.AddScreen(container.Build<LeagueBadgeRewardController>());
 		screens.AddScreen(container.Build<SalvageCrateScreenPresenter>());
 		screens.AddScreen(container.Build<GenericPopUpScreen>());

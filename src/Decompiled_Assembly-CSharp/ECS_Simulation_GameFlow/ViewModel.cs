@@ -1,11 +1,11 @@
 using Svelto.IoC;
 
-// The GUI's screen navigation: the screen shown, and the keyboard shortcuts in force.
+// The GUI's screen navigation: shows a screen through the screen controller, and sets the keyboard shortcuts in force.
 internal sealed class ViewModel
 {
-	internal GuiScreens? currentScreen;
-
 	[Inject] internal ShortCutManager ShortCuts { private get; set; }
+
+	[Inject] internal IGuiScreenController Screens { private get; set; }
 
 	public void SetShortCutMode(ShortCutMode mode)
 	{
@@ -14,6 +14,6 @@ internal sealed class ViewModel
 
 	public void __n44658d6e23f3842ea903bd49(GuiScreens screen)
 	{
-		currentScreen = screen;
+		Screens.ShowScreen(screen);
 	}
 }
