@@ -115,17 +115,29 @@ public class EventTests : IClassFixture<MainContextFixture>
 		Assert.Equal(0, forwarded);
 	}
 
+	// The game server connection opens with the first network event sent; refused while the server is closed and lost
+	// when the server drops it, each status change runs the commands of its network event.
 	[Fact]
-	public void ConnectionCallbacksBecomeNetworkEvents()
+	public void ConnectionStatusChangesRunTheirNetworkEventCommands()
 	{
+		var game = Server.Get("game");
+		game.Closed = true;
+		EngineHost.RunFrame();
 		var commands = root.container.Build<ICommandBuilder>();
-		root.container.Build<IMessageBus>().SendWithCommand(NetworkEvent.OnConnectedToServer, commands.Build<SendMessageCommand>().WithText("connected"));
-		root.container.Build<IMessageBus>().SendWithCommand(NetworkEvent.OnFailedToConnectToServer, commands.Build<SendMessageCommand>().WithText("failed"));
-		var handler = root.container.Build<NetworkEventHandler>();
-		handler.OnJoinedRoom("room", 2, null);
-		handler.NotifyMessage("timeout");
-		Assert.Equal(new[] { "connected", "failed" }, root.container.Build<ChatLog>().messages);
-		var room = Server.Get("game").Received[Server.Get("game").Received.Count - 1].Parameters;
+		foreach (var (networkEvent, text) in new[] { (NetworkEvent.OnConnectedToServer, "connected"), (NetworkEvent.OnFailedToConnectToServer, "failed"), (NetworkEvent.OnConnectionLost, "lost") })
+			root.container.Build<IMessageBus>().SendWithCommand(networkEvent, commands.Build<SendMessageCommand>().WithText(text));
+		void Send() { root.container.Build<INetworkEventSink>().HandleEvent(NetworkEvent.ClientUnregistered, new WeaponTarget(1)); EngineHost.RunFrame(); }
+		Send();
+		game.Closed = false;
+		Send();
+		game.Closed = true;
+		EngineHost.RunFrame();
+		game.Closed = false;
+		Assert.Equal(new[] { "failed", "connected", "lost" }, root.container.Build<ChatLog>().messages);
+		// Nothing in the fragment joins a room: the test calls the handler as the room's join callback would.
+		root.container.Build<NetworkEventHandler>().OnJoinedRoom("room", 2, null);
+		EngineHost.RunFrame();
+		var room = game.Received[game.Received.Count - 1].Parameters;
 		Assert.Equal(((byte)NetworkEvent.OnConnectedToRoom, 255, 255), (room[244], ((int[])room[252])[0], System.BitConverter.ToInt32((byte[])room[245], 0)));
 	}
 }

@@ -232,7 +232,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	// The Photon event dispatchers: social and lobby events come on the social client (LobbyEventListener hangs the
 	// dispatcher on it), single-player events on the single-player client; each handler is called by its event code.
-	// The game server connection's callbacks go to the network event handler, which dispatches them as network events.
+	// The game server connection's status changes go from the command bus to the network event handler, which dispatches
+	// them as network events.
 	private void BindEventHandlers()
 	{
 		new LobbyEventListener(events);
@@ -247,7 +248,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		singlePlayer.Connect();
 		NetworkEventDispatcher networkEvents = new NetworkEventDispatcher();
 		container.Bind<IMessageBus>().AsInstance(networkEvents);
-		container.Bind<NetworkEventHandler>().AsInstance(new NetworkEventHandler(networkEvents, container.Build<INetworkEventSink>()));
+		container.Bind<NetworkEventHandler>().AsInstance(container.Build<CommandBus>().connection = new NetworkEventHandler(networkEvents, container.Build<INetworkEventSink>()));
 	}
 
 	private void AddEventHandler<T>(cuf dispatcher, T handler) where T : IBattleEventHandler

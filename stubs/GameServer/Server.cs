@@ -9,8 +9,10 @@
 //                                       parameter 0 (the request id the client matches answers by) are filled in when left out
 //   server.Push(eventData)              send an event to every peer connected to this server
 //   server.Received                     the operations received, in order
+//   server.Closed = true                drop every connected peer (each told StatusCode.DisconnectByServer) and refuse new
+//                                       connections (ExceptionOnConnect) until set false again
 //   server.Address, server.Name
-//   Server.ResetAll()                   forget every handler, received operation and connection
+//   Server.ResetAll()                   forget every handler, received operation and connection, and open every server
 // An operation with no handler gets ReturnCode -2 (operation invalid).
 using System;
 using System.Collections.Generic;
@@ -25,6 +27,12 @@ namespace GameServer
 		readonly Dictionary<byte, Func<OperationRequest, OperationResponse>> handlers = new Dictionary<byte, Func<OperationRequest, OperationResponse>>();
 		internal readonly List<PhotonPeer> peers = new List<PhotonPeer>();
 		public readonly List<OperationRequest> Received = new List<OperationRequest>();
+		bool closed;
+		public bool Closed
+		{
+			get { return closed; }
+			set { closed = value; if (value) foreach (PhotonPeer peer in peers.ToArray()) { peers.Remove(peer); peer.Drop(); } }
+		}
 		public string Name { get; }
 		public string Address { get; }
 		Server(string name, string address) { Name = name; Address = address; }
@@ -49,7 +57,7 @@ namespace GameServer
 		}
 		public static void ResetAll()
 		{
-			foreach (Server server in All().Values) { server.handlers.Clear(); server.Received.Clear(); server.peers.Clear(); }
+			foreach (Server server in All().Values) { server.handlers.Clear(); server.Received.Clear(); server.peers.Clear(); server.closed = false; }
 		}
 		public void On(byte opCode, Func<OperationRequest, OperationResponse> handler) { handlers[opCode] = handler; }
 		public void Push(EventData eventData)

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace ExitGames.Client.Photon
 {
 	public enum ConnectionProtocol : byte { Udp = 0, Tcp = 1 }
-	public enum StatusCode { ExceptionOnConnect = 1023, Connect = 1024, Disconnect = 1025 }
+	public enum StatusCode { ExceptionOnConnect = 1023, Connect = 1024, Disconnect = 1025, DisconnectByServer = 1041 }
 	public enum PeerStateValue : byte { Disconnected = 0, Connected = 3 }
 	public delegate byte[] SerializeMethod(object customObject);
 	public delegate object DeserializeMethod(byte[] serializedCustomObject);
@@ -69,7 +69,7 @@ namespace ExitGames.Client.Photon
 		public virtual bool Connect(string serverAddress, string applicationName)
 		{
 			server = GameServer.Server.At(serverAddress);
-			if (server == null) { listener.OnStatusChanged(StatusCode.ExceptionOnConnect); return false; }
+			if (server == null || server.Closed) { server = null; listener.OnStatusChanged(StatusCode.ExceptionOnConnect); return false; }
 			if (!server.peers.Contains(this)) server.peers.Add(this);
 			listener.OnStatusChanged(StatusCode.Connect);
 			return true;
@@ -88,6 +88,11 @@ namespace ExitGames.Client.Photon
 			OperationResponse response = server.Handle(sent);
 			listener.OnOperationResponse(new OperationResponse { OperationCode = response.OperationCode, ReturnCode = response.ReturnCode, DebugMessage = response.DebugMessage, Parameters = Wire(response.Parameters) });
 			return true;
+		}
+		internal void Drop()
+		{
+			server = null;
+			listener.OnStatusChanged(StatusCode.DisconnectByServer);
 		}
 		internal void Deliver(EventData eventData)
 		{

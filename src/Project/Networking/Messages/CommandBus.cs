@@ -7,11 +7,13 @@ using Svelto.Command;
 // The game's network event channel to the game server (the "game" line of Resources/config/servers). An event goes as a
 // Photon RaiseEvent operation: 244 the event code, 245 the payload's Serialize() bytes, 252 the indices sent with it;
 // the Alt forms go unreliably. Events the server sends run the command registered for their code with their payload.
+// The connection's status changes (connected, refused, dropped by the server, closed) go to the network event handler.
 internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
 {
 	const byte RaiseEvent = 253, Code = 244, Data = 245, Indices = 252, Sender = 254;
 	readonly PhotonPeer peer;
 	readonly Dictionary<NetworkEvent, KeyValuePair<Type, ICommand>> listeners = new Dictionary<NetworkEvent, KeyValuePair<Type, ICommand>>();
+	internal NetworkEventHandler connection;
 
 	public CommandBus()
 	{
@@ -74,7 +76,13 @@ internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
 
 	public void OnStatusChanged(StatusCode statusCode)
 	{
-		if (statusCode != StatusCode.Connect)
-			Utility.Console.LogWarning("Game server connection: " + statusCode);
+		if (statusCode == StatusCode.Connect)
+			connection.NotifyReset();
+		else if (statusCode == StatusCode.ExceptionOnConnect)
+			connection.NotifyMessage(statusCode.ToString());
+		else if (statusCode == StatusCode.DisconnectByServer)
+			connection.NotifyOpen();
+		else if (statusCode == StatusCode.Disconnect)
+			connection.NotifyClose();
 	}
 }
