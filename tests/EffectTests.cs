@@ -169,16 +169,26 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		Assert.False(go.activeSelf);
 	}
 
+	// The player's machine spawning gets the speedometer HUD when it has a speedometer cube, and none when it has not.
 	[Fact]
-	public void SpeedometerHudShowsMachineSpeed()
+	public void SpawnedMachineWithASpeedometerGetsItsHud()
 	{
 		var hud = new GameObject("SpeedometerHud");
 		hud.AddComponent<SpeedometerHud>().speedLabel = hud.AddComponent<UILabel>();
 		((GameObjectFactory)Get<IGameObjectFactory>()).RegisterPrefab(hud, "SpeedometerHud");
-		var body = new GameObject("Car").AddComponent<Rigidbody>();
-		body.velocity = new Vector3(3f, 0f, 4f);
-		new GameObject("Speedo").AddComponent<CubeSpeedometer>().transform.parent = body.transform;
-		new SpeedometerHudController().Initialize(body, root.ticker, Get<IGameObjectFactory>(), Get<ItemNotifier>());
+		Get<ColliderSource>().teams[4] = 1; // the player's team, which the hardware builder on the same spawn reads
+		void Spawn(bool speedometer)
+		{
+			var body = new GameObject("Car").AddComponent<Rigidbody>();
+			body.velocity = new Vector3(3f, 0f, 4f);
+			if (speedometer) new GameObject("Speedo").AddComponent<CubeSpeedometer>().transform.parent = body.transform;
+			var context = new MachineSpawnContext { EntityId = body.GetInstanceID(), Parts = new Svelto.DataStructures.FasterList<ChunkDamageEntry>(), Targets = new System.Collections.Generic.List<Services.Simulation.TargetEntry> { new Services.Simulation.TargetEntry { Rigidbody = body } } };
+			Get<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 4, Context = context, IsMainPlayer = true });
+		}
+		Spawn(false);
+		EngineHost.RunFrame();
+		Assert.Null(GameObject.Find("SpeedometerHud(Clone)"));
+		Spawn(true);
 		EngineHost.RunFrame();
 		Assert.Equal("5", GameObject.Find("SpeedometerHud(Clone)").GetComponent<UILabel>().text);
 	}

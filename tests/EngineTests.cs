@@ -488,7 +488,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		var machine = new GameObject("Bot");
 		var wrapper = new GameObject("AI").AddComponent<AIInputWrapper>();
 		wrapper.transform.parent = machine.transform;
-		var context = new MachineSpawnContext { EntityId = 90, Root = machine, Parts = new Svelto.DataStructures.FasterList<ChunkDamageEntry>() };
+		var context = new MachineSpawnContext { EntityId = 90, Root = machine, Parts = new Svelto.DataStructures.FasterList<ChunkDamageEntry>(), Targets = new List<Services.Simulation.TargetEntry> { new Services.Simulation.TargetEntry { Rigidbody = machine.AddComponent<Rigidbody>() } } };
 		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 3, Context = context, IsAIBot = true, BotName = "Rusty" });
 		var bot = (AIBotController)root.container.Build<MechInputManager>().inputHandlers[90];
 		Assert.Equal((90, machine, wrapper), (bot.id, bot.root, bot.input));

@@ -358,6 +358,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		AddScreens();
 		container.Build<IRequestPolicy>();
 		container.Build<HardwareEntityBuilder>();
+		container.Build<WeaponService>().AddListener(spawned => { if (spawned.IsMainPlayer) new SpeedometerHudController().Initialize(spawned.Context.Targets[0].Rigidbody, ticker, container.Build<IGameObjectFactory>(), container.Build<ItemNotifier>()); });
 		container.Build<MechInputManager>();
 		container.Build<WorldSwitchCoordinator>();
 		AutoRegenHealEngine autoHeal = container.Inject(new AutoRegenHealEngine());
