@@ -217,6 +217,30 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		Get<ColliderSource>().teams[8] = 2;
 		machine.machineStunned.Dispatch(ref machineId);
 		Assert.Same(body.transform, GameObject.Find("MachineStunEnemy").transform.parent);
+		var other = new GameObject("NetworkStunned").AddComponent<Rigidbody>();
+		var stun = new NetworkStunnedMachineData { machineId = Build(other.gameObject.AddComponent<StunnableMachine>()), isStunned = true };
+		// Nothing in the fragment receives a stun from the game server: the test dispatches it where that receiver would.
+		Get<NetworkStunObservable>().Dispatch(ref stun);
+		Assert.NotNull(other.transform.Find("MachineStunEnemy"));
+	}
+
+	// Nothing in the fragment builds the local player's camera entity: the test builds it from its descriptor as the
+	// battle's camera set-up would.
+	[Fact]
+	public void OwnMachineStunnedShowsTheCameraEffectsAndRecovers()
+	{
+		var camera = new GameObject("PlayerCamera").AddComponent<CameraStunEffects>();
+		(camera.effectsScripts, camera.stunSound) = (new Behaviour[] { camera.gameObject.AddComponent<Camera>() }, Prefab("StunSound"));
+		camera.effectsScripts[0].enabled = false;
+		Build(camera);
+		var machine = new GameObject("Own").AddComponent<Rigidbody>().gameObject.AddComponent<StunnableMachine>();
+		(machine.ownedByMe, machine.stunned) = (true, true);
+		int id = Build(machine);
+		machine.machineStunned.Dispatch(ref id);
+		Assert.True(camera.effectsScripts[0].enabled && camera.stunSound.activeSelf);
+		machine.stunned = false;
+		machine.machineStunned.Dispatch(ref id);
+		Assert.False(camera.effectsScripts[0].enabled || camera.stunSound.activeSelf);
 	}
 
 	[Fact]

@@ -29,5 +29,5 @@ internal sealed class StunnableMachine : MonoBehaviour, IMachineStunComponent, I
 
 internal sealed class StunnableMachineEntityDescriptor : EntityDescriptor
 {
-	public StunnableMachineEntityDescriptor(object[] implementors) : base(new INodeBuilder[] { new NodeBuilder<StunnableMachineNode>() }, implementors) { }
+	public StunnableMachineEntityDescriptor(object[] implementors) : base(new INodeBuilder[] { new NodeBuilder<StunnableMachineNode>(), new NodeBuilder<MachineNode2>() }, implementors) { }
 }
