@@ -1,7 +1,7 @@
 using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 
-// Asks the web services to start a game (operation 152); parameter 1 carries the flag it is sent with.
+// Asks the web services to start a game (operation 182); parameter 1 carries the flag it is sent with.
 internal sealed class StartGameRequest : PhotonRequestBase, IServiceRequest<bool>
 {
 	bool flag;

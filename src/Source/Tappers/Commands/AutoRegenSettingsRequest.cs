@@ -1,6 +1,6 @@
 using ExitGames.Client.Photon;
 
-// The auto-regeneration settings (operation 156): the wait in parameter 1, the time to full health in parameter 2.
+// The auto-regeneration settings (operation 186): the wait in parameter 1, the time to full health in parameter 2.
 internal sealed class AutoRegenSettingsRequest : CompletableTask<AutoRegenHealthSettingsData>
 {
 	public AutoRegenSettingsRequest() : base("strRobocloudError", "strUnableLoadPlayerStats", 0)

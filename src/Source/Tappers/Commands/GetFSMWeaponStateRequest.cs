@@ -1,6 +1,6 @@
 using ExitGames.Client.Photon;
 
-// The weapons' FSM state (operation 157, parameter 1).
+// The weapons' FSM state (operation 187, parameter 1).
 internal sealed class GetFSMWeaponStateRequest : CompletableTask<WeaponStateData>
 {
 	public GetFSMWeaponStateRequest() : base("strRobocloudError", "strUnableLoadGameData", 0)

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
-// The gravity-stasis times of each level (operation 158, parameter 1).
+// The gravity-stasis times of each level (operation 188, parameter 1).
 internal sealed class GetGravityStasisInfoRequest : CompletableTask<List<int>>
 {
 	public GetGravityStasisInfoRequest() : base("strRobocloudError", "strUnableLoadGameData", 0)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using Svelto.DataStructures;
 
-// The overclocker levels (operation 155): parameter 1 holds the clock cycles each level needs, from level 1 up.
+// The overclocker levels (operation 185): parameter 1 holds the clock cycles each level needs, from level 1 up.
 internal sealed class GetOverclockerLevelDataRequest : CompletableTask<ReadOnlyDictionary<uint, OverclockerLevelData>>
 {
 	public GetOverclockerLevelDataRequest() : base("strRobocloudError", "strUnableLoadGameData", 0)

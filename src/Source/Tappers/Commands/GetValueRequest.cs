@@ -1,6 +1,6 @@
 using ExitGames.Client.Photon;
 
-// The value a local game round starts from (operation 154, parameter 1).
+// The value a local game round starts from (operation 184, parameter 1).
 internal sealed class GetValueRequest : CompletableTask<int>
 {
 	public GetValueRequest() : base("strRobocloudError", "strUnableLoadGameData", 0)

@@ -1,6 +1,6 @@
 using ExitGames.Client.Photon;
 
-// The player's battle stats (operation 153): the auto-regeneration wait in parameter 1, the time to full health in 2.
+// The player's battle stats (operation 183): the auto-regeneration wait in parameter 1, the time to full health in 2.
 internal sealed class PlayerStatsRequest : CompletableTask<PlayerStatsData>
 {
 	public PlayerStatsRequest() : base("strRobocloudError", "strUnableLoadPlayerStats", 0)

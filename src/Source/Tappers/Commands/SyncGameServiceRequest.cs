@@ -1,6 +1,6 @@
 using ExitGames.Client.Photon;
 
-// Brings the game service in step with the client (operation 159); it answers its game mode in parameter 1.
+// Brings the game service in step with the client (operation 189); it answers its game mode in parameter 1.
 internal sealed class SyncGameServiceRequest : CompletableTask<GameModeData>
 {
 	public SyncGameServiceRequest() : base("strRobocloudError", "strUnableLoadGameData", 0)

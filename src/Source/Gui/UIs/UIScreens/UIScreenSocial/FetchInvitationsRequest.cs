@@ -1,6 +1,6 @@
 using ExitGames.Client.Photon;
 
-// The player's pending invitations (operation 150, the inviters in parameter 1); parameter 2 asks the server to refresh them.
+// The player's pending invitations (operation 180, the inviters in parameter 1); parameter 2 asks the server to refresh them.
 internal sealed class FetchInvitationsRequest : CompletableTask<Invitation[]>
 {
 	bool forceRefresh;
