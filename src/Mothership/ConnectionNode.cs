@@ -107,6 +107,7 @@ internal sealed class ConnectionNode
             _inputs[i].RemoveChild(this);
             RemoveChild(_inputs[i]);
         }
+        _inputs.Clear();
     }
 
     public FasterList<ConnectionNode> GetChildren()
