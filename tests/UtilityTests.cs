@@ -151,6 +151,13 @@ public class UtilityTests
 		port.SetBoxedValue(8080L);
 		Assert.Equal((ushort)8080, port.GetValue());
 		Assert.Throws<ArgumentOutOfRangeException>(() => day.CopyFrom(new BoolValue()));
+		var (f, d, text) = (new FloatValue(), new DoubleValue(), new StringValue());
+		f.SetValue(2f);
+		d.SetValue(3.0);
+		text.SetValue("Sunday");
+		Assert.Equal(DayOfWeek.Tuesday, ((EnumWrapper)day.CopyFrom(f)).GetEnum());
+		Assert.Equal(DayOfWeek.Wednesday, ((EnumWrapper)day.CopyFrom(d)).GetEnum());
+		Assert.Equal(DayOfWeek.Sunday, ((EnumWrapper)day.CopyFrom(text)).GetEnum());
 	}
 
 	[Fact]
@@ -265,6 +272,10 @@ public class UtilityTests
 		grandchild.SetParent(root);
 		Assert.Equal(0, child.GetOutputs().Count);
 		Assert.Equal(1, grandchild.GetDepth());
+		// No caller of RemoveAllInputs in the fragment: called as a cube's disconnection would.
+		child.AddConnection(root, new ConnectionPoint());
+		child.RemoveAllInputs();
+		Assert.Equal((0, 0), (child.GetInputs().Count, child.GetChildren().Count));
 	}
 
 	[Fact]

@@ -57,13 +57,13 @@ internal class EnumWrapper : ValueWrapper
                 break;
             }
             case 20:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((DoubleValue) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), (long) ((DoubleValue) other).GetValue()));
                 break;
             case 18:
                 SetEnum((Enum) Enum.ToObject(value.GetType(), ((UShortValue) other).GetValue()));
                 break;
             case 16:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((StringValue) other).GetValue()));
+                SetBoxedValue(((StringValue) other).GetValue());
                 break;
             case 15:
                 SetEnum((Enum) Enum.ToObject(value.GetType(), ((ShortValue) other).GetValue()));
@@ -72,7 +72,7 @@ internal class EnumWrapper : ValueWrapper
                 SetEnum((Enum) Enum.ToObject(value.GetType(), ((LongValue) other).GetValue()));
                 break;
             case 10:
-                SetEnum((Enum) Enum.ToObject(value.GetType(), ((FloatValue) other).GetValue()));
+                SetEnum((Enum) Enum.ToObject(value.GetType(), (long) ((FloatValue) other).GetValue()));
                 break;
             case 8:
                 SetEnum((Enum) Enum.ToObject(value.GetType(), ((UIntValue) other).GetValue()));
