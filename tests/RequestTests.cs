@@ -99,6 +99,16 @@ public class RequestTests
 	}
 
 	[Fact]
+	public void MalformedWeaponStatsAnswerIsRetriedThenFails()
+	{
+		ws.On(47, r => Reply((1, new Dictionary<string, Hashtable> { { "laser", new Hashtable() } })));
+		ServiceBehaviour failure = null;
+		factory.Create<IStatsRequest>().SetAnswer(new ServiceAnswer<IDictionary<int, WeaponStatsData>>(s => { }, b => failure = b)).Execute();
+		Assert.True(EngineHost.RunUntil(() => failure != null, 10));
+		Assert.Equal(4, ws.Received.Count);
+	}
+
+	[Fact]
 	public void PlayerStatCountersAreFetchedOnce()
 	{
 		ws.On(5, r => Reply((1, new Dictionary<string, Hashtable> { { "stats", Table(("battlesPlayed", 10), ("battlesWon", 4), ("chestsOpened", 2)) } })));
@@ -147,15 +157,20 @@ public class RequestTests
 		ServiceBehaviour failure = null;
 		succeeding.SetAnswer(new ServiceAnswer<bool>(v => answer = v));
 		failing.SetAnswer(new ServiceAnswer<IntValueResponse>(b => failure = b));
+		var crates = factory.Create<CrateFetchService>();
+		ServiceBehaviour refused = null;
+		crates.SetAnswer(new ServiceAnswer<List<CrateData>>(c => { }, b => refused = b));
 		var tasks = new ParallelTaskCollection();
 		tasks.Add((ITask)succeeding);
 		tasks.Add((ITask)failing);
+		tasks.Add((ITask)crates);
 		bool finished = false;
 		tasks.onComplete += () => finished = true;
 		TaskRunner.Instance.Run(tasks);
 		Assert.True(EngineHost.RunUntil(() => finished, 10));
 		Assert.True(answer);
 		Assert.NotNull(failure);
+		Assert.NotNull(refused);
 	}
 
 	[Fact]

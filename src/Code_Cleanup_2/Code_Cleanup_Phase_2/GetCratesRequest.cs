@@ -36,6 +36,12 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 		return 78;
 	}
 
+	protected override void OnFailed(Exception exception)
+	{
+		SetDone(true);
+		base.OnFailed(exception);
+	}
+
 	public void MarkAsLoaded()
 	{
 		forceReload = true;

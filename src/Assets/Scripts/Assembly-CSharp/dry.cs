@@ -89,9 +89,10 @@ internal sealed class WeaponStatsRequest : MaintenanceAwareRequest<IDictionary<i
 
     protected override IDictionary<int, WeaponStatsData> ParseResponse(OperationResponse response)
     {
-        FriendListState.hzp = new Dictionary<int, WeaponStatsData>();
+        Dictionary<int, WeaponStatsData> stats = new Dictionary<int, WeaponStatsData>();
         foreach (KeyValuePair<string, Hashtable> entry in (Dictionary<string, Hashtable>)response.Parameters[1])
-            FriendListState.hzp[int.Parse(entry.Key)] = ParseWeaponStats(entry.Value);
+            stats[int.Parse(entry.Key)] = ParseWeaponStats(entry.Value);
+        FriendListState.hzp = stats;
         NotifyCompleted();
         return new ReadOnlyDictionary<int, WeaponStatsData>(FriendListState.hzp);
     }
