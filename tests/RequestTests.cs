@@ -449,12 +449,15 @@ public class RequestTests
 	}
 
 	[Fact]
-	public void ScreenshotIsSavedToItsFile()
+	public void ScreenshotIsSavedToItsFileAndAnsweredOnceAsNew()
 	{
 		var image = new byte[] { 1, 2, 3 };
 		Assert.Same(image, Ask<ISaveFileRequest, byte[]>(() => factory.Create<ISaveFileRequest, byte[]>(image)));
 		Assert.Equal(image, File.ReadAllBytes("screenshot.jpg"));
-		Assert.Same(image, FriendsData.SavedData);
+		RequestResult first = Ask<coc, RequestResult>(factory.Create<coc>);
+		RequestResult second = Ask<coc, RequestResult>(factory.Create<coc>);
+		Assert.Equal((true, false), (first.IsNew, second.IsNew));
+		Assert.Same(image, second.Data);
 		File.Delete("screenshot.jpg");
 	}
 
@@ -598,17 +601,6 @@ public class RequestTests
 		var request = factory.Create<ServerTimeRequest>();
 		Assert.Equal(now, Ask<ServerTimeRequest, DateTime>(() => request));
 		Assert.True(request.isDone);
-	}
-
-	[Fact]
-	public void SavedDataIsAnsweredOnceAsNew()
-	{
-		FriendsData.SavedData = new byte[] { 4 };
-		FriendsData.kvs = true;
-		RequestResult first = Ask<coc, RequestResult>(factory.Create<coc>);
-		RequestResult second = Ask<coc, RequestResult>(factory.Create<coc>);
-		Assert.Equal((true, false), (first.IsNew, second.IsNew));
-		Assert.Same(FriendsData.SavedData, second.Data);
 	}
 
 	[Fact]

@@ -30,6 +30,7 @@ internal sealed class SaveFileRequest : IServiceRequest, IAnswerOnComplete<byte[
         }
 
         FriendsData.SavedData = screenshot;
+        FriendsData.kvs = true;
 
         if (answer != null && answer.succeed != null)
         {
