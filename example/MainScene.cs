@@ -7,7 +7,7 @@ using UnityEngine;
 
 // The main scene as Unity loads it after login: the server stand-in gets its answers to what the main context asks as it
 // starts, then the scene's GUI (salvage crate screen, league badge screen, clan season rewards, friend screen, bundle
-// award dialog) is made under the MainContext object, which wakes last.
+// award dialog, robot shop) is made under the MainContext object, which wakes last.
 internal static class MainScene
 {
 	public static MainCompositionRoot Load()
@@ -32,6 +32,12 @@ internal static class MainScene
 		dialog.text = Child(bundles, "Text").AddComponent<UILabel>();
 		dialog.Submit = Child(bundles, "Submit").AddComponent<UIButton>();
 		bundles.SetActive(false);
+		RobotShopCommunityListView shopList = Child(root, "RobotShop").AddComponent<RobotShopCommunityListView>();
+		shopList.earningButton = Child(shopList.gameObject, "ClaimEarnings").AddComponent<UIButton>();
+		shopList.earningsLabel = Child(shopList.gameObject, "Earnings").AddComponent<UILabel>();
+		shopList.collectedEarningsLabel = Child(shopList.gameObject, "CollectedEarnings").AddComponent<UILabel>();
+		RobotShopModelView shopModel = Child(root, "RobotShopModel").AddComponent<RobotShopModelView>();
+		(shopModel.nameLabel, shopModel.previousButton, shopModel.nextButton) = (Child(shopModel.gameObject, "Name").AddComponent<UILabel>(), Child(shopModel.gameObject, "Previous"), Child(shopModel.gameObject, "Next"));
 		root.AddComponent<MainContext>();
 		return MainCompositionRoot.current;
 	}
@@ -64,7 +70,7 @@ internal static class MainScene
 		Answer(webServices, 38, (45, 1), (42, "Garage 1"), (40, "1"), (41, "1"));
 		Answer(webServices, 51, (61, new Hashtable()));
 		Answer(webServices, 53, (50, 0), (54, 0), (55, 0), (56, 0), (57, 0), (58, 0), (59, 0), (61, 0));
-		Answer(webServices, 79, (1, new Dictionary<string, Hashtable>()));
+		Answer(webServices, 79, (1, new Dictionary<string, Hashtable> { { "1a", new Hashtable { ["rarity"] = "Rare", ["minCost"] = 40, ["canDrop"] = true } } }));
 		Answer(webServices, 81, (86, 0));
 		Answer(webServices, 86, (1, false));
 		Answer(webServices, 61, (69, new Hashtable()));

@@ -487,76 +487,75 @@ public class RequestTests
 		Assert.True(Guid.TryParse(id, out _));
 	}
 
-	static T View<T>(GameObject root) where T : Component
-	{
-		var child = new GameObject(typeof(T).Name);
-		child.transform.parent = root.transform;
-		return child.AddComponent<T>();
-	}
-
-	// Opens the community robot shop in the main context: its presenter from the context, its views bound, its overlay shown.
-	(Svelto.Context.ContextContainer, Mothership.RobotShopCommunityListView, Mothership.RobotShopModelView) OpenRobotShop()
+	// Opens the community robot shop of the main scene once its start-up has ended: the shop's settings are answered before
+	// the scene asks for them as its GUI is injected; the overlay is shown as the GUI outside the fragment shows it.
+	(MainCompositionRoot, Mothership.RobotShopCommunityListView, Mothership.RobotShopModelView) OpenRobotShop()
 	{
 		var cubes = new MemoryStream();
 		var w = new BinaryWriter(cubes);
 		w.Write(3);
 		for (int i = 0; i < 3; i++) { w.Write(0x1au); w.Write(0); }
-		var rarity = Table(("rarity", "Rare"), ("maxCost", 90), ("minCost", 40), ("cubesPerCube", 1), ("canDrop", true), ("canDropInPvE", true), ("canDropInPvP", true), ("tid", "strLaser"));
 		ws.On(92, r => Reply((110, Table(("ci", new[] { 600, 900 }), ("cts", 1.2f), ("bl", 0f), ("rs", 0f)))));
-		ws.On(79, r => Reply((1, new Dictionary<string, Hashtable> { { "1a", rarity } })));
+		MainCompositionRoot root = MainScene.Load();
 		ws.On(131, r => Reply((1, 30), (2, 2)));
 		ws.On(130, r => Reply((1, new[] { Table(("id", 5), ("name", "Crab"), ("owner", "Ann"), ("price", 500), ("cubes", cubes.ToArray())) })));
-		FriendListState.CachedInventory = new InventoryData(Table(("0000001a", 2)));
-		new GameObject("MainContext").AddComponent<MainContext>();
+		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.Garage), 100));
+		root.container.Build<LoadingService>().Show();
 		EngineHost.RunFrame();
-		var container = MainCompositionRoot.current.container;
-		var shop = container.Build<RobotShopPresenter>();
-		var root = new GameObject("Shop");
-		var list = View<Mothership.RobotShopCommunityListView>(root);
-		(list.earningButton, list.earningsLabel, list.collectedEarningsLabel) = (View<UIButton>(root), View<UILabel>(root), View<UILabel>(root));
-		var model = View<Mothership.RobotShopModelView>(root);
-		(model.nameLabel, model.previousButton, model.nextButton) = (View<UILabel>(root), new GameObject(), new GameObject());
-		shop.BindCommunityView(list);
-		shop.BindModelView(model);
-		container.Build<LoadingService>().Show();
-		return (container, list, model);
+		var scene = root.container.Build<Svelto.Context.UnityContext>();
+		return (root, scene.GetComponentInChildren<Mothership.RobotShopCommunityListView>(true), scene.GetComponentInChildren<Mothership.RobotShopModelView>(true));
 	}
 
 	[Fact]
-	public void RobotShopListsPreviewsAndBuysAtTheSunkCost()
+	public void RobotShopCollectsEarningsFiltersAndBuysAtTheSunkCostOfTheReloadedInventory()
 	{
+		var (root, list, model) = OpenRobotShop();
+		ws.On(132, r => Reply((1, 30), (2, 2)));
+		ws.On(51, r => Reply((61, Table(("0000001a", 2)))));
 		ws.On(133, r => Reply((2, new byte[] { 1 }), (3, new byte[] { 2 })));
 		ws.On(138, r => Reply());
-		ws.On(51, r => Reply((61, Table(("0000001a", 2)))));
-		var (container, list, model) = OpenRobotShop();
-		Assert.Equal(("30", true, 600), (list.earningsLabel.text, list.earningButton.isEnabled, list.Categories[0].GetCpuLimit()));
-		Assert.Equal(420u, list.Robots[0].GetSunkCost());
+		Assert.Equal(("30", true, 600, 500u), (list.earningsLabel.text, list.earningButton.isEnabled, list.Categories[0].GetCpuLimit(), list.Robots[0].GetSunkCost()));
+		list.OnClaimCommunityShopEarningsEvent();
+		EngineHost.RunFrames(2);
+		list.OnSearchParametersUpdatedEvent(new SearchParameters { WeaponType = 3, CpuCategory = 2, SearchText = "crab" });
+		EngineHost.RunFrame();
+		OperationRequest filtered = ws.Received.FindLast(r => r.OperationCode == 130);
+		Assert.Equal(((int)ItemCategory.Chaingun, 600, 900, "crab"), (filtered.Parameters[5], filtered.Parameters[6], filtered.Parameters[7], filtered.Parameters[9]));
+		Assert.Equal(("30 / 2", 420u), (list.collectedEarningsLabel.text, list.Robots[0].GetSunkCost()));
 		list.OnRobotPreviewEvent(0);
-		var overlay = container.Build<LoadingService>();
+		EngineHost.RunFrame();
+		var overlay = root.container.Build<LoadingService>();
 		Assert.Equal(("Crab", 5, "Crab"), (overlay.RobotName, overlay.RobotId, model.nameLabel.text));
 		list.OnRobotBuySunkCostEvent(0);
+		EngineHost.RunFrame();
 		OperationRequest purchase = ws.Received.Find(r => r.OperationCode == 138);
 		Assert.Equal((5, 420), (purchase.Parameters[1], purchase.Parameters[2]));
-		Assert.False(container.Build<BusyService>().IsShown);
+		Assert.False(root.container.Build<BusyService>().IsShown);
 	}
 
 	[Fact]
-	public void RobotShopFiltersReportsFeaturesAndCollectsEarnings()
+	public void RobotShopRemovesTheOwnSubmissionReportsFeaturesAndCancelsLoading()
 	{
-		ws.On(132, r => Reply((1, 30), (2, 2)));
+		var (root, list, model) = OpenRobotShop();
+		ws.On(91, r => Reply((96, Table(("level", 12), ("experience", 3400))), (1, 45), (2, 3)));
 		ws.On(134, r => Reply());
 		ws.On(137, r => Reply());
-		var (container, list, model) = OpenRobotShop();
-		list.OnSearchParametersUpdatedEvent(new SearchParameters { WeaponType = 3, CpuCategory = 2, SearchText = "crab" });
-		OperationRequest filtered = ws.Received.FindLast(r => r.OperationCode == 130);
-		Assert.Equal(((int)ItemCategory.Chaingun, 600, 900, "crab"), (filtered.Parameters[5], filtered.Parameters[6], filtered.Parameters[7], filtered.Parameters[9]));
-		list.OnClaimCommunityShopEarningsEvent();
-		Assert.Equal("30 / 2", list.collectedEarningsLabel.text);
+		model.OnRemovePlayerShopSubmissionRequestedEvent();
+		EngineHost.RunFrame();
+		Assert.Equal(("45 / 3", 5), (list.collectedEarningsLabel.text, ws.Received.FindLast(r => r.OperationCode == 91).Parameters[94]));
 		model.OnDevOnlySetFeaturedRequestedEvent();
 		model.OnReportAbuseRequestedEvent("rude");
+		EngineHost.RunFrame();
 		Assert.Equal(5, ws.Received.Find(r => r.OperationCode == 134).Parameters[1]);
 		Assert.Equal("rude", ws.Received.Find(r => r.OperationCode == 137).Parameters[2]);
-		Assert.Equal(4, ws.Received.FindAll(r => r.OperationCode == 130).Count);
+		ws.On(130, r => Reply((0, "another request")));
+		list.ShowMoreEvent();
+		EngineHost.RunFrame();
+		var busy = root.container.Build<BusyService>();
+		Assert.True(busy.IsShown);
+		// The editing input comes from the input manager outside the fragment: a quit while a page loads cancels it.
+		root.container.Build<RobotShopPresenter>().HandleEditingInput(new EditingInput(new Dictionary<EditingInputAxis, float> { { EditingInputAxis.QUIT, 1f } }));
+		Assert.False(busy.IsShown);
 	}
 
 	[Fact]

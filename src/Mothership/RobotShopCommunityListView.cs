@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
+using Svelto.IoC;
 using UnityEngine;
 
 namespace Mothership
 {
 	// The community robot shop's list screen: its events are raised by its buttons and fields, and it shows the
 	// categories, the player's earnings and the collected-earnings popup.
-	internal sealed class RobotShopCommunityListView : MonoBehaviour
+	internal sealed class RobotShopCommunityListView : MonoBehaviour, IDependenciesInjectedListener
 	{
 		public UIButton earningButton;
 		public UILabel earningsLabel;
@@ -22,6 +23,14 @@ namespace Mothership
 
 		public IList<RobotEntry> Robots;
 		public bool CanShowMore;
+
+		[Inject]
+		internal RobotShopPresenter Presenter { private get; set; }
+
+		public void OnDependenciesInjected()
+		{
+			Presenter.BindCommunityView(this);
+		}
 
 		public void ShowRobots(IList<RobotEntry> robots, bool canShowMore)
 		{
@@ -48,7 +57,7 @@ namespace Mothership
 	}
 
 	// The community robot shop's screen of one robot.
-	internal sealed class RobotShopModelView : MonoBehaviour
+	internal sealed class RobotShopModelView : MonoBehaviour, IDependenciesInjectedListener
 	{
 		public UILabel nameLabel;
 		public GameObject previousButton;
@@ -63,6 +72,14 @@ namespace Mothership
 		public Action<string> OnReportAbuseRequestedEvent;
 		public Action OnPreviousRobotRequestedEvent;
 		public Action OnNextRobotRequestedEvent;
+
+		[Inject]
+		internal RobotShopPresenter Presenter { private get; set; }
+
+		public void OnDependenciesInjected()
+		{
+			Presenter.BindModelView(this);
+		}
 
 		public void ShowItem(RobotEntry robot, bool showMoreButton)
 		{

@@ -34,6 +34,11 @@ internal sealed class GetPlayerLevelRequest : MaintenanceAwareRequest<PlayerLeve
 		PlayerLevelData levelData = new PlayerLevelData();
 		levelData.Level = (int)levelTable[StringLookup.Get(-1237758071)];
 		levelData.Experience = (int)levelTable[StringLookup.Get(-1237758024)];
+		if (response.Parameters.ContainsKey(1))
+		{
+			levelData.Earnings = (int)response.Parameters[1];
+			levelData.Purchases = (int)response.Parameters[2];
+		}
 		return levelData;
 	}
 }
