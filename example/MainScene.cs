@@ -9,7 +9,7 @@ using UnityEngine;
 // The main scene as Unity loads it after login: the server stand-in gets its answers to what the main context asks as it
 // starts (with those a run varies over them), the error dialogue's prefab is put in Resources, the main menu (the
 // ConfigProvider with the practice maps) is made, then the scene's GUI (salvage crate screen, league badge screen, clan
-// season rewards, friend screen, bundle award dialog) is made under the MainContext object, which wakes last.
+// season rewards, friend screen, bundle award dialog, robot shop) is made under the MainContext object, which wakes last.
 internal static class MainScene
 {
 	public static MainCompositionRoot Load(Action<Server> answers = null)
@@ -41,6 +41,12 @@ internal static class MainScene
 		dialog.text = Child(bundles, "Text").AddComponent<UILabel>();
 		dialog.Submit = Child(bundles, "Submit").AddComponent<UIButton>();
 		bundles.SetActive(false);
+		RobotShopCommunityListView shopList = Child(root, "RobotShop").AddComponent<RobotShopCommunityListView>();
+		shopList.earningButton = Child(shopList.gameObject, "ClaimEarnings").AddComponent<UIButton>();
+		shopList.earningsLabel = Child(shopList.gameObject, "Earnings").AddComponent<UILabel>();
+		shopList.collectedEarningsLabel = Child(shopList.gameObject, "CollectedEarnings").AddComponent<UILabel>();
+		RobotShopModelView shopModel = Child(root, "RobotShopModel").AddComponent<RobotShopModelView>();
+		(shopModel.nameLabel, shopModel.previousButton, shopModel.nextButton) = (Child(shopModel.gameObject, "Name").AddComponent<UILabel>(), Child(shopModel.gameObject, "Previous"), Child(shopModel.gameObject, "Next"));
 		root.AddComponent<MainContext>();
 		return MainCompositionRoot.current;
 	}
