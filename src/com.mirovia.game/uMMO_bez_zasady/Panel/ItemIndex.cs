@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// The items of each kind, by item entity id; adding and removing answer how many of that kind are then indexed.
+// The items of each kind, by item entity id; indexing one and taking one out answer how many of that kind are then active.
 internal sealed class ItemIndex
 {
 	private readonly Dictionary<ItemDescriptor, Dictionary<int, ItemNode>> _items = new Dictionary<ItemDescriptor, Dictionary<int, ItemNode>>();
@@ -11,7 +11,7 @@ internal sealed class ItemIndex
 		if (!_items.TryGetValue(descriptor, out items))
 			_items[descriptor] = items = new Dictionary<int, ItemNode>();
 		items[id] = node;
-		return items.Count;
+		return ActiveCount(items);
 	}
 
 	public int tzk(ItemDescriptor descriptor, int id)
@@ -20,6 +20,15 @@ internal sealed class ItemIndex
 		if (!_items.TryGetValue(descriptor, out items))
 			return 0;
 		items.Remove(id);
-		return items.Count;
+		return ActiveCount(items);
+	}
+
+	private static int ActiveCount(Dictionary<int, ItemNode> items)
+	{
+		int active = 0;
+		foreach (ItemNode item in items.Values)
+			if (item.ahdu.__n3272678287b2de15deda8e80().value)
+				active++;
+		return active;
 	}
 }

@@ -33,6 +33,7 @@ internal sealed class ItemStatusEngine : IEngine, INodesEngine, INodeEngine<INod
 		ItemNode itemNode = node as ItemNode;
 		if (itemNode.ahdv.__n222e139b3bb237bb6ffca701())
 		{
+			itemIndex.tzj(itemNode.ahdw.itemDescriptor, itemNode.ID, itemNode);
 			nodesById.Add(itemNode.ID, itemNode);
 			itemNode.ahdu.__n3272678287b2de15deda8e80().NotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
 		}
