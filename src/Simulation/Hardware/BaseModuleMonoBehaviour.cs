@@ -2,8 +2,8 @@ using UnityEngine;
 
 namespace Simulation.Hardware
 {
-	// A module cube on a machine: whose it is, the machine's rigidbody and extent once the machine spawns.
-	internal class BaseModuleMonoBehaviour : MonoBehaviour
+	// A module cube on a machine: its item, whose it is, the machine's rigidbody and extent once the machine spawns.
+	internal class BaseModuleMonoBehaviour : MonoBehaviour, AmmoPart, AnimationPart
 	{
 		public int playerId;
 		public int teamId;
@@ -14,6 +14,8 @@ namespace Simulation.Hardware
 		public Rigidbody machineRigidbody;
 		public Vector3 machineFrom;
 		public Vector3 machineTo;
+
+		public ItemDescriptor itemDescriptor { get; set; }
 
 		public void SetOwner(int playerId, int teamId, int machineId, bool isLocalPlayer, bool isAlly, bool isMainPlayer)
 		{
@@ -35,5 +37,13 @@ namespace Simulation.Hardware
 			machineFrom = from;
 			machineTo = to;
 		}
+
+		public bool __n222e139b3bb237bb6ffca701() { return isLocalPlayer; }
+
+		public bool __n02e7e96fefbd5095f311cf70() { return isMainPlayer && !isLocalPlayer; }
+
+		public bool __n79a82aa3c7d4e94d8f76a6e8() { return isLocalPlayer || isMainPlayer; }
+
+		public int __n7cf884d23ab5f6de68945379() { return playerId; }
 	}
 }
