@@ -247,6 +247,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 		InitializeWorld();
 		SceneLoader.ShowBusyOverlay();
 
+		yield return ServiceRequests.Create<IStatsRequest>();
 		yield return RewardService.CreateResetRequest();
 
 		RewardService.RequestRewards();
