@@ -7,7 +7,7 @@ using UnityEngine;
 
 // The main scene as Unity loads it after login: the server stand-in gets its answers to what the main context asks as it
 // starts, then the scene's GUI (salvage crate screen, league badge screen, clan season rewards, friend screen, bundle
-// award dialog) is made under the MainContext object, which wakes last.
+// award dialog) and the target indicator prefab are made under the MainContext object, which wakes last.
 internal static class MainScene
 {
 	public static MainCompositionRoot Load()
@@ -32,6 +32,7 @@ internal static class MainScene
 		dialog.text = Child(bundles, "Text").AddComponent<UILabel>();
 		dialog.Submit = Child(bundles, "Submit").AddComponent<UIButton>();
 		bundles.SetActive(false);
+		Child(root, "TargetIndicator").SetActive(false);
 		root.AddComponent<MainContext>();
 		return MainCompositionRoot.current;
 	}
@@ -65,6 +66,7 @@ internal static class MainScene
 		Answer(webServices, 51, (61, new Hashtable()));
 		Answer(webServices, 53, (50, 0), (54, 0), (55, 0), (56, 0), (57, 0), (58, 0), (59, 0), (61, 0));
 		Answer(webServices, 79, (1, new Dictionary<string, Hashtable>()));
+		Answer(webServices, 47, (1, new Dictionary<string, Hashtable>()));
 		Answer(webServices, 81, (86, 0));
 		Answer(webServices, 47, (1, new Dictionary<string, Hashtable>()));
 		Answer(webServices, 86, (1, false));

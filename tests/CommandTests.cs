@@ -24,7 +24,8 @@ public class CommandTests : IClassFixture<MainContextFixture>
 
 	public CommandTests(MainContextFixture fixture)
 	{
-		Server.ResetAll();
+		game.Received.Clear();
+		ws.Received.Clear();
 		root = fixture.root;
 		commands = root.container.Build<ICommandBuilder>();
 	}
@@ -241,7 +242,8 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ShotsAreFiredAtTheTargetsMachineOnlyWhenItHasOne()
 	{
-		root.container.Build<AudioService>().nodeIds[(TargetType.Player, 2)] = 40;
+		Battle.Enter((1, 1), (2, 2));
+		var machine = Battle.Spawn(root, new EntityDiedEvent { targetId = 2 }, new GameObject("Machine"));
 		var fired = new List<int>();
 		root.container.Build<ShotDispatcher>().fired += (blocks, node, type) => fired.Add(node);
 		var data = new FireCommandData();
@@ -249,7 +251,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		Inject(commands.Build<FireWeaponCommand>(), data).Execute();
 		data.SetData(3, data.aafw, TargetType.Player);
 		Inject(commands.Build<FireWeaponCommand>(), data).Execute();
-		Assert.Equal(new[] { 40 }, fired);
+		Assert.Equal(new[] { machine.EntityId }, fired);
 	}
 
 	[Fact]
@@ -289,7 +291,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void TargetActionOnTheLocalPlayerReportsItsDeath()
 	{
-		root.container.Build<ColliderSource>().localPlayerId = 3;
+		Battle.Enter((3, 1), (5, 2));
 		var died = new List<int>();
 		root.container.Build<WeaponService>().wiw(e => died.Add(e.targetId));
 		Inject(commands.Build<TargetActionCommand>(), new WeaponTarget(5)).Execute();

@@ -124,8 +124,9 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		Assert.Equal("Gun", SceneUtilities.FindChildByName(machine, "Gun").name);
 		var body = machine.AddComponent<Rigidbody>();
 		machine.transform.position = new Vector3(200f, 2f, 0f);
-		Get<HardpointService>().roots[(TargetType.Player, 7)] = machine;
-		Get<bxe>().contexts[7] = new MachineSpawnContext { Buffer = new LineEndpoints { ToPosition = new Vector3(1f, 2f, 1f) } };
+		Battle.Enter((1, 1), (7, 2));
+		int machineId = Battle.Spawn(root, new EntityDiedEvent { targetId = 7 }, machine).EntityId;
+		Get<bxe>().contexts[machineId] = new MachineSpawnContext { Buffer = new LineEndpoints { ToPosition = new Vector3(1f, 2f, 1f) } };
 		var ground = new GameObject("Floor").AddComponent<BoxCollider>();
 		ground.transform.position = new Vector3(200f, 0f, 0f);
 		Assert.True(SceneUtilities.HasGroundBelow(body, TargetType.Player, 1f, Get<HardpointService>(), Get<bxe>()));
@@ -159,8 +160,7 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		view.levelLabel = go.AddComponent<UILabel>();
 		view.cyclesLabel = new GameObject().AddComponent<UILabel>();
 		root.container.Inject(view);
-		Get<ColliderSource>().localPlayerId = 5;
-		EngineHost.RunFrame();
+		Battle.Enter((5, 1));
 		Assert.True(go.activeSelf);
 		Get<btw>().UpdateClock(5, 40f, 7.6f, 20f);
 		Get<btw>().UpdateClock(6, 1f, 1f, 1f);
@@ -201,10 +201,8 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		var machine = body.gameObject.AddComponent<StunnableMachine>();
 		(machine.stunned, machine.stunningEmpLocator) = (true, locatorId);
 		int machineId = Build(machine);
-		Get<AudioService>().nodeIds[(TargetType.Player, 8)] = machineId;
-		Get<ColliderSource>().localPlayerId = 5;
-		Get<ColliderSource>().teams[5] = 1;
-		Get<ColliderSource>().teams[8] = 2;
+		Battle.Enter((5, 1), (8, 2));
+		Battle.Spawn(root, new EntityDiedEvent { targetId = 8 }, body.gameObject);
 		machine.machineStunned.Dispatch(ref machineId);
 		Assert.Same(body.transform, GameObject.Find("MachineStunEnemy").transform.parent);
 	}
@@ -283,9 +281,8 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		((GameObjectFactory)Get<IGameObjectFactory>()).RegisterPrefab(prefab, "HitEffect");
 		var body = new GameObject("Target").AddComponent<Rigidbody>();
 		body.centerOfMass = new Vector3(0f, 1f, 0f);
-		Get<PlayerStats2>().activeTargets.Add((TargetType.Player, 9));
-		Get<AudioService>().nodeIds[(TargetType.Player, 9)] = 80;
-		Get<NodeFactory>().rigidbodies[(TargetType.Player, 80)] = body;
+		Battle.Enter((5, 1), (9, 2));
+		Battle.Spawn(root, new EntityDiedEvent { targetId = 9 }, body.gameObject);
 		Get<PlayerStats2>().ReportDamage(5, 9, 30, TargetType.Player);
 		var effect = body.transform.Find("HitEffect(Clone)");
 		Assert.True(effect.localPosition == new Vector3(0f, 1f, 0f));

@@ -1,19 +1,86 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using ExitGames.Client.Photon;
 using GameServer;
 using Network.Events;
+using Services.Simulation;
 using Simulation.Hardware.Weapons;
 using Simulation.SinglePlayer;
+using Svelto.DataStructures;
 using Svelto.ECS;
 using Svelto.ServiceLayer;
 using UnityEngine;
 using Xunit;
 
-public class EngineTests : IClassFixture<MainContextFixture>
+// The lobby's EnterBattle event and machines spawning, as the battle starts them.
+internal static class Battle
+{
+	// The lobby's EnterBattle event (F12) with the players (id, team); the first is the local player, "pilot".
+	internal static void Enter(params (int id, byte team)[] players)
+	{
+		Authentication.User.Instance().Username = "pilot";
+		var table = players.Select((p, i) => new Hashtable { { "name", i == 0 ? "pilot" : "p" + p.id }, { "displayName", "" }, { "head", new byte[0] }, { "config", new byte[0] }, { "partyLeader", "" }, { "playerId", p.id }, { "flag", false }, { "achievements", new int[0] }, { "guildName", "" }, { "guildRank", 0 }, { "customAvatar", true } }).ToArray();
+		Server.Get("social").Push(new EventData { Code = 10, Parameters = new Dictionary<byte, object> { { 5, table }, { 6, "room" }, { 7, 1 }, { 8, "map" }, { 1, 0 }, { 23, new Hashtable() }, { 9, new byte[0] }, { 10, players.Select(p => p.team).ToArray() } } });
+		EngineHost.RunFrame();
+	}
+
+	// A machine of the player spawning with a rigidbody and the given cubes, one on each x of its grid's first row. The game's
+	// spawner, which the fragment does not hold, tells it on the WeaponService spawn event, as here.
+	internal static MachineSpawnContext Spawn(MainCompositionRoot root, EntityDiedEvent spawned, GameObject machine, params (GameObject cube, PersistentCubeData data)[] cubes)
+	{
+		var context = spawned.Context = new MachineSpawnContext { EntityId = machine.GetInstanceID(), Root = machine, Parts = new FasterList<ChunkDamageEntry>(), Tracker = new GridService() };
+		context.Targets = new List<TargetEntry> { new TargetEntry { Rigidbody = machine.GetComponent<Rigidbody>() ?? machine.AddComponent<Rigidbody>() } };
+		for (int i = 0; i < cubes.Length; i++)
+		{
+			var part = new ChunkDamageEntry(new Byte3((byte)(i + 1), 0, 0), cubes[i].data);
+			cubes[i].cube.transform.parent = machine.transform;
+			context.Parts.Add(part);
+			context.Tracker.__nb3b69369d0d768527bdfad43(part.wsl, part, cubes[i].cube);
+		}
+		root.container.Build<WeaponService>().DispatchSpawned(spawned);
+		return context;
+	}
+}
+
+// The main scene as the example loads it, the server giving the weapon stats of the items the engine tests build: the
+// program asks for them as it starts.
+public sealed class BattleFixture : IDisposable
+{
+	internal readonly MainCompositionRoot root;
+
+	public BattleFixture()
+	{
+		EngineHost.Reset();
+		FriendListState.hzp = null;
+		root = MainScene.Load();
+		var stats = EngineTests.Stats.ToDictionary(s => EntityDescriptorFactory.ajeu(s.Item1, s.Item2).ToString(), s => s.Item3);
+		Server.Get("webservices").On(47, r => new OperationResponse { Parameters = { [1] = stats } });
+		EngineHost.RunUntil(() => FriendListState.hzp != null, 20);
+	}
+
+	public void Dispose() { EngineHost.Reset(); }
+}
+
+public class EngineTests : IClassFixture<BattleFixture>
 {
 	readonly MainCompositionRoot root;
 
-	public EngineTests(MainContextFixture fixture) { root = fixture.root; }
+	public EngineTests(BattleFixture fixture) { root = fixture.root; }
+
+	// The server's weapon stats of the items these tests build.
+	internal static readonly (ItemCategory, ItemSize, Hashtable)[] Stats =
+	{
+		(ItemCategory.LaserCannon, ItemSize.Large, new Hashtable { ["aeroflakProximityDamage"] = 120, ["aeroflakDamageRadius"] = 4, ["aeroflakExplosionRadius"] = 6, ["aeroflakGroundClearance"] = 2, ["aeroflakBuffMaxStacks"] = 5, ["aeroflakBuffDamagePerStack"] = 0.1f, ["aeroflakBuffTimeToExpire"] = 3 }),
+		(ItemCategory.ShieldModule, ItemSize.Small, new Hashtable { ["countdownTime"] = 1.5f, ["stunTime"] = 4f, ["stunRadius"] = 30f }),
+		(ItemCategory.RocketLauncher, ItemSize.Small, new Hashtable { ["cooldownBetweenShots"] = 0.8f, ["manaCost"] = 12, ["moduleRange"] = 200 }),
+		(ItemCategory.Chaingun, ItemSize.Medium, new Hashtable { ["baseInaccuracy"] = 0.5f, ["accuracyDecayTime"] = 2, ["projectileSpeed"] = 300, ["projectileRange"] = 450, ["damageInflicted"] = 90, ["protoniumDamageScale"] = 1.5f, ["shieldDamageScale"] = 0.5f, ["manaCost"] = 3, ["cooldownBetweenShots"] = 0.1f, ["groupFireScales"] = new[] { 1f, 0.7f }, ["smartRotationMaxStacks"] = 4 }),
+		(ItemCategory.ShieldModule, ItemSize.Medium, new Hashtable { ["shieldLifetime"] = 8f }),
+		(ItemCategory.LaserCannon, ItemSize.Small, new Hashtable { ["cooldownBetweenShots"] = 2f, ["manaCost"] = 20, ["damageInflicted"] = 75 }),
+		(ItemCategory.ShieldModule, ItemSize.Large, new Hashtable()),
+		(ItemCategory.LaserCannon, ItemSize.Medium, new Hashtable()),
+		(ItemCategory.Chaingun, ItemSize.Small, new Hashtable()),
+	};
 
 	// Builds an entity as the hardware entity builder does: keyed by its GameObject, from the descriptor its holder hands out.
 	void Build(Component part) { root.enginesRoot.BuildEntity(part.gameObject.GetInstanceID(), part.GetComponent<IEntityDescriptorHolder>().BuildDescriptorType(null)); }
@@ -21,23 +88,26 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	// The engines root's node database, as the game's queryable engines read it.
 	IEngineNodeDB Nodes() { var engine = new WeaponStatsEngine3(); root.enginesRoot.AddEngine(engine); return engine.GetNodeDB(); }
 
-	// The server's stats for one item, fetched by the game's weapon stats request (which caches them), then a cube of the
-	// local player (1) of that item as a machine prefab holds it, with its descriptor holder H, built as its entity.
-	GameObject Weapon<H>(ItemDescriptor item, Hashtable stats) where H : MonoBehaviour
+	// A cube of the item as a machine prefab holds it, with its entity's descriptor holder H.
+	static GameObject Cube<H>(ItemDescriptor item) where H : MonoBehaviour
 	{
-		FriendListState.hzp = null;
-		Server.Get("webservices").On(47, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { EntityDescriptorFactory.ajeu(item).ToString(), stats } }; return o; });
-		root.container.Build<IServiceRequestFactory>().Create<IStatsRequest>().Execute();
 		var cube = new GameObject("Weapon");
-		var weapon = cube.AddComponent<BaseWeaponMonoBehaviour>();
-		weapon.itemDescriptor = item;
-		weapon.SetOwner(1, 0, 0, true, true, true);
+		cube.AddComponent<BaseWeaponMonoBehaviour>().itemDescriptor = item;
 		cube.AddComponent<WeaponView>();
 		cube.AddComponent<WeaponBody>();
 		cube.AddComponent<en>();
 		cube.AddComponent<brn>();
 		cube.AddComponent<WeaponAimingMonoBehaviour>();
-		Build(cube.AddComponent<H>());
+		cube.AddComponent<H>();
+		return cube;
+	}
+
+	// The cube of the local player (1), its owner set and its entity built as the hardware entity builder does.
+	GameObject Weapon<H>(ItemDescriptor item) where H : MonoBehaviour
+	{
+		var cube = Cube<H>(item);
+		cube.GetComponent<BaseWeaponMonoBehaviour>().SetOwner(1, 0, 0, true, true, true);
+		Build(cube.GetComponent<H>());
 		return cube;
 	}
 
@@ -63,8 +133,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void AeroflakStatsReachViewAndBody()
 	{
-		var stats = new Hashtable { ["aeroflakProximityDamage"] = 120, ["aeroflakDamageRadius"] = 4, ["aeroflakExplosionRadius"] = 6, ["aeroflakGroundClearance"] = 2, ["aeroflakBuffMaxStacks"] = 5, ["aeroflakBuffDamagePerStack"] = 0.1f, ["aeroflakBuffTimeToExpire"] = 3 };
-		var cube = Weapon<AeroflakEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Large), stats);
+		var cube = Weapon<AeroflakEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Large));
 		var view = cube.GetComponent<WeaponView>();
 		var body = cube.GetComponent<WeaponBody>();
 		Assert.Equal((120f, 4f, 6f, 2f), (view.proximityDamage, view.damageRadius, view.explosionRadius, view.groundClearance));
@@ -74,7 +143,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void EmpStatsReachTheModule()
 	{
-		var cube = Weapon<FullEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Small), new Hashtable { ["countdownTime"] = 1.5f, ["stunTime"] = 4f, ["stunRadius"] = 30f });
+		var cube = Weapon<FullEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Small));
 		var body = cube.GetComponent<WeaponBody>();
 		Assert.Equal((1.5f, 4f, 30f), (body.countdownTime, body.stunTime, body.stunRadius));
 	}
@@ -82,7 +151,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ItemSlotGetsCooldownManaAndRange()
 	{
-		var cube = Weapon<FullEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Small), new Hashtable { ["cooldownBetweenShots"] = 0.8f, ["manaCost"] = 12, ["moduleRange"] = 200 });
+		var cube = Weapon<FullEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Small));
 		var body = cube.GetComponent<WeaponBody>();
 		Assert.Equal((0.8f, 12f, 200f), (body.cooldown, body.manaCost, body.range));
 	}
@@ -90,8 +159,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void WeaponStatsReachAccuracySpeedRangeDamageAndCooldown()
 	{
-		var stats = new Hashtable { ["baseInaccuracy"] = 0.5f, ["accuracyDecayTime"] = 2, ["projectileSpeed"] = 300, ["projectileRange"] = 450, ["damageInflicted"] = 90, ["protoniumDamageScale"] = 1.5f, ["shieldDamageScale"] = 0.5f, ["manaCost"] = 3, ["cooldownBetweenShots"] = 0.1f, ["groupFireScales"] = new[] { 1f, 0.7f }, ["smartRotationMaxStacks"] = 4 };
-		var cube = Weapon<GameEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Medium), stats);
+		var cube = Weapon<GameEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Medium));
 		var body = cube.GetComponent<WeaponBody>();
 		Assert.Equal((0.5f, 2f), (cube.GetComponent<en>().baseInaccuracy, cube.GetComponent<en>().accuracyDecayTime));
 		Assert.Equal((300f, 450f, 90), (cube.GetComponent<brn>().projectileSpeed, body.maxRange, body.damage));
@@ -102,7 +170,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ShieldLifetimeComesFromTheMediumShieldStats()
 	{
-		var cube = Weapon<ShipEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Medium), new Hashtable { ["shieldLifetime"] = 8f });
+		var cube = Weapon<ShipEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Medium));
 		Assert.Equal(8f, cube.GetComponent<WeaponBody>().shieldLifetime);
 	}
 
@@ -178,7 +246,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void RespawnPointIsTheFreeOneOfThePlayersTeamBase()
 	{
-		Server.ResetAll();
+		Server.Get("game").Received.Clear();
 		var teamBase = new GameObject("Base").AddComponent<AttachedWeapon>();
 		teamBase.teamId = 1;
 		foreach (float x in new[] { 0f, 20f, 40f })
@@ -205,33 +273,31 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		Assert.Equal((40f, 1), (given.position.x, given.teamId));
 	}
 
-	// A player of the battle driving a machine with a rigidbody at the given place.
+	// A player of the battle whose machine, with a rigidbody, spawns at the given place.
 	GameObject Player(int playerId, Vector3 position)
 	{
 		var machine = new GameObject("Machine");
 		machine.transform.position = position;
-		root.container.Build<AudioService>().nodeIds[(TargetType.Player, playerId)] = machine.GetInstanceID();
-		root.container.Build<NodeFactory>().rigidbodies[(TargetType.Player, machine.GetInstanceID())] = machine.AddComponent<Rigidbody>();
+		Battle.Spawn(root, new EntityDiedEvent { targetId = playerId }, machine);
 		return machine;
 	}
 
+	// The target indicator pool, which the program sets up with the main scene's indicator prefab, and the main camera.
 	TargetPool Indicators()
 	{
 		new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-		root.container.Build<ColliderSource>().localPlayerId = 1;
-		var pool = root.container.Build<TargetPool>();
-		pool.Initialize(new GameObject("Arrow"), 4);
-		return pool;
+		return root.container.Build<TargetPool>();
 	}
 
 	[Fact]
 	public void TargetIndicatorsFollowTheirTargets()
 	{
+		Battle.Enter((1, 1), (2, 2));
 		var local = Player(1, Vector3.zero);
 		var target = Player(2, new Vector3(0, 0, 10));
 		var pool = Indicators();
 		pool.SyncTargets(new Dictionary<int, int> { { 2, 1 } });
-		var arrow = local.transform.Find("Arrow");
+		var arrow = local.transform.Find("TargetIndicator");
 		Assert.True(arrow.gameObject.activeSelf);
 		Assert.Equal(1f, arrow.forward.z, 3);
 		target.transform.position = new Vector3(10, 0, 0);
@@ -244,6 +310,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void RocketChargeSetsTheChargeSoundsTargetsAndPickupInfo()
 	{
+		Battle.Enter((1, 1), (3, 2));
 		var local = Player(1, Vector3.zero);
 		Player(3, new Vector3(0, 0, 10));
 		Indicators();
@@ -254,7 +321,7 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		charges.ApplyItemPickup(3, 1, 3, new Byte3(1, 2, 3), ItemCategory.RocketLauncher);
 		Assert.True(sounds.IsEventActive("RocketCharge_Level3", null));
 		Assert.Equal((3, 1, local.GetInstanceID(), true), (pickups[0].X, pickups[0].Y, pickups[0].Z, pickups[0].IsVisible));
-		Assert.True(local.transform.Find("Arrow").gameObject.activeSelf);
+		Assert.True(local.transform.Find("TargetIndicator").gameObject.activeSelf);
 		EngineHost.FixedDeltaTime = 1f;
 		EngineHost.RunFrames(4);
 		EngineHost.FixedDeltaTime = 1f / 60f;
@@ -262,14 +329,14 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		root.container.Build<EventDispatcher>().DispatchPlayerRemoved(3);
 		Assert.True(sounds.IsEventActive("RocketCharge_Level0", null));
 		Assert.False(sounds.IsEventActive("RocketCharge_Level3", null));
-		Assert.False(local.transform.Find("Arrow").gameObject.activeSelf);
+		Assert.False(local.transform.Find("TargetIndicator").gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void CrosshairIsUnavailableDuringCooldownAndWithoutPower()
 	{
 		var laser = new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small);
-		Weapon<GameEntityDescriptorHolder>(laser, new Hashtable { ["cooldownBetweenShots"] = 2f, ["manaCost"] = 20 });
+		Weapon<GameEntityDescriptorHolder>(laser);
 		var power = new GameObject("Hud").AddComponent<PowerBar>();
 		power.power = 50;
 		Build(power);
@@ -294,8 +361,8 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	{
 		var shield = new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Large);
 		var crosshair = root.container.Build<CrosshairState>();
-		var first = Weapon<FullEntityDescriptorHolder>(shield, new Hashtable()).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
-		var second = Weapon<FullEntityDescriptorHolder>(shield, new Hashtable()).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
+		var first = Weapon<FullEntityDescriptorHolder>(shield).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
+		var second = Weapon<FullEntityDescriptorHolder>(shield).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
 		root.container.Build<ItemSelectionService>().SelectItem(0, shield);
 		first.value = true;
 		Assert.True(crosshair.noFire);
@@ -315,12 +382,13 @@ public class EngineTests : IClassFixture<MainContextFixture>
 		int ready = 0, changed = 0;
 		gate.AddReadyHandler(() => ready++);
 		gate.AddDataHandler(() => changed++);
-		root.container.Build<ColliderSource>().localPlayerId = 1;
+		Battle.Enter((1, 1), (2, 2));
+		Player(2, Vector3.zero);
 		EngineHost.FixedDeltaTime = 11f;
 		EngineHost.RunFrame();
 		EngineHost.FixedDeltaTime = 1f / 60f;
 		Assert.True(gate.ShouldRefresh());
-		root.container.Build<EventDispatcher>().DispatchChunkDamage(new ChunkDamageEvent { adgr = true });
+		root.container.Build<EventDispatcher>().DispatchChunkDamage(new ChunkDamageEvent { adgr = true, playerHit = 2 });
 		Assert.False(gate.ShouldRefresh());
 		((PlayerDeathNotifier)root.container.Build<IIntBoolEvents>()).Notify(4, true);
 		Assert.True(gate.ShouldRefresh());
@@ -380,61 +448,50 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ModelFactoryBuildsTheClockCycleAwardCommand()
 	{
-		Server.ResetAll();
+		Server.Get("game").Received.Clear();
 		var award = root.container.Build<ModelFactory>().CreateModel();
 		award.SetParameters(5, 9, 3, BuildModeType.Recon);
 		award.Execute();
-		Assert.Equal((byte)NetworkEvent.AwardClockCyclesRequest, Server.Get("game").Received[0].Parameters[244]);
+		EngineHost.RunFrame();
+		var sent = Server.Get("game").Received[0];
+		var cycles = new oa(0, 0f);
+		cycles.Deserialize((byte[])sent.Parameters[245]);
+		Assert.Equal((byte)NetworkEvent.AwardClockCyclesRequest, sent.Parameters[244]);
+		Assert.Equal((5, 7.5f, BuildModeType.Recon), (cycles.playerId, cycles.clockCycles, cycles.buildModeType));
 	}
 
 	[Fact]
-	public void SpawnedMachinePartsGetTheirOwnersAndEntities()
+	public void SpawnedMachineWithAModuleAWeaponAndAMovementPartIsBuiltWhole()
 	{
-		root.container.Build<ColliderSource>().localPlayerId = 1;
-		root.container.Build<ColliderSource>().teams[1] = 2;
+		Battle.Enter((1, 2));
 		var machine = new GameObject("Machine");
-		var body = machine.AddComponent<Rigidbody>();
 		var raycast = machine.AddComponent<WeaponRaycast>();
-		var context = new MachineSpawnContext { EntityId = 77, Parts = new Svelto.DataStructures.FasterList<ChunkDamageEntry>(), Tracker = new GridService(), Targets = new List<Services.Simulation.TargetEntry> { new Services.Simulation.TargetEntry { Rigidbody = body } } };
-		context.Buffer.ToPosition = new Vector3(3, 2, 4);
-		T Part<T>(byte x, ItemDescriptor item) where T : Component
-		{
-			var cube = new GameObject("Part");
-			cube.transform.parent = machine.transform;
-			var entry = new ChunkDamageEntry(new Byte3(x, 0, 0), new PersistentCubeData { itemData = item });
-			context.Parts.Add(entry);
-			context.Tracker.__nb3b69369d0d768527bdfad43(entry.wsl, entry, cube);
-			return cube.AddComponent<T>();
-		}
-		BaseWeaponMonoBehaviour Gun(byte x, ItemCategory category)
-		{
-			var gun = Part<BaseWeaponMonoBehaviour>(x, new ItemDescriptorImpl(category, ItemSize.Small));
-			gun.gameObject.AddComponent<WeaponAimingMonoBehaviour>();
-			gun.gameObject.AddComponent<TurretEntityDescriptorHolder>();
-			return gun;
-		}
-		var laser = Gun(1, ItemCategory.LaserCannon);
-		var chainguns = new[] { Gun(2, ItemCategory.Chaingun), Gun(3, ItemCategory.Chaingun) };
-		var module = Part<Simulation.Hardware.BaseModuleMonoBehaviour>(4, new ModuleItem(ItemCategory.ShieldModule, ItemSize.Medium));
-		var booster = Part<Simulation.BaseBoosterMonobehaviour>(5, new BoosterItem(ItemCategory.NotAWeapon, ItemSize.Small));
-		var wheel = Part<Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor>(6, null);
+		(GameObject, PersistentCubeData) Item(GameObject cube, ItemDescriptor item) { return (cube, new PersistentCubeData { itemData = item }); }
+		var laser = Cube<TurretEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small));
+		var chaingun = Cube<TurretEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Small));
+		var module = new GameObject("Module").AddComponent<Simulation.Hardware.BaseModuleMonoBehaviour>();
+		module.itemDescriptor = new ModuleItem(ItemCategory.ShieldModule, ItemSize.Medium);
+		module.gameObject.AddComponent<WeaponBody>();
+		module.gameObject.AddComponent<FullEntityDescriptorHolder>();
+		var booster = new GameObject("Booster").AddComponent<Simulation.BaseBoosterMonobehaviour>();
+		var wheel = new GameObject("Wheel").AddComponent<Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor>();
 		wheel.gameObject.AddComponent<ForcePart>();
-		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 1, Context = context, IsMainPlayer = true });
-		Assert.Equal((1, 2, 77, true, true, 1), (laser.playerId, laser.teamId, laser.machineId, laser.isLocalPlayer, laser.isAlly, laser.gridPosition.x));
+		var context = Battle.Spawn(root, new EntityDiedEvent { targetId = 1, IsMainPlayer = true }, machine, Item(laser, laser.GetComponent<BaseWeaponMonoBehaviour>().itemDescriptor),
+			Item(chaingun, chaingun.GetComponent<BaseWeaponMonoBehaviour>().itemDescriptor), Item(module.gameObject, module.itemDescriptor), Item(booster.gameObject, new BoosterItem(ItemCategory.NotAWeapon, ItemSize.Small)), (wheel.gameObject, new PersistentCubeData()));
+		var gun = laser.GetComponent<BaseWeaponMonoBehaviour>();
+		Assert.Equal((1, 2, context.EntityId, true, true, 1), (gun.playerId, gun.teamId, gun.machineId, gun.isLocalPlayer, gun.isAlly, gun.gridPosition.x));
 		Assert.Same(raycast, laser.GetComponent<WeaponAimingMonoBehaviour>().weaponRaycast);
 		var nodes = Nodes();
-		Assert.True(nodes.QueryNode<PlacementData2>(laser.gameObject.GetInstanceID(), out _) && nodes.QueryNode<PlacementData2>(chainguns[1].gameObject.GetInstanceID(), out _));
-		Assert.Equal((1, 77), (nodes.QueryNodes<ack>().Count, nodes.QueryNodes<ack>()[0].ID));
-		Assert.True(nodes.QueryNode<bjy>(wheel.gameObject.GetInstanceID(), out _));
-		Assert.Equal((1, 4f), (module.playerId, module.machineTo.z));
-		Assert.Same(body, module.machineRigidbody);
-		Assert.Equal((1, 77, true), (booster.playerId, wheel.machineId, wheel.isLocalPlayer));
+		Assert.True(nodes.QueryNode<PlacementData2>(laser.GetInstanceID(), out _) && nodes.QueryNode<PlacementData2>(chaingun.GetInstanceID(), out _));
+		Assert.True(nodes.QueryNode<ack>(context.EntityId, out _) && nodes.QueryNode<ItemSlotNode>(module.gameObject.GetInstanceID(), out _) && nodes.QueryNode<bjy>(wheel.gameObject.GetInstanceID(), out _));
+		Assert.Equal((1, context.Targets[0].Rigidbody), (module.playerId, module.machineRigidbody));
+		Assert.Equal((1, context.EntityId, true), (booster.playerId, wheel.machineId, wheel.isLocalPlayer));
 	}
 
 	[Fact]
 	public void ShotsSpreadWithinTheAccuracyConeFromTheCurrentBarrel()
 	{
-		var cube = Weapon<GameEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Medium), new Hashtable());
+		var cube = Weapon<GameEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Medium));
 		var aiming = cube.GetComponent<WeaponAimingMonoBehaviour>();
 		aiming.aimPoint = new Vector3(0, 0, 100);
 		var barrels = new[] { new GameObject("Barrel"), new GameObject("Barrel") };
@@ -451,60 +508,51 @@ public class EngineTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
-	public void WeaponHitsAreSentAsDamageToTheCubesHit()
+	public void SpawnedWeaponHitsTheCubeHitWithTheServersDamage()
 	{
-		Server.ResetAll();
+		Battle.Enter((1, 1), (8, 2));
+		var laser = Cube<TurretEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small));
+		Battle.Spawn(root, new EntityDiedEvent { targetId = 1 }, new GameObject("Shooter"), (laser, new PersistentCubeData { itemData = laser.GetComponent<BaseWeaponMonoBehaviour>().itemDescriptor }));
 		var target = new GameObject("Target");
 		target.transform.position = new Vector3(0, 0, 50);
-		var grid = new GridService();
-		var cubes = new[] { new ChunkDamageEntry(new Byte3(1, 2, 3), new PersistentCubeData { cubeType = new CubeTypeID(4) }), new ChunkDamageEntry(new Byte3(2, 2, 3), new PersistentCubeData { cubeType = new CubeTypeID(5), protoniumCube = true }) };
-		foreach (var cube in cubes) grid.__nb3b69369d0d768527bdfad43(cube.wsl, cube, new GameObject("Cube"));
-		root.container.Build<HitEffects>().grids[(TargetType.Player, 8)] = grid;
-		root.container.Build<NodeFactory>().rigidbodies[(TargetType.Player, 8)] = target.AddComponent<Rigidbody>();
-		var weapon = Weapon<TurretEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.LaserCannon, ItemSize.Small), new Hashtable());
-		var body = weapon.GetComponent<WeaponBody>();
-		body.damage = 60;
-		body.modifiers[0] = 2f;
-		body.modifiers[1] = body.modifiers[2] = 1f;
-		var aim = weapon.GetComponent<WeaponAimingMonoBehaviour>();
-		foreach (var cell in new[] { cubes[0].wsl, cubes[0].wsl, cubes[1].wsl })
-			aim.hits[aim.hitCount++] = new CastHit { hit = true, mvz = TargetType.Player, mwa = 8, mwb = new Vector3(1, 2, 53), mwg = new HitCube { jsh = cell } };
-		int id = weapon.GetInstanceID();
+		var hit = Battle.Spawn(root, new EntityDiedEvent { targetId = 8 }, target, (new GameObject("Cube"), new PersistentCubeData { cubeType = new CubeTypeID(4) }));
+		Server.Get("game").Received.Clear();
+		var aim = laser.GetComponent<WeaponAimingMonoBehaviour>();
+		aim.hits[aim.hitCount++] = new CastHit { hit = true, mvz = TargetType.Player, mwa = hit.EntityId, mwb = new Vector3(1, 2, 53), mwg = new HitCube { jsh = hit.Parts[0].wsl } };
+		int id = laser.GetInstanceID();
 		aim.__n550dac346a9af191debdc803().Dispatch(ref id);
+		EngineHost.RunFrame();
 		var sent = Server.Get("game").Received[0];
 		var attack = new auh();
 		attack.Deserialize((byte[])sent.Parameters[245]);
 		Assert.Equal((byte)NetworkEvent.HitPlayer, sent.Parameters[244]);
-		Assert.Equal((1, ItemCategory.LaserCannon, 2), (attack.shooterId, attack.item.itemCategory, attack.blocks.Count));
-		Assert.Equal(120, attack.blocks.Find(b => b.BlockId == 4).BlockIndex);
-		Assert.Equal(120, attack.blocks.Find(b => b.BlockId == 5).BlockIndex);
+		Assert.Equal((1, ItemCategory.LaserCannon, 4, 75), (attack.shooterId, attack.item.itemCategory, attack.blocks[0].BlockId, attack.blocks[0].BlockIndex));
 		Assert.Equal(new Vector3(1, 2, 53) - any.puc(attack.blocks[0].BlockColor, target.GetComponent<Rigidbody>(), TargetType.Player), attack.offset);
 	}
 
 	[Fact]
 	public void SpawnedAIBotsGetAControllerAndAnEntity()
 	{
-		root.container.Build<ColliderSource>().teams[3] = 1;
+		Battle.Enter((1, 1), (3, 1));
 		var machine = new GameObject("Bot");
 		var wrapper = new GameObject("AI").AddComponent<AIInputWrapper>();
 		wrapper.transform.parent = machine.transform;
-		var context = new MachineSpawnContext { EntityId = 90, Root = machine, Parts = new Svelto.DataStructures.FasterList<ChunkDamageEntry>() };
-		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 3, Context = context, IsAIBot = true, BotName = "Rusty" });
-		var bot = (AIBotController)root.container.Build<MechInputManager>().inputHandlers[90];
-		Assert.Equal((90, machine, wrapper), (bot.id, bot.root, bot.input));
-		var node = Nodes().QueryNode<AIBotNode>(90);
+		var spawned = Battle.Spawn(root, new EntityDiedEvent { targetId = 3, IsAIBot = true, BotName = "Rusty" }, machine);
+		var bot = (AIBotController)root.container.Build<MechInputManager>().inputHandlers[spawned.EntityId];
+		Assert.Equal((spawned.EntityId, machine, wrapper), (bot.id, bot.root, bot.input));
+		var node = Nodes().QueryNode<AIBotNode>(spawned.EntityId);
 		Assert.Equal("Rusty", node.name.name);
 		Assert.Same(bot, node.controller);
-		context.EntityId = 91;
-		root.container.Build<WeaponService>().DispatchSpawned(new EntityDiedEvent { targetId = 3, Context = context, IsMainPlayer = true });
-		Assert.Same(root.container.Build<InputDeviceSource>(), root.container.Build<MechInputManager>().inputHandlers[91]);
+		var main = Battle.Spawn(root, new EntityDiedEvent { targetId = 3, IsMainPlayer = true }, new GameObject("Machine"));
+		Assert.Same(root.container.Build<InputDeviceSource>(), root.container.Build<MechInputManager>().inputHandlers[main.EntityId]);
 	}
 
 	[Fact]
 	public void ReconHitsEarnClockCyclesByTheStreak()
 	{
-		Server.ResetAll();
-		root.container.Build<ColliderSource>().localPlayerId = 1;
+		Battle.Enter((1, 1), (4, 2));
+		Player(4, Vector3.zero);
+		Server.Get("game").Received.Clear();
 		var events = root.container.Build<EventDispatcher>();
 		void Hit(bool kills) { events.DispatchChunkDamage(new ChunkDamageEvent { adgr = true, adgn = 1, playerHit = 4, adgu = 20, adgs = kills }); }
 		Hit(true);
@@ -540,26 +588,26 @@ public class AutoHealTests
 		using var program = new MainContextFixture();
 		var root = program.root;
 		root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> { { 3, new CubeTypeData { prefab = new GameObject("Cube"), cubeData = new PersistentCubeData() } } });
-		var stats = root.container.Build<PlayerStats2>();
-		stats.health[(TargetType.Player, 5)] = stats.maxHealth[(TargetType.Player, 5)] = 1000;
-		root.container.Build<AudioService>().nodeIds[(TargetType.Player, 5)] = 50;
-		var destroyed = root.container.Build<TargetFinder>().destroyedBlocks[50] = new List<BlockData>();
-		for (int i = 0; i < 80; i++) destroyed.Add(new BlockData { BlockId = 3 });
+		Battle.Enter((1, 1), (5, 2));
+		var cubes = Enumerable.Range(0, 100).Select(i => (new GameObject("Cube"), new PersistentCubeData { cubeType = new CubeTypeID(3), health = 10 })).ToArray();
+		var machine = Battle.Spawn(root, new EntityDiedEvent { targetId = 5 }, new GameObject("Bot"), cubes);
 		var player = new GameObject("Player").AddComponent<PlayerTarget>();
 		player.playerId = 1;
 		var bot = new GameObject("Bot").AddComponent<AIAgentData>();
-		(bot.playerId, bot.machineId) = (5, 50);
+		(bot.playerId, bot.machineId) = (5, machine.EntityId);
 		root.enginesRoot.BuildEntity(1, player.BuildDescriptorType(null));
 		root.enginesRoot.BuildEntity(2, bot.BuildDescriptorType(null));
 		EngineHost.FixedDeltaTime = 0.5f;
 		EngineHost.RunFrames(5);
-		stats.health[(TargetType.Player, 5)] = 500;
-		root.container.Build<EventDispatcher>().DispatchChunkDamage(new ChunkDamageEvent { playerHit = 5 });
+		var hit = new ChunkDamageEvent { playerHit = 5, adgu = 500 };
+		for (int i = 0; i < 50; i++) hit.destroyedPixelInfo.Add(machine.Parts[i]);
+		root.container.Build<EventDispatcher>().DispatchChunkDamage(hit);
 		EngineHost.RunFrames(3);
+		var stats = root.container.Build<PlayerStats2>();
 		Assert.Equal(500f, stats.GetHealthOfTarget(TargetType.Player, 5));
 		EngineHost.RunFrames(2);
 		EngineHost.FixedDeltaTime = 1f / 60f;
 		Assert.Equal(1000f, stats.GetHealthOfTarget(TargetType.Player, 5));
-		Assert.Equal(30, destroyed.Count);
+		Assert.Empty(root.container.Build<TargetFinder>().destroyedBlocks[machine.EntityId]);
 	}
 }

@@ -80,7 +80,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	{
 		Authentication.User.Instance().Username = "me";
 		Hashtable Player(string name, int id, string leader) => new Hashtable { { "name", name }, { "displayName", name.ToUpper() }, { "head", new byte[0] }, { "config", new byte[0] }, { "partyLeader", leader }, { "playerId", id }, { "flag", false }, { "achievements", new int[0] }, { "guildName", "" }, { "guildRank", 0 }, { "customAvatar", true }, { "clanName", "Bots" } };
-		Push("social", 10, new Dictionary<byte, object> { { 5, new[] { Player("Me", 7, "Ann"), Player("Ann", 8, "Ann") } }, { 6, "room" }, { 7, 42 }, { 8, "map" }, { 1, 0 }, { 23, new Hashtable() }, { 9, new byte[] { 1 } }, { 10, new byte[] { 2 } } });
+		Push("social", 10, new Dictionary<byte, object> { { 5, new[] { Player("Me", 7, "Ann"), Player("Ann", 8, "Ann") } }, { 6, "room" }, { 7, 42 }, { 8, "map" }, { 1, 0 }, { 23, new Hashtable() }, { 9, new byte[] { 1 } }, { 10, new byte[] { 1, 2 } } });
 		Assert.Equal((7, "room", 42, "map"), (SessionState.LocalPlayerId.Value, SessionState.HostName, SessionState.RoomId.Value, SessionState.MapName));
 		Assert.Equal(new HashSet<int> { 7, 8 }, SessionState.KnownPlayerIds);
 		Assert.Equal("Bots", SessionState.GetClanInfos()["Ann"].ClanName);

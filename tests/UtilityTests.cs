@@ -347,6 +347,8 @@ public class UtilityContextTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void DestroyedCubesAreAwardedAfterFiveSecondsOrAtTheKill()
 	{
+		Battle.Enter((1, 1), (4, 2));
+		Battle.Spawn(root, new EntityDiedEvent { targetId = 4 }, new GameObject("Machine"));
 		var events = root.container.Build<EventDispatcher>();
 		var hit = new ChunkDamageEvent { adgr = true, playerHit = 4 };
 		hit.destroyedPixelInfo.Add(new ChunkDamageEntry(new Byte3(), new PersistentCubeData { cubeType = new CubeTypeID(5) }));

@@ -44,13 +44,13 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<IEntityFactory>().AsInstance(enginesRoot);
 		container.Bind<WeakReference<IEntitySystemContext>>().AsInstance(new WeakReference<IEntitySystemContext>(enginesRoot));
 		container.Bind<ICommandBuilder>().AsInstance(new CommandBuilder(new CommandFactory(container)));
-		BindServices();
+		BindServices(context);
 		BindSocialScreens();
 		AddEngines();
 		BindStartup(context);
 	}
 
-	private void BindServices()
+	private void BindServices(UnityContext context)
 	{
 		container.Bind<IServiceRequestFactory>().AsInstance(new GameWebServicesRequestFactory());
 		CommandBus commandBus = new CommandBus();
@@ -168,6 +168,10 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		BindTicked(container.Inject(new DestroyedCubeAwardEngine()));
 		container.Bind<TargetPool>().AsSingle<TargetPool>();
 		ticker.Add(container.Build<TargetPool>());
+		// The target indicators are made from the prefab that the main scene holds, four at most.
+		Transform indicator = context.transform.Find("TargetIndicator");
+		if (indicator != null)
+			container.Build<TargetPool>().Initialize(indicator.gameObject, 4);
 		container.Bind<RocketChargeController>().AsSingle<RocketChargeController>();
 		ticker.Add(container.Build<RocketChargeController>());
 		container.Bind<ItemSelectionService>().AsSingle<ItemSelectionService>();
@@ -239,6 +243,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		new ServiceBindings().Register(events);
 		AddEventHandler(events, new LobbyEventHandler());
 		AddEventHandler(events, new EnterBattleEventHandler());
+		container.Build<EnterBattleEventHandler>().Subscribe(new Provider(), container.Build<ColliderSource>().OnBattleEntered, null);
 		cuf singlePlayerEvents = new cuf();
 		singlePlayer.EventReceived += singlePlayerEvents.Dispatch;
 		AddEventHandler(singlePlayerEvents, new SpawnRobotErrorEventHandler());
@@ -356,12 +361,28 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	{
 		AddScreens();
 		container.Build<IRequestPolicy>();
+		AddMachineListeners();
 		container.Build<HardwareEntityBuilder>();
 		container.Build<MechInputManager>();
 		container.Build<WorldSwitchCoordinator>();
 		AutoRegenHealEngine autoHeal = container.Inject(new AutoRegenHealEngine());
 		container.Build<IContextNotifer>().AddFrameworkDestructionListener(autoHeal);
 		enginesRoot.AddEngine(autoHeal);
+	}
+
+	// The battle's registries take each machine that spawns (its player, root, rigidbody, cube grid and cubes' health), and
+	// the hits on it.
+	private void AddMachineListeners()
+	{
+		WeaponService machines = container.Build<WeaponService>();
+		machines.AddListener(container.Build<AudioService>().OnMachineSpawned);
+		machines.AddListener(container.Build<HardpointService>().OnMachineSpawned);
+		machines.AddListener(container.Build<NodeFactory>().OnMachineSpawned);
+		machines.AddListener(container.Build<HitEffects>().OnMachineSpawned);
+		machines.AddListener(container.Build<PlayerStats2>().OnMachineSpawned);
+		machines.AddListener(container.Build<TargetFinder>().OnMachineSpawned);
+		container.Build<EventDispatcher>().alsd(container.Build<PlayerStats2>().OnChunkDamage);
+		container.Build<EventDispatcher>().alsd(container.Build<TargetFinder>().OnChunkDamage);
 	}
 
 	public void OnContextDestroyed()

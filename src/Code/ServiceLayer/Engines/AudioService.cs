@@ -7,6 +7,11 @@ internal sealed class AudioService
 {
 	internal readonly Dictionary<(TargetType, int), int> nodeIds = new Dictionary<(TargetType, int), int>();
 
+	internal void OnMachineSpawned(EntityDiedEvent spawned)
+	{
+		nodeIds[(TargetType.Player, spawned.targetId)] = spawned.Context.EntityId;
+	}
+
 	public int GetNodeId(TargetType type, int playerId)
 	{
 		return nodeIds[(type, playerId)];

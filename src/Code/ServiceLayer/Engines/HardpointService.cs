@@ -2,10 +2,15 @@ using System.Collections.Generic;
 using Simulation.Hardware.Weapons;
 using UnityEngine;
 
-// The root GameObject of each target (machine, team base...) of the battle, by target type and id.
+// The root GameObject of each target (machine, team base...) of the battle, by target type and id; a machine's as it spawns.
 internal sealed class HardpointService
 {
 	internal readonly Dictionary<(TargetType, int), GameObject> roots = new Dictionary<(TargetType, int), GameObject>();
+
+	internal void OnMachineSpawned(EntityDiedEvent spawned)
+	{
+		roots[(TargetType.Player, spawned.Context.EntityId)] = spawned.Context.Root;
+	}
 
 	public GameObject afod(TargetType type, int id)
 	{
