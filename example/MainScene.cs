@@ -9,7 +9,8 @@ using UnityEngine;
 // The main scene as Unity loads it after login: the server stand-in gets its answers to what the main context asks as it
 // starts (with those a run varies over them), the error dialogue's prefab is put in Resources, the main menu (the
 // ConfigProvider with the practice maps) is made, then the scene's GUI (salvage crate screen, league badge screen, clan
-// season rewards, friend screen, bundle award dialog, robot shop) is made under the MainContext object, which wakes last.
+// season rewards, friend screen, bundle award dialog, robot shop) and the target indicator prefab are made under the
+// MainContext object, which wakes last.
 internal static class MainScene
 {
 	public static MainCompositionRoot Load(Action<Server> answers = null)
@@ -47,6 +48,7 @@ internal static class MainScene
 		shopList.collectedEarningsLabel = Child(shopList.gameObject, "CollectedEarnings").AddComponent<UILabel>();
 		RobotShopModelView shopModel = Child(root, "RobotShopModel").AddComponent<RobotShopModelView>();
 		(shopModel.nameLabel, shopModel.previousButton, shopModel.nextButton) = (Child(shopModel.gameObject, "Name").AddComponent<UILabel>(), Child(shopModel.gameObject, "Previous"), Child(shopModel.gameObject, "Next"));
+		Child(root, "TargetIndicator").SetActive(false);
 		root.AddComponent<MainContext>();
 		return MainCompositionRoot.current;
 	}
@@ -81,7 +83,9 @@ internal static class MainScene
 		webServices.On(51, request => request.Parameters.ContainsKey(1) ? Response((50, 5000000000L), (47, 1), (49, 1)) : Response((61, new Hashtable())));
 		Answer(webServices, 53, (50, 0), (54, 0), (55, 0), (56, 0), (57, 0), (58, 0), (59, 0), (61, 0));
 		Answer(webServices, 79, (1, new Dictionary<string, Hashtable>()));
+		Answer(webServices, 47, (1, new Dictionary<string, Hashtable>()));
 		Answer(webServices, 81, (86, 0));
+		Answer(webServices, 47, (1, new Dictionary<string, Hashtable>()));
 		Answer(webServices, 86, (1, false));
 		Answer(webServices, 61, (69, new Hashtable()));
 		Answer(webServices, 8, (15, new string[0]));
