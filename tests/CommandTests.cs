@@ -228,9 +228,10 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void CubeObjectAtAGridPositionHasItsInstanceIdDispatched()
 	{
+		Battle.Enter((1, 1), (9, 2));
 		var cube = new GameObject("cube");
-		var at = new Byte3(1, 2, 3);
-		root.container.Build<PrefabFactory>().built[(9, at)] = cube;
+		var at = new Byte3(1, 0, 0);
+		Battle.Spawn(root, new EntityDiedEvent { targetId = 9 }, new GameObject("Machine"), (cube, new PersistentCubeData()));
 		var ids = new List<int>();
 		root.container.Build<InstanceDispatcher>().dispatched += ids.Add;
 		Inject(commands.Build<DispatchInstanceIdCommand>(), new CommandPayload { oby = 9, obz = at }).Execute();

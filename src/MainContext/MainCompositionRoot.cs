@@ -376,8 +376,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		enginesRoot.AddEngine(autoHeal);
 	}
 
-	// The battle's registries take each machine that spawns (its player, root, rigidbody, cube grid and cubes' health), and
-	// the hits on it.
+	// The battle's registries take each machine that spawns (its player, root, rigidbody, cube grid, cubes and their
+	// health), and the hits on it.
 	private void AddMachineListeners()
 	{
 		WeaponService machines = container.Build<WeaponService>();
@@ -387,6 +387,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		machines.AddListener(container.Build<HitEffects>().OnMachineSpawned);
 		machines.AddListener(container.Build<PlayerStats2>().OnMachineSpawned);
 		machines.AddListener(container.Build<TargetFinder>().OnMachineSpawned);
+		machines.AddListener(container.Build<PrefabFactory>().OnMachineSpawned);
 		container.Build<EventDispatcher>().alsd(container.Build<PlayerStats2>().OnChunkDamage);
 		container.Build<EventDispatcher>().alsd(container.Build<TargetFinder>().OnChunkDamage);
 	}

@@ -1,10 +1,16 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The objects built into the world, by cube id and grid position.
+// The objects built into the world, by id and grid position: a machine's cubes as it spawns, by its player's id.
 internal sealed class PrefabFactory
 {
 	internal readonly Dictionary<(int, Byte3), GameObject> built = new Dictionary<(int, Byte3), GameObject>();
+
+	internal void OnMachineSpawned(EntityDiedEvent spawned)
+	{
+		foreach (ChunkDamageEntry part in spawned.Context.Parts)
+			built[(spawned.targetId, part.wsl)] = spawned.Context.Tracker.__n04e3c68055b4368913ad3b5c(part.wsl);
+	}
 
 	public GameObject aacu(Byte3 position, int id)
 	{
