@@ -304,7 +304,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	{
 		StartPracticeGame(0);
 		Assert.True(EngineHost.RunUntil(() => SessionState.MapName == UnityEngine.Object.FindObjectOfType<ConfigProvider>().ResolveCurrentTimeMap(), 10));
-		Assert.Equal(new byte[] { 14, 183, 184, 185, 186, 187, 188, 189 }, ws.Received.Select(r => r.OperationCode).OrderBy(c => c));
+		Assert.Equal(new byte[] { 14, 43, 183, 184, 185, 186, 187, 188, 189 }, ws.Received.Select(r => r.OperationCode).OrderBy(c => c));
 		Assert.Equal(GameModeType.PraticeMode, SessionState.GameMode);
 		Assert.Empty(SessionState.PlayerDependencies);
 		Assert.Equal("Bolts", SessionState.GetClanInfos()["pilot"].ClanName);
@@ -327,8 +327,8 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		Authentication.User.Instance().Username = "pilot";
 		SessionState.MapName = null;
 		((GuiScreenController)root.container.Build<IGuiScreenController>()).blocked = false;
-		FriendsList.mPlayerClanInfo = new ClanInfo("Bolts", "", ClanType.Open, 9);
-		FriendListState.CachedInventory = new InventoryData(new ExitGames.Client.Photon.Hashtable());
+		FriendsList.mPlayerClanInfo = null;
+		ws.On(43, r => new OperationResponse { Parameters = { [31] = "Bolts", [32] = "", [34] = (int)ClanType.Open } });
 		ws.On(14, r => { var reply = new OperationResponse(); reply.Parameters[10] = new byte[4]; return reply; });
 		var answers = new Dictionary<byte, object> { { 183, 5f }, { 184, 3 }, { 185, new[] { 100f } }, { 186, 5f }, { 187, "idle" }, { 188, new[] { 2 } }, { 189, 1 } };
 		foreach (var answer in answers)

@@ -377,7 +377,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	}
 
 	// The battle's registries take each machine that spawns (its player, root, rigidbody, cube grid, cubes and their
-	// health), and the hits on it.
+	// health, spawn context), and the hits on it.
 	private void AddMachineListeners()
 	{
 		WeaponService machines = container.Build<WeaponService>();
@@ -388,6 +388,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		machines.AddListener(container.Build<PlayerStats2>().OnMachineSpawned);
 		machines.AddListener(container.Build<TargetFinder>().OnMachineSpawned);
 		machines.AddListener(container.Build<PrefabFactory>().OnMachineSpawned);
+		machines.AddListener(container.Build<bxe>().OnMachineSpawned);
 		container.Build<EventDispatcher>().alsd(container.Build<PlayerStats2>().OnChunkDamage);
 		container.Build<EventDispatcher>().alsd(container.Build<TargetFinder>().OnChunkDamage);
 	}
