@@ -85,7 +85,6 @@ internal static class MainScene
 		Answer(webServices, 79, (1, new Dictionary<string, Hashtable>()));
 		Answer(webServices, 47, (1, new Dictionary<string, Hashtable>()));
 		Answer(webServices, 81, (86, 0));
-		Answer(webServices, 47, (1, new Dictionary<string, Hashtable>()));
 		Answer(webServices, 86, (1, false));
 		Answer(webServices, 61, (69, new Hashtable()));
 		Answer(webServices, 8, (15, new string[0]));

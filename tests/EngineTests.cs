@@ -54,9 +54,7 @@ public sealed class BattleFixture : IDisposable
 		EngineHost.Reset();
 		FriendListState.hzp = null;
 		var stats = EngineTests.Stats.ToDictionary(s => EntityDescriptorFactory.ajeu(s.Item1, s.Item2).ToString(), s => s.Item3);
-		Utility.Console.BatchLog = false;
-		root = MainScene.Load(server => server.On(47, r => new OperationResponse { Parameters = { [1] = stats } }));
-		EngineHost.RunUntil(() => Utility.Console.BatchLog, 600);
+		root = MainContextFixture.Start(server => server.On(47, r => new OperationResponse { Parameters = { [1] = stats } }));
 	}
 
 	public void Dispose() { EngineHost.Reset(); }

@@ -1,4 +1,5 @@
 using System;
+using GameServer;
 using UnityEngine;
 
 // Starts the program as the example does: the main scene (example/MainScene.cs) with its server answers, then frames
@@ -10,10 +11,19 @@ public sealed class MainContextFixture : IDisposable
 	public MainContextFixture()
 	{
 		EngineHost.Reset();
+		root = Start();
+	}
+
+	// Loads the main scene with the web services' answers that answers sets over the scene's, does before's work before
+	// the first frame, and runs its start-up to the end.
+	internal static MainCompositionRoot Start(Action<Server> answers = null, Action<MainCompositionRoot> before = null)
+	{
 		Utility.Console.BatchLog = false;
-		root = MainScene.Load();
+		MainCompositionRoot root = MainScene.Load(answers);
+		if (before != null) before(root);
 		if (!EngineHost.RunUntil(() => Utility.Console.BatchLog, 600))
 			throw new InvalidOperationException("The main context's start-up did not finish");
+		return root;
 	}
 
 	public void Dispose()

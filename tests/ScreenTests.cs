@@ -341,17 +341,6 @@ public class ScreenStartupTests
 		return response;
 	}
 
-	// Starts the main scene as the example does, with the web services' answers that answers sets over the scene's, then
-	// before's work before the first frame, and runs its start-up to the end.
-	static MainCompositionRoot Start(Action<Server> answers, Action<MainCompositionRoot> before = null)
-	{
-		Utility.Console.BatchLog = false;
-		MainCompositionRoot root = MainScene.Load(answers);
-		if (before != null) before(root);
-		Assert.True(EngineHost.RunUntil(() => Utility.Console.BatchLog, 600));
-		return root;
-	}
-
 	[Fact]
 	public void StartUpShowsTheNewLeagueBadgeForItsSlotAndGoesOnToTheGarageOnceThePlayerClicksIt()
 	{
@@ -374,7 +363,7 @@ public class ScreenStartupTests
 		new CubeDataRequest().ClearCache();
 		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable> { { "1", Item(ItemCategory.LaserCannon, ItemSize.Small) }, { "2", Item(ItemCategory.RocketLauncher, ItemSize.Medium) }, { "3", new Hashtable() } })));
 		ItemSpriteNameProvider sprites = null;
-		Start(null, root =>
+		MainContextFixture.Start(null, root =>
 		{
 			root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> {
 				{ 1, new CubeTypeData { prefab = new GameObject("Laser"), spriteName = "laser", cubeData = new PersistentCubeData() } },
@@ -498,7 +487,7 @@ public class ScreenStartupTests
 	[Fact]
 	public void ReviewPopupShowsAtTheSessionTheServerNamesWhileSteamRunsAndOpensTheReviewPage()
 	{
-		MainCompositionRoot root = Start(server =>
+		MainCompositionRoot root = MainContextFixture.Start(server =>
 		{
 			server.On(153, r => Reply((1, 0f), (2, 1u), (3, 0f), (4, 0f), (5, 1u), (6, DateTime.UtcNow.ToFileTimeUtc())));
 			server.On(86, r => Reply((1, true)));

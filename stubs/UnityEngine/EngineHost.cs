@@ -1,7 +1,8 @@
 // Stand-in for the Unity player loop: EngineHost is the host side (not a Unity API) that the example program and tests drive.
 // Host API:
 //   EngineHost.FixedDeltaTime            seconds each frame advances Time by (default 1/60)
-//   EngineHost.RunFrame()                one frame: the Photon peers' arrived answers, events and status changes, Start (before a behaviour's first update), FixedUpdate, Update, coroutines
+//   EngineHost.RunFrame()                one frame: what the Photon peers received (answers, events, status changes), Start
+//                                        (before a behaviour's first update), FixedUpdate, Update, coroutines
 //                                        (yield null / WaitForSeconds / nested IEnumerator / Coroutine), LateUpdate,
 //                                        WaitForEndOfFrame coroutines, then the Object.Destroy calls of the frame
 //   EngineHost.RunFrames(n), EngineHost.RunUntil(condition, maxFrames) (true once condition holds, checked before each frame)
