@@ -30,9 +30,11 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		commands = root.container.Build<ICommandBuilder>();
 	}
 
-	// Checks the last event the game server got is of that code and reads its payload into data.
+	// Runs a frame, in which the game server connection is made and the events raised go, then checks the last event
+	// the game server got is of that code and reads its payload into data.
 	T Sent<T>(NetworkEvent code, T data) where T : SerializableData
 	{
+		EngineHost.RunFrame();
 		var sent = game.Received[game.Received.Count - 1];
 		Assert.Equal((byte)code, sent.Parameters[244]);
 		data.Deserialize((byte[])sent.Parameters[245]);

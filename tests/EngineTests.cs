@@ -560,6 +560,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		Hit(true);
 		root.container.Build<WorldSwitchInfo>().SwitchTo(new MatchParameters("Test", false));
 		Hit(false);
+		EngineHost.RunFrame();
 		var cycles = Server.Get("game").Received.ConvertAll(r => { var award = new oa(0, 0f); award.Deserialize((byte[])r.Parameters[245]); return award.clockCycles; });
 		Assert.Equal(new[] { 50f, 100f, 50f, 50f }, cycles);
 	}

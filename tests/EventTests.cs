@@ -110,6 +110,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 		root.enginesRoot.BuildEntity(id, new GameEntityDescriptor2(new object[] { cube.AddComponent<BaseWeaponMonoBehaviour>(), motor, component }));
 		motor.GetActionDispatcher().subscribers += (sender, nodeId) => forwarded++;
 		component.SetBool(true);
+		EngineHost.RunFrame();
 		var game = Server.Get("game").Received;
 		Assert.Equal((byte)NetworkEvent.ClientUnregistered, game[game.Count - 1].Parameters[244]);
 		motor.GetStartDispatcher().Dispatch(ref id);

@@ -57,7 +57,11 @@ namespace GameServer
 		}
 		public static void ResetAll()
 		{
-			foreach (Server server in All().Values) { server.handlers.Clear(); server.Received.Clear(); server.peers.Clear(); server.closed = false; }
+			foreach (Server server in All().Values)
+			{
+				foreach (PhotonPeer peer in server.peers) peer.Forget();
+				server.handlers.Clear(); server.Received.Clear(); server.peers.Clear(); server.closed = false;
+			}
 		}
 		public void On(byte opCode, Func<OperationRequest, OperationResponse> handler) { handlers[opCode] = handler; }
 		public void Push(EventData eventData)

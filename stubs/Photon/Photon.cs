@@ -6,7 +6,7 @@ namespace ExitGames.Client.Photon
 {
 	public enum ConnectionProtocol : byte { Udp = 0, Tcp = 1 }
 	public enum StatusCode { ExceptionOnConnect = 1023, Connect = 1024, Disconnect = 1025, DisconnectByServer = 1041 }
-	public enum PeerStateValue : byte { Disconnected = 0, Connected = 3 }
+	public enum PeerStateValue : byte { Disconnected = 0, Connecting = 1, Connected = 3 }
 	public delegate byte[] SerializeMethod(object customObject);
 	public delegate object DeserializeMethod(byte[] serializedCustomObject);
 	// Photon's Hashtable answers null for a missing key.
@@ -54,7 +54,8 @@ namespace ExitGames.Client.Photon
 	// The wire is in process: a server reached by address answers at once, and values of registered custom types cross
 	// it through their serialize/deserialize methods, as they would over a socket. What arrives (answers, events, status
 	// changes) is kept and handed to the listeners, in order, at the start of the next frame the host runs; an exception
-	// thrown by a listener is logged, as Unity logs one thrown in the update that services the peer.
+	// thrown by a listener is logged, as Unity logs one thrown in the update that services the peer. The peer is Connecting
+	// from Connect until its Connect status is handed over, and sends operations only when Connected.
 	public class PhotonPeer
 	{
 		static readonly Dictionary<Type, KeyValuePair<SerializeMethod, DeserializeMethod>> customTypes = new Dictionary<Type, KeyValuePair<SerializeMethod, DeserializeMethod>>();
@@ -72,7 +73,8 @@ namespace ExitGames.Client.Photon
 		internal static void ForgetArrived() { arrived.Clear(); }
 		readonly IPhotonPeerListener listener;
 		GameServer.Server server;
-		public PeerStateValue PeerState { get { return server == null ? PeerStateValue.Disconnected : PeerStateValue.Connected; } }
+		bool connected;
+		public PeerStateValue PeerState { get { return server == null ? PeerStateValue.Disconnected : connected ? PeerStateValue.Connected : PeerStateValue.Connecting; } }
 		public PhotonPeer(IPhotonPeerListener listener, ConnectionProtocol protocolType) { this.listener = listener; }
 		public static bool RegisterType(Type customType, byte code, SerializeMethod serializeMethod, DeserializeMethod constructor)
 		{
@@ -82,10 +84,17 @@ namespace ExitGames.Client.Photon
 		}
 		public virtual bool Connect(string serverAddress, string applicationName)
 		{
-			server = GameServer.Server.At(serverAddress);
-			if (server == null || server.Closed) { server = null; arrived.Add(() => listener.OnStatusChanged(StatusCode.ExceptionOnConnect)); return false; }
+			if (server != null) return false;
+			GameServer.Server reached = GameServer.Server.At(serverAddress);
+			if (reached == null || reached.Closed) { arrived.Add(() => listener.OnStatusChanged(StatusCode.ExceptionOnConnect)); return false; }
+			server = reached;
 			if (!server.peers.Contains(this)) server.peers.Add(this);
-			arrived.Add(() => listener.OnStatusChanged(StatusCode.Connect));
+			arrived.Add(() =>
+			{
+				if (server != reached) return;
+				connected = true;
+				listener.OnStatusChanged(StatusCode.Connect);
+			});
 			return true;
 		}
 		public virtual void Disconnect()
@@ -93,20 +102,23 @@ namespace ExitGames.Client.Photon
 			if (server == null) return;
 			server.peers.Remove(this);
 			server = null;
+			connected = false;
 			arrived.Add(() => listener.OnStatusChanged(StatusCode.Disconnect));
 		}
 		public virtual bool OpCustom(OperationRequest operationRequest, bool sendReliable, byte channelId, bool encrypt)
 		{
-			if (server == null) return false;
+			if (!connected) return false;
 			OperationRequest sent = new OperationRequest { OperationCode = operationRequest.OperationCode, Parameters = Wire(operationRequest.Parameters) };
 			OperationResponse response = server.Handle(sent);
 			OperationResponse received = new OperationResponse { OperationCode = response.OperationCode, ReturnCode = response.ReturnCode, DebugMessage = response.DebugMessage, Parameters = Wire(response.Parameters) };
 			arrived.Add(() => listener.OnOperationResponse(received));
 			return true;
 		}
+		// The program starts again: the connection is gone with no status to hand over.
+		internal void Forget() { server = null; connected = false; }
 		internal void Drop()
 		{
-			server = null;
+			Forget();
 			arrived.Add(() => listener.OnStatusChanged(StatusCode.DisconnectByServer));
 		}
 		internal void Deliver(EventData eventData)

@@ -7,11 +7,13 @@ using Svelto.Command;
 // The game's network event channel to the game server (the "game" line of Resources/config/servers). An event goes as a
 // Photon RaiseEvent operation: 244 the event code, 245 the payload's Serialize() bytes, 252 the indices sent with it;
 // the Alt forms go unreliably. Events the server sends run the command registered for their code with their payload.
-// The connection's status changes (connected, refused, dropped by the server, closed) go to the network event handler.
+// The connection's status changes (connected, refused, dropped by the server, closed) go to the network event handler;
+// events raised before the connection is made go once it is.
 internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
 {
 	const byte RaiseEvent = 253, Code = 244, Data = 245, Indices = 252, Sender = 254;
 	readonly PhotonPeer peer;
+	readonly List<KeyValuePair<OperationRequest, bool>> waiting = new List<KeyValuePair<OperationRequest, bool>>();
 	readonly Dictionary<NetworkEvent, KeyValuePair<Type, ICommand>> listeners = new Dictionary<NetworkEvent, KeyValuePair<Type, ICommand>>();
 	internal NetworkEventHandler connection;
 
@@ -38,14 +40,18 @@ internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
 
 	void Send(NetworkEvent networkEvent, int[] indices, SerializableData data, bool reliable)
 	{
-		if (peer.PeerState != PeerStateValue.Connected)
-			peer.Connect(DefaultServiceRegistry.ConfiguredAddress("game"), StringLookup.Get(-1237744142));
 		OperationRequest request = new OperationRequest { OperationCode = RaiseEvent };
 		request.Parameters[Code] = (byte)networkEvent;
 		request.Parameters[Data] = data.Serialize();
 		if (indices != null)
 			request.Parameters[Indices] = indices;
-		peer.OpCustom(request, reliable, 0, false);
+		if (peer.PeerState == PeerStateValue.Connected)
+			peer.OpCustom(request, reliable, 0, false);
+		else
+		{
+			waiting.Add(new KeyValuePair<OperationRequest, bool>(request, reliable));
+			peer.Connect(DefaultServiceRegistry.ConfiguredAddress("game"), StringLookup.Get(-1237744142));
+		}
 	}
 
 	public void SendEvent(NetworkEvent networkEvent, ICommand command) { SendEvent<SerializableData>(networkEvent, command); }
@@ -77,7 +83,12 @@ internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
 	public void OnStatusChanged(StatusCode statusCode)
 	{
 		if (statusCode == StatusCode.Connect)
+		{
+			foreach (KeyValuePair<OperationRequest, bool> request in waiting)
+				peer.OpCustom(request.Key, request.Value, 0, false);
+			waiting.Clear();
 			connection.NotifyReset();
+		}
 		else if (statusCode == StatusCode.ExceptionOnConnect)
 			connection.NotifyMessage(statusCode.ToString());
 		else if (statusCode == StatusCode.DisconnectByServer)
