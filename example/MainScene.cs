@@ -7,10 +7,10 @@ using Robocraft.GUI;
 using UnityEngine;
 
 // The main scene as Unity loads it after login: the server stand-in gets its answers to what the main context asks as it
-// starts (with those a run varies over them), the error dialogue's prefab is put in Resources, the main menu (the
-// ConfigProvider with the practice maps) is made, then the scene's GUI (salvage crate screen, league badge screen, clan
-// season rewards, friend screen, bundle award dialog, robot shop) and the target indicator prefab are made under the
-// MainContext object, which wakes last.
+// starts (with those a run varies over them), the prefabs the main context builds by name are put in Resources, the main
+// menu (the ConfigProvider with the practice maps) is made, then the scene's GUI (salvage crate screen, league badge
+// screen, clan season rewards, friend screen, bundle award dialog, robot shop) and the target indicator prefab are made
+// under the MainContext object, which wakes last. The host builds the scene again when the game loads the level "Main".
 internal static class MainScene
 {
 	public static MainCompositionRoot Load(Action<Server> answers = null)
@@ -18,10 +18,13 @@ internal static class MainScene
 		Serve();
 		if (answers != null)
 			answers(Server.Get("webservices"));
-		GameObject errorDialogue = new GameObject("GenericErrorDialogue");
-		errorDialogue.SetActive(false);
-		errorDialogue.AddComponent<GenericErrorDialogue>();
-		Resources.HostPrefabs["GenericErrorDialogue"] = errorDialogue;
+		return Build();
+	}
+
+	static MainCompositionRoot Build()
+	{
+		EngineHost.Scenes["Main"] = () => Build();
+		Prefabs();
 		new GameObject("MainMenu").AddComponent<ConfigProvider>().maps = new[] { "Quarry", "Canyon" };
 		GameObject root = new GameObject("MainContext");
 		GameObject crates = Child(root, "CrateScreen");
@@ -51,6 +54,27 @@ internal static class MainScene
 		Child(root, "TargetIndicator").SetActive(false);
 		root.AddComponent<MainContext>();
 		return MainCompositionRoot.current;
+	}
+
+	// Blank placeholders with the components their code reads, under an inactive holder, as Unity keeps prefabs out of the
+	// scene: instances are active unless the prefab is not.
+	static void Prefabs()
+	{
+		GameObject holder = new GameObject("Prefabs");
+		holder.SetActive(false);
+		GameObject Prefab(string name) { return Resources.HostPrefabs[name] = Child(holder, name); }
+		Prefab("GenericErrorDialogue").AddComponent<GenericErrorDialogue>().gameObject.SetActive(false);
+		Prefab("GenericLoadingPanel").AddComponent<GenericLoadingScreen>();
+		Prefab("GenericLoadingScreen").AddComponent<GenericLoadingScreen>();
+		Prefab("LoginOverlay");
+		GameObject hud = Prefab("SpeedometerHud");
+		hud.AddComponent<SpeedometerHud>().speedLabel = hud.AddComponent<UILabel>();
+		Prefab("WinEffect").AddComponent<Animation>().clipLength = 0.5f;
+		Prefab("HitEffect").AddComponent<ParticleSystem>();
+		SupernovaEffect nova = Prefab("Effects/SupernovaEffect").AddComponent<SupernovaEffect>();
+		nova.offsetFromBase = new Vector3(0, 5, 0);
+		nova.baseRoot = Child(nova.gameObject, "Cube");
+		nova.baseRoot.layer = LegConstants.abcz;
 	}
 
 	static GameObject Child(GameObject parent, string name)

@@ -191,9 +191,6 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void WonBattleClosesTheSessionAndShowsTheStatsOnceTheWinEffectEnds()
 	{
-		var effect = new GameObject("win");
-		effect.AddComponent<Animation>().clipLength = 0.5f;
-		((GameObjectFactory)root.container.Build<IGameObjectFactory>()).RegisterPrefab(effect, "WinEffect");
 		ws.On(182, r => new OperationResponse());
 		SessionState.RoomId = 4;
 		var start = DateTime.UtcNow;

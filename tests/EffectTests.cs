@@ -172,9 +172,6 @@ public class EffectTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void SpawnedMachineWithASpeedometerGetsItsHud()
 	{
-		var hud = new GameObject("SpeedometerHud");
-		hud.AddComponent<SpeedometerHud>().speedLabel = hud.AddComponent<UILabel>();
-		((GameObjectFactory)Get<IGameObjectFactory>()).RegisterPrefab(hud, "SpeedometerHud");
 		Battle.Enter((4, 1));
 		void Spawn(bool speedometer)
 		{
@@ -308,9 +305,6 @@ public class EffectTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void DamagedPlayerGetsHitEffectAndSound()
 	{
-		var prefab = new GameObject("HitEffect");
-		prefab.AddComponent<ParticleSystem>();
-		((GameObjectFactory)Get<IGameObjectFactory>()).RegisterPrefab(prefab, "HitEffect");
 		var body = new GameObject("Target").AddComponent<Rigidbody>();
 		body.centerOfMass = new Vector3(0f, 1f, 0f);
 		Battle.Enter((5, 1), (9, 2));

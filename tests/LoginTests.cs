@@ -227,18 +227,13 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void SupernovaPlaysAtTheAttackersBaseThenEndsTheMatch()
 	{
-		var prefab = new GameObject("Supernova").AddComponent<SupernovaEffect>();
-		prefab.offsetFromBase = new Vector3(0, 5, 0);
-		prefab.baseRoot = new GameObject("Cube") { layer = LegConstants.abcz };
-		prefab.baseRoot.transform.SetParent(prefab.transform, false);
-		Resources.HostPrefabs["Effects/SupernovaEffect"] = prefab.gameObject;
 		var teamBase = new GameObject("Base");
 		teamBase.transform.position = new Vector3(10, 0, 0);
 		container.Build<HardpointService>().roots[(TargetType.TeamBase, 7)] = teamBase;
 		container.Build<AudioService>().nodeIds[(TargetType.TeamBase, 1)] = 7;
 		bool ended = false;
 		container.Build<NovaEffectSpawner>().SpawnNovaEffect(0, () => ended = true);
-		SupernovaEffect effect = UnityEngine.Object.FindObjectsOfType<SupernovaEffect>().Single(e => e != prefab);
+		SupernovaEffect effect = UnityEngine.Object.FindObjectOfType<SupernovaEffect>();
 		Assert.Equal((new Vector3(10, 5, 0), false, LegConstants.abdi, "Enemy"), (effect.transform.position, teamBase.activeSelf, effect.baseRoot.layer, effect.baseRoot.tag));
 		Assert.False(container.Build<ShopService>().amse);
 		EngineHost.RunFrames(290);
@@ -253,7 +248,6 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 		LoginTests.WithSteam(() =>
 		{
 			Server.Get("auth").On(4, r => new OperationResponse { Parameters = { { 1, new Dictionary<string, object> { { "Url", "https://robots.test/" + r.Parameters[6] + "?steam=" + r.Parameters[3] } } } } });
-			((GameObjectFactory)container.Build<IGameObjectFactory>()).RegisterPrefab(new GameObject("Loading").AddComponent<GenericLoadingScreen>().gameObject, "GenericLoadingPanel");
 			var overlay = (SteamLoginController)container.Build<OverlayFactoryProvider>().CreateOverlay();
 			int closed = 0;
 			overlay.AddLoginListener(() => closed++);
@@ -269,7 +263,6 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void WithoutSteamTheOverlayOpensThePageInTheBrowser()
 	{
-		((GameObjectFactory)container.Build<IGameObjectFactory>()).RegisterPrefab(new GameObject("Overlay"), "LoginOverlay");
 		apm overlay = container.Build<OverlayFactoryProvider>().CreateOverlay();
 		overlay.__n0f6f47e5b5266c6f8236fa63("https://robots.test/shop");
 		Assert.True(overlay.__nc042e04fc6a069052371373e());

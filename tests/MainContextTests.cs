@@ -96,10 +96,6 @@ public class MainContextTests : IClassFixture<MainContextFixture>
 		int asked = 0;
 		var purchase = new Hashtable { ["type"] = (int)ShopItemType.Premium, ["premiumSeconds"] = 86400 };
 		Server.Get("webservices").On(192, r => ++asked % 2 == 1 ? new OperationResponse { ReturnCode = 1, DebugMessage = "busy" } : new OperationResponse { Parameters = { [1] = new[] { purchase } } });
-		var panel = new GameObject("Panel");
-		panel.AddComponent<GenericLoadingScreen>();
-		panel.SetActive(false);
-		((GameObjectFactory)Get<IGameObjectFactory>()).RegisterPrefab(panel, "GenericLoadingPanel");
 		var premium = new List<TimeSpan>();
 		Get<TimeSubscriptionService>().AddTimeListener(time => premium.Add(time));
 		EngineHost.FixedDeltaTime = 1f;
@@ -137,6 +133,12 @@ public class SessionCheckTests
 		Server.Get("social").Push(new EventData { Code = 24, Parameters = { { 1, "Cid" }, { 35, new[] { "Cid" } }, { 36, new[] { 0 } }, { 37, new int[1] }, { 38, new bool[1] }, { 39, new[] { true } } } });
 		EngineHost.RunFrame();
 		Assert.Equal(new[] { "second" }, told);
+		MainCompositionRoot restarted = MainCompositionRoot.current;
+		Assert.True(EngineHost.RunUntil(() => restarted.container.Build<PlayerSetupController>().finished, 100));
+		var scene = restarted.container.Build<Svelto.Context.UnityContext>();
+		Assert.NotNull(scene.GetComponentInChildren<Mothership.RobotShopModelView>(true).OnCloseRequestedEvent);
+		restarted.container.Build<FriendScreenController>().OnScreenSizeChanged(800, 500);
+		Assert.False(scene.GetComponentInChildren<Mothership.FriendScreen>(true).fullContent.activeSelf);
 	}
 }
 

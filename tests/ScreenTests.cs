@@ -442,7 +442,6 @@ public class ScreenStartupTests
 		OpenSalvageCrateDisplay display;
 		MainCompositionRoot root = OpenCrateScreen(ws, out crates, out display);
 		var factory = (GameObjectFactory)root.container.Build<IGameObjectFactory>();
-		factory.RegisterPrefab(new GameObject("Loading").AddComponent<GenericLoadingScreen>().gameObject, "GenericLoadingScreen");
 		factory.RegisterPrefab(new GameObject("Sparks"), "Sparks");
 		Run<GenerateNextSetOfGameObjectsCommandParameters>(display, 0);
 		var cubes = ((GetCubeGameObjectsRequestReturnResult)Run<GetCubeGameObjectsRequest>(display)).cubeGameObjects;

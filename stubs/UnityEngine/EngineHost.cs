@@ -14,6 +14,8 @@
 //   EngineHost.LevelRequested            event: a level the game loads (Application.LoadLevel[Additive]Async); at the end of the
 //                                        frame the scene is unloaded (unless additive), then the host builds the level's scene
 //                                        in its handler, and the load is done; EngineHost.RequestedLevels records the names
+//   EngineHost.Scenes                    the host's builders of scenes by level name: a requested level that has one is
+//                                        built by it after the unload, before LevelRequested
 // Messages (Awake, OnEnable, Start, Update, ...) are found by reflection; an exception in one is logged (Debug.LogException)
 // and the frame goes on, as in Unity.
 using System;
@@ -35,6 +37,7 @@ namespace UnityEngine
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static event Action<string> LevelRequested;
 		public static readonly List<string> RequestedLevels = new List<string>();
+		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		static readonly List<(string name, bool additive, AsyncOperation operation)> levels = new List<(string, bool, AsyncOperation)>();
 		public static void RunFrame()
 		{
@@ -57,6 +60,8 @@ namespace UnityEngine
 			{
 				levels.Remove(level);
 				if (!level.additive) UnloadScene();
+				Action build;
+				if (Scenes.TryGetValue(level.name, out build)) build();
 				if (LevelRequested != null) LevelRequested(level.name);
 				level.operation.isDone = true;
 			}
@@ -92,6 +97,7 @@ namespace UnityEngine
 			QuitCount = 0;
 			OpenedUrls.Clear();
 			RequestedLevels.Clear();
+			Scenes.Clear();
 			levels.Clear();
 			Resources.HostPrefabs.Clear();
 			ExitGames.Client.Photon.PhotonPeer.ForgetArrived();

@@ -1,17 +1,11 @@
-using Svelto.Context;
-using Svelto.IoC;
 using UnityEngine;
 
-// A part of the main context that can start it over: Restart destroys the context's object, which tears the context
-// down, and puts the same context on a new object, which builds it again.
+// A part of the main context that can start it over: Restart loads the main level again, which tears the context down
+// with the scene and builds it again with the scene's GUI.
 internal abstract class ContextBehaviour
 {
-	[Inject] internal UnityContext Context { private get; set; }
-
 	public void Restart()
 	{
-		GameObject restarted = new GameObject(Context.gameObject.name);
-		Object.Destroy(Context.gameObject);
-		restarted.AddComponent(Context.GetType());
+		Application.LoadLevelAsync(LoadingRoutineFactory.MainLevel);
 	}
 }

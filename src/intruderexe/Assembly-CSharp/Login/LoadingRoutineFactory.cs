@@ -6,7 +6,7 @@ using UnityEngine;
 internal static class LoadingRoutineFactory
 {
 	// The level the game goes to after login.
-	const string MainLevel = "Main";
+	internal const string MainLevel = "Main";
 	const float SecondsShownAfterLoad = 1f;
 
 	// Loads the main level (added to this scene, or in its place) with the loading screen kept over the change, and hides
