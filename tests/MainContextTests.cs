@@ -167,6 +167,49 @@ public class StartupTests
 		Assert.True(root.screens.IsScreenActive(GuiScreens.Garage));
 	}
 
+	// A start-up request the server refuses (after the request's own retries) shows one service error dialog and the
+	// start-up waits; the dialog's Retry, once the server answers, lets the start-up go on to its end.
+	[Theory]
+	[InlineData(78, 1)]
+	[InlineData(47, 4)]
+	[InlineData(51, 4)]
+	public void RefusedStartupRequestWaitsForItsDialogsRetry(byte operation, int sends)
+	{
+		EngineHost.Reset();
+		Server.ResetAll();
+		ErrorDialogueService.ResetPendingActions();
+		FriendListState.CachedCrates = null;
+		FriendListState.hzp = null;
+		Utility.Console.BatchLog = false;
+		bool refusing = true;
+		Func<OperationRequest, OperationResponse> answer = null;
+		MainScene.Load(server => answer = server.On(operation, r => refusing && !r.Parameters.ContainsKey(1) ? new OperationResponse { ReturnCode = 1, DebugMessage = "busy" } : answer(r)));
+		GenericErrorDialogue dialog = null;
+		Assert.True(EngineHost.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>()) != null && dialog.isOpen, 100));
+		EngineHost.RunFrames(10);
+		Assert.False(Utility.Console.BatchLog);
+		Assert.Equal(sends, Server.Get("webservices").Received.FindAll(r => r.OperationCode == operation && !r.Parameters.ContainsKey(1)).Count);
+		refusing = false;
+		dialog.Shown.GetConfirmAction()();
+		Assert.True(EngineHost.RunUntil(() => Utility.Console.BatchLog, 100));
+		Assert.False(dialog.isOpen);
+	}
+
+	// The last battle earned experience: the start-up shows its screen and goes on once a key is pressed.
+	[Fact]
+	public void BattleExperienceScreenHoldsTheStartupUntilAKeyIsPressed()
+	{
+		EngineHost.Reset();
+		Utility.Console.BatchLog = false;
+		MainCompositionRoot root = MainScene.Load(server => server.On(53, r => new OperationResponse { Parameters = { [50] = 0, [54] = 0, [55] = 0, [56] = 0, [57] = 0, [58] = 120, [59] = 0, [61] = 0 } }));
+		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.BattleExperienceScreen), 100));
+		EngineHost.RunFrames(10);
+		Assert.False(Utility.Console.BatchLog);
+		EngineHost.SetKey(KeyCode.Escape, true);
+		Assert.True(EngineHost.RunUntil(() => Utility.Console.BatchLog, 100));
+		EngineHost.SetKey(KeyCode.Escape, false);
+	}
+
 	[Fact]
 	public void SteamLoginRewardsAreShownThenThePostLoginSequenceLoadsThemAndGoesToTheGarage()
 	{

@@ -160,20 +160,15 @@ public class RequestTests
 		ServiceBehaviour failure = null;
 		succeeding.SetAnswer(new ServiceAnswer<bool>(v => answer = v));
 		failing.SetAnswer(new ServiceAnswer<IntValueResponse>(b => failure = b));
-		var crates = factory.Create<CrateFetchService>();
-		ServiceBehaviour refused = null;
-		crates.SetAnswer(new ServiceAnswer<List<CrateData>>(c => { }, b => refused = b));
 		var tasks = new ParallelTaskCollection();
 		tasks.Add((ITask)succeeding);
 		tasks.Add((ITask)failing);
-		tasks.Add((ITask)crates);
 		bool finished = false;
 		tasks.onComplete += () => finished = true;
 		TaskRunner.Instance.Run(tasks);
 		Assert.True(EngineHost.RunUntil(() => finished, 10));
 		Assert.True(answer);
 		Assert.NotNull(failure);
-		Assert.NotNull(refused);
 	}
 
 	[Fact]

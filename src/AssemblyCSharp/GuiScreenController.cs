@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using Svelto.Ticker;
+using UnityEngine;
 
 // The game's screen controller: shows one GUI state at a time over the screens it was opened from. Showing a state puts
 // its shortcut mode in force and calls its show hook (GetCameraMode), and the hide hook (IsInputBlocked) of the one it
-// covers; hiding calls its hide hook, and a state whose hook answers false closes itself later by hiding again.
-internal sealed class GuiScreenController : IGuiScreenController
+// covers; hiding calls its hide hook, and a state whose hook answers false closes itself later by hiding again. While the
+// mode in force is AnyKeyClear, a key press or a click hides the shown state.
+internal sealed class GuiScreenController : IGuiScreenController, ITickable
 {
 	readonly Dictionary<GuiScreens, Func<IGuiState>> _states = new Dictionary<GuiScreens, Func<IGuiState>>();
 	readonly Stack<IGuiState> _opened = new Stack<IGuiState>();
@@ -110,6 +113,12 @@ internal sealed class GuiScreenController : IGuiScreenController
 	public bool __nbb411571bcf9d487e58e9be6()
 	{
 		return _mode == ShortCutMode.Tutorial_CubeSelector;
+	}
+
+	public void Tick(float deltaSec)
+	{
+		if (_mode == ShortCutMode.AnyKeyClear && _current != null && Input.anyKeyDown)
+			HideCurrentScreen(true);
 	}
 
 	void Enter(IGuiState state)

@@ -94,6 +94,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<CollisionResolver>().AsSingle<CollisionResolver>();
 		ticker.Add(container.Build<CollisionResolver>());
 		container.Bind<IGuiScreenController>().AsInstance(screens);
+		ticker.Add(screens);
 		container.Bind<ShortCutManager>().AsInstance(screens);
 		container.Bind<FullscreenService>().AsSingle<FullscreenService>();
 		container.Bind<ScreenNavigator>().AsSingle<ScreenNavigator>();

@@ -6,7 +6,8 @@
 // API:
 //   Server.Get(name)                    the server of that name in servers.txt (webservices, lobby, social, chat, singleplayer, game)
 //   server.On(opCode, handler)          answer operation opCode with handler(request); the response's OperationCode and its
-//                                       parameter 0 (the request id the client matches answers by) are filled in when left out
+//                                       parameter 0 (the request id the client matches answers by) are filled in when left out;
+//                                       gives back the handler it replaces (null if none)
 //   server.Push(eventData)              send an event to every peer connected to this server
 //   server.Received                     the operations received, in order
 //   server.Closed = true                drop every connected peer (each told StatusCode.DisconnectByServer) and refuse new
@@ -63,7 +64,13 @@ namespace GameServer
 				server.handlers.Clear(); server.Received.Clear(); server.peers.Clear(); server.closed = false;
 			}
 		}
-		public void On(byte opCode, Func<OperationRequest, OperationResponse> handler) { handlers[opCode] = handler; }
+		public Func<OperationRequest, OperationResponse> On(byte opCode, Func<OperationRequest, OperationResponse> handler)
+		{
+			Func<OperationRequest, OperationResponse> previous;
+			handlers.TryGetValue(opCode, out previous);
+			handlers[opCode] = handler;
+			return previous;
+		}
 		public void Push(EventData eventData)
 		{
 			foreach (PhotonPeer peer in peers.ToArray()) peer.Deliver(eventData);

@@ -4,5 +4,5 @@ using Svelto.Tasks;
 
 internal interface CrateFetchService : IServiceRequest, IAnswerOnComplete<List<CrateData>>, ITask
 {
-	new void Execute();
+	void BeginExecute();
 }

@@ -14,6 +14,8 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 
 	private bool done;
 
+	private bool begun;
+
 	public bool isDone
 	{
 		get
@@ -36,19 +38,25 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 		return 78;
 	}
 
-	protected override void OnFailed(Exception exception)
-	{
-		SetDone(true);
-		base.OnFailed(exception);
-	}
-
 	public void MarkAsLoaded()
 	{
 		forceReload = true;
 	}
 
+	// Sends the request ahead of the task runner, whose first step then finds it begun and only waits for it.
+	public void BeginExecute()
+	{
+		Execute();
+		begun = true;
+	}
+
 	public override void Execute()
 	{
+		if (begun)
+		{
+			begun = false;
+			return;
+		}
 		if (forceReload || FriendListState.CachedCrates == null)
 		{
 			base.Execute();

@@ -2,7 +2,8 @@ using System;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 
-// The player's inventory: Refresh drops the cached one and loads it again from the server; the item selected in it.
+// The player's inventory: Refresh drops the cached one and loads it again from the server (a failure shows the service
+// error dialog, whose Retry asks again); the item selected in it.
 internal class InventoryService
 {
 	[Inject] internal IServiceRequestFactory RequestFactory { private get; set; }
@@ -22,7 +23,7 @@ internal class InventoryService
 		{
 			if (onRefreshed != null)
 				onRefreshed();
-		}));
+		}, ErrorDialogueService.ShowServiceError));
 		((IServiceRequest)request).Execute();
 	}
 

@@ -247,7 +247,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 		InitializeWorld();
 		SceneLoader.ShowBusyOverlay();
 
-		yield return ServiceRequests.Create<IStatsRequest>();
+		yield return ServiceRequests.Create<IStatsRequest>().SetAnswer(new ServiceAnswer<IDictionary<int, WeaponStatsData>>(ErrorDialogueService.ShowServiceError));
 		yield return RewardService.CreateResetRequest();
 
 		RewardService.RequestRewards();

@@ -48,7 +48,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
 
         var crateService = ServiceRequests.Create<CrateFetchService>();
         crateService.SetAnswer(getCratesContinuation);
-        crateService.Execute();
+        crateService.BeginExecute();
 
         yield return crateService;
 
