@@ -22,6 +22,9 @@ internal static class MainScene
 		errorDialogue.SetActive(false);
 		errorDialogue.AddComponent<GenericErrorDialogue>();
 		Resources.HostPrefabs["GenericErrorDialogue"] = errorDialogue;
+		// The cube types' prefabs (src/Resources/CubeTypes), blank.
+		foreach (string cube in new[] { "Laser", "Rocket", "Block" })
+			Resources.HostPrefabs[cube] = new GameObject(cube);
 		new GameObject("MainMenu").AddComponent<ConfigProvider>().maps = new[] { "Quarry", "Canyon" };
 		GameObject root = new GameObject("MainContext");
 		GameObject crates = Child(root, "CrateScreen");
@@ -89,6 +92,10 @@ internal static class MainScene
 		Answer(webServices, 61, (69, new Hashtable()));
 		Answer(webServices, 8, (15, new string[0]));
 		Answer(webServices, 192, (1, new Hashtable[0]));
+		// The server's data of the cube types the game ships, with a clone of the laser.
+		Answer(webServices, 48, (1, new Dictionary<string, Hashtable> { ["1"] = new Hashtable { ["health"] = 500, ["cpuRating"] = 7, ["supportedLegs"] = 5, ["itemCategory"] = (int)ItemCategory.LaserCannon, ["itemSize"] = (int)ItemSize.Small },
+			["2"] = new Hashtable { ["health"] = 300, ["itemCategory"] = (int)ItemCategory.RocketLauncher, ["itemSize"] = (int)ItemSize.Medium }, ["3"] = new Hashtable { ["health"] = 10 },
+			["1f"] = new Hashtable { ["cloneOf"] = 1, ["nameStrKey"] = "strCubeGoldLaser", ["buildVisibility"] = (int)BuildVisibility.Hidden } }));
 	}
 
 	static void Answer(Server server, byte operation, params (byte key, object value)[] parameters)

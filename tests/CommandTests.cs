@@ -41,7 +41,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		return data;
 	}
 
-	static ICommand Inject<T>(T command, object payload) where T : ICommand { return ((IInjectableCommand<object>)command).Inject(payload); }
+	internal static ICommand Inject<T>(T command, object payload) where T : ICommand { return ((IInjectableCommand<object>)command).Inject(payload); }
 
 	[Fact]
 	public void ClientPingIsSentWithItsLatency()
@@ -172,20 +172,6 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		commands.Build<ApplyAtlasCommand>().WithAtlases(atlas, rects, icons, rects).Execute();
 		var provider = root.container.Build<IAtlasProvider>();
 		Assert.Equal((atlas, icons, rects), (provider.GetAtlasTexture(), provider.GetIconTexture(), provider.GetIconRects()));
-	}
-
-	[Fact]
-	public void UsedItemLeavesTheInventoryAndTheItemViewsRefresh()
-	{
-		var inventory = root.container.Build<InventoryModel>();
-		inventory.counts[5] = 1;
-		inventory.counts[6] = 2;
-		bool reloaded = false, notified = false;
-		root.container.Build<EquipmentModel>().lfh += () => reloaded = true;
-		root.container.Build<ItemNotifier>().mhv(() => notified = true);
-		Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { ybb = 5 }).Execute();
-		Assert.Equal(new[] { 6u }, inventory.counts.Keys);
-		Assert.True(reloaded && notified);
 	}
 
 	[Fact]
@@ -336,5 +322,32 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		foreach (var answer in answers)
 			ws.On(answer.Key, r => { var reply = new OperationResponse { ReturnCode = (short)(answer.Key == refused ? 1 : 0) }; reply.Parameters[1] = answer.Value; reply.Parameters[2] = 10f; return reply; });
 		commands.Build<LoadPlayerDataCommand>().Execute();
+	}
+}
+
+// Commands on what the program loads as it starts: each test sets what the server answers, then starts the program.
+public class CommandStartupTests
+{
+	public CommandStartupTests()
+	{
+		EngineHost.Reset();
+		Server.ResetAll();
+	}
+
+	[Fact]
+	public void UsedItemLeavesTheLoadedInventoryAndTheItemViewsRefresh()
+	{
+		// Operation 51 answers the Photon authentication too.
+		var root = MainContextFixture.Start(s => s.On(51, r => new OperationResponse { Parameters = { [61] = new ExitGames.Client.Photon.Hashtable { ["00000005"] = 1, ["00000006"] = 2 }, [50] = 5000000000L, [47] = 1, [49] = 1 } }));
+		var commands = root.container.Build<ICommandBuilder>();
+		var cubes = root.container.Build<CubeInventory>();
+		bool reloaded = false, notified = false;
+		root.container.Build<EquipmentModel>().lfh += () => reloaded = true;
+		root.container.Build<ItemNotifier>().mhv(() => notified = true);
+		CommandTests.Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { ybb = 6 }).Execute();
+		Assert.Equal((1u, 1u), (cubes.GetCubeCount(new CubeTypeID(5)), cubes.GetCubeCount(new CubeTypeID(6))));
+		CommandTests.Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { ybb = 5 }).Execute();
+		Assert.Equal(new object[] { "00000006" }, root.container.Build<InventoryModel>().counts.Keys);
+		Assert.True(reloaded && notified);
 	}
 }

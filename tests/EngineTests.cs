@@ -112,20 +112,14 @@ public class EngineTests : IClassFixture<BattleFixture>
 	[Fact]
 	public void CubeTypesTakeTheServerDefinitionsAndClones()
 	{
-		var cube = new Hashtable { ["health"] = 500, ["shields"] = 2, ["cpuRating"] = 7, ["supportedLegs"] = 5, ["itemCategory"] = (int)ItemCategory.LaserCannon, ["itemSize"] = (int)ItemSize.Small };
-		var gold = new Hashtable { ["cloneOf"] = 12, ["nameStrKey"] = "strGoldLaser", ["buildVisibility"] = (int)BuildVisibility.Hidden };
-		new CubeDataRequest().ClearCache();
-		Server.Get("webservices").On(48, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { "c", cube }, { "1f", gold } }; return o; });
-		var prefab = new GameObject("Laser");
 		var cubes = root.container.Build<ICubeTypeRepository>();
-		cubes.LoadCubeTypes(new Dictionary<uint, CubeTypeData> { { 12, new CubeTypeData { prefab = prefab, cubeData = new PersistentCubeData { category = CubeCategory.Weapon } } } });
-		EngineHost.RunFrame();
-		PersistentCubeData laser = cubes.GetCubeTypeData(new CubeTypeID(12)).cubeData, clone = cubes.GetCubeTypeData(new CubeTypeID(0x1f)).cubeData;
-		Assert.Equal((500, 500, 7u, 6), (cubes.GetCubeHealthById(12), clone.health, laser.cpuRating, laser.connectionPoints.Count));
+		PersistentCubeData laser = cubes.GetCubeTypeData(new CubeTypeID(1)).cubeData, clone = cubes.GetCubeTypeData(new CubeTypeID(0x1f)).cubeData;
+		Assert.Equal((500, 500, 7u, 6), (cubes.GetCubeHealthById(1), clone.health, laser.cpuRating, laser.connectionPoints.Count));
 		Assert.True(laser.supportedLegTypes.supports_LEGTYPE_TRACK && laser.supportedLegTypes.supports_LEGTYPE_GRIPPER && !laser.supportedLegTypes.supports_LEGTYPE_WHEEL);
 		Assert.Equal((CubeCategory.Weapon, BuildVisibility.Hidden, 0x1fu), (clone.category, cubes.GetBuildVisibility(new CubeTypeID(0x1f)), clone.cubeType.ID));
-		Assert.Equal("strGoldLaser", cubes.GetCubeTypeData(new CubeTypeID(0x1f)).nameStrKey);
-		Assert.Equal((12u, 40u), (cubes.GetCubeTypeId(prefab).ID, cubes.GetCubeTypeId(new GameObject("Cube40")).ID));
+		Assert.Equal("strCubeGoldLaser", cubes.GetCubeTypeData(new CubeTypeID(0x1f)).nameStrKey);
+		Assert.Contains(new CubeTypeID(0x1f), cubes.GetAllCubeTypeIds());
+		Assert.Equal((1u, 40u), (cubes.GetCubeTypeId(Resources.Load("Laser") as GameObject).ID, cubes.GetCubeTypeId(new GameObject("Cube40")).ID));
 		Assert.Equal(ItemSize.Small, cubes.GetItemDescriptorByIndex(EntityDescriptorFactory.ajeu(ItemCategory.LaserCannon, ItemSize.Small)).itemSize);
 	}
 
@@ -583,12 +577,8 @@ public class AutoHealTests
 		var ws = Server.Get("webservices");
 		ws.On(186, r => Settings(2f, 1f));
 		ws.On(183, r => Settings(2f, 1f));
-		new CubeDataRequest().ClearCache();
-		ws.On(48, r => { var o = new OperationResponse(); o.Parameters[1] = new Dictionary<string, Hashtable> { { "3", new Hashtable { ["health"] = 10 } } }; return o; });
 		using var program = new MainContextFixture();
 		var root = program.root;
-		root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> { { 3, new CubeTypeData { prefab = new GameObject("Cube"), cubeData = new PersistentCubeData() } } });
-		EngineHost.RunFrame();
 		Battle.Enter((1, 1), (5, 2));
 		var cubes = Enumerable.Range(0, 100).Select(i => (new GameObject("Cube"), new PersistentCubeData { cubeType = new CubeTypeID(3), health = 10 })).ToArray();
 		var machine = Battle.Spawn(root, new EntityDiedEvent { targetId = 5 }, new GameObject("Bot"), cubes);

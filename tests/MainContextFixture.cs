@@ -15,10 +15,11 @@ public sealed class MainContextFixture : IDisposable
 	}
 
 	// Loads the main scene with the web services' answers that answers sets over the scene's, does before's work before
-	// the first frame, and runs its start-up to the end.
+	// the first frame, and runs its start-up to the end; as in a new run, the server's cube data is not cached yet.
 	internal static MainCompositionRoot Start(Action<Server> answers = null, Action<MainCompositionRoot> before = null)
 	{
 		Utility.Console.BatchLog = false;
+		new CubeDataRequest().ClearCache();
 		MainCompositionRoot root = MainScene.Load(answers);
 		if (before != null) before(root);
 		if (!EngineHost.RunUntil(() => Utility.Console.BatchLog, 600))

@@ -48,22 +48,6 @@ public class MainContextTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
-	public void CommandLogIsSyncedToTheFsmsOnPremiumTimeAndOnQuit()
-	{
-		var fsm = new GameObject().AddComponent<PlayMakerFSM>();
-		fsm.ActiveStateName = "Idle";
-		fsm.Transitions[("Idle", "Command:SyncCommandLog")] = "Synced";
-		fsm.Transitions[("Synced", "Command:SyncCommandLog")] = "Idle";
-		Get<PlayMakerFsmRegistry>().Register(fsm, null);
-		Get<PremiumPurchaseHandler>().OnPremiumPurchaseSuccess(TimeSpan.FromDays(30));
-		Assert.Equal("Synced", fsm.ActiveStateName);
-		EngineHost.RunFrame();
-		Application.Quit();
-		Get<PlayMakerFsmRegistry>().Unregister(fsm);
-		Assert.Equal("Idle", fsm.ActiveStateName);
-	}
-
-	[Fact]
 	public void TheTaskRunnerTakesTheRoutinesItRunsFromTheProgramsPoolAndGivesThemBack()
 	{
 		IEnumerator Steps(List<int> log) { log.Add(1); yield return null; log.Add(2); }

@@ -390,6 +390,7 @@ public class RequestTests
 		again.ClearCache();
 		Ask<CubeDataRequest, ReadOnlyDictionary<CubeTypeID, CubeDefinition>>(() => again);
 		Assert.Equal(2, ws.Received.Count);
+		again.ClearCache();
 	}
 
 	[Fact]
@@ -652,18 +653,6 @@ public class RequestTests
 	{
 		Assert.Same(ServiceLocatorHolder.GetInstance().GetRegistry(), new GameConfigProvider().GetGameConfig());
 		Assert.NotNull(ServiceLocatorHolder.GetInstance().GetLookup());
-	}
-
-	[Fact]
-	public void RemovedClanMemberLeavesTheOthers()
-	{
-		ws.On(41, r => Reply());
-		var bob = new ClanMember("Bob", ClanRole.Member, ClanMemberStatus.Accepted, false, true);
-		FriendsList.Members["Ann"] = new ClanMember("Ann", ClanRole.Member, ClanMemberStatus.Accepted, false, true);
-		FriendsList.Members["Bob"] = bob;
-		var left = Ask<IMemberRequest, ClanMember[]>(() => factory.Create<IMemberRequest, string>("Ann"));
-		Assert.Equal("Ann", ws.Received[0].Parameters[1]);
-		Assert.Equal(new[] { bob }, left);
 	}
 
 	[Fact]

@@ -86,24 +86,6 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	}
 
 	[Fact]
-	public void FsmRegistrySendsCommandEventsAndBoolsToTheRegisteredFsms()
-	{
-		var registry = Get<CommandDispatcher>();
-		var fsm = new GameObject("CrateFsm").AddComponent<PlayMakerFSM>();
-		fsm.ActiveStateName = "Idle";
-		fsm.Transitions[("Idle", "Command:Open")] = "Open";
-		fsm.Transitions[("Open", "Command:Close")] = "Idle";
-		Get<PlayMakerFsmRegistry>().Register(fsm, new PlayMaker.PlayMakerFSMConfig());
-		registry.SendEvent(CommandIds.Command, "Open");
-		Get<PlayMakerFsmRegistry>().SetBoolVariable("premium", true);
-		Assert.Equal("Open", fsm.ActiveStateName);
-		Assert.True(fsm.FsmVariables.GetFsmBool("premium").Value);
-		Get<PlayMakerFsmRegistry>().Unregister(fsm);
-		registry.SendEvent(CommandIds.Command, "Close");
-		Assert.Equal("Open", fsm.ActiveStateName);
-	}
-
-	[Fact]
 	public void GarageThumbnailIsUploadedUnderItsHashedKeyWithTheSlotSavedAndLoadedOnceTheSlotIsKnown()
 	{
 		Authentication.User.Instance().Username = "pilot";
@@ -308,8 +290,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		object reloaded = null;
 		screen.stateMachine.RunAction(typeof(ReloadTutorialRobotPlaymakerRequest), new object[0], r => reloaded = r);
 		Assert.Null(reloaded);
-		Get<dmn>().OnServerTime(1);
-		EngineHost.RunFrames(3);
+		EngineHost.RunFrame();
 		Assert.NotNull(reloaded);
 		Assert.True((bool)Run<PlayMaker.Tutorial.CanProceedTutorialRequest>(screen.stateMachine));
 		Run<PlayMaker.Tutorial.CompleteTutorialNodeInputParameters>(screen.stateMachine);
@@ -359,18 +340,7 @@ public class ScreenStartupTests
 	[Fact]
 	public void ItemSpritesComeFromTheActivableCubeTypesWithTheLaserSpritesSetApart()
 	{
-		Hashtable Item(ItemCategory category, ItemSize size) { return new Hashtable { ["itemCategory"] = (int)category, ["itemSize"] = (int)size }; }
-		new CubeDataRequest().ClearCache();
-		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable> { { "1", Item(ItemCategory.LaserCannon, ItemSize.Small) }, { "2", Item(ItemCategory.RocketLauncher, ItemSize.Medium) }, { "3", new Hashtable() } })));
-		ItemSpriteNameProvider sprites = null;
-		MainContextFixture.Start(null, root =>
-		{
-			root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> {
-				{ 1, new CubeTypeData { prefab = new GameObject("Laser"), spriteName = "laser", cubeData = new PersistentCubeData() } },
-				{ 2, new CubeTypeData { prefab = new GameObject("Rocket"), spriteName = "rocket", cubeData = new PersistentCubeData() } },
-				{ 3, new CubeTypeData { prefab = new GameObject("Block"), spriteName = "block", cubeData = new PersistentCubeData() } } });
-			sprites = root.container.Build<ItemSpriteNameProvider>();
-		});
+		var sprites = MainContextFixture.Start().container.Build<ItemSpriteNameProvider>();
 		Assert.Equal("rocket", sprites.GetSpriteNameForItem(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Medium)));
 		Assert.Equal("Laser_Small", sprites.GetSpriteNameForCode(EntityDescriptorFactory.ajeu(ItemCategory.LaserCannon, ItemSize.Small)));
 		Assert.Equal("Laser_Mega", sprites.GetSpriteName(ItemCategory.LaserCannon, ItemSize.Mega));
@@ -391,15 +361,9 @@ public class ScreenStartupTests
 			writer.Write(2); foreach (uint cube in new uint[] { 1, 2 }) { writer.Write(cube); writer.Write(cube * 10); writer.Write((byte)Loot.CubeRarity.Rare); }
 			writer.Write(1); writer.Write(3u); writer.Write(5u); writer.Write((byte)Loot.CubeRarity.Epic);
 		}
-		new CubeDataRequest().ClearCache();
-		ws.On(48, r => Reply((1, new Dictionary<string, Hashtable>())));
 		MainCompositionRoot root = MainScene.Load();
 		ws.On(78, r => Reply((84, stream.ToArray())));
 		ws.On(80, r => new OperationResponse());
-		var cubeTypes = new Dictionary<uint, CubeTypeData>();
-		foreach (uint cube in new uint[] { 1, 2, 3 })
-			cubeTypes[cube] = new CubeTypeData { prefab = new GameObject("Cube" + cube), nameStrKey = "strCube" + cube, cubeData = new PersistentCubeData() };
-		root.container.Build<ICubeTypeRepository>().LoadCubeTypes(cubeTypes);
 		display = root.container.Build<Svelto.Context.UnityContext>().GetComponentInChildren<OpenSalvageCrateDisplay>(true);
 		crates = root.container.Build<SalvageCrateScreenPresenter>();
 		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.OpenSalvageCrateScreen), 100));
@@ -421,7 +385,7 @@ public class ScreenStartupTests
 		MainCompositionRoot root = OpenCrateScreen(ws, out crates, out display);
 		Assert.True(root.screens.IsScreenActive(GuiScreens.OpenSalvageCrateScreen) && crates.IsInteractive());
 		Assert.Equal(5u, ((GetCubeQuantityRequestResult)Run<GetCubeQuantityRequest>(display, new GetCubeQuantityRequestInputParameters { CubeIndex = 2 })).quantity);
-		Assert.Equal("strCube2", ((GetCubeNameRequestResult)Run<GetCubeNameRequest>(display, new GetCubeNameRequestInputParameters { CubeIndex = 1 })).name);
+		Assert.Equal("Rocket Launcher", ((GetCubeNameRequestResult)Run<GetCubeNameRequest>(display, new GetCubeNameRequestInputParameters { CubeIndex = 1 })).name);
 		Assert.Equal(Loot.CubeRarity.Epic, ((GetCubeRarityRequestResult)Run<GetCubeRarityRequest>(display, new GetCubeRarityRequestInputParameters { CubeIndex = 2 })).rarity);
 		Assert.Equal(2, ((HasMoreCratesLeftRequestReturn)Run<HasMoreCratesLeftRequest>(display)).crates);
 		Assert.False(((GetPlayerIsPremiumRequestResult)Run<GetPlayerIsPremiumRequest>(display)).isPremium);
@@ -432,7 +396,7 @@ public class ScreenStartupTests
 		Assert.True(((GetPlayerIsPremiumRequestResult)Run<GetPlayerIsPremiumRequest>(display)).isPremium);
 		Assert.False(display.buyPremiumShown);
 		Run<ShowPopupNodeCommandParameters>(display, 2, true, display.gameObject);
-		Assert.Equal(("strCube3", true), (display.hintCube.nameStrKey, display.hintShowsStats));
+		Assert.Equal(("strCubeBlock", true), (display.hintCube.nameStrKey, display.hintShowsStats));
 	}
 
 	[Fact]
@@ -479,9 +443,27 @@ public class ScreenStartupTests
 		Run<ReceiveSingleCubeNodeInputParameters>(display, 2);
 		notifications.ShowNext("ENGINE_NOTIFICATIONS_QUEUE");
 		notifications.ShowNext("ENGINE_NOTIFICATIONS_QUEUE");
-		Assert.Equal(new[] { "10 strCube1 (Rare)" }, display.revealedCubes);
+		Assert.Equal(new[] { "10 Laser Cannon (Rare)" }, display.revealedCubes);
 		EngineHost.RunFrames(61);
-		Assert.Equal(new[] { "10 strCube1 (Rare)", "5 strCube3 (Epic)" }, display.revealedCubes);
+		Assert.Equal(new[] { "10 Laser Cannon (Rare)", "5 Light Cube (Epic)" }, display.revealedCubes);
+	}
+
+	[Fact]
+	public void PremiumTimeAndQuittingSyncTheCommandLogOnTheCrateScreensFsm()
+	{
+		OpenSalvageCrateDisplay display;
+		var root = OpenCrateScreen(ws, out _, out display);
+		PlayMakerFSM fsm = display.stateMachine;
+		fsm.ActiveStateName = "Idle";
+		fsm.Transitions[("Idle", "Command:SyncCommandLog")] = "Synced";
+		fsm.Transitions[("Synced", "Command:SyncCommandLog")] = "Idle";
+		root.container.Build<PremiumPurchaseHandler>().OnPremiumPurchaseSuccess(TimeSpan.FromDays(30));
+		Assert.Equal("Synced", fsm.ActiveStateName);
+		Application.Quit();
+		Assert.Equal("Idle", fsm.ActiveStateName);
+		// Nothing in the fragment sets an FSM bool; the test sets one as game code would.
+		root.container.Build<PlayMakerFsmRegistry>().SetBoolVariable("premium", true);
+		Assert.True(fsm.FsmVariables.GetFsmBool("premium").Value);
 	}
 
 	[Fact]

@@ -349,6 +349,21 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
+	public void RemovingAMemberOfTheLoadedClanAnswersTheOthers()
+	{
+		ws.On(179, r => Answer(Clan("Bolts", ("Ann", ClanRole.Leader, true), ("Bob", ClanRole.Member, true), ("Cid", ClanRole.Member, false))));
+		ws.On(41, r => Answer(new Dictionary<byte, object>()));
+		ClanView();
+		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
+		EngineHost.RunFrames(5);
+		ClanMember[] left = null;
+		// Nothing in the fragment removes a member (operation 41); the test asks as the clan screen would.
+		Get<Svelto.ServiceLayer.IServiceRequestFactory>().Create<IMemberRequest, string>("Bob").SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<ClanMember[]>(m => left = m)).Execute();
+		EngineHost.RunFrames(3);
+		Assert.Equal(new[] { "Ann", "Cid" }, Array.ConvertAll(left, m => m.Name));
+	}
+
+	[Fact]
 	public void GameModesOpenFromLevelFiveOutsideAPlatoon()
 	{
 		ws.On(164, r => Answer(Friends("Me", "Ann")));

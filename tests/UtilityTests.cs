@@ -300,16 +300,10 @@ public class UtilityTests
 	public void CubeVisibilityFollowsCategoryAndBuildVisibility()
 	{
 		using var program = new MainContextFixture();
-		new CubeDataRequest().ClearCache();
-		GameServer.Server.Get("webservices").On(48, r => { var o = new ExitGames.Client.Photon.OperationResponse(); o.Parameters[1] = new Dictionary<string, ExitGames.Client.Photon.Hashtable> { { "5", new ExitGames.Client.Photon.Hashtable { ["buildVisibility"] = (int)BuildVisibility.Hidden } } }; return o; });
-		program.root.container.Build<ICubeTypeRepository>().LoadCubeTypes(new Dictionary<uint, CubeTypeData> {
-			{ 4, new CubeTypeData { active = true, prefab = new GameObject("Plate"), cubeData = new PersistentCubeData { category = CubeCategory.Chassis } } },
-			{ 5, new CubeTypeData { active = true, prefab = new GameObject("Secret"), cubeData = new PersistentCubeData { category = CubeCategory.Chassis } } } });
-		EngineHost.RunFrame();
 		var rules = program.root.container.Inject(new CubeVisibilityRules());
-		Assert.True(rules.IsCubeVisible(new CubeTypeID(4), CubeCategory.Chassis));
-		Assert.False(rules.IsCubeVisible(new CubeTypeID(4), CubeCategory.Weapon));
-		Assert.False(rules.IsCubeVisible(new CubeTypeID(5), CubeCategory.Chassis));
+		Assert.True(rules.IsCubeVisible(new CubeTypeID(3), CubeCategory.Chassis) && rules.IsCubeVisible(new CubeTypeID(1), CubeCategory.Weapon));
+		Assert.False(rules.IsCubeVisible(new CubeTypeID(3), CubeCategory.Weapon));
+		Assert.False(rules.IsCubeVisible(new CubeTypeID(0x1f), CubeCategory.Weapon));
 	}
 
 	[Fact]

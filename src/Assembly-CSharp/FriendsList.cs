@@ -12,4 +12,12 @@ internal static class FriendsList
 	public static FriendListResponse currentPlatoon = new FriendListResponse();
 	public static List<Friend> alop = new List<Friend>();
 	public static object alos;
+
+	// The player's clan's members, as the clan was loaded or last changed.
+	public static void SetMembers(ClanMember[] members)
+	{
+		Members.Clear();
+		foreach (ClanMember member in members)
+			Members[member.Name] = member;
+	}
 }

@@ -110,7 +110,10 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<InventoryService>().AsSingle<InventoryService>();
 		container.Bind<CubeInventory>().AsSingle<CubeInventory>();
 		container.Bind<LeagueBadgeRewardController>().AsSingle<LeagueBadgeRewardController>();
-		container.Bind<ItemSpriteNameProvider>().AsSingle<ItemSpriteNameProvider>();
+		// The item sprites are named from the cube types, once these are loaded.
+		ItemSpriteNameProvider itemSprites = new ItemSpriteNameProvider();
+		container.Bind<ItemSpriteNameProvider>().AsInstance(itemSprites);
+		CubeTypeLoader.Load(container.Build<IServiceRequestFactory>(), container.Build<ICubeTypeRepository>(), () => container.Inject(itemSprites).OnFrameworkInitialized());
 		container.Bind<SlotTracker>().AsSingle<SlotTracker>();
 		container.Bind<NotifierService>().AsSingle<NotifierService>();
 		container.Bind<TransactionService>().AsSingle<TransactionService>();

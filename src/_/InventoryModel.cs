@@ -1,10 +1,17 @@
+using System;
 using System.Collections.Generic;
+using ExitGames.Client.Photon;
 
-// The player's items and how many of each are left; and the loading screen shown while they are loaded.
+// The player's items and how many of each are left: the inventory as loaded from the server (by item id in
+// hexadecimal); and the loading screen shown while they are loaded.
 internal sealed class InventoryModel
 {
-	internal readonly Dictionary<uint, int> counts = new Dictionary<uint, int>();
 	internal bool loadingShown;
+
+	internal Hashtable counts
+	{
+		get { return FriendListState.CachedInventory.Items; }
+	}
 
 	public void Show()
 	{
@@ -19,14 +26,14 @@ internal sealed class InventoryModel
 	// Uses one of the item.
 	public void koq(uint itemId)
 	{
-		counts[itemId]--;
+		counts[itemId.ToString("x8")] = Convert.ToInt32(counts[itemId.ToString("x8")]) - 1;
 	}
 
 	// Drops the items that are used up.
 	public void koo()
 	{
-		foreach (uint itemId in new List<uint>(counts.Keys))
-			if (counts[itemId] <= 0)
+		foreach (object itemId in new List<object>(counts.Keys))
+			if (Convert.ToInt32(counts[itemId]) <= 0)
 				counts.Remove(itemId);
 	}
 }

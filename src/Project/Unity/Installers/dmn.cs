@@ -1,10 +1,10 @@
 using System;
+using System.Collections;
 
-// The server clock: the server's current time and the session key, told to their listeners as they arrive; work that
-// waits for the clock's next time.
+// The server clock: the server's current time and the session key, told to their listeners as they arrive; and work
+// run on the main thread's next frame.
 internal sealed class dmn
 {
-	Action _onNextTime = delegate { };
 	uint _time;
 	Action<uint> _onTime = delegate { };
 	Action _onTimeChanged = delegate { };
@@ -51,15 +51,18 @@ internal sealed class dmn
 		_time = time;
 		_onTimeChanged();
 		_onTime(time);
-		Action next = _onNextTime;
-		_onNextTime = delegate { };
-		next();
 	}
 
-	// Runs the action once the server's next time has arrived.
+	// Runs the action on the next frame.
 	public void akdh(Action action)
 	{
-		_onNextTime += action;
+		TaskRunner.Instance.Run(NextFrame(action));
+	}
+
+	static IEnumerator NextFrame(Action action)
+	{
+		action();
+		yield break;
 	}
 
 	public void OnSessionKey(string key)

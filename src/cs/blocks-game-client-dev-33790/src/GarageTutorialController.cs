@@ -15,6 +15,9 @@ internal sealed class GarageTutorialController : TutorialControllerBase
 	[Inject]
 	internal BusyService Busy { private get; set; }
 
+	[Inject]
+	internal PlayMakerFsmRegistry Fsms { private get; set; }
+
 	public override void Activate()
 	{
 		LoadSessionState();
@@ -47,6 +50,7 @@ internal sealed class GarageTutorialController : TutorialControllerBase
 	public override void ShowScreen(TutorialScreenBase screen)
 	{
 		PlayMakerActions.Join(screen.stateMachine, this);
+		Fsms.Register(screen.stateMachine, null);
 		screen.Show();
 	}
 

@@ -2,7 +2,8 @@ using System.Collections;
 using Svelto.IoC;
 using UnityEngine;
 
-// A tutorial screen: its PlayMaker FSM runs the tutorial's steps, and its dialog says what the tutorial tells it.
+// A tutorial screen: its PlayMaker FSM runs the tutorial's steps (and takes the game's FSM commands until the screen is
+// destroyed), and its dialog says what the tutorial tells it.
 internal class TutorialScreenBase : MonoBehaviour, IDependenciesInjectedListener
 {
 	public PlayMakerFSM stateMachine;
@@ -10,6 +11,9 @@ internal class TutorialScreenBase : MonoBehaviour, IDependenciesInjectedListener
 
 	[Inject]
 	internal dqa Messages { private get; set; }
+
+	[Inject]
+	internal PlayMakerFsmRegistry Fsms { private get; set; }
 
 	public void OnDependenciesInjected()
 	{
@@ -19,6 +23,11 @@ internal class TutorialScreenBase : MonoBehaviour, IDependenciesInjectedListener
 	public void Show()
 	{
 		gameObject.SetActive(true);
+	}
+
+	void OnDestroy()
+	{
+		Fsms.Unregister(stateMachine);
 	}
 
 	private void OnMessage(TutorialMessageData message)

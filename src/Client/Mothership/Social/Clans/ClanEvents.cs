@@ -35,12 +35,14 @@ internal sealed class ClanMembersUpdatedHandler : PhotonEventHandlerBase<ClanMem
 	}
 }
 
-// A member joined or left the clan: the members after it, and the one named in parameter 1 (none when it left).
+// A member joined or left the clan: the members after it (kept in FriendsList), and the one named in parameter 1 (none
+// when it left).
 internal abstract class ClanMemberChangeHandler : PhotonEventHandlerBase<ClanMember[], ClanMember>
 {
 	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
 	{
 		ClanMember[] members = ClanDataSnapshot.ParseMembers(eventData.Parameters);
+		FriendsList.SetMembers(members);
 		NotifyObservers(members, Array.Find(members, member => member.Name == (string)eventData[1]));
 	}
 }

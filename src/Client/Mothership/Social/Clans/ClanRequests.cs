@@ -18,14 +18,16 @@ internal interface ILeaveClanRequest : IServiceRequest, IAnswerOnComplete
 {
 }
 
-// The player's own clan (null when the player is in none).
+// The player's own clan (null when the player is in none); its members are kept in FriendsList.
 internal sealed class LoadMyClanRequest : SocialRequest<string, ClanDataSnapshot>, ILoadMyClanRequest
 {
 	public LoadMyClanRequest() : base(179) { }
 
 	protected override ClanDataSnapshot ParseResponse(OperationResponse response)
 	{
-		return ClanDataSnapshot.Parse(response);
+		ClanDataSnapshot clan = ClanDataSnapshot.Parse(response);
+		FriendsList.SetMembers(clan == null ? new ClanMember[0] : clan.MemberEntries);
+		return clan;
 	}
 }
 

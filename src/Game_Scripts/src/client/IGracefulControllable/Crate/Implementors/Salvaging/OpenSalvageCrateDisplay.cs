@@ -5,7 +5,8 @@ using Svelto.IoC;
 using UnityEngine;
 
 // The salvage crate screen: the crate's award and cube list panels, the crates left, the cube hint popup, the cubes
-// revealed and the buy-premium button; its PlayMaker FSM runs the opening, its custom actions call the presenter.
+// revealed and the buy-premium button; its PlayMaker FSM runs the opening, its custom actions call the presenter, and
+// it takes the game's FSM commands while the screen runs.
 internal sealed class OpenSalvageCrateDisplay : MonoBehaviour, IDependenciesInjectedListener
 {
 	public PlayMakerFSM stateMachine;
@@ -26,6 +27,9 @@ internal sealed class OpenSalvageCrateDisplay : MonoBehaviour, IDependenciesInje
 	[Inject]
 	internal NotificationQueues Notifications { private get; set; }
 
+	[Inject]
+	internal PlayMakerFsmRegistry Fsms { private get; set; }
+
 	public void OnDependenciesInjected()
 	{
 		Presenter.SetDisplay(this);
@@ -40,6 +44,7 @@ internal sealed class OpenSalvageCrateDisplay : MonoBehaviour, IDependenciesInje
 	public void SetupScreenAndStateMachine()
 	{
 		PlayMakerActions.Join(stateMachine, Presenter);
+		Fsms.Register(stateMachine, null);
 		revealedCubes.Clear();
 		_running = true;
 	}
@@ -52,7 +57,13 @@ internal sealed class OpenSalvageCrateDisplay : MonoBehaviour, IDependenciesInje
 	public void HideScreen()
 	{
 		_running = false;
+		Fsms.Unregister(stateMachine);
 		gameObject.SetActive(false);
+	}
+
+	void OnDestroy()
+	{
+		Fsms.Unregister(stateMachine);
 	}
 
 	public void ShowCubeListPanel()
