@@ -252,9 +252,8 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void CubeRequestBuildsTheLabelledPrefabWhereTheSnapshotSays()
 	{
-		((GameObjectFactory)root.container.Build<IGameObjectFactory>()).RegisterPrefab(new GameObject("armor"), "Armor");
-		Inject(commands.Build<ExecuteRequestCommand>(), new CubeSnapshot(1, 0, new Vector3(1, 2, 3), Quaternion.identity, "Armor", 1, Vector3.one)).Execute();
-		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("armor(Clone)").transform.position);
+		Inject(commands.Build<ExecuteRequestCommand>(), new CubeSnapshot(1, 0, new Vector3(1, 2, 3), Quaternion.identity, "Laser", 1, Vector3.one)).Execute();
+		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("Laser(Clone)").transform.position);
 	}
 
 	[Fact]

@@ -260,6 +260,18 @@ public class RequestTests
 		Assert.IsType<PartyStatus>(got[2]);
 	}
 
+	// The first of two requests made in one frame opens the connection and the second waits for it: each goes once.
+	[Fact]
+	public void RequestsMadeWhileConnectingGoOnceEachWhenConnected()
+	{
+		ws.On(129, r => Reply((149, true)));
+		int answered = 0;
+		for (int i = 0; i < 2; i++)
+			factory.Create<IBoolValueRequest>().SetAnswer(new ServiceAnswer<bool>((bool v) => answered++)).Execute();
+		EngineHost.RunFrames(3);
+		Assert.Equal((2, 2), (answered, ws.Received.Count));
+	}
+
 	[Fact]
 	public void SucceedingRequestAnswersAtOnce()
 	{

@@ -405,8 +405,6 @@ public class ScreenStartupTests
 		SalvageCrateScreenPresenter crates;
 		OpenSalvageCrateDisplay display;
 		MainCompositionRoot root = OpenCrateScreen(ws, out crates, out display);
-		var factory = (GameObjectFactory)root.container.Build<IGameObjectFactory>();
-		factory.RegisterPrefab(new GameObject("Sparks"), "Sparks");
 		Run<GenerateNextSetOfGameObjectsCommandParameters>(display, 0);
 		var cubes = ((GetCubeGameObjectsRequestReturnResult)Run<GetCubeGameObjectsRequest>(display)).cubeGameObjects;
 		Assert.Equal(new Vector3(2, 0, 0), ((GameObject)cubes.GetValue(2)).transform.position);
@@ -417,7 +415,7 @@ public class ScreenStartupTests
 		Run<ToggleLoadingUICommandInputParameters>(display, true);
 		Assert.Equal("Opening the crate...", GameObject.Find("CubePopupWaiting_UI").GetComponent<GenericLoadingScreen>().text);
 		var sparks = new HutongGames.PlayMaker.FsmGameObject();
-		Run<CreateGameObjectWithInjectCommandParameters>(display, "Sparks", sparks, Vector3.one, Quaternion.identity);
+		Run<CreateGameObjectWithInjectCommandParameters>(display, "Block", sparks, Vector3.one, Quaternion.identity);
 		Run<PlayAudioEventNodeCommandParameters>(display, "CrateOpen", Fabric.EventAction.PlaySound);
 		Assert.Equal(Vector3.one, sparks.Value.transform.position);
 		Assert.Contains(Fabric.EventManager.Instance.Posted, p => p.name == "CrateOpen");
