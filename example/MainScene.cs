@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using GameServer;
 using Mothership;
+using Mothership.GUI.Clan;
+using Mothership.GUI.Party;
+using Mothership.GUI.Social;
 using Robocraft.GUI;
 using UnityEngine;
 
@@ -51,6 +54,8 @@ internal static class MainScene
 		shopList.collectedEarningsLabel = Child(shopList.gameObject, "CollectedEarnings").AddComponent<UILabel>();
 		RobotShopModelView shopModel = Child(root, "RobotShopModel").AddComponent<RobotShopModelView>();
 		(shopModel.nameLabel, shopModel.previousButton, shopModel.nextButton) = (Child(shopModel.gameObject, "Name").AddComponent<UILabel>(), Child(shopModel.gameObject, "Previous"), Child(shopModel.gameObject, "Next"));
+		SocialViews(root, friendScreen);
+		Screens(root);
 		Child(root, "TargetIndicator").SetActive(false);
 		root.AddComponent<MainContext>();
 		return MainCompositionRoot.current;
@@ -77,6 +82,88 @@ internal static class MainScene
 		nova.baseRoot.layer = LegConstants.abcz;
 	}
 
+	// The social views and their menus and dialogs: the clan screen (its buttons, lists, avatar, description field, member
+	// menu and leave confirmation dialog), the party bar (a slot, its menu and invite popup), the friend screen (closed) with
+	// its menu, the clan and friend notification boxes, and the add-friend panel with the widgets its components are made from.
+	static void SocialViews(GameObject root, FriendScreen friends)
+	{
+		GameObject clan = Child(root, "Clan");
+		YourClanView clanView = clan.AddComponent<YourClanView>();
+		foreach (string name in new[] { "CreateClanButton", "LeaveClanButton", "ButtonLeaveClan", "ButtonCreateClan", "ButtonSendRequest" })
+			Child(clan, name).AddComponent<UIButton>();
+		(clanView.membersList, clanView.requestsList, clanView.invitationsList) = (List(clan, "ViewMemberClicked", "MemberActions", "InviteToParty"), List(clan), List(clan));
+		clanView.clanAvatar = Child(clan, "Avatar").AddComponent<UITexture>();
+		Child(clan, "Description").AddComponent<EditableTextFieldView>();
+		Popup(clan, PopupMenuType.Clan);
+		GameObject confirm = Child(clan, "ConfirmationDialog");
+		confirm.AddComponent<ConfirmationDialogView>();
+		Child(confirm, "ConfirmLeaveClanButton").AddComponent<UIButton>();
+		Child(confirm, "CancelLeaveClanButton").AddComponent<UIButton>();
+		confirm.SetActive(false);
+		GameObject party = Child(root, "Party");
+		party.AddComponent<PartyGUIView>();
+		PartyIconView slot = Child(party, "Slot").AddComponent<PartyIconView>();
+		slot.PositionIndex = 1;
+		(slot.PlayerAvatar, slot.NameLabel) = (Child(slot.gameObject, "Avatar").AddComponent<UITexture>(), Child(slot.gameObject, "Name").AddComponent<UILabel>());
+		(slot.PlusButton, slot.PendingIcon, slot.ReadyIcon, slot.LeaderIcon) = (Child(slot.gameObject, "Plus"), Child(slot.gameObject, "Pending"), Child(slot.gameObject, "Ready"), Child(slot.gameObject, "Leader"));
+		slot.ButtonContainer = Child(slot.gameObject, "Frame").AddComponent<UISprite>().gameObject;
+		Popup(party, PopupMenuType.Party);
+		GameObject invite = Child(party, "Invite");
+		invite.AddComponent<InvitePlayerToPartyGuiView>().errorLabel = Child(invite, "Error").AddComponent<UILabel>();
+		Child(invite, "PlayerNameInput").AddComponent<UIInput>();
+		Child(invite, "SendInviteButton").AddComponent<UIButton>();
+		invite.SetActive(false);
+		friends.mainPanel.SetActive(false);
+		Child(Popup(friends.gameObject, PopupMenuType.Friend), "ConfirmButton").AddComponent<UIButton>();
+		foreach (NotificationsBoxType type in new[] { NotificationsBoxType.Clan, NotificationsBoxType.Friend })
+		{
+			NotificationsBoxView box = Child(root, type + "Notifications").AddComponent<NotificationsBoxView>();
+			(box.notificationsBoxType, box.notifications) = (type, List(box.gameObject));
+		}
+		GameObject addFriend = Child(root, "AddFriend");
+		AddFriendView addFriendView = addFriend.AddComponent<AddFriendView>();
+		(addFriendView.inviteFriendButton, addFriendView.closeFriendInvitationButton, addFriendView.dismissButton) = (Widget<UIButton>(addFriend, "Invite"), Widget<UIButton>(addFriend, "Close"), Widget<UIButton>(addFriend, "Dismiss"));
+		(addFriendView.playerNameTextField, addFriendView.errorLabel) = (Widget<UIInput>(addFriend, "Name"), Widget<UILabel>(addFriend, "Error"));
+	}
+
+	// A popup menu of a type, closed, its items made from a button with a label.
+	static GameObject Popup(GameObject parent, PopupMenuType type)
+	{
+		GameObject popup = Child(parent, type + "Menu");
+		GenericPopupMenuView menu = popup.AddComponent<GenericPopupMenuView>();
+		menu.popupMenuType = type;
+		menu.itemTemplate = Widget<UIButton>(popup, "Item");
+		menu.itemTemplate.AddComponent<UILabel>();
+		menu.itemTemplate.SetActive(false);
+		popup.SetActive(false);
+		return popup;
+	}
+
+	// The screens that the start-up and the garage open: the avatar selection (the preset avatars and the custom one in its
+	// three looks, each button with its texture and selection border, the preview, the upload and buy-premium buttons and
+	// the file browser), the review popup, and the tutorial screen with its FSM and dialog line.
+	static void Screens(GameObject root)
+	{
+		GameObject avatars = Child(root, "AvatarSelection");
+		GameObject AvatarButton(string name) { GameObject button = Child(avatars, name); Child(button, "texture").AddComponent<UITexture>(); Child(button, "border default image"); return button; }
+		AvatarSelectionView view = avatars.AddComponent<AvatarSelectionView>();
+		FileBrowser browser = avatars.AddComponent<FileBrowser>();
+		(browser.title, browser.path) = (Child(avatars, "Title").AddComponent<UILabel>(), Child(avatars, "Path").AddComponent<UIInput>());
+		(view.PresetAvatarGameObjects, view.CustomAvatarGameObjectHasUploaded) = (new[] { AvatarButton("Preset0"), AvatarButton("Preset1") }, AvatarButton("Custom"));
+		(view.CustomAvatarGameObjectNotUploadedHasPremium, view.CustomAvatarGameObjectNotUploadedNoPremium) = (Child(avatars, "CustomPremium"), Child(avatars, "CustomNoPremium"));
+		(view.UploadButtonGameObject, view.BuyPremiumButtonGameObject) = (Child(avatars, "Upload"), Child(avatars, "BuyPremium"));
+		view.CustomAvatarPreviewTextures = new[] { Child(avatars, "Preview").AddComponent<UITexture>() };
+		Child(root, "ReviewPopup").AddComponent<ReviewRequestView>().gameObject.SetActive(false);
+		TutorialScreenBase tutorial = Child(root, "TutorialScreen").AddComponent<TutorialScreenBase>();
+		(tutorial.stateMachine, tutorial.dialog) = (tutorial.gameObject.AddComponent<PlayMakerFSM>(), Child(tutorial.gameObject, "Dialog").AddComponent<UILabel>());
+		tutorial.gameObject.SetActive(false);
+	}
+
+	static GameObject Widget<T>(GameObject parent, string name) where T : Component
+	{
+		return Child(parent, name).AddComponent<T>().gameObject;
+	}
+
 	static GameObject Child(GameObject parent, string name)
 	{
 		GameObject child = new GameObject(name);
@@ -84,17 +171,20 @@ internal static class MainScene
 		return child;
 	}
 
-	static GenericListComponent List(GameObject parent)
+	static GenericListComponent List(GameObject parent, params string[] buttons)
 	{
 		GenericListComponent list = Child(parent, "List").AddComponent<GenericListComponent>();
 		list.rowTemplate = Child(list.gameObject, "Row");
 		list.rowTemplate.AddComponent<UILabel>();
 		list.rowTemplate.AddComponent<UITexture>();
+		foreach (string button in buttons)
+			Child(list.rowTemplate, button).AddComponent<UIButton>();
 		list.rowTemplate.SetActive(false);
 		return list;
 	}
 
-	// A player with no crates, rewards, badge, battles or purchases waiting, whose session is valid.
+	// A player with no crates, rewards, badge, battles, purchases, clan invitations, friends or party waiting, whose session
+	// is valid.
 	static void Serve()
 	{
 		Server webServices = Server.Get("webservices");
@@ -113,6 +203,8 @@ internal static class MainScene
 		Answer(webServices, 61, (69, new Hashtable()));
 		Answer(webServices, 8, (15, new string[0]));
 		Answer(webServices, 192, (1, new Hashtable[0]));
+		Answer(webServices, 180, (1, new string[0]));
+		Answer(webServices, 164, (2, new string[0]), (4, new string[0]), (5, new string[0]), (6, new int[0]));
 	}
 
 	static void Answer(Server server, byte operation, params (byte key, object value)[] parameters)

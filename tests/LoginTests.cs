@@ -191,6 +191,31 @@ public class LoginTests : IDisposable
 	}
 
 	[Fact]
+	public void FriendChatCommandsAddAndListFriendsForAPlayerTheAuthServerNamesADeveloper()
+	{
+		Load();
+		var account = new Dictionary<string, object> { { "Username", "pilot" }, { "Token", "t" }, { "Developer", true }, { "Color", "" }, { "OutfitCosmeticIdData", new List<object>() } };
+		Server.Get("auth").On(1, r => new OperationResponse { Parameters = { { 1, account } } });
+		LogIn("pilot", "hunter2");
+		// The main scene loads a frame after the login scene has gone, as the example loads it.
+		EngineHost.RunFrame();
+		var root = MainContextFixture.Start(server =>
+		{
+			server.On(169, r => new OperationResponse { Parameters = { { 149, false } } });
+			server.On(166, r => new OperationResponse { Parameters = { { 2, new[] { "Bob" } }, { 3, new[] { true } } } });
+			server.On(167, r => new OperationResponse { Parameters = { { 149, true }, { 2, new[] { "Bob" } } } });
+		});
+		var commands = root.container.Build<ChatCommandRegistry>();
+		commands.Execute("/friend Bob");
+		EngineHost.RunFrames(3);
+		commands.Execute("/friends");
+		EngineHost.RunFrames(3);
+		var chat = root.container.Build<ChatLog>().messages;
+		Assert.Equal("Bob", ws.Received.Find(r => r.OperationCode == 167).Parameters[1]);
+		Assert.Equal(new[] { "Friend added", "Your friends: Bob" }, chat.GetRange(chat.Count - 2, 2));
+	}
+
+	[Fact]
 	public void FirstLaunchIsLoggedOnceAndOnlyWithAnalyticsOn()
 	{
 		AnalyticsEvents.SetAnalyticsEnabled(false);
@@ -211,17 +236,6 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 	{
 		container = fixture.root.container;
 		Server.ResetAll();
-	}
-
-	[Fact]
-	public void ConfirmationDialogueShowsAndHidesOnGuiMessages()
-	{
-		var view = new GameObject("Dialog").AddComponent<ConfirmationDialogView>();
-		container.Inject(new ConfirmationDialogBinder()).SetGameObject(view.gameObject);
-		view.HandleMessage(new GenericComponentMessage(MessageType.Hide, "", ""));
-		Assert.False(view.gameObject.activeSelf);
-		view.HandleMessage(new GenericComponentMessage(MessageType.Show, "", ""));
-		Assert.True(view.gameObject.activeSelf);
 	}
 
 	[Fact]

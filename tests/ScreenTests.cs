@@ -189,26 +189,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		Assert.Contains("[Analytics] event: StringStringCount, Session, CubeSelector, 2", log);
 	}
 
-	// The avatar selection screen as its scene holds it: a preset button and the custom avatar button, each with its
-	// texture and selection border, the previews, the upload and buy-premium buttons and the file browser.
-	AvatarSelectionView AvatarScreen()
-	{
-		GameObject Child(GameObject parent, string name) { var go = new GameObject(name); go.transform.parent = parent.transform; return go; }
-		GameObject AvatarButton(GameObject parent, string name) { var go = Child(parent, name); Child(go, "texture").AddComponent<UITexture>(); Child(go, "border default image"); return go; }
-		var screen = new GameObject("AvatarSelection");
-		var view = screen.AddComponent<AvatarSelectionView>();
-		var browser = screen.AddComponent<FileBrowser>();
-		browser.title = Child(screen, "Title").AddComponent<UILabel>();
-		browser.path = Child(screen, "Path").AddComponent<UIInput>();
-		view.PresetAvatarGameObjects = new[] { AvatarButton(screen, "Preset0"), AvatarButton(screen, "Preset1") };
-		view.CustomAvatarGameObjectHasUploaded = AvatarButton(screen, "Custom");
-		view.CustomAvatarPreviewTextures = new[] { Child(screen, "Preview").AddComponent<UITexture>() };
-		view.UploadButtonGameObject = Child(screen, "Upload");
-		view.BuyPremiumButtonGameObject = Child(screen, "BuyPremium");
-		view.CustomAvatarGameObjectNotUploadedHasPremium = Child(screen, "CustomPremium");
-		view.CustomAvatarGameObjectNotUploadedNoPremium = Child(screen, "CustomNoPremium");
-		return root.container.Inject(view);
-	}
+	T Scene<T>() { return Get<Svelto.Context.UnityContext>().GetComponentInChildren<T>(true); }
 
 	[Fact]
 	public void AvatarScreenLetsOnlyPremiumPlayersUploadTheirPictureAsASmallJpgAndSavesTheChoice()
@@ -218,7 +199,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		ws.On(82, r => Reply((1, false), (2, 0)));
 		ws.On(81, r => Reply((86, premiumSeconds)));
 		foreach (byte op in new byte[] { 83, 84, 85 }) ws.On(op, r => new OperationResponse());
-		AvatarSelectionView view = AvatarScreen();
+		AvatarSelectionView view = Scene<AvatarSelectionView>();
 		screens.ShowScreen(GuiScreens.AvatarSelection);
 		EngineHost.RunFrames(3);
 		Assert.True(view.gameObject.activeSelf && view.BuyPremiumButtonGameObject.activeSelf && !view.UploadButtonGameObject.activeSelf);
@@ -255,10 +236,8 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		ws.On(63, r => Reply((71, DateTime.UtcNow.AddHours(-1).ToFileTimeUtc())));
 		ws.On(122, r => Reply((140, true), (141, false), (142, false)));
 		var tutorial = Get<GarageTutorialController>();
-		var go = new GameObject("TutorialScreen");
-		screen = root.container.Inject(go.AddComponent<TutorialScreenBase>());
-		screen.stateMachine = go.AddComponent<PlayMakerFSM>();
-		screen.dialog = new GameObject("Dialog").AddComponent<UILabel>();
+		screen = Scene<TutorialScreenBase>();
+		// The fragment holds no caller that starts the garage tutorial on its screen; the test starts it as that would.
 		tutorial.Activate();
 		tutorial.ShowScreen(screen);
 		Assert.True(EngineHost.RunUntil(tutorial.IsSessionLoaded, 10));
@@ -492,7 +471,7 @@ public class ScreenStartupTests
 			server.On(86, r => Reply((1, true)));
 		});
 		var review = root.container.Build<ReviewPromptController>();
-		var view = root.container.Inject(new GameObject("ReviewPopup").AddComponent<ReviewRequestView>());
+		var view = root.container.Build<Svelto.Context.UnityContext>().GetComponentInChildren<ReviewRequestView>(true);
 		Assert.False(review.TryShowReviewPopup());
 		FieldInfo steam = typeof(SteamService).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
 		SteamAPI.HostLoggedOnUser = 76561198000000042;

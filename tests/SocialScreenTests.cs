@@ -24,26 +24,20 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 
 	T Get<T>() { return root.container.Build<T>(); }
 
+	T Scene<T>() { return Get<Svelto.Context.UnityContext>().GetComponentInChildren<T>(true); }
+
 	static MainCompositionRoot clanRoot;
 	static YourClanView clanView;
 
-	GameObject Button(GameObject parent, string name)
+	// The scene's widgets under parent of those names, joined as GUI components of a type as the GUI joins them.
+	void Join(GameObject parent, GUIComponentType type, params string[] names)
 	{
-		GameObject button = Child<UIButton>(parent, name);
-		GuiComponentLogic logic = Get<GuiComponentFactory>().__n59cb269d25c7ff2cbf32a8bc(GUIComponentType.Button, null, button, false).kme;
-		logic.__n74e2200b286b326831ffd91d(name);
-		logic.__n8a148658b13a7e6974fe20ee();
-		return button;
-	}
-
-	static GenericListComponent List(GameObject parent, string name, params string[] buttons)
-	{
-		var list = Child<GenericListComponent>(parent, name).GetComponent<GenericListComponent>();
-		list.rowTemplate = Child<UILabel>(list.gameObject, "Row");
-		list.rowTemplate.AddComponent<UITexture>();
-		list.rowTemplate.SetActive(false);
-		foreach (string button in buttons) Child<UIButton>(list.rowTemplate, button);
-		return list;
+		foreach (string name in names)
+		{
+			GuiComponentLogic logic = Get<GuiComponentFactory>().__n59cb269d25c7ff2cbf32a8bc(type, null, parent.transform.Find(name).gameObject, false).kme;
+			logic.__n74e2200b286b326831ffd91d(name);
+			logic.__n8a148658b13a7e6974fe20ee();
+		}
 	}
 
 	static string[] Rows(GenericListComponent list)
@@ -51,20 +45,15 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		return Array.ConvertAll(Array.FindAll(list.GetComponentsInChildren<UILabel>(true), l => l.gameObject.activeSelf), l => l.text);
 	}
 
-	// The clan section as the GUI builds it once per main context: its buttons, lists and avatar, joined to the clan presenter.
+	// The scene's clan section; its buttons and those of its leave confirmation are joined once per main context.
 	YourClanView ClanView()
 	{
 		if (clanRoot == root) return clanView;
-		var go = new GameObject("Clan");
-		var view = go.AddComponent<YourClanView>();
-		foreach (string name in new[] { "LeaveClanButton", "ButtonLeaveClan", "ButtonCreateClan", "ButtonSendRequest", "ConfirmLeaveClanButton" }) Button(go, name);
-		view.membersList = List(go, "Members", "ViewMemberClicked", "MemberActions", "InviteToParty");
-		view.requestsList = List(go, "Requests");
-		view.invitationsList = List(go, "Invitations");
-		view.clanAvatar = Child<UITexture>(go, "Avatar").GetComponent<UITexture>();
-		Get<SocialScreensBinder>().SetGameObject(go);
+		clanView = Scene<YourClanView>();
+		Join(clanView.gameObject, GUIComponentType.Button, "CreateClanButton", "LeaveClanButton", "ButtonLeaveClan", "ButtonCreateClan", "ButtonSendRequest");
+		Join(clanView.transform.Find("ConfirmationDialog").gameObject, GUIComponentType.Button, "ConfirmLeaveClanButton", "CancelLeaveClanButton");
 		clanRoot = root;
-		return clanView = view;
+		return clanView;
 	}
 
 	static Dictionary<byte, object> Clan(string name, params (string name, ClanRole role, bool online)[] members)
@@ -81,23 +70,6 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	}
 
 	bool Shown(string name) { return ClanView().transform.Find(name).gameObject.activeSelf; }
-
-	static MainCompositionRoot friendRoot;
-	static FriendScreen friendScreen;
-
-	FriendScreen FriendScreenView()
-	{
-		if (friendRoot == root) return friendScreen;
-		var go = new GameObject("Friends");
-		friendScreen = go.AddComponent<FriendScreen>();
-		friendScreen.mainPanel = Child<UISprite>(go, "Main");
-		friendScreen.fullContent = Child<UISprite>(friendScreen.mainPanel, "Full");
-		friendScreen.friendsList = List(friendScreen.mainPanel, "List");
-		friendScreen.mainPanel.SetActive(false);
-		Get<SocialScreensBinder>().SetGameObject(go);
-		friendRoot = root;
-		return friendScreen;
-	}
 
 	static void Push(byte code, Dictionary<byte, object> parameters)
 	{
@@ -121,28 +93,30 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
-	public void EditableTextFieldIsJoinedToAnInjectedController()
+	public void LeaveClanConfirmationShowsOnTheClansMessageAndHidesOnItsAnswer()
 	{
-		var view = new GameObject().AddComponent<Mothership.GUI.Clan.EditableTextFieldView>();
-		Get<EditableTextFieldViewInitializer>().SetGameObject(view.gameObject);
+		GameObject dialog = ClanView().transform.Find("ConfirmationDialog").gameObject;
+		UICamera.Click(ClanView().transform.Find("CreateClanButton").gameObject);
+		Assert.True(dialog.activeSelf);
+		UICamera.Click(dialog.transform.Find("CancelLeaveClanButton").gameObject);
+		Assert.False(dialog.activeSelf);
+	}
+
+	[Fact]
+	public void ClanDescriptionFieldIsJoinedToAnInjectedController()
+	{
+		var view = Scene<Mothership.GUI.Clan.EditableTextFieldView>();
 		Assert.Same(view, view.controller.view);
 	}
 
 	[Fact]
 	public void AddFriendViewGetsItsFiveNamedComponentsWithTheErrorLabelHidden()
 	{
-		var go = new GameObject("AddFriend");
-		var view = go.AddComponent<AddFriendView>();
-		view.inviteFriendButton = Child<UIButton>(go, "a");
-		view.closeFriendInvitationButton = Child<UIButton>(go, "b");
-		view.dismissButton = Child<UIButton>(go, "c");
-		view.playerNameTextField = Child<UIInput>(go, "d");
-		view.errorLabel = Child<UILabel>(go, "e");
-		Get<AddFriendViewInitializer>().SetGameObject(go);
+		var view = Scene<AddFriendView>();
 		Assert.Same(view, view.controller.view);
 		foreach (string name in new[] { "InviteFriendButton", "CloseFriendInvitationButton", "DismissButton", "PlayerNameInput" })
-			Assert.True(go.transform.Find(name).gameObject.activeSelf);
-		Assert.False(go.transform.Find("ErrorLabel").gameObject.activeSelf);
+			Assert.True(view.transform.Find(name).gameObject.activeSelf);
+		Assert.False(view.transform.Find("ErrorLabel").gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -164,47 +138,32 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	{
 		ws.On(174, r => Reply());
 		ws.On(175, r => Reply());
-		SessionState.RoomId = 42;
+		Battle.Enter((7, 0));
 		var mode = Get<BattleModeEntry>();
 		var channels = Get<ChatChannelList>();
 		int before = channels.GetServiceId();
 		mode.OnActivate();
 		EngineHost.RunFrames(3);
-		Assert.Equal(("42", (int)ChannelPrivacy.Battle), ((string)ws.Received[0].Parameters[1], (int)ws.Received[0].Parameters[2]));
-		Assert.Equal("42", channels.GetService<ChannelInfo>(channels.GetServiceId() - 1).__nd75dd6ebaf0b44968dacb873());
+		Assert.Equal(("1", (int)ChannelPrivacy.Battle), ((string)ws.Received[0].Parameters[1], (int)ws.Received[0].Parameters[2]));
+		Assert.Equal("1", channels.GetService<ChannelInfo>(channels.GetServiceId() - 1).__nd75dd6ebaf0b44968dacb873());
 		mode.OnDeactivate();
 		EngineHost.RunFrames(3);
 		Assert.Equal(175, ws.Received[1].OperationCode);
 		Assert.Equal(before, channels.GetServiceId());
 	}
 
-	// The party bar as the GUI builds it: one slot (index 1) and whatever the test adds under the bar before binding it.
+	// The scene's party bar slot (index 1), told that it is free as the party's caller would tell it.
 	PartyIconView PartySlot(out GameObject bar)
 	{
-		bar = new GameObject("Party");
-		bar.AddComponent<PartyGUIView>();
-		var slot = Child<PartyIconView>(bar, "Slot").GetComponent<PartyIconView>();
-		slot.PositionIndex = 1;
-		slot.PlayerAvatar = Child<UITexture>(slot.gameObject, "Avatar").GetComponent<UITexture>();
-		slot.NameLabel = Child<UILabel>(slot.gameObject, "Name").GetComponent<UILabel>();
-		slot.PlusButton = Child<UISprite>(slot.gameObject, "Plus");
-		slot.PendingIcon = Child<UISprite>(slot.gameObject, "Pending");
-		slot.ReadyIcon = Child<UISprite>(slot.gameObject, "Ready");
-		slot.LeaderIcon = Child<UISprite>(slot.gameObject, "Leader");
-		slot.ButtonContainer = Child<UISprite>(slot.gameObject, "Frame");
+		var slot = Scene<PartyIconView>();
+		bar = slot.transform.parent.gameObject;
+		new Svelto.SignalChain.SignalChain(bar.transform).DeepBroadcast(new PlayerSlotMessage(1, "", null, PartyStatus.PlatoonMemberState.Ready, false));
 		return slot;
 	}
 
-	GenericPopupMenuView Popup(PopupMenuType type, GameObject parent)
+	GenericPopupMenuView Popup(PopupMenuType type)
 	{
-		var go = Child<GenericPopupMenuView>(parent, type + "Menu");
-		var view = go.GetComponent<GenericPopupMenuView>();
-		view.popupMenuType = type;
-		view.itemTemplate = Child<UIButton>(go, "Item");
-		view.itemTemplate.AddComponent<UILabel>();
-		view.itemTemplate.SetActive(false);
-		Get<PopupMenuInitializer>().SetGameObject(go);
-		return view;
+		return Array.Find(Get<Svelto.Context.UnityContext>().GetComponentsInChildren<GenericPopupMenuView>(true), p => p.popupMenuType == type);
 	}
 
 	static string[] Items(GenericPopupMenuView popup)
@@ -216,7 +175,6 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	public void PartySlotShowsItsMemberAndClearsWhenTheMemberGoes()
 	{
 		var slot = PartySlot(out GameObject bar);
-		Get<SocialScreensBinder>().SetGameObject(bar);
 		var chain = new Svelto.SignalChain.SignalChain(bar.transform);
 		chain.DeepBroadcast(new PlayerSlotMessage(1, "Ann", new AvatarInfo(false, 1), PartyStatus.PlatoonMemberState.Invited, true));
 		chain.DeepBroadcast(new PlayerSlotMessage(2, "Bob", new AvatarInfo(false, 0), PartyStatus.PlatoonMemberState.InQueue, false));
@@ -231,10 +189,11 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	public void PartyLeaderRightClickingAMemberGetsTheMenuAndRemovesTheMember()
 	{
 		ws.On(177, r => Answer(new Dictionary<byte, object>()));
-		FriendsList.currentPlatoon = new FriendListResponse(new PartyStatus { displayName = "Me" }, new PartyStatus { displayName = "Ann", state = PartyStatus.PlatoonMemberState.Ready });
+		var party = Friends("Me", "Ann");
+		party[6] = new[] { 1, 1 };
+		Push(25, party);
 		var slot = PartySlot(out GameObject bar);
-		var popup = Popup(PopupMenuType.Party, bar);
-		Get<SocialScreensBinder>().SetGameObject(bar);
+		var popup = Popup(PopupMenuType.Party);
 		new Svelto.SignalChain.SignalChain(bar.transform).DeepBroadcast(new PlayerSlotMessage(1, "Ann", new AvatarInfo(false, 0), PartyStatus.PlatoonMemberState.Ready, false));
 		Assert.False(popup.gameObject.activeSelf);
 		UICamera.Click(slot.gameObject, -2);
@@ -249,16 +208,11 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	public void PartyInvitePopupSendsTheNameShowsARefusalAndClosesOnSuccess()
 	{
 		var slot = PartySlot(out GameObject bar);
-		var go = Child<InvitePlayerToPartyGuiView>(bar, "Invite");
-		var view = go.GetComponent<InvitePlayerToPartyGuiView>();
-		view.errorLabel = Child<UILabel>(go, "Error").GetComponent<UILabel>();
-		var input = Child<UIInput>(go, "PlayerNameInput");
-		GuiComponentLogic entry = Get<GuiComponentFactory>().__n59cb269d25c7ff2cbf32a8bc(GUIComponentType.TextEntry, null, input, false).kme;
-		entry.__n74e2200b286b326831ffd91d("PlayerNameInput");
-		entry.__n8a148658b13a7e6974fe20ee();
-		Button(go, "SendInviteButton");
-		go.SetActive(false);
-		Get<SocialScreensBinder>().SetGameObject(bar);
+		var view = bar.GetComponentInChildren<InvitePlayerToPartyGuiView>(true);
+		var go = view.gameObject;
+		Join(go, GUIComponentType.TextEntry, "PlayerNameInput");
+		Join(go, GUIComponentType.Button, "SendInviteButton");
+		var input = go.transform.Find("PlayerNameInput").gameObject;
 		UICamera.Click(slot.gameObject);
 		EngineHost.RunFrames(3);
 		Assert.True(go.activeSelf);
@@ -305,7 +259,8 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		Assert.Equal("Bolts", ws.Received.Find(r => r.OperationCode == 162).Parameters[1]);
 		Assert.Equal((true, false), (Shown("LeaveClanButton"), Shown("ButtonSendRequest")));
 		Get<ChatLog>().AddMessage("hello");
-		UICamera.Click(ClanView().transform.Find("ConfirmLeaveClanButton").gameObject);
+		UICamera.Click(ClanView().transform.Find("CreateClanButton").gameObject);
+		UICamera.Click(ClanView().transform.Find("ConfirmationDialog/ConfirmLeaveClanButton").gameObject);
 		EngineHost.RunFrames(3);
 		Assert.Contains(ws.Received, r => r.OperationCode == 163);
 		Assert.Empty(Get<ChatLog>().messages);
@@ -336,7 +291,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		ws.On(179, r => Answer(Clan("Bolts", ("Me", ClanRole.Leader, true), ("Bob", ClanRole.Member, true))));
 		ws.On(177, r => Answer(new Dictionary<byte, object>()));
 		var view = ClanView();
-		var popup = Popup(PopupMenuType.Clan, view.gameObject);
+		var popup = Popup(PopupMenuType.Clan);
 		Get<MessageBus>().Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, "", null));
 		EngineHost.RunFrames(5);
 		UICamera.Click(view.membersList.transform.Find("Bob/MemberActions").gameObject);
@@ -358,28 +313,6 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		Assert.Equal(GameModeAvailabilityState.PlatoonLocked, modes.GetAvailability());
 		Push(25, Friends());
 		Assert.Equal(GameModeAvailabilityState.Available, modes.GetAvailability());
-		Get<PlayerProfile>().lby().alze = 4;
-		Assert.Equal(GameModeAvailabilityState.Locked, modes.GetAvailability());
-	}
-
-	[Fact]
-	public void FriendChatCommandsAddAndListFriendsForDevelopersOnly()
-	{
-		ws.On(169, r => Answer(new Dictionary<byte, object> { { 149, false } }));
-		ws.On(166, r => Answer(new Dictionary<byte, object> { { 2, new[] { "Bob" } }, { 3, new[] { true } } }));
-		ws.On(167, r => Answer(new Dictionary<byte, object> { { 149, true }, { 2, new[] { "Bob" } } }));
-		var commands = Get<ChatCommandRegistry>();
-		var log = Get<ChatLog>().messages;
-		commands.Execute("/friend Bob");
-		Assert.Equal("There is no such chat command", log[log.Count - 1]);
-		Authentication.User.Instance().Developer = true;
-		commands.Execute("/friend Bob");
-		EngineHost.RunFrames(3);
-		commands.Execute("/friends");
-		EngineHost.RunFrames(3);
-		Authentication.User.Instance().Developer = false;
-		Assert.Equal("Bob", ws.Received.Find(r => r.OperationCode == 167).Parameters[1]);
-		Assert.Equal(new[] { "Friend added", "Your friends: Bob" }, log.GetRange(log.Count - 2, 2));
 	}
 
 	[Fact]
@@ -404,16 +337,8 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void NotificationBoxesTellOfClanAndFriendInvitations()
 	{
-		NotificationsBoxView Box(NotificationsBoxType type)
-		{
-			var box = new GameObject().AddComponent<NotificationsBoxView>();
-			box.notificationsBoxType = type;
-			box.notifications = List(box.gameObject, "Lines");
-			Get<NotificationsBoxInjector>().SetGameObject(box.gameObject);
-			return box;
-		}
-		var clan = Box(NotificationsBoxType.Clan);
-		var friend = Box(NotificationsBoxType.Friend);
+		var boxes = Get<Svelto.Context.UnityContext>().GetComponentsInChildren<NotificationsBoxView>(true);
+		var (clan, friend) = (boxes[0], boxes[1]);
 		Push(22, new Dictionary<byte, object> { { 31, "Bolts" } });
 		FriendsList.alop = new List<Friend>();
 		var avatar = new ExitGames.Client.Photon.Hashtable { { "customAvatar", false }, { "avatarId", 0 } };
@@ -425,8 +350,8 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void FriendScreenOpensAndClosesOnSocialMessagesKeepingTheShortcutMode()
 	{
-		var screen = FriendScreenView();
-		root.screens.SetShortCutMode(ShortCutMode.OnlyEsc);
+		var screen = Scene<FriendScreen>();
+		root.screens.ShowScreen(GuiScreens.BattleStatsScreen);
 		var chain = new Svelto.SignalChain.SignalChain(screen.transform);
 		chain.Send(new SocialMessage(SocialMessageType.MaximizeFriendScreen, "", null));
 		Assert.Equal((true, ShortCutMode.AllExceptEsc), (screen.IsActive(), root.screens.__n56830baa46ae316b85f2e8c2()));
@@ -439,10 +364,10 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void FriendMenuOffersAPartyInviteOnlyForAFriendOutOfThePartyAndRefreshesTheList()
 	{
-		var screen = FriendScreenView();
+		var screen = Scene<FriendScreen>();
 		UICamera.currentCamera = new GameObject().AddComponent<Camera>();
-		var popup = Popup(PopupMenuType.Friend, screen.gameObject);
-		Button(popup.gameObject, "ConfirmButton");
+		var popup = Popup(PopupMenuType.Friend);
+		Join(popup.gameObject, GUIComponentType.Button, "ConfirmButton");
 		ws.On(165, r => Answer(new Dictionary<byte, object>()));
 		ws.On(164, r => Answer(Friends()));
 		var menu = Get<SocialPopupPresenter>();

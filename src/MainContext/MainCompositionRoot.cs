@@ -305,9 +305,26 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		foreach (MonoBehaviour behaviour in context.GetComponentsInChildren<MonoBehaviour>(true))
 			if (behaviour != context)
 				container.Inject(behaviour);
+		JoinViews(context);
 		container.Build<SocialScreensBinder>().SetGameObject(context.gameObject);
 		container.Bind<GameBootstrap>().AsSingle<GameBootstrap>();
 		container.Build<GameBootstrap>();
+	}
+
+	// The scene's GUI views that a receiver joins to their controllers: each receiver is handed its views' objects.
+	private void JoinViews(UnityContext context)
+	{
+		JoinViews<Mothership.GUI.Clan.ConfirmationDialogView>(context, container.Inject(new ConfirmationDialogBinder()));
+		JoinViews<Robocraft.GUI.GenericPopupMenuView>(context, container.Build<PopupMenuInitializer>());
+		JoinViews<Mothership.GUI.Social.NotificationsBoxView>(context, container.Build<NotificationsBoxInjector>());
+		JoinViews<Mothership.GUI.Clan.EditableTextFieldView>(context, container.Build<EditableTextFieldViewInitializer>());
+		JoinViews<AddFriendView>(context, container.Build<AddFriendViewInitializer>());
+	}
+
+	private static void JoinViews<T>(UnityContext context, IGameObjectReceiver receiver) where T : Component
+	{
+		foreach (T view in context.GetComponentsInChildren<T>(true))
+			receiver.SetGameObject(view.gameObject);
 	}
 
 	// The GUI states the screen controller shows.

@@ -1,13 +1,11 @@
 using Robocraft.GUI;
-using UnityEngine;
 
 namespace Mothership.GUI.Clan
 {
-	// The clan screens' confirmation dialogue: it hands the GUI messages it gets to its controller.
-	internal class ConfirmationDialogView : MonoBehaviour
+	// The clan screens' confirmation dialogue: it hands the GUI messages for it (sent down to its name by the clan screen
+	// around it, or bubbled up from its buttons) to its controller.
+	internal class ConfirmationDialogView : GenericViewBase
 	{
-		public string viewName;
-
 		ConfirmationDialogController _controller;
 
 		public void InjectController(ConfirmationDialogController controller)
@@ -15,9 +13,10 @@ namespace Mothership.GUI.Clan
 			_controller = controller;
 		}
 
-		public void HandleMessage(GenericComponentMessage message)
+		protected override void OnMessage(object message)
 		{
-			_controller.OnMessage(message);
+			if (message is GenericComponentMessage)
+				_controller.OnMessage((GenericComponentMessage)message);
 		}
 	}
 }
