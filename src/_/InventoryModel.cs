@@ -26,7 +26,8 @@ internal sealed class InventoryModel
 	// Uses one of the item.
 	public void koq(uint itemId)
 	{
-		counts[itemId.ToString("x8")] = Convert.ToInt32(counts[itemId.ToString("x8")]) - 1;
+		string key = itemId.ToString("x8");
+		counts[key] = Convert.ToInt32(counts[key]) - 1;
 	}
 
 	// Drops the items that are used up.
