@@ -36,7 +36,7 @@ internal static class MainScene
 		Child(root, "LeagueBadge").AddComponent<LeagueRewardBadgeUnlockScreen>().gameObject.SetActive(false);
 		GameObject rewards = Child(root, "ClanSeasonRewards");
 		rewards.AddComponent<ClanSeasonRewardScreenView>().rewardsList = List(rewards);
-		Child(rewards, ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME).AddComponent<UIButton>();
+		GuiWidget<UIButton>(rewards, ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
 		rewards.SetActive(false);
 		GameObject friends = Child(root, "FriendScreen");
 		FriendScreen friendScreen = friends.AddComponent<FriendScreen>();
@@ -86,22 +86,27 @@ internal static class MainScene
 	}
 
 	// The social views and their menus and dialogs: the clan screen (its buttons, lists, avatar, description field, member
-	// menu and leave confirmation dialog), the party bar (a slot, its menu and invite popup), the friend screen (closed) with
-	// its menu, the clan and friend notification boxes, and the add-friend panel with the widgets its components are made from.
+	// menu, avatar upload with its file browser, and leave confirmation dialog), the party bar (a slot, its menu and invite
+	// popup), the friend screen (closed) with its menu, the clan and friend notification boxes, the chat's channel filter, and
+	// the add-friend panel with the widgets its components are made from.
 	static void SocialViews(GameObject root, FriendScreen friends)
 	{
 		GameObject clan = Child(root, "Clan");
 		YourClanView clanView = clan.AddComponent<YourClanView>();
 		foreach (string name in new[] { "CreateClanButton", "LeaveClanButton", "ButtonLeaveClan", "ButtonCreateClan", "ButtonSendRequest" })
-			Child(clan, name).AddComponent<UIButton>();
+			GuiWidget<UIButton>(clan, name);
 		(clanView.membersList, clanView.requestsList, clanView.invitationsList) = (List(clan, "ViewMemberClicked", "MemberActions", "InviteToParty"), List(clan), List(clan));
 		clanView.clanAvatar = Child(clan, "Avatar").AddComponent<UITexture>();
 		Child(clan, "Description").AddComponent<EditableTextFieldView>();
 		Popup(clan, PopupMenuType.Clan);
+		GameObject upload = Child(clan, "UploadAvatar");
+		upload.AddComponent<UploadAvatarView>().preview = Child(upload, "Preview").AddComponent<UITexture>();
+		FileBrowser browser = upload.AddComponent<FileBrowser>();
+		(browser.title, browser.path) = (Child(upload, "Title").AddComponent<UILabel>(), Child(upload, "Path").AddComponent<UIInput>());
 		GameObject confirm = Child(clan, "ConfirmationDialog");
 		confirm.AddComponent<ConfirmationDialogView>();
-		Child(confirm, "ConfirmLeaveClanButton").AddComponent<UIButton>();
-		Child(confirm, "CancelLeaveClanButton").AddComponent<UIButton>();
+		GuiWidget<UIButton>(confirm, "ConfirmLeaveClanButton");
+		GuiWidget<UIButton>(confirm, "CancelLeaveClanButton");
 		confirm.SetActive(false);
 		GameObject party = Child(root, "Party");
 		party.AddComponent<PartyGUIView>();
@@ -113,16 +118,18 @@ internal static class MainScene
 		Popup(party, PopupMenuType.Party);
 		GameObject invite = Child(party, "Invite");
 		invite.AddComponent<InvitePlayerToPartyGuiView>().errorLabel = Child(invite, "Error").AddComponent<UILabel>();
-		Child(invite, "PlayerNameInput").AddComponent<UIInput>();
-		Child(invite, "SendInviteButton").AddComponent<UIButton>();
+		GuiWidget<UIInput>(invite, "PlayerNameInput");
+		GuiWidget<UIButton>(invite, "SendInviteButton");
 		invite.SetActive(false);
 		friends.mainPanel.SetActive(false);
-		Child(Popup(friends.gameObject, PopupMenuType.Friend), "ConfirmButton").AddComponent<UIButton>();
+		GuiWidget<UIButton>(Popup(friends.gameObject, PopupMenuType.Friend), "ConfirmButton");
 		foreach (NotificationsBoxType type in new[] { NotificationsBoxType.Clan, NotificationsBoxType.Friend })
 		{
 			NotificationsBoxView box = Child(root, type + "Notifications").AddComponent<NotificationsBoxView>();
 			(box.notificationsBoxType, box.notifications) = (type, List(box.gameObject));
 		}
+		ChatFilterView chatFilter = Child(root, "ChatFilter").AddComponent<ChatFilterView>();
+		chatFilter.popupList = chatFilter.gameObject.AddComponent<UIPopupList>();
 		GameObject addFriend = Child(root, "AddFriend");
 		AddFriendView addFriendView = addFriend.AddComponent<AddFriendView>();
 		(addFriendView.inviteFriendButton, addFriendView.closeFriendInvitationButton, addFriendView.dismissButton) = (Widget<UIButton>(addFriend, "Invite"), Widget<UIButton>(addFriend, "Close"), Widget<UIButton>(addFriend, "Dismiss"));
@@ -167,6 +174,14 @@ internal static class MainScene
 		return Child(parent, name).AddComponent<T>().gameObject;
 	}
 
+	// A widget that its controller knows by name, made a GUI component by the component the scene places on it.
+	static GameObject GuiWidget<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject widget = Widget<T>(parent, name);
+		widget.AddComponent<GuiComponentWidget>();
+		return widget;
+	}
+
 	static GameObject Child(GameObject parent, string name)
 	{
 		GameObject child = new GameObject(name);
@@ -186,8 +201,8 @@ internal static class MainScene
 		return list;
 	}
 
-	// A player with no crates, rewards, badge, battles, purchases, clan invitations, friends or party waiting, whose session
-	// is valid.
+	// A player with no crates, rewards, badge, battles, purchases, clan invitations, friends or party waiting, in the general
+	// chat channel, whose session is valid.
 	static void Serve()
 	{
 		Server webServices = Server.Get("webservices");
@@ -207,6 +222,7 @@ internal static class MainScene
 		Answer(webServices, 8, (15, new string[0]));
 		Answer(webServices, 192, (1, new Hashtable[0]));
 		Answer(webServices, 180, (1, new string[0]));
+		Answer(webServices, 173, (2, new[] { "general" }), (3, new[] { (int)ChannelPrivacy.Public }));
 		Answer(webServices, 164, (2, new string[0]), (4, new string[0]), (5, new string[0]), (6, new int[0]));
 		// The server's data of the cube types the game ships, with a clone of the laser.
 		Answer(webServices, 48, (1, new Dictionary<string, Hashtable> { ["1"] = new Hashtable { ["health"] = 500, ["cpuRating"] = 7, ["supportedLegs"] = 5, ["itemCategory"] = (int)ItemCategory.LaserCannon, ["itemSize"] = (int)ItemSize.Small },

@@ -317,6 +317,16 @@ public class ScreenStartupTests
 	}
 
 	[Fact]
+	public void ChatFilterListsThePlayersChannelsLoadedAtStartUp()
+	{
+		var view = MainContextFixture.Start(server => server.On(173, r => Reply((2, new[] { "general", "Bolts" }), (3, new[] { (int)ChannelPrivacy.Public, (int)ChannelPrivacy.Private })))).container.Build<Svelto.Context.UnityContext>().GetComponentInChildren<ChatFilterView>(true);
+		Assert.Equal(new[] { "Add channel...", "general", "Bolts (private)" }, view.popupList.items);
+		view.popupList.value = "general";
+		view.popupList.value = "Add channel...";
+		Assert.Equal("Add channel...", view.popupList.value);
+	}
+
+	[Fact]
 	public void ItemSpritesComeFromTheActivableCubeTypesWithTheLaserSpritesSetApart()
 	{
 		var sprites = MainContextFixture.Start().container.Build<ItemSpriteNameProvider>();

@@ -26,35 +26,12 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 
 	T Scene<T>() { return Get<Svelto.Context.UnityContext>().GetComponentInChildren<T>(true); }
 
-	static MainCompositionRoot clanRoot;
-	static YourClanView clanView;
-
-	// The scene's widgets under parent of those names, joined as GUI components of a type as the GUI joins them.
-	void Join(GameObject parent, GUIComponentType type, params string[] names)
-	{
-		foreach (string name in names)
-		{
-			GuiComponentLogic logic = Get<GuiComponentFactory>().__n59cb269d25c7ff2cbf32a8bc(type, null, parent.transform.Find(name).gameObject, false).kme;
-			logic.__n74e2200b286b326831ffd91d(name);
-			logic.__n8a148658b13a7e6974fe20ee();
-		}
-	}
-
 	static string[] Rows(GenericListComponent list)
 	{
 		return Array.ConvertAll(Array.FindAll(list.GetComponentsInChildren<UILabel>(true), l => l.gameObject.activeSelf), l => l.text);
 	}
 
-	// The scene's clan section; its buttons and those of its leave confirmation are joined once per main context.
-	YourClanView ClanView()
-	{
-		if (clanRoot == root) return clanView;
-		clanView = Scene<YourClanView>();
-		Join(clanView.gameObject, GUIComponentType.Button, "CreateClanButton", "LeaveClanButton", "ButtonLeaveClan", "ButtonCreateClan", "ButtonSendRequest");
-		Join(clanView.transform.Find("ConfirmationDialog").gameObject, GUIComponentType.Button, "ConfirmLeaveClanButton", "CancelLeaveClanButton");
-		clanRoot = root;
-		return clanView;
-	}
+	YourClanView ClanView() { return Scene<YourClanView>(); }
 
 	static Dictionary<byte, object> Clan(string name, params (string name, ClanRole role, bool online)[] members)
 	{
@@ -84,14 +61,6 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		return response;
 	}
 
-	static GameObject Child<T>(GameObject parent, string name) where T : Component
-	{
-		var go = new GameObject(name);
-		go.AddComponent<T>();
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
-
 	[Fact]
 	public void LeaveClanConfirmationShowsOnTheClansMessageAndHidesOnItsAnswer()
 	{
@@ -110,27 +79,20 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
-	public void AddFriendViewGetsItsFiveNamedComponentsWithTheErrorLabelHidden()
+	public void AddFriendPanelInvitesTheTypedNameShowsARefusalAndCloses()
 	{
 		var view = Scene<AddFriendView>();
-		Assert.Same(view, view.controller.view);
-		foreach (string name in new[] { "InviteFriendButton", "CloseFriendInvitationButton", "DismissButton", "PlayerNameInput" })
-			Assert.True(view.transform.Find(name).gameObject.activeSelf);
-		Assert.False(view.transform.Find("ErrorLabel").gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void ChatFilterListsThePlayersChannelsAfterLoadingThem()
-	{
-		ws.On(173, r => Reply((2, new[] { "general", "Bolts" }), (3, new[] { (int)ChannelPrivacy.Public, (int)ChannelPrivacy.Private })));
-		var view = new GameObject().AddComponent<ChatFilterView>();
-		view.popupList = view.gameObject.AddComponent<UIPopupList>();
-		Get<SocialScreensBinder>().SetGameObject(view.gameObject);
+		GameObject error = view.transform.Find("ErrorLabel").gameObject;
+		Assert.False(error.activeSelf);
+		ws.On(167, r => Reply((149, false), (7, r.Parameters[1] + " is not a player")));
+		view.transform.Find("PlayerNameInput").GetComponent<UIInput>().value = "Zed";
+		UICamera.Click(view.transform.Find("InviteFriendButton").gameObject);
 		EngineHost.RunFrames(3);
-		Assert.Equal(new[] { "Add channel...", "general", "Bolts (private)" }, view.popupList.items);
-		view.popupList.value = "general";
-		view.popupList.value = "Add channel...";
-		Assert.Equal("Add channel...", view.popupList.value);
+		Assert.Equal("Zed", ws.Received.Find(r => r.OperationCode == 167).Parameters[1]);
+		Assert.Equal((true, "Zed is not a player"), (error.activeSelf, error.GetComponent<UILabel>().text));
+		UICamera.Click(view.transform.Find("DismissButton").gameObject);
+		Assert.False(view.gameObject.activeSelf);
+		view.gameObject.SetActive(true);
 	}
 
 	[Fact]
@@ -152,12 +114,12 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		Assert.Equal(before, channels.GetServiceId());
 	}
 
-	// The scene's party bar slot (index 1), told that it is free as the party's caller would tell it.
-	PartyIconView PartySlot(out GameObject bar)
+	// The scene's party bar slot (index 1), once the social server has told of the party.
+	PartyIconView PartySlot(out GameObject bar, Dictionary<byte, object> party)
 	{
+		Push(25, party);
 		var slot = Scene<PartyIconView>();
 		bar = slot.transform.parent.gameObject;
-		new Svelto.SignalChain.SignalChain(bar.transform).DeepBroadcast(new PlayerSlotMessage(1, "", null, PartyStatus.PlatoonMemberState.Ready, false));
 		return slot;
 	}
 
@@ -172,17 +134,18 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	}
 
 	[Fact]
-	public void PartySlotShowsItsMemberAndClearsWhenTheMemberGoes()
+	public void PartySlotShowsItsMemberAndItsStateAndClearsWhenTheMemberLeaves()
 	{
-		var slot = PartySlot(out GameObject bar);
-		var chain = new Svelto.SignalChain.SignalChain(bar.transform);
-		chain.DeepBroadcast(new PlayerSlotMessage(1, "Ann", new AvatarInfo(false, 1), PartyStatus.PlatoonMemberState.Invited, true));
-		chain.DeepBroadcast(new PlayerSlotMessage(2, "Bob", new AvatarInfo(false, 0), PartyStatus.PlatoonMemberState.InQueue, false));
+		var slot = PartySlot(out GameObject bar, Friends("Me", "Ann", "Bob"));
 		Assert.Equal("Ann", slot.PlayerName);
-		Assert.Same(Get<IAvatarService>().GetMaps().GetTexture(1), slot.PlayerAvatar.mainTexture);
-		Assert.Equal((true, false, true, false, true), (slot.PlayerAvatar.gameObject.activeSelf, slot.PlusButton.activeSelf, slot.PendingIcon.activeSelf, slot.ReadyIcon.activeSelf, slot.LeaderIcon.activeSelf));
-		chain.DeepBroadcast(new PlayerSlotMessage(1, "", null, PartyStatus.PlatoonMemberState.Ready, false));
-		Assert.Equal(("", false, true, false), (slot.PlayerName, slot.PlayerAvatar.gameObject.activeSelf, slot.PlusButton.activeSelf, slot.LeaderIcon.activeSelf));
+		Assert.Same(Get<IAvatarService>().GetMaps().GetTexture(0), slot.PlayerAvatar.mainTexture);
+		Assert.Equal((true, false, true, false, false), (slot.PlayerAvatar.gameObject.activeSelf, slot.PlusButton.activeSelf, slot.PendingIcon.activeSelf, slot.ReadyIcon.activeSelf, slot.LeaderIcon.activeSelf));
+		Push(4, new Dictionary<byte, object> { { 1, "Ann" }, { 3, (int)PartyStatus.PlatoonMemberState.InQueue } });
+		Assert.Equal((false, true), (slot.PendingIcon.activeSelf, slot.ReadyIcon.activeSelf));
+		Push(3, new Dictionary<byte, object> { { 1, "Ann" } });
+		Assert.Equal("Bob", slot.PlayerName);
+		Push(3, new Dictionary<byte, object> { { 1, "Bob" } });
+		Assert.Equal(("", false, true), (slot.PlayerName, slot.PlayerAvatar.gameObject.activeSelf, slot.PlusButton.activeSelf));
 	}
 
 	[Fact]
@@ -191,10 +154,8 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		ws.On(177, r => Answer(new Dictionary<byte, object>()));
 		var party = Friends("Me", "Ann");
 		party[6] = new[] { 1, 1 };
-		Push(25, party);
-		var slot = PartySlot(out GameObject bar);
+		var slot = PartySlot(out GameObject bar, party);
 		var popup = Popup(PopupMenuType.Party);
-		new Svelto.SignalChain.SignalChain(bar.transform).DeepBroadcast(new PlayerSlotMessage(1, "Ann", new AvatarInfo(false, 0), PartyStatus.PlatoonMemberState.Ready, false));
 		Assert.False(popup.gameObject.activeSelf);
 		UICamera.Click(slot.gameObject, -2);
 		Assert.Equal(new[] { "Remove from party" }, Items(popup));
@@ -207,11 +168,9 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void PartyInvitePopupSendsTheNameShowsARefusalAndClosesOnSuccess()
 	{
-		var slot = PartySlot(out GameObject bar);
+		var slot = PartySlot(out GameObject bar, Friends());
 		var view = bar.GetComponentInChildren<InvitePlayerToPartyGuiView>(true);
 		var go = view.gameObject;
-		Join(go, GUIComponentType.TextEntry, "PlayerNameInput");
-		Join(go, GUIComponentType.Button, "SendInviteButton");
 		var input = go.transform.Find("PlayerNameInput").gameObject;
 		UICamera.Click(slot.gameObject);
 		EngineHost.RunFrames(3);
@@ -335,14 +294,10 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	{
 		string file = System.IO.Path.GetTempFileName();
 		System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", "Avatars", "0.png"), file, true);
-		var go = new GameObject("Upload");
-		var view = go.AddComponent<Mothership.GUI.Clan.UploadAvatarView>();
-		view.preview = Child<UITexture>(go, "Preview").GetComponent<UITexture>();
-		var browser = go.AddComponent<FileBrowser>();
-		browser.title = Child<UILabel>(go, "Title").GetComponent<UILabel>();
-		browser.path = Child<UIInput>(go, "Path").GetComponent<UIInput>();
-		Get<SocialScreensBinder>().SetGameObject(go);
-		new Svelto.SignalChain.SignalChain(go.transform).Send(new SocialMessage(SocialMessageType.CreateClanUploadAvatarClicked, "", null));
+		var view = Scene<Mothership.GUI.Clan.UploadAvatarView>();
+		var browser = view.GetComponent<FileBrowser>();
+		// Nothing in the fragment sends the create-clan form's upload click; the test sends it as that form would.
+		new Svelto.SignalChain.SignalChain(view.transform).Send(new SocialMessage(SocialMessageType.CreateClanUploadAvatarClicked, "", null));
 		Assert.Equal("Select a clan avatar image", browser.title.text);
 		browser.path.value = file;
 		browser.path.Submit();
@@ -382,7 +337,6 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		var screen = Scene<FriendScreen>();
 		UICamera.currentCamera = new GameObject().AddComponent<Camera>();
 		var popup = Popup(PopupMenuType.Friend);
-		Join(popup.gameObject, GUIComponentType.Button, "ConfirmButton");
 		ws.On(165, r => Answer(new Dictionary<byte, object>()));
 		ws.On(164, r => Answer(Friends()));
 		var menu = Get<SocialPopupPresenter>();
@@ -403,7 +357,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	}
 }
 
-// The clan season rewards as the start-up sequence of the main scene shows them, the confirm button joined as the GUI joins it.
+// The clan season rewards as the start-up sequence of the main scene shows them.
 public class ClanSeasonRewardStartupTests
 {
 	[Fact]
@@ -417,9 +371,6 @@ public class ClanSeasonRewardStartupTests
 		MainCompositionRoot root = MainScene.Load(server => server.On(171, r => new OperationResponse { Parameters = { [31] = new[] { "Bolts" }, [2] = new[] { 2 }, [3] = new[] { 500 } } }));
 		var view = root.container.Build<Svelto.Context.UnityContext>().GetComponentInChildren<ClanSeasonRewardScreenView>(true);
 		GameObject confirm = view.transform.Find(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME).gameObject;
-		GuiComponentLogic logic = root.container.Build<GuiComponentFactory>().__n59cb269d25c7ff2cbf32a8bc(GUIComponentType.Button, null, confirm, false).kme;
-		logic.__n74e2200b286b326831ffd91d(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
-		logic.__n8a148658b13a7e6974fe20ee();
 		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.ClanSeasonRewardScreen), 100));
 		Assert.Contains("Bolts: rank 2, reward 500", Array.ConvertAll(view.rewardsList.GetComponentsInChildren<UILabel>(), l => l.text));
 		UICamera.Click(confirm);

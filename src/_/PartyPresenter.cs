@@ -7,6 +7,7 @@ using UnityEngine;
 // The party bar's controller: a click on a free slot opens the invite popup; a click on a member opens that member's menu
 // with what the player may do: leave or change avatar for oneself, and, as the leader, cancel an invitation or remove a
 // member. A name given in the invite popup is invited, and a menu choice is sent to the server or opens the avatar screen.
+// Whenever the party changes, the bar shows it.
 internal sealed class PartyPresenter
 {
 	PartyGUIView view;
@@ -17,6 +18,19 @@ internal sealed class PartyPresenter
 	public void SetView(PartyGUIView partyView)
 	{
 		view = partyView;
+		new Provider().Subscribe<GUIMessages, FriendListResponse>(ShowParty, null);
+	}
+
+	// Each slot of the bar shows the party's member at its place (the leader first), or is free. The party's data names no
+	// avatars: the members show the first preset one.
+	void ShowParty(FriendListResponse party)
+	{
+		PartyStatus[] members = party.GetMembers();
+		foreach (PartyIconView slot in view.GetComponentsInChildren<PartyIconView>(true))
+		{
+			int index = slot.PositionIndex;
+			view.BroadcastDown(index < members.Length ? new PlayerSlotMessage(index, members[index].displayName, new AvatarInfo(false, 0), members[index].state, index == 0) : new PlayerSlotMessage(index, string.Empty, null, PartyStatus.PlatoonMemberState.Ready, false));
+		}
 	}
 
 	public void OnMessage(object message)

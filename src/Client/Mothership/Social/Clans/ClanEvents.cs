@@ -92,7 +92,8 @@ internal sealed class ClanInviteReceivedHandler : EventHandlerBase<ClanInviteDat
 	}
 }
 
-// The clan and friend-list event handlers, bound under the clan screen's keys and handed to the social events' dispatcher.
+// The clan and friend-list event handlers, bound under the clan screen's keys and handed to the social events' dispatcher;
+// and the publisher of the changed party to the GUI (GUIMessages).
 internal sealed class ClanEventBindings : bm
 {
 	public ClanEventBindings(cuf dispatcher)
@@ -103,6 +104,7 @@ internal sealed class ClanEventBindings : bm
 		euh<FriendListUpdatedEvent, bbl>();
 		euh<ClanMemberLeftEvent, ClanMemberLeftHandler>();
 		euh<ClanMemberJoinedEvent, ClanMemberJoinedHandler>();
+		euh<GUIMessages, bbl>();
 		foreach (Type key in new[] { typeof(ClanMembersUpdatedEvent), typeof(ClanLeftEvent), typeof(ClanInviteReceivedEvent), typeof(FriendListUpdatedEvent), typeof(ClanMemberLeftEvent), typeof(ClanMemberJoinedEvent) })
 		{
 			IBattleEventHandler handler = (IBattleEventHandler)Bound(key);

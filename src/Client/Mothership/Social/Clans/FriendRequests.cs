@@ -21,7 +21,7 @@ internal sealed class FriendsFetchResult
 	}
 }
 
-// The friends, friend requests and party of the player; the answer becomes the current party.
+// The friends, friend requests and party of the player; the answer becomes the current party, and the GUI is told of it.
 internal sealed class LoadFriendListRequest : SocialRequest<string, FriendListResponse>, FriendsListRequest
 {
 	public LoadFriendListRequest() : base(164) { }
@@ -40,6 +40,7 @@ internal sealed class LoadFriendListRequest : SocialRequest<string, FriendListRe
 		for (int i = 0; i < names.Length; i++)
 			party[i] = new PartyStatus { displayName = names[i], state = (PartyStatus.PlatoonMemberState)states[i] };
 		FriendsList.currentPlatoon = new FriendListResponse((string[])parameters[2], (string[])parameters[4], party);
+		WebServicesCleanup.GetInstance().DispatchMessage<GUIMessages, FriendListResponse>((FriendListResponse)FriendsList.currentPlatoon.Clone());
 		return FriendsList.currentPlatoon;
 	}
 }
