@@ -92,6 +92,12 @@ public class LoginTests : IDisposable
 		Assert.Equal(EasyAntiCheatClient.GetUserToken(), ws.Received[0].Parameters[1]);
 		Assert.Equal(("pilot", "2150 [control]"), (User.Instance().Username, User.Instance().UserBuildNo));
 		Assert.Contains("[Analytics] raw: LoginFunnel, PlayerLevelValidated", log);
+		// The loading screen stays over the level change, and goes a second after the level is in.
+		GameObject loading = login.loadingScreen.gameObject;
+		EngineHost.RunFrames(50);
+		Assert.True(loading.activeSelf);
+		EngineHost.RunFrames(15);
+		Assert.False(loading.activeSelf);
 	}
 
 	[Fact]

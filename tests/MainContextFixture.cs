@@ -15,11 +15,13 @@ public sealed class MainContextFixture : IDisposable
 	}
 
 	// Loads the main scene with the web services' answers that answers sets over the scene's, does before's work before
-	// the first frame, and runs its start-up to the end; as in a new run, the server's cube data is not cached yet.
+	// the first frame, and runs its start-up to the end; as in a new run, the server's cube data is not cached yet and no
+	// error dialog waits.
 	internal static MainCompositionRoot Start(Action<Server> answers = null, Action<MainCompositionRoot> before = null)
 	{
 		Utility.Console.BatchLog = false;
 		new CubeDataRequest().ClearCache();
+		ErrorDialogueService.ResetPendingActions();
 		MainCompositionRoot root = MainScene.Load(answers);
 		if (before != null) before(root);
 		if (!EngineHost.RunUntil(() => Utility.Console.BatchLog, 600))

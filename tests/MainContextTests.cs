@@ -179,6 +179,29 @@ public class StartupTests
 		Assert.False(dialog.isOpen);
 	}
 
+	// The server's cube data refused at start-up: its dialog's Retry asks the server again, and the cube types and the item
+	// sprites named from them load.
+	[Fact]
+	public void RefusedCubeDataIsAskedAgainOnRetryAndTheCubeTypesLoad()
+	{
+		EngineHost.Reset();
+		Server.ResetAll();
+		ErrorDialogueService.ResetPendingActions();
+		// As in a new run, the server's cube data is not cached yet.
+		new CubeDataRequest().ClearCache();
+		bool refusing = true;
+		Func<OperationRequest, OperationResponse> answer = null;
+		MainCompositionRoot started = MainScene.Load(server => answer = server.On(48, r => refusing ? new OperationResponse { ReturnCode = 1, DebugMessage = "busy" } : answer(r)));
+		GenericErrorDialogue dialog = null;
+		Assert.True(EngineHost.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>()) != null && dialog.isOpen, 100));
+		refusing = false;
+		dialog.Shown.GetConfirmAction()();
+		EngineHost.RunFrames(5);
+		Assert.Equal(2, Server.Get("webservices").Received.FindAll(r => r.OperationCode == 48).Count);
+		Assert.Equal(500, started.container.Build<ICubeTypeRepository>().GetCubeHealthById(1));
+		Assert.Equal("rocket", started.container.Build<ItemSpriteNameProvider>().GetSpriteNameForItem(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Medium)));
+	}
+
 	// The last battle earned experience: the start-up shows its screen and goes on once a key is pressed.
 	[Fact]
 	public void BattleExperienceScreenHoldsTheStartupUntilAKeyIsPressed()

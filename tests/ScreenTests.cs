@@ -260,7 +260,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		ws.On(93, r => Reply((1, saved)));
 		ws.On(95, r => Reply((2, 4u)));
 		ws.On(96, r => new OperationResponse());
-		ws.On(97, r => new OperationResponse());
+		ws.On(97, r => new OperationResponse { ReturnCode = 5 });
 		Assert.NotNull(Run<SaveTutorialStagePlaymakerRequest>(screen.stateMachine, new SaveTutorialStagePlaymakerRequestInputParameters { stage = 3 }));
 		Assert.Equal(3, ((GetTutorialStagePlaymakerRequestResult)Run<GetTutorialStagePlaymakerRequest>(screen.stateMachine)).stage);
 		Assert.NotNull(Run<ResetTutorialRobotPlaymakerRequest>(screen.stateMachine, new ResetTutorialRobotRequestInputParameters { stage = 3 }));
@@ -273,6 +273,12 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		Assert.NotNull(reloaded);
 		Assert.True((bool)Run<PlayMaker.Tutorial.CanProceedTutorialRequest>(screen.stateMachine));
 		Run<PlayMaker.Tutorial.CompleteTutorialNodeInputParameters>(screen.stateMachine);
+		GenericErrorDialogue dialog = null;
+		Assert.True(EngineHost.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>()) != null && dialog.isOpen, 100));
+		Assert.Equal(("Tutorial", "The server did not answer the tutorial.", "Retry"), (dialog.Shown.GetTitle(), dialog.Shown.GetMessage(), dialog.Shown.GetConfirmLabel()));
+		ws.On(97, r => new OperationResponse());
+		dialog.Shown.GetConfirmAction()();
+		EngineHost.RunFrames(3);
 		Assert.True(tutorial.IsCompleted() && !tutorial.CanProceed());
 		ws.On(93, r => new OperationResponse { ReturnCode = 5 });
 		Run<GetTutorialStagePlaymakerRequest>(screen.stateMachine);

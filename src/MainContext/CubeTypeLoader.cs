@@ -9,7 +9,7 @@ using UnityEngine;
 // a line, the id in hexadecimal as the server keys its cube data, the prefab loaded from Resources), loaded into the
 // repository at start-up. The server's cube data is asked for first: once it is cached, the repository's own request is
 // answered within LoadCubeTypes, so the clones the server adds are among the repository's cube type ids. Then loaded is
-// called.
+// called. A refusal is not kept in the cache, so the error dialog's Retry asks the server again.
 internal static class CubeTypeLoader
 {
 	public static void Load(IServiceRequestFactory requests, ICubeTypeRepository repository, Action loaded)
@@ -29,7 +29,11 @@ internal static class CubeTypeLoader
 			}
 			repository.LoadCubeTypes(cubeTypes);
 			loaded();
-		}, ErrorDialogueService.ShowServiceError));
+		}, delegate(ServiceBehaviour behaviour)
+		{
+			request.ClearCache();
+			ErrorDialogueService.ShowServiceError(behaviour);
+		}));
 		request.Execute();
 	}
 }

@@ -19,12 +19,20 @@ internal static class LoadingRoutineFactory
 		return routine;
 	}
 
+	// The scene that asks for the level stops the task runner's routines as it goes, before the level is in: the loading
+	// screen, kept over the change, waits for the level itself.
 	static IEnumerator LoadLevel(bool additive, GenericLoadingScreen loadingScreen)
 	{
 		AsyncOperation load = additive ? Application.LoadLevelAdditiveAsync(MainLevel) : Application.LoadLevelAsync(MainLevel);
+		loadingScreen.StartCoroutine(HideAfterLoad(load, loadingScreen));
+		yield break;
+	}
+
+	static IEnumerator HideAfterLoad(AsyncOperation load, GenericLoadingScreen loadingScreen)
+	{
 		while (!load.isDone)
 			yield return null;
-		yield return new WaitForSecondsEnumerator(SecondsShownAfterLoad);
+		yield return new WaitForSeconds(SecondsShownAfterLoad);
 		loadingScreen.gameObject.SetActive(false);
 	}
 }
