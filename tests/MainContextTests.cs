@@ -151,6 +151,24 @@ public class StartupTests
 		Assert.True(root.screens.IsScreenActive(GuiScreens.Garage));
 	}
 
+	// Loads the main scene, as in a new run, with the server refusing operation's requests (those without parameter 1), and
+	// runs frames until the refusal's error dialog is open; retry lets the server answer and clicks the dialog's Retry.
+	static GenericErrorDialogue Refuse(byte operation, out Action retry)
+	{
+		EngineHost.Reset();
+		Server.ResetAll();
+		ErrorDialogueService.ResetPendingActions();
+		new CubeDataRequest().ClearCache();
+		Utility.Console.BatchLog = false;
+		bool refusing = true;
+		Func<OperationRequest, OperationResponse> answer = null;
+		MainScene.Load(server => answer = server.On(operation, r => refusing && !r.Parameters.ContainsKey(1) ? new OperationResponse { ReturnCode = 1, DebugMessage = "busy" } : answer(r)));
+		GenericErrorDialogue dialog = null;
+		Assert.True(EngineHost.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>()) != null && dialog.isOpen, 100));
+		retry = () => { refusing = false; dialog.Shown.GetConfirmAction()(); };
+		return dialog;
+	}
+
 	// A start-up request the server refuses (after the request's own retries) shows one service error dialog and the
 	// start-up waits; the dialog's Retry, once the server answers, lets the start-up go on to its end.
 	[Theory]
@@ -159,22 +177,13 @@ public class StartupTests
 	[InlineData(51, 4)]
 	public void RefusedStartupRequestWaitsForItsDialogsRetry(byte operation, int sends)
 	{
-		EngineHost.Reset();
-		Server.ResetAll();
-		ErrorDialogueService.ResetPendingActions();
 		FriendListState.CachedCrates = null;
 		FriendListState.hzp = null;
-		Utility.Console.BatchLog = false;
-		bool refusing = true;
-		Func<OperationRequest, OperationResponse> answer = null;
-		MainScene.Load(server => answer = server.On(operation, r => refusing && !r.Parameters.ContainsKey(1) ? new OperationResponse { ReturnCode = 1, DebugMessage = "busy" } : answer(r)));
-		GenericErrorDialogue dialog = null;
-		Assert.True(EngineHost.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>()) != null && dialog.isOpen, 100));
+		GenericErrorDialogue dialog = Refuse(operation, out Action retry);
 		EngineHost.RunFrames(10);
 		Assert.False(Utility.Console.BatchLog);
 		Assert.Equal(sends, Server.Get("webservices").Received.FindAll(r => r.OperationCode == operation && !r.Parameters.ContainsKey(1)).Count);
-		refusing = false;
-		dialog.Shown.GetConfirmAction()();
+		retry();
 		Assert.True(EngineHost.RunUntil(() => Utility.Console.BatchLog, 100));
 		Assert.False(dialog.isOpen);
 	}
@@ -184,22 +193,12 @@ public class StartupTests
 	[Fact]
 	public void RefusedCubeDataIsAskedAgainOnRetryAndTheCubeTypesLoad()
 	{
-		EngineHost.Reset();
-		Server.ResetAll();
-		ErrorDialogueService.ResetPendingActions();
-		// As in a new run, the server's cube data is not cached yet.
-		new CubeDataRequest().ClearCache();
-		bool refusing = true;
-		Func<OperationRequest, OperationResponse> answer = null;
-		MainCompositionRoot started = MainScene.Load(server => answer = server.On(48, r => refusing ? new OperationResponse { ReturnCode = 1, DebugMessage = "busy" } : answer(r)));
-		GenericErrorDialogue dialog = null;
-		Assert.True(EngineHost.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>()) != null && dialog.isOpen, 100));
-		refusing = false;
-		dialog.Shown.GetConfirmAction()();
+		Refuse(48, out Action retry);
+		retry();
 		EngineHost.RunFrames(5);
 		Assert.Equal(2, Server.Get("webservices").Received.FindAll(r => r.OperationCode == 48).Count);
-		Assert.Equal(500, started.container.Build<ICubeTypeRepository>().GetCubeHealthById(1));
-		Assert.Equal("rocket", started.container.Build<ItemSpriteNameProvider>().GetSpriteNameForItem(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Medium)));
+		Assert.Equal(500, MainCompositionRoot.current.container.Build<ICubeTypeRepository>().GetCubeHealthById(1));
+		Assert.Equal("rocket", MainCompositionRoot.current.container.Build<ItemSpriteNameProvider>().GetSpriteNameForItem(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Medium)));
 	}
 
 	// The last battle earned experience: the start-up shows its screen and goes on once a key is pressed.

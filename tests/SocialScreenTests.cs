@@ -136,7 +136,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void PartySlotShowsItsMemberAndItsStateAndClearsWhenTheMemberLeaves()
 	{
-		var slot = PartySlot(out GameObject bar, Friends("Me", "Ann", "Bob"));
+		var slot = PartySlot(out _, Friends("Me", "Ann", "Bob"));
 		Assert.Equal("Ann", slot.PlayerName);
 		Assert.Same(Get<IAvatarService>().GetMaps().GetTexture(0), slot.PlayerAvatar.mainTexture);
 		Assert.Equal((true, false, true, false, false), (slot.PlayerAvatar.gameObject.activeSelf, slot.PlusButton.activeSelf, slot.PendingIcon.activeSelf, slot.ReadyIcon.activeSelf, slot.LeaderIcon.activeSelf));
@@ -154,7 +154,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		ws.On(177, r => Answer(new Dictionary<byte, object>()));
 		var party = Friends("Me", "Ann");
 		party[6] = new[] { 1, 1 };
-		var slot = PartySlot(out GameObject bar, party);
+		var slot = PartySlot(out _, party);
 		var popup = Popup(PopupMenuType.Party);
 		Assert.False(popup.gameObject.activeSelf);
 		UICamera.Click(slot.gameObject, -2);
