@@ -157,14 +157,15 @@ public class LoginTests : IDisposable
 	}
 
 	[Fact]
-	public void RememberMeStoresTheCredentialsEncryptedAndTheNextStartRestoresThem()
+	public void RememberMeStoresTheUserNameEncryptedButNoPasswordAndTheNextStartRestoresIt()
 	{
 		Load();
 		UICamera.Click(login.rememberMe.gameObject);
 		LogIn("pilot", "hunter2");
-		Assert.NotEqual("hunter2", PlayerPrefs.GetString("Password"));
+		Assert.NotEqual("pilot", PlayerPrefs.GetString("Username"));
+		Assert.False(PlayerPrefs.HasKey("Password"));
 		Load();
-		Assert.Equal(("pilot", "hunter2", true), (login.username.value, login.password.value, login.rememberMe.value));
+		Assert.Equal(("pilot", "", true), (login.username.value, login.password.value, login.rememberMe.value));
 	}
 
 	[Fact]

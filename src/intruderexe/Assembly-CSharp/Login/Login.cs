@@ -304,7 +304,7 @@ namespace Login
 				}
 				else
 				{
-					PlayerPrefs.SetString("Password", StringUtil.Encrypt(this._password));
+					PlayerPrefs.DeleteKey("Password");
 				}
 			}
 			else

@@ -2,7 +2,7 @@ using System;
 using System.Security.Cryptography;
 using System.Text;
 
-// Text helpers: hashes, and the encryption of texts the game stores on the machine (remembered credentials): AES with the
+// Text helpers: hashes, and the encryption of texts the game stores on the machine (the remembered user name): AES with the
 // game's key, the IV in front, base64.
 internal static class StringUtil
 {
