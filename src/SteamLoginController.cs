@@ -89,7 +89,8 @@ sealed class SteamLoginController : ILoginOverlay
 
     void ShowGameLoading()
     {
-        this._loading = GameObjectFactory.Build(StringLookup.akge(-1237713415));
+        if (this._loading == null)
+            this._loading = GameObjectFactory.Build(StringLookup.akge(-1237713415));
         this._loading.GetComponent<GenericLoadingScreen>().text = StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237748882));
         this._loading.gameObject.SetActive(true);
     }

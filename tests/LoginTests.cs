@@ -50,12 +50,13 @@ public class LoginTests : IDisposable
 		EngineHost.RunFrames(2);
 	}
 
-	// Types the name and password, clicks the login button, and runs frames until the next scene is asked for or an error shows.
-	void LogIn(string username, string password)
+	// Types the name and password, clicks the login button, does what is given, and runs frames until the next scene is asked for or an error shows.
+	void LogIn(string username, string password, Action clicked = null)
 	{
 		login.username.value = username;
 		login.password.value = password;
 		UICamera.Click(login.GetComponentInChildren<LoginButton>().gameObject);
+		clicked?.Invoke();
 		EngineHost.RunUntil(() => EngineHost.RequestedLevels.Count > 0 || login.errorDialog.isOpen, 300);
 	}
 
@@ -128,6 +129,11 @@ public class LoginTests : IDisposable
 	public void ServerErrorReachesTheErrorDialog()
 	{
 		Load();
+		// The auth server drops the connection before it answers.
+		LogIn("pilot", "hunter2", () => Server.Get("auth").Closed = true);
+		Assert.Equal("Unable to authenticate.", ErrorShown());
+		login.errorDialog.Shown.GetConfirmAction()();
+		Server.Get("auth").Closed = false;
 		ws.On(155, r => new OperationResponse { ReturnCode = 3, DebugMessage = "Account database offline" });
 		LogIn("pilot", "hunter2");
 		Assert.Equal("Account database offline", ErrorShown());

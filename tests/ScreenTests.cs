@@ -240,8 +240,12 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		TutorialScreenBase screen;
 		var tutorial = Tutorial(out screen);
 		Assert.True(((aqf)tutorial).__ne60aab86c2b696fc2e011e74());
+		// A second tutorial screen, destroyed before the dialog is shown, says nothing more.
+		UnityEngine.Object.Destroy(root.container.Inject(UnityEngine.Object.Instantiate(screen)).gameObject);
+		EngineHost.RunFrame();
 		Run<ShowTutorialDialogCommandParameters>(screen.stateMachine, "Place a cube here", 2);
 		Assert.Equal(("Place a cube here", true), (screen.dialog.text, screen.dialog.gameObject.activeSelf));
+		Assert.DoesNotContain(log, m => m.Contains("'TutorialScreen(Clone)' is inactive"));
 		EngineHost.RunFrames(150);
 		Assert.False(screen.dialog.gameObject.activeSelf);
 		Run<PlayMaker.Tutorial.ToggleFunctionalityNodeInputParameters>(screen.stateMachine, PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanPlaceCubesWithLMB, false);

@@ -48,7 +48,7 @@ namespace Authentication
 		{
 			if (statusCode == StatusCode.Connect)
 				peer.OpCustom(request, true, 0, true);
-			else if (statusCode == StatusCode.ExceptionOnConnect)
+			else if (statusCode == StatusCode.ExceptionOnConnect || statusCode == StatusCode.DisconnectByServer)
 				onError(new Exception(StringTableBase<StringTable>.Instance.GetString("strUnableAuthenticate")));
 		}
 

@@ -139,9 +139,9 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
                 CubeRarityData value = new CubeRarityData(tid, r, maximumCost, minimumCost, numberOfCubesPerCube, canDrop, canDropInPvE, canDropInPvP);
                 dictionary.Add(rarity, value);
             }
-            catch
+            catch (Exception e)
             {
-                throw new Exception(StringLookup.akge(-1237760507) + rarity);
+                throw new Exception(StringLookup.akge(-1237760507) + rarity, e);
             }
         }
         FriendListState.hzs = dictionary;

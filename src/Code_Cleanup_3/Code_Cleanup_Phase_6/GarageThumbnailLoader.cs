@@ -73,6 +73,7 @@ internal sealed class GarageThumbnailLoader : IWaitForFrameworkDestruction, IDep
 		string username = Authentication.User.Instance().Username;
 		byte[] usernameBytes = Encoding.UTF8.GetBytes(username);
 		byte[] hash = hashAlgorithm.ComputeHash(usernameBytes);
+		hashAlgorithm.Clear();
 		keyBuilder.Length = 0;
 		keyBuilder.Append(StringLookup.Get(-1237773565));
 		for (int i = 0; i < 4; i++)

@@ -95,6 +95,7 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
       ConfirmationDialogData alert = new ConfirmationDialogData(failure.errorTitle, failure.errorBody, Localization.Get("Common.Okay"));
       ErrorDialogueService.ShowError(alert, null, true);
     }));
+    this.resetFinished = false;
     request.Execute();
 
     while(!this.resetFinished)

@@ -44,6 +44,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
     {
         TimeService.akyr(new Action<uint>(LoadOrdering));
         OrderingView.wxw(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
+        OrderingView.wxy(new Action<int>(OnItemSelected));
         ItemService.__n0b401c4b4ff15f02a21093db(new Action<ChunkDamageEntry>(OnCubeRemoved));
         ItemService.__n9417ca1e3694ceb3ac4d76bd(new Action<ChunkDamageEntry>(OnCubeAdded));
     }

@@ -23,6 +23,11 @@ internal sealed class bol
 		_onItemSelected += listener;
 	}
 
+	public void wxy(Action<int> listener)
+	{
+		_onItemSelected -= listener;
+	}
+
 	// A weapon joins the bar after the others.
 	public void wyj(int itemKey)
 	{

@@ -29,6 +29,8 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 
 	private WeaponService weaponEvents;
 
+	private Action<EntityDiedEvent> onEntityDied;
+
 	public ReadinessGate()
 	{
 		lastEventTime = -10f;
@@ -112,7 +114,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 		}
 		if (ConfigProvider.wlc())
 		{
-			WeaponEvents.wiw(new Action<EntityDiedEvent>((EntityDiedEvent died) =>
+			WeaponEvents.wiw(onEntityDied = new Action<EntityDiedEvent>((EntityDiedEvent died) =>
 			{
 				if (TargetChecker.ljo(TargetType.Player, died.targetId))
 				{
@@ -137,6 +139,10 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 		if (DataStore != null)
 		{
 			DataStore.RemoveListener(new Action<int, bool>(OnDataStoreChanged));
+		}
+		if (WeaponEvents != null && onEntityDied != null)
+		{
+			WeaponEvents.wix(onEntityDied);
 		}
 	}
 

@@ -21,7 +21,7 @@ internal sealed class WeatherNotifier
 	public void SubscribeWeather(Action<WeatherType> listener)
 	{
 		weatherChanged += listener;
-		weatherChanged(currentWeather);
+		listener(currentWeather);
 	}
 
 	public void UnsubscribeWeather(Action<WeatherType> listener)

@@ -28,6 +28,7 @@ internal class TutorialScreenBase : MonoBehaviour, IDependenciesInjectedListener
 	void OnDestroy()
 	{
 		Fsms.Unregister(stateMachine);
+		Messages.Unsubscribe(OnMessage);
 	}
 
 	private void OnMessage(TutorialMessageData message)

@@ -10,6 +10,11 @@ internal sealed class dqa
 		_subscribers += subscriber;
 	}
 
+	public void Unsubscribe(Action<TutorialMessageData> subscriber)
+	{
+		_subscribers -= subscriber;
+	}
+
 	public void Dispatch(ref TutorialMessageData message)
 	{
 		_subscribers(message);

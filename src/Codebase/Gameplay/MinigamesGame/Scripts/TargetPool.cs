@@ -75,7 +75,7 @@ internal sealed class TargetPool : IDependenciesInjectedListener, ITickable, ITi
 
         foreach (int id in targets.Keys)
         {
-            if (!_indicators.ContainsKey(id))
+            if (!_indicators.ContainsKey(id) && _indicators.Count < _capacity)
                 _indicators[id] = UseIndicator(id);
         }
     }

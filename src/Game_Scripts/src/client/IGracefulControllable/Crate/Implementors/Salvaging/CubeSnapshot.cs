@@ -36,8 +36,9 @@ sealed class CubeSnapshot : SerializableData
             stream.WriteByte((byte)Slot);
 
             var encoding = new ASCIIEncoding();
-            stream.Write(BitConverter.GetBytes(Label.Length), 0, 4);
-            stream.Write(encoding.GetBytes(Label), 0, Label.Length);
+            byte[] labelBytes = encoding.GetBytes(Label);
+            stream.Write(BitConverter.GetBytes(labelBytes.Length), 0, 4);
+            stream.Write(labelBytes, 0, labelBytes.Length);
             stream.Write(BitConverter.GetBytes(Quantity), 0, 4);
 
             BinarySerializer.PackedVector packedPosition = BinarySerializer.CompressVector(Position, BinarySerializer.PackingMode.FullRange);
