@@ -56,7 +56,7 @@ static class ErrorDialogueService
     {
         DuplicateGenericLoadingScreenAsset();
 
-        if (_errorDialogue == null || IsErrorDialogueOpen())
+        if (!WeakReferenceUtility.IsValid(_errorDialogue) || IsErrorDialogueOpen())
         {
             _exceptionQueue.Enqueue(() => { HandleErrorData(errorMessageData); });
             return;

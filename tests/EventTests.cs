@@ -86,6 +86,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 		Assert.Equal(new HashSet<int> { 7, 8 }, SessionState.KnownPlayerIds);
 		Assert.Equal("Bots", SessionState.GetClanInfos()["Ann"].ClanName);
 		Assert.True(SessionState.AvatarInfos["Me"].IsCustomAvatar);
+		Assert.Equal((0, 0), (SessionState.PlayerDependencies["Me"].Id, SessionState.PlayerDependencies["Ann"].Id));
 	}
 
 	[Fact]

@@ -204,6 +204,26 @@ public class LoginTests : IDisposable
 	}
 
 	[Fact]
+	public void ErrorWaitsForANewDialogueOnceTheShownOneIsGone()
+	{
+		// As before any main context: no pooled task of its keeps the login scene's finished routines, so the scene can go.
+		TaskRunner.Instance.taskPool = null;
+		new Action(() =>
+		{
+			Load();
+			ErrorDialogueService.ShowError(new ConfirmationDialogData("Error", "First"), null, false);
+			login.errorDialog.Shown.GetConfirmAction()();
+			EngineHost.Reset();
+			login = null;
+		})();
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
+		ErrorDialogueService.ShowError(new ConfirmationDialogData("Error", "Second"), null, false);
+		Load();
+		Assert.Equal("Second", ErrorShown());
+	}
+
+	[Fact]
 	public void FriendChatCommandsAddAndListFriendsForAPlayerTheAuthServerNamesADeveloper()
 	{
 		Load();

@@ -328,6 +328,15 @@ public class RequestTests
 		Assert.Equal(new object[] { "hello", "hello" }, answers);
 		Assert.Single(ws.Received);
 		new CachedResponseRequest("", "", 140).ClearCachedResponse();
+		for (int i = 0; i < 2; i++)
+		{
+			var request = new CachedResponseRequest("strRobocloudError", "strUnableLoadSetting", 140);
+			request.SetAnswer(new ServiceAnswer<object>(r => answers.Add(((OperationResponse)r)[1])));
+			request.Execute();
+		}
+		EngineHost.RunFrames(2);
+		Assert.Equal(4, answers.Count);
+		new CachedResponseRequest("", "", 140).ClearCachedResponse();
 	}
 
 	[Fact]

@@ -176,6 +176,9 @@ public class UtilityTests
 		timer.Tick(0f);
 		Assert.True(timer.IsFinished());
 		Assert.Equal(1, expired);
+		timer.StartWithSeconds(10);
+		timer.Tick(0f);
+		Assert.Equal(1, expired);
 	}
 
 	[Fact]
@@ -187,6 +190,18 @@ public class UtilityTests
 		Assert.NotEqual(key, new WeakKey<object>(new object()));
 		Assert.True(key.IsTargetAlive());
 		Assert.Same(target, key.GetTarget());
+	}
+
+	[Fact]
+	public void WeakKeyOfACollectedTargetStillRemovesItsOwnEntry()
+	{
+		var entries = new Dictionary<WeakKey<object>, int>();
+		WeakKey<object> key = new Func<WeakKey<object>>(() => new WeakKey<object>(new object()))();
+		entries[key] = 1;
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
+		Assert.False(key.IsTargetAlive());
+		Assert.True(entries.Remove(key));
 	}
 
 	[Fact]

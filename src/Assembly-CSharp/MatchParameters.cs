@@ -3,6 +3,7 @@ internal sealed class MatchParameters
 	public MatchParameters(string level, bool MPLevel)
 	{
 		this.SetName(level);
+		this.SetIsEnabled(MPLevel);
 		this.SetIsHidden(false);
 	}
 

@@ -35,7 +35,7 @@ internal sealed class WeakKey<T> : System.IEquatable<WeakKey<T>> where T : class
         return !(left == right);
     }
     public static bool operator ==(WeakKey<T> left, WeakKey<T> right) {
-        if (ReferenceEquals(left, null) || ReferenceEquals(right, null)) {
+        if (ReferenceEquals(left, null) || ReferenceEquals(right, null) || ReferenceEquals(left, right)) {
             return ReferenceEquals(left, right);
         }
         if (left.hashCode != right.hashCode) {

@@ -79,18 +79,15 @@ sealed class EnterBattleEventHandler : LobbyEventHandlerBase<BattleEnterInfo>, I
             byte partyIndex = 255;
             if (!string.IsNullOrEmpty(partyLeader))
             {
-                if (string.Compare(playerName, partyLeader, System.StringComparison.OrdinalIgnoreCase) != 0)
+                int index = partyLeaders.IndexOf(partyLeader);
+                if (index != -1)
                 {
-                    int index = partyLeaders.IndexOf(partyLeader);
-                    if (index != -1)
-                    {
-                        partyIndex = System.Convert.ToByte(index);
-                    }
-                    else
-                    {
-                        partyLeaders.Add(partyLeader);
-                        partyIndex = System.Convert.ToByte(partyLeaders.Count - 1);
-                    }
+                    partyIndex = System.Convert.ToByte(index);
+                }
+                else
+                {
+                    partyLeaders.Add(partyLeader);
+                    partyIndex = System.Convert.ToByte(partyLeaders.Count - 1);
                 }
             }
 

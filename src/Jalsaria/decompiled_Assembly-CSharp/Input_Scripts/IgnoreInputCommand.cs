@@ -31,7 +31,7 @@ internal class CachedResponseRequest : chb<object>
 
 	public override void __nffa43ffa473c9f3c3699d49a(OperationResponse response)
 	{
-		cachedResponses.Add(GetType().Name, response);
+		cachedResponses[GetType().Name] = response;
 		base.__nffa43ffa473c9f3c3699d49a(response);
 	}
 

@@ -44,7 +44,8 @@ internal class CountdownTimer
         if (flag != wasFinished)
         {
             wasFinished = flag;
-            onExpired();
+            if (flag)
+                onExpired();
         }
     }
 
