@@ -108,9 +108,13 @@ public class EffectTests : IClassFixture<MainContextFixture>
 	{
 		var relay = new CharacterInputRelay();
 		CharacterInputState received = null;
-		relay.AddCharacterInputListener(input => received = input);
+		System.Action<CharacterInputState> listener = input => received = input;
+		((ICharacterInputHandler)relay).HandleCharacterInput(new CharacterInputState());
+		relay.AddCharacterInputListener(listener);
 		var state = new CharacterInputState();
 		((ICharacterInputHandler)relay).HandleCharacterInput(state);
+		relay.RemoveCharacterInputListener(listener);
+		((ICharacterInputHandler)relay).HandleCharacterInput(new CharacterInputState());
 		Assert.Same(state, received);
 	}
 
@@ -122,6 +126,14 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		var machine = new GameObject("Walker");
 		new GameObject("Gun").transform.parent = machine.transform;
 		Assert.Equal("Gun", SceneUtilities.FindChildByName(machine, "Gun").name);
+		var orders = new System.Collections.Generic.HashSet<string>();
+		for (int n = 0; n < 40; n++)
+		{
+			var pair = new Svelto.DataStructures.FasterList<int>(new[] { 1, 2 });
+			pair.Shuffle();
+			orders.Add(pair[0] + "," + pair[1]);
+		}
+		Assert.Equal(2, orders.Count);
 		var body = machine.AddComponent<Rigidbody>();
 		machine.transform.position = new Vector3(200f, 2f, 0f);
 		Battle.Enter((1, 1), (7, 2));
@@ -300,6 +312,14 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		Assert.True(released && activator.HasFiredSfx() && !har.armedEffect.activeSelf);
 		Assert.Equal(5f, machine.velocity.y, 3);
 		Assert.True(EventManager.Instance.IsEventActive("HarFire", har.gameObject));
+		machine.velocity = Vector3.zero;
+		EngineHost.RunFrames(320);
+		Assert.True(har.armedEffect.activeSelf);
+		Object.Destroy(har.gameObject);
+		EngineHost.RunFrame();
+		Assert.False(har.armedEffect.activeSelf || EventManager.Instance.IsEventActive("HAR_Armed_Hum", har.gameObject));
+		activator.StartCharge();
+		activator.ReleaseCharge(true);
 	}
 
 	[Fact]
@@ -318,6 +338,7 @@ public class EffectTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void LiftPartsPlayTheirLevelAudioAndPower()
 	{
+		Build(new GameObject("IdleLift").AddComponent<MachineLift>());
 		var lift = new GameObject("LiftAudio").AddComponent<MachineLift>();
 		var audio = lift.gameObject;
 		(lift.lifting, lift.power) = (true, 0.8f);
@@ -327,6 +348,13 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		Assert.True(EventManager.Instance.IsEventActive("LiftLoop_3", audio));
 		EngineHost.RunFrame();
 		Assert.Equal(0.8f, EventManager.Instance.Parameters[("LiftLoop_3", "LiftingPower", audio)]);
+		var other = new GameObject("OtherLift").AddComponent<MachineLift>();
+		(other.lifting, other.power) = (true, 0.8f);
+		var otherPart = Part(Build(other));
+		otherPart.audioLevel = 3;
+		Build(otherPart);
+		EngineHost.RunFrame();
+		Assert.Equal(0.8f, EventManager.Instance.Parameters[("LiftLoop_3", "LiftingPower", other.gameObject)]);
 		part.disabled = true;
 		part.__ndeef33de057c09cfa13daba1().Dispatch(ref id);
 		Assert.False(EventManager.Instance.IsEventActive("LiftLoop_3", audio));

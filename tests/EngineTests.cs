@@ -118,6 +118,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		Assert.True(laser.supportedLegTypes.supports_LEGTYPE_TRACK && laser.supportedLegTypes.supports_LEGTYPE_GRIPPER && !laser.supportedLegTypes.supports_LEGTYPE_WHEEL);
 		Assert.Equal((CubeCategory.Weapon, BuildVisibility.Hidden, 0x1fu), (clone.category, cubes.GetBuildVisibility(new CubeTypeID(0x1f)), clone.cubeType.ID));
 		Assert.Equal("strCubeGoldLaser", cubes.GetCubeTypeData(new CubeTypeID(0x1f)).nameStrKey);
+		Assert.True(!laser.greyOutInTutorial && cubes.IsCubeTypeUnlocked(new CubeTypeID(1)));
 		Assert.Contains(new CubeTypeID(0x1f), cubes.GetAllCubeTypeIds());
 		Assert.Equal((1u, 40u), (cubes.GetCubeTypeId(Resources.Load("Laser") as GameObject).ID, cubes.GetCubeTypeId(new GameObject("Cube40")).ID));
 		Assert.Equal(ItemSize.Small, cubes.GetItemDescriptorByIndex(EntityDescriptorFactory.ajeu(ItemCategory.LaserCannon, ItemSize.Small)).itemSize);

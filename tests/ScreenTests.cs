@@ -201,7 +201,13 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		UICamera.Click(view.PresetAvatarGameObjects[0]);
 		Assert.True(view.PresetAvatarGameObjects[0].transform.Find("border default image").gameObject.activeSelf);
 		view.HandleButtonInput(ButtonType.SelectCustomAvatar);
+		ws.On(84, r => new OperationResponse { ReturnCode = 1, DebugMessage = "busy" });
 		view.HandleButtonInput(ButtonType.Confirm);
+		GenericErrorDialogue dialog = null;
+		Assert.True(EngineHost.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>()) != null && dialog.isOpen, 10));
+		Assert.False(Get<BusyService>().IsShown);
+		ws.On(84, r => new OperationResponse());
+		dialog.Shown.GetConfirmAction()();
 		EngineHost.RunFrames(3);
 		var uploaded = new Texture2D(1, 1, TextureFormat.RGB24, false);
 		Assert.True(uploaded.LoadImage((byte[])ws.Received.Find(r => r.OperationCode == 84).Parameters[1]));
@@ -292,7 +298,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 
 // Screens whose services load from the server as the main context starts: each test sets what the server answers, then
 // starts the program.
-public class ScreenStartupTests
+public class ScreenStartupTests : IDisposable
 {
 	readonly Server ws = Server.Get("webservices");
 
@@ -303,6 +309,9 @@ public class ScreenStartupTests
 		FriendListState.CachedInventory = null;
 		FriendListState.CachedCrates = null;
 	}
+
+	// The crates and inventory a test had fetched are not left cached for the next class's start-up.
+	public void Dispose() { FriendListState.CachedInventory = null; FriendListState.CachedCrates = null; }
 
 	static OperationResponse Reply(params (byte key, object value)[] parameters)
 	{
@@ -430,7 +439,7 @@ public class ScreenStartupTests
 	}
 
 	[Fact]
-	public void EachPremiumClockTickAnnouncesThePremiumCubesAndShowsTheNextWaitingNotification()
+	public void PremiumClockAnnouncesTheCratesPremiumCubesOnceAndEachTickShowsTheNextWaitingNotification()
 	{
 		SalvageCrateScreenPresenter crates;
 		OpenSalvageCrateDisplay display;
@@ -441,6 +450,8 @@ public class ScreenStartupTests
 		notifications.ShowNext("ENGINE_NOTIFICATIONS_QUEUE");
 		Assert.Equal(new[] { "10 Laser Cannon (Rare)" }, display.revealedCubes);
 		EngineHost.RunFrames(61);
+		Assert.Equal(new[] { "10 Laser Cannon (Rare)", "5 Light Cube (Epic)" }, display.revealedCubes);
+		EngineHost.RunFrames(122);
 		Assert.Equal(new[] { "10 Laser Cannon (Rare)", "5 Light Cube (Epic)" }, display.revealedCubes);
 	}
 

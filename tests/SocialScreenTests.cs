@@ -260,6 +260,9 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		OperationRequest sent = ws.Received.Find(r => r.OperationCode == 177);
 		Assert.Equal(("Bob", "ClanKick"), (sent.Parameters[1], sent.Parameters[2]));
 		Assert.False(popup.gameObject.activeSelf);
+		Push(20, Clan("Bolts", ("Me", ClanRole.Leader, true), ("Bob", ClanRole.Officer, true)));
+		UICamera.Click(view.membersList.transform.Find("Bob/MemberActions").gameObject);
+		Assert.Equal(new[] { "Demote to member", "Remove from the clan", "Invite to party" }, Items(popup));
 	}
 
 	[Fact]

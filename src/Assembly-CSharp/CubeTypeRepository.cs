@@ -190,7 +190,7 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 
 	public bool IsCubeTypeUnlocked(CubeTypeID cubeType)
 	{
-		return this._cubeTypesData[cubeType].cubeData.greyOutInTutorial;
+		return !this._cubeTypesData[cubeType].cubeData.greyOutInTutorial;
 	}
 
 	public uint GetCubeTypeSortKey(CubeTypeID cubeType)

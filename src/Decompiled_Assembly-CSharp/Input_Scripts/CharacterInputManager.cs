@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 internal sealed class CharacterInputRelay : IComponent, ICharacterInputHandler, IInputReceiver, IInputListener
 {
-	private Action<CharacterInputState> characterInput;
+	private Action<CharacterInputState> characterInput = delegate { };
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public void AddCharacterInputListener(Action<CharacterInputState> listener)

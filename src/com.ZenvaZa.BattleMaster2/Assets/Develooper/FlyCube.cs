@@ -49,6 +49,7 @@ internal sealed class CubeActivator : ITickable
 
 	public void UnregisterCube(CubeHAR cube)
 	{
+		DeactivateCubes();
 		mVehicleFormation.Remove(cube);
 		
 		if (mVehicleFormation.Count > 0)

@@ -2,11 +2,7 @@ internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<bjy>, Svelto
 {
 	private System.Collections.Generic.Dictionary<int, Svelto.DataStructures.FasterList<bjy>> nodesByOwner = new System.Collections.Generic.Dictionary<int, Svelto.DataStructures.FasterList<bjy>>(20);
 
-	private float lastLoweringPower;
-
-	private float lastLiftingPower;
-
-	private float lastPower;
+	private System.Collections.Generic.Dictionary<int, (float lowering, float lifting, float power)> lastPowers = new System.Collections.Generic.Dictionary<int, (float lowering, float lifting, float power)>(20);
 
 	private Svelto.ECS.IEngineNodeDB nodesDatabase;
 
@@ -103,7 +99,7 @@ internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<bjy>, Svelto
 			cdt aabo = audioNode.aabo;
 			if (aabo.playingAudio == string.Empty)
 			{
-				return;
+				continue;
 			}
 			UnityEngine.GameObject audioGO = audioNode.aabl.audioGO;
 			em liftState = audioNode.aabm;
@@ -119,21 +115,23 @@ internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<bjy>, Svelto
 			{
 				loweringPower = power;
 			}
-			if (loweringPower != lastLoweringPower)
+			lastPowers.TryGetValue(audioNode.ID, out var last);
+			if (loweringPower != last.lowering)
 			{
 				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.akge(-1237802371), loweringPower, audioGO);
-				lastLoweringPower = loweringPower;
+				last.lowering = loweringPower;
 			}
-			if (liftingPower != lastLiftingPower)
+			if (liftingPower != last.lifting)
 			{
 				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.akge(-1237802387), liftingPower, audioGO);
-				lastLiftingPower = liftingPower;
+				last.lifting = liftingPower;
 			}
-			if (currentPower != lastPower)
+			if (currentPower != last.power)
 			{
 				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.akge(-1237763088), power, audioGO);
-				lastPower = currentPower;
+				last.power = currentPower;
 			}
+			lastPowers[audioNode.ID] = last;
 		}
 	}
 

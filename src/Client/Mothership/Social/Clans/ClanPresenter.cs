@@ -267,6 +267,8 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
     private void OnClanLeft()
     {
         hasClan = false;
+        viewedClanTag = string.Empty;
+        viewMode = ClanViewMode.NoClan;
         var data = new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.CreateClan));
         SocialMessenger.Publish(data);
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "CreateClanButton"));
@@ -278,6 +280,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
     private void OnClanMembersUpdated(ClanMember[] clanMemberInfos, PlayerFilterCriteria criteria)
     {
         bool userIsInClan = false;
+        memberInfoArray = clanMemberInfos;
 
         foreach (var member in clanMemberInfos)
         {

@@ -181,7 +181,7 @@ static partial class SceneUtilities
     {
         for (int i = list.Count - 1; i >= 1; i--)
         {
-            int j = UnityEngine.Random.Range(0, i);
+            int j = UnityEngine.Random.Range(0, i + 1);
             T item = list[j];
             list[j] = list[i];
             list[i] = item;
@@ -300,6 +300,7 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
         ClockEvents.ypk(OnLevelUp);
         ClockEvents.ypo(OnClockUpdated);
         ClockEvents.ypm(OnReset);
+        OverclockNotifier.RemoveListener(OnPlayerDeathChanged);
     }
 
     [Inject]

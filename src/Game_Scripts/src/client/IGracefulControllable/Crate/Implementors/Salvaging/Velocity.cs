@@ -455,7 +455,8 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
     }
 
     /// <summary>
-    /// Announces every premium cube of the current crate and then processes the next pending notification.
+    /// Announces every premium cube of the current crate once, on the first tick it is current, and then processes the
+    /// next pending notification.
     /// </summary>
     public void Tick(TimeSpan timeDelta)
     {
@@ -468,7 +469,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
 
         int numUniqueCubes = currentInvCrate._uniqueInventoryCubes.Count;
         int numCubesInCrate = currentInvCrate._uniqueInventoryCubes.Count + currentInvCrate._premiumInventoryCubes.Count;
-        for (int cubeIndex = 0; cubeIndex < numCubesInCrate; cubeIndex++)
+        for (int cubeIndex = 0; cubeIndex < numCubesInCrate && currentInvCrate != _announcedCrate; cubeIndex++)
         {
             if (cubeIndex >= numUniqueCubes)
             {
@@ -482,6 +483,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
                 CubeRevealed.Invoke(cubeNameStrKey, cubeQuantity, rarity);
             }
         }
+        _announcedCrate = currentInvCrate;
 
         var _ProcessNextPendingRequest = new TimeSpanRequest("ENGINE_NOTIFICATIONS_QUEUE");
         CommandBuilder.Build<ProcessNextPendingCommand>().Inject(_ProcessNextPendingRequest).Execute();
@@ -669,6 +671,8 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
     GeneratedCubes _generatedCubes;
 
     CrateData _currentInventoryCrate;
+
+    CrateData _announcedCrate;
 
     GameObject _waitingUIGameObject;
 

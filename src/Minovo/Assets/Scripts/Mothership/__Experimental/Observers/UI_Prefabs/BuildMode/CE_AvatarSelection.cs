@@ -157,7 +157,7 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
             LoadingScreenService.Show ("Sending avatar to server...");
             var request = ServiceRequestFactory.Create<UploadCustomAvatarRequest>();
             request.Inject(customAvatarJpgBitmap);
-            request.SetAnswer(new ServiceAnswer(() => OnCustomAvatarUploaded(data), ErrorDialogueService.ShowServiceError)).Execute();
+            request.SetAnswer(new ServiceAnswer(() => OnCustomAvatarUploaded(data), OnServiceRequestFailed)).Execute();
         }
         else
         {
