@@ -140,7 +140,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 		{
 			DataStore.RemoveListener(new Action<int, bool>(OnDataStoreChanged));
 		}
-		if (WeaponEvents != null && onEntityDied != null)
+		if (onEntityDied != null)
 		{
 			WeaponEvents.wix(onEntityDied);
 		}
