@@ -19,25 +19,25 @@ internal sealed class AddFriendController
 
 	public void OnMessage(GenericComponentMessage message)
 	{
-		if (message.Message == MessageType.TextEntryChanged && message.Originator == StringLookup.akge(-1237765906))
+		if (message.Message == MessageType.TextEntryChanged && message.Originator == StringLookup.Get(-1237765906))
 			playerName = message.Data.UnpackData<string>();
-		else if (message.Message == MessageType.ButtonClicked && message.Originator == StringLookup.akge(-1237765816))
+		else if (message.Message == MessageType.ButtonClicked && message.Originator == StringLookup.Get(-1237765816))
 			((IServiceRequestFactory)Requests).Create<AddFriendRequest, string>(playerName).SetAnswer(new ServiceAnswer<SelectionState2>(OnAnswer, behaviour => ShowError(behaviour.errorBody))).Execute();
-		else if (message.Message == MessageType.ButtonClicked && (message.Originator == StringLookup.akge(-1237765779) || message.Originator == StringLookup.akge(-1237766001)))
+		else if (message.Message == MessageType.ButtonClicked && (message.Originator == StringLookup.Get(-1237765779) || message.Originator == StringLookup.Get(-1237766001)))
 			view.gameObject.SetActive(false);
 	}
 
 	void OnAnswer(SelectionState2 answer)
 	{
 		if (answer.IsSelected)
-			view.DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, string.Empty, StringLookup.akge(-1237766109)));
+			view.DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, string.Empty, StringLookup.Get(-1237766109)));
 		else
 			ShowError(answer.SelectedName);
 	}
 
 	void ShowError(string error)
 	{
-		view.DispatchGenericMessage(new GenericComponentMessage(MessageType.SetData, string.Empty, StringLookup.akge(-1237766109), new DataContainer(error)));
-		view.DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, string.Empty, StringLookup.akge(-1237766109)));
+		view.DispatchGenericMessage(new GenericComponentMessage(MessageType.SetData, string.Empty, StringLookup.Get(-1237766109), new DataContainer(error)));
+		view.DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, string.Empty, StringLookup.Get(-1237766109)));
 	}
 }

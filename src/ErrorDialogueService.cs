@@ -122,8 +122,8 @@ static class ErrorDialogueService
         {
             if (canvasList[i] != null)
             {
-                Utility.Console.LogError(StringLookup.akge(-1237718601), true);
-                Utility.Console.LogError(StringLookup.akge(-1237718767) + canvasList[i].gameObject.name, true);
+                Utility.Console.LogError(StringLookup.Get(-1237718601), true);
+                Utility.Console.LogError(StringLookup.Get(-1237718767) + canvasList[i].gameObject.name, true);
                 canvasList[i].gameObject.SetActive(false);
             }
         }
@@ -131,7 +131,7 @@ static class ErrorDialogueService
     
     public static void SetLoadingScreen(IGameObjectFactory aFactory)
     {
-        SetLoadingScreen(aFactory.Build(StringLookup.akge(-1237718651)));
+        SetLoadingScreen(aFactory.Build(StringLookup.Get(-1237718651)));
     }
     
     public static void SetLoadingScreen(GameObject aLoadingCanvas)

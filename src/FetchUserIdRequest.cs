@@ -6,7 +6,7 @@ sealed class FetchUserIdRequest : MaintenanceAwareRequest<uint>, IServiceRequest
 {
     uint _id;
 
-    public FetchUserIdRequest() : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237758417), 0)
+    public FetchUserIdRequest() : base(StringLookup.Get(-1237742382), StringLookup.Get(-1237758417), 0)
     { }
 
 

@@ -37,7 +37,7 @@ sealed class PlayMakerFsmRegistry : IWaitForFrameworkDestruction, CommandDispatc
 
     public void SendEvent(CommandIds config, string eventName)
     {
-        var actionDescription = FastConcatUtility.FastConcat(config.ToString(), StringLookup.akge(-1237732058), eventName);
+        var actionDescription = FastConcatUtility.FastConcat(config.ToString(), StringLookup.Get(-1237732058), eventName);
 
         for (int i = 0; i < _fsms.Count; i++)
         {

@@ -21,13 +21,13 @@ sealed class SessionTimeTracker : IWaitForFrameworkDestruction, IDependenciesInj
     {
         _contender = this.Store.GetCurrentScreenName();
         if (_contender != null)
-            AnalyticsEvents.LogStringStringCount(StringLookup.akge(-1237733281), _contender, Mathf.CeilToInt(_totalTime / 60f));
+            AnalyticsEvents.LogStringStringCount(StringLookup.Get(-1237733281), _contender, Mathf.CeilToInt(_totalTime / 60f));
     }
 
     void CountUp()
     {
         if (_contender != null)
-            AnalyticsEvents.LogStringStringCount(StringLookup.akge(-1237733281), _contender, Mathf.CeilToInt(_totalTime / 60f));
+            AnalyticsEvents.LogStringStringCount(StringLookup.Get(-1237733281), _contender, Mathf.CeilToInt(_totalTime / 60f));
         _totalTime = 0f;
         _contender = this.Store.GetCurrentScreenName();
     }

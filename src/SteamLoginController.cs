@@ -46,7 +46,7 @@ sealed class SteamLoginController : ILoginOverlay
         if (this._callback == null)
             this._callback = Callback<GameOverlayActivated_t>.Create(delegate(GameOverlayActivated_t overlay)
             {
-                Utility.Console.Log(StringLookup.akge(-1237749059) + overlay.m_bActive);
+                Utility.Console.Log(StringLookup.Get(-1237749059) + overlay.m_bActive);
                 if (overlay.m_bActive == 0)
                 {
                     Session.SetRetrying(false);
@@ -90,8 +90,8 @@ sealed class SteamLoginController : ILoginOverlay
     void ShowGameLoading()
     {
         if (this._loading == null)
-            this._loading = GameObjectFactory.Build(StringLookup.akge(-1237713415));
-        this._loading.GetComponent<GenericLoadingScreen>().text = StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237748882));
+            this._loading = GameObjectFactory.Build(StringLookup.Get(-1237713415));
+        this._loading.GetComponent<GenericLoadingScreen>().text = StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237748882));
         this._loading.gameObject.SetActive(true);
     }
 
@@ -110,7 +110,7 @@ sealed class SteamLoginController : ILoginOverlay
 
         ErrorDialogueService.ShowError(
             new ConfirmationDialogData(
-            StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237748951)), 
-            StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237748913))), null, true);
+            StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237748951)), 
+            StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237748913))), null, true);
     }
 }

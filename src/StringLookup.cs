@@ -22,9 +22,4 @@ internal static class StringLookup
 		}
 		return _strings[id];
 	}
-
-	public static string akge(int id)
-	{
-		return Get(id);
-	}
 }

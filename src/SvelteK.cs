@@ -6,7 +6,7 @@ using Svelto.ServiceLayer;
 internal sealed class PlayerStatusRequest : MaintenanceAwareRequest<PartState>, IServiceRequest, IAnswerOnComplete<PartState>, IPlayerStatusRequest
 {
     public PlayerStatusRequest()
-        : base(StringLookup.akge(-1237719679), StringLookup.akge(-1237797282), 0)
+        : base(StringLookup.Get(-1237719679), StringLookup.Get(-1237797282), 0)
     {
     }
 
@@ -27,9 +27,9 @@ internal sealed class PlayerStatusRequest : MaintenanceAwareRequest<PartState>, 
     protected override PartState ParseResponse(OperationResponse response)
     {
         Hashtable data = (Hashtable)response.Parameters[69];
-        bool firstFlag = Convert.ToBoolean(data[StringLookup.akge(-1237797250)]);
-        int value = Convert.ToInt32(data[StringLookup.akge(-1237797269)]);
-        bool secondFlag = Convert.ToBoolean(data[StringLookup.akge(-1237797492)]);
+        bool firstFlag = Convert.ToBoolean(data[StringLookup.Get(-1237797250)]);
+        int value = Convert.ToInt32(data[StringLookup.Get(-1237797269)]);
+        bool secondFlag = Convert.ToBoolean(data[StringLookup.Get(-1237797492)]);
         return new PartState(firstFlag, value, secondFlag);
     }
 }

@@ -7,7 +7,7 @@ sealed class UploadLoadoutRequest : PhotonRequestBase, IServiceRequest<ProfileDa
 {
     ProfileData2 _missionToken;
 
-    public UploadLoadoutRequest() : base(StringLookup.akge(-1237759928), StringLookup.akge(-1237797204), 0)
+    public UploadLoadoutRequest() : base(StringLookup.Get(-1237759928), StringLookup.Get(-1237797204), 0)
     {}
 
     public void Inject(ProfileData2 missionToken)
@@ -34,7 +34,7 @@ sealed class UploadLoadoutRequest : PhotonRequestBase, IServiceRequest<ProfileDa
 
     string GetClientHashCode()
     {
-        var txt = Resources.Load(StringLookup.akge(-1237744080)) as TextAsset;
+        var txt = Resources.Load(StringLookup.Get(-1237744080)) as TextAsset;
         if (txt != null)
         {
             return txt.text.Trim();

@@ -11,7 +11,7 @@ internal sealed class UintPair
 internal sealed class PlayerNameRequest : MaintenanceAwareRequest<string>, IAnswerOnComplete<string>, IServiceRequest, INameRequest
 {
     public PlayerNameRequest()
-        : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237756549), 3)
+        : base(StringLookup.Get(-1237742382), StringLookup.Get(-1237756549), 3)
     {
     }
 

@@ -125,7 +125,7 @@ internal class TestModeScreenComponent : Svelto.ES.Legacy.IComponent, IGuiState,
 
     protected void EnterTestMode()
     {
-        MatchParameters command = new MatchParameters(StringLookup.akge(-1237768517), false, GameModeType.TestMode);
+        MatchParameters command = new MatchParameters(StringLookup.Get(-1237768517), false, GameModeType.TestMode);
         ContainerFactory.Build<TestModeCommand>().Inject(command).Execute();
     }
 }

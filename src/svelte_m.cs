@@ -31,7 +31,7 @@ internal sealed class ChatFilterPopupController
                 GetView().popupList.value = GetChannelDisplayName(value.GetValueAsBbi());
                 break;
             case TypedValue.ViewEventType.Adding:
-                GetView().popupList.value = Localization.Get(StringLookup.akge(-1237741676));
+                GetView().popupList.value = Localization.Get(StringLookup.Get(-1237741676));
                 break;
             case TypedValue.ViewEventType.ChannelsUpdated:
                 PopulateChannels();
@@ -66,7 +66,7 @@ internal sealed class ChatFilterPopupController
             return;
         }
         GetView().popupList.Clear();
-        GetView().popupList.AddItem(Localization.Get(StringLookup.akge(-1237741676)), null);
+        GetView().popupList.AddItem(Localization.Get(StringLookup.Get(-1237741676)), null);
         for (int i = 0; i < _channelList.GetServiceId(); i++)
         {
             ChannelInfo channel = _channelList.GetService<ChannelInfo>(i);
@@ -79,7 +79,7 @@ internal sealed class ChatFilterPopupController
         string result;
         if (channel.__n565954dd98f8f6430fce8a8f() == ChannelPrivacy.Private)
         {
-            result = string.Format(StringLookup.akge(-1237741695), channel.__nd75dd6ebaf0b44968dacb873());
+            result = string.Format(StringLookup.Get(-1237741695), channel.__nd75dd6ebaf0b44968dacb873());
         }
         else
         {

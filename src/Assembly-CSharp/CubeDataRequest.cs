@@ -6,7 +6,7 @@ using Svelto.DataStructures;
 // The server's definitions of the cube types, by cube id (hexadecimal keys).
 internal sealed class CubeDataRequest : CachedRequest<ReadOnlyDictionary<CubeTypeID, CubeDefinition>>
 {
-	public CubeDataRequest() : base(StringLookup.akge(-1237742382), "strUnableLoadCubeData", 3)
+	public CubeDataRequest() : base(StringLookup.Get(-1237742382), "strUnableLoadCubeData", 3)
 	{
 	}
 

@@ -42,23 +42,23 @@ sealed class EnterBattleEventHandler : LobbyEventHandlerBase<BattleEnterInfo>, I
         for (var i = 0; i < creatureData.Length; ++i)
         {
             playerTable = creatureData[i];
-            playerName = playerTable[StringLookup.akge(-1237742237)].ToString();
-            string displayName = playerTable[StringLookup.akge(-1237723948)].ToString();
-            byte[] bytesHead = (byte[])playerTable[StringLookup.akge(-1237723964)];
-            byte[] configData = (byte[])playerTable[StringLookup.akge(-1237723958)];
-            partyLeader = playerTable[StringLookup.akge(-1237723910)].ToString();
-            int playerId = System.Convert.ToInt32(playerTable[StringLookup.akge(-1237723928)]);
-            bool flag = System.Convert.ToBoolean(playerTable[StringLookup.akge(-1237724141)]);
-            int[] achievements = (int[])playerTable[StringLookup.akge(-1237724148)];
-            string guildName = playerTable[StringLookup.akge(-1237724098)].ToString();
-            int guildRank = System.Convert.ToInt32(playerTable[StringLookup.akge(-1237724116)]);
+            playerName = playerTable[StringLookup.Get(-1237742237)].ToString();
+            string displayName = playerTable[StringLookup.Get(-1237723948)].ToString();
+            byte[] bytesHead = (byte[])playerTable[StringLookup.Get(-1237723964)];
+            byte[] configData = (byte[])playerTable[StringLookup.Get(-1237723958)];
+            partyLeader = playerTable[StringLookup.Get(-1237723910)].ToString();
+            int playerId = System.Convert.ToInt32(playerTable[StringLookup.Get(-1237723928)]);
+            bool flag = System.Convert.ToBoolean(playerTable[StringLookup.Get(-1237724141)]);
+            int[] achievements = (int[])playerTable[StringLookup.Get(-1237724148)];
+            string guildName = playerTable[StringLookup.Get(-1237724098)].ToString();
+            int guildRank = System.Convert.ToInt32(playerTable[StringLookup.Get(-1237724116)]);
 
-			useDefaultAvatar = (bool)playerTable[StringLookup.akge(-1237742442)];
+			useDefaultAvatar = (bool)playerTable[StringLookup.Get(-1237742442)];
 	        int avatarId;
 
 	        if (useDefaultAvatar == false)
 	        {
-	            avatarId = (int)playerTable[StringLookup.akge(-1237742429)];
+	            avatarId = (int)playerTable[StringLookup.Get(-1237742429)];
 	        }
 	        else
 	        {
@@ -67,9 +67,9 @@ sealed class EnterBattleEventHandler : LobbyEventHandlerBase<BattleEnterInfo>, I
 
             avatarInfos.Add(playerName,new AvatarInfo(useDefaultAvatar,avatarId));
 
-			if (playerTable.ContainsKey(StringLookup.akge(-1237724074)))
+			if (playerTable.ContainsKey(StringLookup.Get(-1237724074)))
 			{
-				string clanName = (string)playerTable [StringLookup.akge(-1237724074)];
+				string clanName = (string)playerTable [StringLookup.Get(-1237724074)];
 				if (!battleClanInfo.ContainsKey (playerName))
 				{
 					battleClanInfo.Add (playerName, new ClanInfo (clanName, string.Empty, ClanType.Closed, 1));

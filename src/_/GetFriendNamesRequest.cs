@@ -11,7 +11,7 @@ using LobbyServiceLayer;
 
 sealed class GetFriendNamesRequest : FriendRequestBase<HashSet<string>>, IServiceRequest, IAnswerOnComplete<HashSet<string>>, IPlayerListRequest
 {
-    public GetFriendNamesRequest() : base (StringLookup.akge(-1237742382), StringLookup.akge(-1237745192), 0)
+    public GetFriendNamesRequest() : base (StringLookup.Get(-1237742382), StringLookup.Get(-1237745192), 0)
     {}
 
     [System.Runtime.CompilerServices.SpecialName]

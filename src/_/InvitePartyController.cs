@@ -40,21 +40,21 @@ sealed class InvitePartyController
             {
                 case MessageType.ButtonClicked:
                     {
-                        if(componentMessage.Originator == StringLookup.akge(-1237770767))
+                        if(componentMessage.Originator == StringLookup.Get(-1237770767))
                         {
                             SendInvite();
                         }
                     } break;
                 case MessageType.TextEntryChanged:
                     {
-                        if(componentMessage.Originator == StringLookup.akge(-1237765906))
+                        if(componentMessage.Originator == StringLookup.Get(-1237765906))
                         {
                             _playerName = componentMessage.Data.UnpackData<string>();
                         }
                     } break;
                 case MessageType.TextEntrySubmitted:
                     {
-                        if(componentMessage.Originator == StringLookup.akge(-1237765906) && !_waitingForReply)
+                        if(componentMessage.Originator == StringLookup.Get(-1237765906) && !_waitingForReply)
                         {
                             SendInvite();
                         }
@@ -108,7 +108,7 @@ sealed class InvitePartyController
 
     public void CheckOutsideClick()
     {
-        bool shouldClose = InputService.nrx().nrz(StringLookup.akge(-1237715600));
+        bool shouldClose = InputService.nrx().nrz(StringLookup.Get(-1237715600));
         if (!shouldClose && Input.GetMouseButtonDown(0))
         {
             GameObject hovered = UICamera.hoveredObject;

@@ -17,7 +17,7 @@ sealed class NotificationsBoxInjector : IGameObjectReceiver
         {
             case NotificationsBoxType.Clan:
                 {
-                    view.SetViewName(StringLookup.akge(-1237765847));
+                    view.SetViewName(StringLookup.Get(-1237765847));
 
                     var controller = Container.Inject<ClanNotificationsController>(new ClanNotificationsController());
 
@@ -30,7 +30,7 @@ sealed class NotificationsBoxInjector : IGameObjectReceiver
                 } break;
             case NotificationsBoxType.Friend:
                 {
-                    view.SetViewName(StringLookup.akge(-1237770918));
+                    view.SetViewName(StringLookup.Get(-1237770918));
 
                     var controller = Container.Inject<FriendNotificationsController>(new FriendNotificationsController());
 

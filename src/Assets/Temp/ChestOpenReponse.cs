@@ -14,7 +14,7 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
     private float progress;
 
     public PlayerStatsRequest2() 
-        : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237761495), 3)
+        : base(StringLookup.Get(-1237742382), StringLookup.Get(-1237761495), 3)
     {
     }
 
@@ -96,7 +96,7 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
                 this.onComplete(true);
             }
         }
-        else if (FriendListState.hza != null && FriendListState.hza.ContainsKey(StringLookup.akge(-1237761472)))
+        else if (FriendListState.hza != null && FriendListState.hza.ContainsKey(StringLookup.Get(-1237761472)))
         {
             CounterSet stored = this.ParseStats(FriendListState.hza);
             this.SetDone(true);
@@ -132,9 +132,9 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
         FriendListState.hyx.hnm = (new int?(stats.SecondValue));
         FriendListState.hyx.hnn = (new int?(stats.alzd));
         CounterSet result = new CounterSet();
-        result.FirstValue = Convert.ToInt32(FriendListState.hza[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761412)]);
-        result.SecondValue = Convert.ToInt32(FriendListState.hza[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761439)]);
-        result.alzd = Convert.ToInt32(FriendListState.hza[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761660)]);
+        result.FirstValue = Convert.ToInt32(FriendListState.hza[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
+        result.SecondValue = Convert.ToInt32(FriendListState.hza[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);
+        result.alzd = Convert.ToInt32(FriendListState.hza[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761660)]);
         this.SetDone(true);
         this.SetProgress(1f);
         if (this.onComplete != null)
@@ -147,11 +147,11 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
     private CounterSet ParseStats(Dictionary<string, Hashtable> data)
     {
         CounterSet stats = new CounterSet();
-        if (data.ContainsKey(StringLookup.akge(-1237761472)))
+        if (data.ContainsKey(StringLookup.Get(-1237761472)))
         {
-            stats.FirstValue = Convert.ToInt32(data[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761412)]);
-            stats.SecondValue = Convert.ToInt32(data[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761439)]);
-            stats.alzd = Convert.ToInt32(data[StringLookup.akge(-1237761472)][StringLookup.akge(-1237761660)]);
+            stats.FirstValue = Convert.ToInt32(data[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
+            stats.SecondValue = Convert.ToInt32(data[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);
+            stats.alzd = Convert.ToInt32(data[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761660)]);
         }
         return stats;
     }

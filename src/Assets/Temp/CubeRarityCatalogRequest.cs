@@ -17,7 +17,7 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
     private float progress;
 
     public CubeRarityRequest()
-        : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237760049), 3) {}
+        : base(StringLookup.Get(-1237742382), StringLookup.Get(-1237760049), 3) {}
 
     [MethodImpl(MethodImplOptions.Synchronized)]
     private void AddOnComplete(Action<bool> callback)
@@ -98,50 +98,50 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
             uint rarity;
             if (!uint.TryParse(current.Key, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out rarity))
             {
-                throw new Exception(StringLookup.akge(-1237760020));
+                throw new Exception(StringLookup.Get(-1237760020));
             }
             Hashtable hashtable = current.Value;
             try
             {
                 CubeRarity r;
-                string text = Convert.ToString(hashtable[StringLookup.akge(-1237760200)]);
-                if (text.Equals(StringLookup.akge(-1237760211)))
+                string text = Convert.ToString(hashtable[StringLookup.Get(-1237760200)]);
+                if (text.Equals(StringLookup.Get(-1237760211)))
                 {
                     r = CubeRarity.Common;
                 }
-                else if (text.Equals(StringLookup.akge(-1237760174)))
+                else if (text.Equals(StringLookup.Get(-1237760174)))
                 {
                     r = CubeRarity.Uncommon;
                 }
-                else if (text.Equals(StringLookup.akge(-1237760191)))
+                else if (text.Equals(StringLookup.Get(-1237760191)))
                 {
                     r = CubeRarity.Rare;
                 }
-                else if (text.Equals(StringLookup.akge(-1237760140)))
+                else if (text.Equals(StringLookup.Get(-1237760140)))
                 {
                     r = CubeRarity.Epic;
                 }
                 else
                 {
-                    if (!text.Equals(StringLookup.akge(-1237760129)))
+                    if (!text.Equals(StringLookup.Get(-1237760129)))
                     {
-                        throw new Exception(StringLookup.akge(-1237760145));
+                        throw new Exception(StringLookup.Get(-1237760145));
                     }
                     r = CubeRarity.Legendary;
                 }
-                uint maximumCost = Convert.ToUInt32(hashtable[StringLookup.akge(-1237760328)]);
-                uint minimumCost = Convert.ToUInt32(hashtable[StringLookup.akge(-1237760340)]);
-                int numberOfCubesPerCube = Convert.ToInt32(hashtable[StringLookup.akge(-1237760302)]);
-                bool canDrop = Convert.ToBoolean(hashtable[StringLookup.akge(-1237760314)]);
-                bool canDropInPvE = Convert.ToBoolean(hashtable[StringLookup.akge(-1237760270)]);
-                bool canDropInPvP = Convert.ToBoolean(hashtable[StringLookup.akge(-1237760276)]);
-                string tid = Convert.ToString(hashtable[StringLookup.akge(-1237760494)]);
+                uint maximumCost = Convert.ToUInt32(hashtable[StringLookup.Get(-1237760328)]);
+                uint minimumCost = Convert.ToUInt32(hashtable[StringLookup.Get(-1237760340)]);
+                int numberOfCubesPerCube = Convert.ToInt32(hashtable[StringLookup.Get(-1237760302)]);
+                bool canDrop = Convert.ToBoolean(hashtable[StringLookup.Get(-1237760314)]);
+                bool canDropInPvE = Convert.ToBoolean(hashtable[StringLookup.Get(-1237760270)]);
+                bool canDropInPvP = Convert.ToBoolean(hashtable[StringLookup.Get(-1237760276)]);
+                string tid = Convert.ToString(hashtable[StringLookup.Get(-1237760494)]);
                 CubeRarityData value = new CubeRarityData(tid, r, maximumCost, minimumCost, numberOfCubesPerCube, canDrop, canDropInPvE, canDropInPvP);
                 dictionary.Add(rarity, value);
             }
             catch (Exception e)
             {
-                throw new Exception(StringLookup.akge(-1237760507) + rarity, e);
+                throw new Exception(StringLookup.Get(-1237760507) + rarity, e);
             }
         }
         FriendListState.hzs = dictionary;

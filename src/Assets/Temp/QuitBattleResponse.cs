@@ -7,7 +7,7 @@ using Svelto.ServiceLayer;
 internal sealed class QuitterInfoRequest : ServiceQueryBase<QuitterInfo>, IServiceRequest, IAnswerOnComplete<QuitterInfo>, IQuitterRequest
 {
     public QuitterInfoRequest() 
-        : base(StringLookup.akge(-1237724031), StringLookup.akge(-1237723971), 3)
+        : base(StringLookup.Get(-1237724031), StringLookup.Get(-1237723971), 3)
     {
     }
 

@@ -8,7 +8,7 @@ using Svelto.Tasks;
 internal sealed class ConfigRequest : ParameterizedRequest<Dictionary<string, object>>, IServiceRequest, IAnswerOnComplete<Dictionary<string, object>>, IConfigRequest
 {
     public ConfigRequest()
-        : base(StringLookup.akge(-1237742382), StringLookup.akge(-1237780982), 0) {}
+        : base(StringLookup.Get(-1237742382), StringLookup.Get(-1237780982), 0) {}
 
     protected override byte GetOperationCode()
     {

@@ -127,8 +127,8 @@ internal sealed class GameWonCommand : ICommand
 
 	private void PlayWinEffect()
 	{
-		GameObject gameObject = ViewFactory.Build(StringLookup.akge(-1237805758));
-		EventManager.Instance.PostEvent(StringLookup.akge(-1237805700), EventAction.PlaySound);
+		GameObject gameObject = ViewFactory.Build(StringLookup.Get(-1237805758));
+		EventManager.Instance.PostEvent(StringLookup.Get(-1237805700), EventAction.PlaySound);
 		TaskRunner.Instance.Run(WaitForAnimation(gameObject.GetComponent<Animation>()));
 	}
 

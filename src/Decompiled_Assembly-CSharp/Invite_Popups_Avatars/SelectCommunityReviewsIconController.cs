@@ -25,7 +25,7 @@ internal sealed class ClanAvatarUploader
 	{
 		if (!isBusy && message.messageDispatched == SocialMessageType.CreateClanUploadAvatarClicked)
 		{
-			fileBrowser.ShowBrowser(Localization.Get(StringLookup.akge(-1237767266)), OnFileSelected);
+			fileBrowser.ShowBrowser(Localization.Get(StringLookup.Get(-1237767266)), OnFileSelected);
 		}
 	}
 
@@ -44,18 +44,18 @@ internal sealed class ClanAvatarUploader
 		}
 		catch (Exception innerException)
 		{
-			throw new Exception(StringLookup.akge(-1237765071), innerException);
+			throw new Exception(StringLookup.Get(-1237765071), innerException);
 		}
 		Texture2D texture2D = new Texture2D(1, 1, TextureFormat.ARGB32, false);
 		if (!texture2D.LoadImage(data))
 		{
-			throw new Exception(StringLookup.akge(-1237765028));
+			throw new Exception(StringLookup.Get(-1237765028));
 		}
 		TextureScale.Bilinear(texture2D, 100, 100);
 		data = texture2D.EncodeToJPG();
 		if (data.Length > 50000)
 		{
-			throw new Exception(StringLookup.akge(-1237764996));
+			throw new Exception(StringLookup.Get(-1237764996));
 		}
 		texture2D.LoadImage(data);
 		view.SetClanAvatarPreview(texture2D);

@@ -129,7 +129,7 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 			{
 				chargeTime = 3f;
 			}
-			EventManager.Instance.SetParameter(StringLookup.akge(-1237804737), StringLookup.akge(-1237804729), chargeTime, (UnityEngine.GameObject)null);
+			EventManager.Instance.SetParameter(StringLookup.Get(-1237804737), StringLookup.Get(-1237804729), chargeTime, (UnityEngine.GameObject)null);
 		}
 	}
 
@@ -224,31 +224,31 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 			switch (num)
 			{
 			case 0:
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804726), EventAction.PlaySound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804905), EventAction.StopSound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804872), EventAction.StopSound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804737), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804726), EventAction.PlaySound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804905), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804872), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804737), EventAction.StopSound);
 				chargeLevel = 0;
 				break;
 			case 1:
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804726), EventAction.StopSound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804905), EventAction.PlaySound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804872), EventAction.StopSound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804737), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804726), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804905), EventAction.PlaySound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804872), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804737), EventAction.StopSound);
 				chargeLevel = 1;
 				break;
 			case 2:
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804726), EventAction.StopSound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804905), EventAction.StopSound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804872), EventAction.PlaySound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804737), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804726), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804905), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804872), EventAction.PlaySound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804737), EventAction.StopSound);
 				chargeLevel = 2;
 				break;
 			case 3:
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804726), EventAction.StopSound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804905), EventAction.StopSound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804872), EventAction.StopSound);
-				EventManager.Instance.PostEvent(StringLookup.akge(-1237804737), EventAction.PlaySound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804726), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804905), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804872), EventAction.StopSound);
+				EventManager.Instance.PostEvent(StringLookup.Get(-1237804737), EventAction.PlaySound);
 				chargeLevel = 3;
 				chargeTime = 0f;
 				break;

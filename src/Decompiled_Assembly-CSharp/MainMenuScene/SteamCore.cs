@@ -45,10 +45,10 @@ internal sealed class SteamService
 			if (isLoggedOn)
 			{
 				SteamUtils.SetOverlayNotificationPosition(ENotificationPosition.k_EPositionTopLeft);
-				GameObject gameObject = GameObject.Find(StringLookup.akge(-1237785620));
+				GameObject gameObject = GameObject.Find(StringLookup.Get(-1237785620));
 				if (gameObject == null)
 				{
-					gameObject = new GameObject(StringLookup.akge(-1237785620));
+					gameObject = new GameObject(StringLookup.Get(-1237785620));
 					UnityEngine.Object.DontDestroyOnLoad(gameObject);
 				}
 				if (gameObject.GetComponent(typeof(SteamCore)) == null)
@@ -58,12 +58,12 @@ internal sealed class SteamService
 			}
 			else
 			{
-				Utility.Console.Log(StringLookup.akge(-1237785825));
+				Utility.Console.Log(StringLookup.Get(-1237785825));
 			}
 		}
 		else
 		{
-			Utility.Console.Log(StringLookup.akge(-1237785794));
+			Utility.Console.Log(StringLookup.Get(-1237785794));
 		}
 	}
 }

@@ -10,7 +10,7 @@ abstract class ServerSessionInfo
 
     public string ComputeHash()
     {
-        return StringUtil.CalculateMD5Hash(string.Format(StringLookup.akge(-1237741368), GetSessionToken(), GetPort(), GetServerAddress()));
+        return StringUtil.CalculateMD5Hash(string.Format(StringLookup.Get(-1237741368), GetSessionToken(), GetPort(), GetServerAddress()));
     }
 
     public string GetServerAddress()
@@ -37,7 +37,7 @@ abstract class ServerSessionInfo
     {
         if (port == 0)
         {
-            throw new Exception(StringLookup.akge(-1237741318));
+            throw new Exception(StringLookup.Get(-1237741318));
         }
         return port;
     }
@@ -75,9 +75,9 @@ abstract class ServerSessionInfo
     {
         if (data == null)
         {
-            throw new Exception(StringLookup.akge(-1237741542));
+            throw new Exception(StringLookup.Get(-1237741542));
         }
-        Utility.Console.Log(StringLookup.akge(-1237741509) + data.zzf);
+        Utility.Console.Log(StringLookup.Get(-1237741509) + data.zzf);
         SetSessionToken(data.zze);
         port = data.zzf;
         SetServerAddress(data.zzg);

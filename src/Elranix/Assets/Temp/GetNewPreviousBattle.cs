@@ -11,7 +11,7 @@ internal sealed class PreviousBattlesRequest : ParameterizedRequest<GetNewPrevio
     private string parameter;
 
     public PreviousBattlesRequest() 
-        : base(StringLookup.akge(-1237780494), StringLookup.akge(-1237780728), 0) {}
+        : base(StringLookup.Get(-1237780494), StringLookup.Get(-1237780728), 0) {}
 
     protected override byte GetOperationCode()
     {

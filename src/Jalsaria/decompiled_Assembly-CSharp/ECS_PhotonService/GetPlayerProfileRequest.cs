@@ -11,7 +11,7 @@ internal sealed class PhotonAuthRequest : ParameterizedRequest<AuthResult>, Svel
 	public bool isDone => done;
 
 	public PhotonAuthRequest()
-		: base(StringLookup.akge(-1237783805), StringLookup.akge(-1237783765), 0)
+		: base(StringLookup.Get(-1237783805), StringLookup.Get(-1237783765), 0)
 	{
 	}
 
@@ -47,15 +47,15 @@ internal sealed class PhotonAuthRequest : ParameterizedRequest<AuthResult>, Svel
 		SetDone(true);
 		if (!response.Parameters.ContainsKey(50))
 		{
-			throw new Exception(StringLookup.akge(-1237783694));
+			throw new Exception(StringLookup.Get(-1237783694));
 		}
 		if (!response.Parameters.ContainsKey(47))
 		{
-			throw new Exception(StringLookup.akge(-1237783927));
+			throw new Exception(StringLookup.Get(-1237783927));
 		}
 		if (!response.Parameters.ContainsKey(49))
 		{
-			throw new Exception(StringLookup.akge(-1237783862));
+			throw new Exception(StringLookup.Get(-1237783862));
 		}
 		int param49 = (int)response.Parameters[49];
 		int param47 = (int)response.Parameters[47];

@@ -107,11 +107,11 @@ internal sealed class ReviewPromptController : IDependenciesInjectedListener
 		{
 			if (SteamService.GetInstance().IsReady() && SteamUtils.IsOverlayEnabled())
 			{
-				SteamFriends.ActivateGameOverlayToWebPage(StringLookup.akge(-1237778004));
+				SteamFriends.ActivateGameOverlayToWebPage(StringLookup.Get(-1237778004));
 			}
 			else
 			{
-				Application.OpenURL(StringLookup.akge(-1237778004));
+				Application.OpenURL(StringLookup.Get(-1237778004));
 			}
 			AnalyticsEvents.LogTagA();
 		}

@@ -14,7 +14,7 @@ internal class CachedResponseRequest : chb<object>
 		aivu.SetAlternativeBehaviour(delegate
 		{
 			Application.Quit();
-		}, StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237732987)));
+		}, StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237732987)));
 	}
 
 	public override void Execute()

@@ -56,7 +56,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void LoadOrdering(uint id)
     {
-        LoadingService.Show(StringLookup.akge(-1237746314));
+        LoadingService.Show(StringLookup.Get(-1237746314));
         IServiceRequest request = RequestFactory.Create<aze, uint?>(id).SetAnswer(new ServiceAnswer<dtf>(response =>
         {
             LoadingService.Hide();
@@ -69,7 +69,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
     void OnLoadFailed(ServiceBehaviour behaviour)
     {
         LoadingService.Hide();
-        ErrorDialogueService.ShowServiceError(behaviour, () => LoadingService.Show(StringLookup.akge(-1237746314)));
+        ErrorDialogueService.ShowServiceError(behaviour, () => LoadingService.Show(StringLookup.Get(-1237746314)));
     }
 
     void OnCubeAdded(ChunkDamageEntry entry)

@@ -21,7 +21,7 @@ static class CubeFaceUtility
             case CubeFace.Left:
                 return Int3.left;
             default:
-                throw new Exception(StringLookup.akge(-1237762743));
+                throw new Exception(StringLookup.Get(-1237762743));
         }
     }
 
@@ -55,7 +55,7 @@ static class CubeFaceUtility
         {
             return CubeFace.Left;
         }
-        throw new Exception(StringLookup.akge(-1237762922));
+        throw new Exception(StringLookup.Get(-1237762922));
     }
 
     public static CubeFace DirectionToFace(Int3 direction)
@@ -84,7 +84,7 @@ static class CubeFaceUtility
         {
             return CubeFace.Down;
         }
-        throw new Exception(StringLookup.akge(-1237762922));
+        throw new Exception(StringLookup.Get(-1237762922));
     }
 
     public static CubeFace VectorToFaceOrOther(Vector3 direction)

@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class FetchPlayerFlagsRequest : CompletableTask<ItemFlags>, IServiceRequest, IAnswerOnComplete<ItemFlags>, IVoidServiceRequest
 {
-	public FetchPlayerFlagsRequest() : base(StringLookup.akge(-1237719679), StringLookup.akge(-1237794836), 0)
+	public FetchPlayerFlagsRequest() : base(StringLookup.Get(-1237719679), StringLookup.Get(-1237794836), 0)
 	{
 	}
 

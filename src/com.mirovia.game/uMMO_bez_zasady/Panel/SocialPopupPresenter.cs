@@ -47,7 +47,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 		uwr(topBagTarget);
 		selectedFriend = friend;
 		uws();
-		Loading.Show(StringLookup.akge(-1237766693));
+		Loading.Show(StringLookup.Get(-1237766693));
 		((IServiceRequestFactory)ServiceFactory).Create<FriendsRequest>().SetAnswer(new ServiceAnswer<FriendsFetchResult>(new Action<FriendsFetchResult>(OnFriendsFetched), new Action<ServiceBehaviour>(OnFriendLookupFailed))).Execute();
 	}
 
@@ -60,7 +60,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 	private void OnFriendLookupFailed(ServiceBehaviour behaviour)
 	{
 		Loading.Hide();
-		uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237771853)), StringLookup.akge(-1237771863));
+		uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237771853)), StringLookup.Get(-1237771863));
 		DisableShortcuts();
 	}
 
@@ -74,10 +74,10 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 			{
 				if (response.GetPartySize() <= 0 || !response.IsInParty(selectedFriend.Name) && response.CanInvite())
 				{
-					uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237766658)), StringLookup.akge(-1237766889));
+					uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237766658)), StringLookup.Get(-1237766889));
 				}
 			}
-			uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237771853)), StringLookup.akge(-1237771863));
+			uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237771853)), StringLookup.Get(-1237771863));
 			DisableShortcuts();
 		}), new Action<ServiceBehaviour>(OnFriendLookupFailed))).Execute();
 	}
@@ -90,10 +90,10 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 			if (messageCases == null)
 			{
 				Dictionary<string, int> dictionary = new Dictionary<string, int>(4);
-				dictionary.Add(StringLookup.akge(-1237766889), 0);
-				dictionary.Add(StringLookup.akge(-1237771863), 1);
-				dictionary.Add(StringLookup.akge(-1237766935), 2);
-				dictionary.Add(StringLookup.akge(-1237767159), 3);
+				dictionary.Add(StringLookup.Get(-1237766889), 0);
+				dictionary.Add(StringLookup.Get(-1237771863), 1);
+				dictionary.Add(StringLookup.Get(-1237766935), 2);
+				dictionary.Add(StringLookup.Get(-1237767159), 3);
 				messageCases = dictionary;
 			}
 			int num;
@@ -106,7 +106,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 					uwn.Hide();
 					break;
 				case 1:
-					pendingAction = StringLookup.akge(-1237771863);
+					pendingAction = StringLookup.Get(-1237771863);
 					ShowConfirmation();
 					break;
 				case 2:
@@ -132,7 +132,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 			if (pendingActionCases == null)
 			{
 				Dictionary<string, int> dictionary = new Dictionary<string, int>(1);
-				dictionary.Add(StringLookup.akge(-1237771863), 0);
+				dictionary.Add(StringLookup.Get(-1237771863), 0);
 				pendingActionCases = dictionary;
 			}
 			int num;
@@ -148,17 +148,17 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 
 	private void ShowConfirmation()
 	{
-		uwn.DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, StringLookup.akge(-1237767128), StringLookup.akge(-1237767104)));
+		uwn.DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, StringLookup.Get(-1237767128), StringLookup.Get(-1237767104)));
 	}
 
 	private void HideConfirmation()
 	{
-		uwn.DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, StringLookup.akge(-1237767128), StringLookup.akge(-1237767104)));
+		uwn.DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, StringLookup.Get(-1237767128), StringLookup.Get(-1237767104)));
 	}
 
 	public void RefreshFriendList(Friend friend)
 	{
-		Loading.Show(StringLookup.akge(-1237766144));
+		Loading.Show(StringLookup.Get(-1237766144));
 		IServiceRequest request = ((IServiceRequestFactory)ServiceFactory).Create<FriendLookupRequest, string>(friend.Name).SetAnswer(new ServiceAnswer<IList<Friend>>(new Action<IList<Friend>>((IList<Friend> friends) =>
 		{
 			Loading.Hide();
@@ -180,12 +180,12 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 		{
 			behaviour.SetAlternativeBehaviour(delegate
 			{
-			}, StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237744788)));
+			}, StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237744788)));
 			ErrorDialogueService.ShowServiceError(behaviour);
 		}
 		else
 		{
-			ConfirmationDialogData error = new ConfirmationDialogData(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237771411)), errorCode.ToString());
+			ConfirmationDialogData error = new ConfirmationDialogData(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237771411)), errorCode.ToString());
 			ErrorDialogueService.ShowError(error, null, true);
 		}
 	}

@@ -74,7 +74,7 @@ internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<bjy>, Svelto
 			else
 			{
 				node.aabp.audioLevel = UnityEngine.Mathf.RoundToInt(averageLevel);
-				string text = StringLookup.akge(-1237802605) + node.aabp.audioLevel;
+				string text = StringLookup.Get(-1237802605) + node.aabp.audioLevel;
 				if (text != aabo.playingAudio)
 				{
 					Fabric.EventManager.Instance.PostEvent(aabo.playingAudio, Fabric.EventAction.StopSound, null, audioGO);
@@ -118,17 +118,17 @@ internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<bjy>, Svelto
 			lastPowers.TryGetValue(audioNode.ID, out var last);
 			if (loweringPower != last.lowering)
 			{
-				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.akge(-1237802371), loweringPower, audioGO);
+				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.Get(-1237802371), loweringPower, audioGO);
 				last.lowering = loweringPower;
 			}
 			if (liftingPower != last.lifting)
 			{
-				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.akge(-1237802387), liftingPower, audioGO);
+				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.Get(-1237802387), liftingPower, audioGO);
 				last.lifting = liftingPower;
 			}
 			if (currentPower != last.power)
 			{
-				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.akge(-1237763088), power, audioGO);
+				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.Get(-1237763088), power, audioGO);
 				last.power = currentPower;
 			}
 			lastPowers[audioNode.ID] = last;

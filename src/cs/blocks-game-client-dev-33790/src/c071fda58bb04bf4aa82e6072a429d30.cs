@@ -419,8 +419,8 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 			completed = true;
 		}, delegate
 		{
-			ErrorDialogueService.ShowError(new ConfirmationDialogData(StringLookup.akge(-1237789958), StringLookup.akge(-1237790207), StringLookup.akge(-1237790161), RetrySubmit), null, true);
-			Utility.Console.Log(StringLookup.akge(-1237790125));
+			ErrorDialogueService.ShowError(new ConfirmationDialogData(StringLookup.Get(-1237789958), StringLookup.Get(-1237790207), StringLookup.Get(-1237790161), RetrySubmit), null, true);
+			Utility.Console.Log(StringLookup.Get(-1237790125));
 		}));
 		submitRequest.Execute();
 	}
@@ -450,11 +450,11 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 
 	private void OnLoadFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour)
 	{
-		ErrorDialogueService.ShowError(new ConfirmationDialogData(StringLookup.akge(-1237789958), StringLookup.akge(-1237790207), StringLookup.akge(-1237790305), delegate
+		ErrorDialogueService.ShowError(new ConfirmationDialogData(StringLookup.Get(-1237789958), StringLookup.Get(-1237790207), StringLookup.Get(-1237790305), delegate
 		{
 			sessionLoaded = true;
 		}), null, true);
-		Utility.Console.Log(StringLookup.akge(-1237790336));
+		Utility.Console.Log(StringLookup.Get(-1237790336));
 		itemFlags = new ItemFlags(false, false, false);
 		sessionLoaded = true;
 	}
@@ -489,7 +489,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 			request.Execute();
 		}, delegate(Svelto.ServiceLayer.ServiceBehaviour error)
 		{
-			OnRequestFailed(error, StringLookup.akge(-1237798823));
+			OnRequestFailed(error, StringLookup.Get(-1237798823));
 		}));
 		resetRequest.Execute();
 	}
@@ -505,7 +505,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 			request.Execute();
 		}, delegate(Svelto.ServiceLayer.ServiceBehaviour error)
 		{
-			OnRequestFailed(error, StringLookup.akge(-1237798897));
+			OnRequestFailed(error, StringLookup.Get(-1237798897));
 		}));
 		resetRequest.Execute();
 	}
@@ -521,7 +521,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 			request.Execute();
 		}, delegate(Svelto.ServiceLayer.ServiceBehaviour error)
 		{
-			OnRequestFailed(error, StringLookup.akge(-1237794836));
+			OnRequestFailed(error, StringLookup.Get(-1237794836));
 		}));
 		stageRequest.Execute();
 	}
@@ -539,7 +539,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 			request.Execute();
 		}, delegate(Svelto.ServiceLayer.ServiceBehaviour error)
 		{
-			OnRequestFailed(error, StringLookup.akge(-1237797583));
+			OnRequestFailed(error, StringLookup.Get(-1237797583));
 		}));
 		saveRequest.Execute();
 	}
@@ -547,8 +547,8 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 	private void OnRequestFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour, string requestName)
 	{
 		OnAfterRequest();
-		Utility.Console.Log(StringLookup.akge(-1237790261) + requestName + StringLookup.akge(-1237790230));
-		throw new TutorialException(StringTableBase<StringTable>.Instance.GetString(StringLookup.akge(-1237790410)));
+		Utility.Console.Log(StringLookup.Get(-1237790261) + requestName + StringLookup.Get(-1237790230));
+		throw new TutorialException(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237790410)));
 	}
 
 	private void RetrySubmit()

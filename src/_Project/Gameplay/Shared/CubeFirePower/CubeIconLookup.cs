@@ -81,11 +81,11 @@ internal sealed class ItemSpriteNameProvider : Svelto.Context.IWaitForFrameworkI
                 }
             }
         }
-        _spriteNames[ItemCategory.LaserCannon][ItemSize.Tiny] = StringLookup.akge(-1237724196);
-        _spriteNames[ItemCategory.LaserCannon][ItemSize.Small] = StringLookup.akge(-1237724215);
-        _spriteNames[ItemCategory.LaserCannon][ItemSize.Medium] = StringLookup.akge(-1237724185);
-        _spriteNames[ItemCategory.LaserCannon][ItemSize.Large] = StringLookup.akge(-1237724386);
-        _spriteNames[ItemCategory.LaserCannon][ItemSize.Huge] = StringLookup.akge(-1237724364);
-        _spriteNames[ItemCategory.LaserCannon][ItemSize.Mega] = StringLookup.akge(-1237724383);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Tiny] = StringLookup.Get(-1237724196);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Small] = StringLookup.Get(-1237724215);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Medium] = StringLookup.Get(-1237724185);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Large] = StringLookup.Get(-1237724386);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Huge] = StringLookup.Get(-1237724364);
+        _spriteNames[ItemCategory.LaserCannon][ItemSize.Mega] = StringLookup.Get(-1237724383);
     }
 }

@@ -86,7 +86,7 @@ internal sealed class FriendScreenController : IDependenciesInjectedListener
                 CloseFriendScreen();
                 break;
             case Mothership.SocialMessageType.CloseSocialScreens:
-                if (message.extraDetails == StringLookup.akge(-1237766175))
+                if (message.extraDetails == StringLookup.Get(-1237766175))
                 {
                     CloseFriendScreen();
                 }

@@ -67,6 +67,6 @@ internal sealed class SocialCommandScheduler : IWaitForFrameworkDestruction, IDe
 
     private void DispatchCommand()
     {
-        Dispatcher.SendEvent(CommandIds.Command, StringLookup.akge(-1237775116));
+        Dispatcher.SendEvent(CommandIds.Command, StringLookup.Get(-1237775116));
     }
 }

@@ -95,7 +95,7 @@ internal sealed class ScreenLoadSequencer
             yield return null;
         }
         ScreenNavigator.HideCurrentScreen(true);
-        Utility.Console.Log(StringLookup.akge(-1237775135));
+        Utility.Console.Log(StringLookup.Get(-1237775135));
         onComplete();
     }
 }

@@ -74,17 +74,17 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
                     {
                         if (state.__n1a7ea8e5a3b1e3f611dbac19()[soundIndex])
                         {
-                            Fabric.EventManager.Instance.SetParameter(config.__n2c18af933157a269b1337bb1()[soundIndex], StringLookup.akge(-1237763089), 0f, audioObject);
-                            Fabric.EventManager.Instance.SetParameter(config.__n6f60c0d6b8bd888dc7b753d3()[soundIndex], StringLookup.akge(-1237763089), 0f, audioObject);
-                            Fabric.EventManager.Instance.SetParameter(config.__ndeafcf1f6161afff02bd3c62()[soundIndex], StringLookup.akge(-1237763089), 0f, audioObject);
+                            Fabric.EventManager.Instance.SetParameter(config.__n2c18af933157a269b1337bb1()[soundIndex], StringLookup.Get(-1237763089), 0f, audioObject);
+                            Fabric.EventManager.Instance.SetParameter(config.__n6f60c0d6b8bd888dc7b753d3()[soundIndex], StringLookup.Get(-1237763089), 0f, audioObject);
+                            Fabric.EventManager.Instance.SetParameter(config.__ndeafcf1f6161afff02bd3c62()[soundIndex], StringLookup.Get(-1237763089), 0f, audioObject);
                             state.__n1a7ea8e5a3b1e3f611dbac19()[soundIndex] = false;
                         }
                     }
                     else if (!state.__n1a7ea8e5a3b1e3f611dbac19()[soundIndex])
                     {
-                        Fabric.EventManager.Instance.SetParameter(config.__n2c18af933157a269b1337bb1()[soundIndex], StringLookup.akge(-1237763089), 1f, audioObject);
-                        Fabric.EventManager.Instance.SetParameter(config.__n6f60c0d6b8bd888dc7b753d3()[soundIndex], StringLookup.akge(-1237763089), 1f, audioObject);
-                        Fabric.EventManager.Instance.SetParameter(config.__ndeafcf1f6161afff02bd3c62()[soundIndex], StringLookup.akge(-1237763089), 1f, audioObject);
+                        Fabric.EventManager.Instance.SetParameter(config.__n2c18af933157a269b1337bb1()[soundIndex], StringLookup.Get(-1237763089), 1f, audioObject);
+                        Fabric.EventManager.Instance.SetParameter(config.__n6f60c0d6b8bd888dc7b753d3()[soundIndex], StringLookup.Get(-1237763089), 1f, audioObject);
+                        Fabric.EventManager.Instance.SetParameter(config.__ndeafcf1f6161afff02bd3c62()[soundIndex], StringLookup.Get(-1237763089), 1f, audioObject);
                         state.__n1a7ea8e5a3b1e3f611dbac19()[soundIndex] = true;
                     }
                     if (activeLevels[soundIndex])
@@ -139,7 +139,7 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
                 num = Mathf.Clamp01(num);
                 if (num != state.__n2928b48316b91ed5747e00fa()[index])
                 {
-                    Fabric.EventManager.Instance.SetParameter(cubeFireSFXNode.soundConfig.__n6f60c0d6b8bd888dc7b753d3()[index], StringLookup.akge(-1237802582), num, cubeFireSFXNode.audioHolder.audioGO);
+                    Fabric.EventManager.Instance.SetParameter(cubeFireSFXNode.soundConfig.__n6f60c0d6b8bd888dc7b753d3()[index], StringLookup.Get(-1237802582), num, cubeFireSFXNode.audioHolder.audioGO);
                     state.__n2928b48316b91ed5747e00fa()[index] = num;
                 }
             }

@@ -23,7 +23,7 @@ internal sealed class FriendInviteEventHandler : EventHandlerBase<dhr>, IBattleE
         {
             if (FriendsList.alop[i].Name == text)
             {
-                Utility.Console.LogWarning(StringLookup.akge(-1237782510));
+                Utility.Console.LogWarning(StringLookup.Get(-1237782510));
                 FriendsList.alop[i].InviteStatus = FriendInviteStatus.InvitePending;
                 num = i;
                 break;
@@ -36,7 +36,7 @@ internal sealed class FriendInviteEventHandler : EventHandlerBase<dhr>, IBattleE
         }
         FriendsList.alop[num].IsOnline = (bool)data.Parameters[2];
         Hashtable hashtable = (Hashtable)data.Parameters[9];
-        FriendsList.alop[num].annj(new AvatarInfo((bool)hashtable[StringLookup.akge(-1237742442)], (int)hashtable[StringLookup.akge(-1237742429)]));
+        FriendsList.alop[num].annj(new AvatarInfo((bool)hashtable[StringLookup.Get(-1237742442)], (int)hashtable[StringLookup.Get(-1237742429)]));
         if (text2 != null)
         {
             FriendsList.alop[num].ClanName = text2;

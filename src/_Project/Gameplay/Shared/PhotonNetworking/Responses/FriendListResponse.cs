@@ -9,7 +9,7 @@ internal sealed class FriendIdsRequest : IServiceRequest, IAnswerOnComplete<Hash
     {
         if (FriendsData.kvt == null)
         {
-            throw new System.Exception(StringLookup.akge(-1237759073));
+            throw new System.Exception(StringLookup.Get(-1237759073));
         }
         _answer.succeed(FriendsData.kvt);
     }

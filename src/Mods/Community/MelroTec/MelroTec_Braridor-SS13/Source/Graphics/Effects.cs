@@ -53,13 +53,13 @@ static partial class SceneUtilities
     public static string GetBaseUrl()
     {
         string url = Application.absoluteURL;
-        Utility.Console.Log(StringLookup.akge(-1237719388) + url);
-        if (url.Contains(StringLookup.akge(-1237719381)) || url == string.Empty || !Application.isWebPlayer)
+        Utility.Console.Log(StringLookup.Get(-1237719388) + url);
+        if (url.Contains(StringLookup.Get(-1237719381)) || url == string.Empty || !Application.isWebPlayer)
         {
-            url = StringLookup.akge(-1237719335);
+            url = StringLookup.Get(-1237719335);
         }
         string baseUrl = GetDirectoryUrl(url);
-        Utility.Console.LogWarning(StringLookup.akge(-1237719304) + baseUrl);
+        Utility.Console.LogWarning(StringLookup.Get(-1237719304) + baseUrl);
         return baseUrl;
     }
 
@@ -67,22 +67,22 @@ static partial class SceneUtilities
     {
         if (value < 10000f)
         {
-            return string.Format(StringLookup.akge(-1237719316), value);
+            return string.Format(StringLookup.Get(-1237719316), value);
         }
         if (value < 1e+06f)
         {
             float thousands = Mathf.Floor(value / 1000f);
-            return string.Format(StringLookup.akge(-1237719535), thousands);
+            return string.Format(StringLookup.Get(-1237719535), thousands);
         }
         float millions = Mathf.Floor(value / 1e+06f);
-        return string.Format(StringLookup.akge(-1237719545), millions);
+        return string.Format(StringLookup.Get(-1237719545), millions);
     }
 
     public static string GetDirectoryUrl(string url)
     {
         Uri uri = new Uri(url);
-        string directory = uri.Scheme + StringLookup.akge(-1237719499) + uri.Authority + uri.AbsolutePath;
-        int cutIndex = directory.LastIndexOf(StringLookup.akge(-1237741652)) + 1;
+        string directory = uri.Scheme + StringLookup.Get(-1237719499) + uri.Authority + uri.AbsolutePath;
+        int cutIndex = directory.LastIndexOf(StringLookup.Get(-1237741652)) + 1;
         directory = directory.Remove(cutIndex, directory.Length - cutIndex);
         return directory;
     }

@@ -74,17 +74,17 @@ sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IS
     public void Execute()
     {
         string token;
-        if (CoroutineUtility.ztd<string>(StringLookup.akge(-1237714182), out token))
+        if (CoroutineUtility.ztd<string>(StringLookup.Get(-1237714182), out token))
         {
             ParallelTaskCollection tasks = new ParallelTaskCollection();
             foreach (KeyValuePair<string, ClanInfo> clan in _clans)
             {
                 string clanKey = clan.Key;
                 string clanName = clan.Value.ClanName;
-                Utility.Console.Log(string.Format(StringLookup.akge(-1237781785), clanName));
+                Utility.Console.Log(string.Format(StringLookup.Get(-1237781785), clanName));
                 tasks.Add(LoadClanLogo(clanKey, clanName, token));
             }
-            Utility.Console.Log(StringLookup.akge(-1237781991));
+            Utility.Console.Log(StringLookup.Get(-1237781991));
             tasks.onComplete += () =>
             {
                 ReadOnlyDictionary<string, Rect> rects;
@@ -97,7 +97,7 @@ sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IS
         }
         else
         {
-            throw new Exception(StringLookup.akge(-1237779133));
+            throw new Exception(StringLookup.Get(-1237779133));
         }
     }
 
@@ -115,7 +115,7 @@ sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IS
         }
         else
         {
-            throw new Exception(StringLookup.akge(-1237781929));
+            throw new Exception(StringLookup.Get(-1237781929));
         }
         SetDone(true);
     }
