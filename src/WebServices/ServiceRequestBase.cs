@@ -8,7 +8,7 @@ namespace WebServices
 	// ServiceAnswer, retries a failed request as often as it was built to, then hands the error behaviour to the answer.
 	internal abstract class ServiceRequestBase<T> : IPhotonOperationHandler, IServiceRequest, IAnswerOnComplete<T>
 	{
-		protected readonly ServiceBehaviour aivu;
+		protected readonly ServiceBehaviour serviceBehaviour;
 		readonly int retries;
 		int retriesLeft;
 		bool pending;
@@ -17,8 +17,8 @@ namespace WebServices
 
 		protected ServiceRequestBase(string errorTitle, string errorBody, int retries)
 		{
-			aivu = new ServiceBehaviour(StringTableBase<StringTable>.Instance.GetString(errorTitle), StringTableBase<StringTable>.Instance.GetString(errorBody));
-			aivu.SetMainBehaviour(Execute, StringTableBase<StringTable>.Instance.GetString("strRetry"));
+			serviceBehaviour = new ServiceBehaviour(StringTableBase<StringTable>.Instance.GetString(errorTitle), StringTableBase<StringTable>.Instance.GetString(errorBody));
+			serviceBehaviour.SetMainBehaviour(Execute, StringTableBase<StringTable>.Instance.GetString("strRetry"));
 			this.retries = retriesLeft = retries;
 		}
 
@@ -120,10 +120,10 @@ namespace WebServices
 		protected virtual void OnFailed(Exception exception)
 		{
 			retriesLeft = retries;
-			aivu.exceptionThrown = exception;
-			aivu.errorCode = GetErrorCode();
+			serviceBehaviour.exceptionThrown = exception;
+			serviceBehaviour.errorCode = GetErrorCode();
 			if (answer != null && answer.failed != null)
-				answer.failed(aivu);
+				answer.failed(serviceBehaviour);
 		}
 	}
 }

@@ -9,7 +9,7 @@ internal abstract class CachedRequest<T> : MaintenanceAwareRequest<T>
 
     public CachedRequest(string serviceName, string methodName, int history) : base(serviceName, methodName, history)
     {
-        aivu.SetAlternativeBehaviour(new Action(Application.Quit), StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237732987)));
+        serviceBehaviour.SetAlternativeBehaviour(new Action(Application.Quit), StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237732987)));
     }
 
     public override void Execute()

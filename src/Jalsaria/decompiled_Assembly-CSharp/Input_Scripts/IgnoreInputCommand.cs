@@ -11,7 +11,7 @@ internal class CachedResponseRequest : chb<object>
 	public CachedResponseRequest(string name, string description, int code)
 		: base(name, description, code)
 	{
-		aivu.SetAlternativeBehaviour(delegate
+		serviceBehaviour.SetAlternativeBehaviour(delegate
 		{
 			Application.Quit();
 		}, StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237732987)));

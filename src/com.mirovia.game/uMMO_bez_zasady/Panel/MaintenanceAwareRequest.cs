@@ -7,7 +7,7 @@ internal abstract class MaintenanceAwareRequest<T> : ServiceRequestBase<T>
 {
 	public MaintenanceAwareRequest(string nameController, string nameMethod, int partnerType) : base(nameController, nameMethod, partnerType)
 	{
-		aivu.SetAlternativeBehaviour(new System.Action(Application.Quit), StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237732987)));
+		serviceBehaviour.SetAlternativeBehaviour(new System.Action(Application.Quit), StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237732987)));
 	}
 
 	[SpecialName]
