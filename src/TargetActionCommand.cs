@@ -30,8 +30,8 @@ sealed class TargetActionCommand: ICommand, Svelto.Command.Dispatcher.IInjectabl
     
     public void Execute()
     {
-        if (!Targeting.ljo(TargetType.Player, target.scz))
+        if (!Targeting.ljo(TargetType.Player, target.playerId))
             return;
-        Weapons.wjs(target.scz);
+        Weapons.wjs(target.playerId);
     }
 }

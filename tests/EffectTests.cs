@@ -137,7 +137,7 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		var body = machine.AddComponent<Rigidbody>();
 		machine.transform.position = new Vector3(200f, 2f, 0f);
 		Battle.Enter((1, 1), (7, 2));
-		Battle.Spawn(root, new EntityDiedEvent { targetId = 7 }, machine).Buffer.ToPosition = new Vector3(1f, 2f, 1f);
+		Battle.Spawn(root, new EntityDiedEvent { targetId = 7 }, machine).Dimensions.ToPosition = new Vector3(1f, 2f, 1f);
 		var ground = new GameObject("Floor").AddComponent<BoxCollider>();
 		ground.transform.position = new Vector3(200f, 0f, 0f);
 		Assert.True(SceneUtilities.HasGroundBelow(body, TargetType.Player, 1f, Get<HardpointService>(), Get<bxe>()));

@@ -29,14 +29,14 @@ internal static class Battle
 	// spawner, which the fragment does not hold, tells it on the WeaponService spawn event, as here.
 	internal static MachineSpawnContext Spawn(MainCompositionRoot root, EntityDiedEvent spawned, GameObject machine, params (GameObject cube, PersistentCubeData data)[] cubes)
 	{
-		var context = spawned.Context = new MachineSpawnContext { EntityId = machine.GetInstanceID(), Root = machine, Parts = new FasterList<ChunkDamageEntry>(), Tracker = new GridService() };
+		var context = spawned.Context = new MachineSpawnContext { EntityId = machine.GetInstanceID(), Root = machine, Parts = new FasterList<ChunkDamageEntry>(), CubeGrid = new GridService() };
 		context.Targets = new List<TargetEntry> { new TargetEntry { Rigidbody = machine.GetComponent<Rigidbody>() ?? machine.AddComponent<Rigidbody>() } };
 		for (int i = 0; i < cubes.Length; i++)
 		{
 			var part = new ChunkDamageEntry(new Byte3((byte)(i + 1), 0, 0), cubes[i].data);
 			cubes[i].cube.transform.parent = machine.transform;
 			context.Parts.Add(part);
-			context.Tracker.__nb3b69369d0d768527bdfad43(part.wsl, part, cubes[i].cube);
+			context.CubeGrid.__nb3b69369d0d768527bdfad43(part.wsl, part, cubes[i].cube);
 		}
 		root.container.Build<WeaponService>().DispatchSpawned(spawned);
 		return context;

@@ -75,7 +75,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 			ItemDescriptor itemDescriptor = part.GetCubeInfo().itemData;
 			if (itemDescriptor != null)
 			{
-				Transform partTransform = context.Tracker.__n04e3c68055b4368913ad3b5c(part.wsl).transform;
+				Transform partTransform = context.CubeGrid.__n04e3c68055b4368913ad3b5c(part.wsl).transform;
 				bool isMainPlayer = entityEvent.IsMainPlayer;
 				bool isLocalPlayer = DataProvider.ljo(TargetType.Player, playerId);
 				bool isAlly = DataProvider.IsOnMyTeam(TargetType.Player, playerId);
@@ -84,7 +84,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 					Simulation.Hardware.BaseModuleMonoBehaviour module = partTransform.GetComponent<Simulation.Hardware.BaseModuleMonoBehaviour>();
 					module.SetOwner(playerId, teamId, machineId, isLocalPlayer, isAlly, isMainPlayer);
 					module.SetMachineRigidBody(context.Targets[0].Rigidbody);
-					LineEndpoints dimensions = context.Buffer;
+					LineEndpoints dimensions = context.Dimensions;
 					module.SetMachineDimensionData(dimensions.FromPosition, dimensions.ToPosition);
 					BuildDescriptorEntity(partTransform);
 					if (!builtModuleDescriptors.Contains(itemDescriptor))
@@ -123,7 +123,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 			}
 			else
 			{
-				Transform cubeTransform = context.Tracker.__n04e3c68055b4368913ad3b5c(part.wsl).transform;
+				Transform cubeTransform = context.CubeGrid.__n04e3c68055b4368913ad3b5c(part.wsl).transform;
 				Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor movementOwner = cubeTransform.GetComponent<Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor>();
 				if (movementOwner != null)
 				{

@@ -8,7 +8,7 @@ internal sealed class HitEffects
 
 	internal void OnMachineSpawned(EntityDiedEvent spawned)
 	{
-		grids[(TargetType.Player, spawned.Context.EntityId)] = spawned.Context.Tracker;
+		grids[(TargetType.Player, spawned.Context.EntityId)] = spawned.Context.CubeGrid;
 	}
 
 	public bool utq(TargetType type, int id)

@@ -215,7 +215,7 @@ static partial class SceneUtilities
         {
             return true;
         }
-        Vector3 size = context.Buffer.mdu;
+        Vector3 size = context.Dimensions.mdu;
         float rayLength = distance + size.y * 0.5f;
         bool hit = Physics.Raycast(rigidbody.worldCenterOfMass, Vector3.down, rayLength, LegConstants.abdw);
         if (!hit)

@@ -5,7 +5,7 @@ using UnityEngine;
 
 internal class MachineSpawnContext
 {
-    public LineEndpoints Buffer = new LineEndpoints();
+    public LineEndpoints Dimensions = new LineEndpoints();
     public int EntityId = -1;
     public MachineModel Model;
     public FasterList<ChunkDamageEntry> Parts;
@@ -16,7 +16,7 @@ internal class MachineSpawnContext
     public List<MachineInputWrapperRemoteClient> RemoteInputs;
     public SpawnController Controller;
     public SpawnConfig Config;
-    public GridService Tracker;
+    public GridService CubeGrid;
     public FasterList<Renderer> Renderers;
     public WeaponOrderSimulation OrderSimulation;
 }
