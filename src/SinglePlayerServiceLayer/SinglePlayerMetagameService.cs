@@ -5,7 +5,7 @@ internal sealed class ResetCommand : ICommand
     private ChatLog _service;
 
     [Svelto.IoC.Inject]
-    internal ChatLog Service
+    internal ChatLog Chat
     {
         private get
         {
@@ -19,6 +19,6 @@ internal sealed class ResetCommand : ICommand
 
     public void Execute()
     {
-        Service.AddMessage(null);
+        Chat.AddMessage(null);
     }
 }

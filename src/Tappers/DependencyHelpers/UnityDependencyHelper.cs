@@ -82,7 +82,7 @@ class SessionBootstrapper : IWaitForFrameworkDestruction, IDependenciesInjectedL
     {
         yield return CreateWaitRoutine();
 
-        ShowErrorDialog();
+        ValidateSession();
 
         _onReady();
     }
@@ -97,7 +97,7 @@ class SessionBootstrapper : IWaitForFrameworkDestruction, IDependenciesInjectedL
         return _isReady == true;
     }
 
-    protected void ShowErrorDialog()
+    protected void ValidateSession()
     {
         var request = RequestFactory.Create<SessionValidRequest>();
         request.SetAnswer(new ServiceAnswer<bool>(OnSessionValidated, behaviour =>

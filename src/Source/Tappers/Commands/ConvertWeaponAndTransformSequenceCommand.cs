@@ -17,35 +17,35 @@ sealed class LoadPlayerDataCommand : ICommand
 			var loadPlayerDataDependencyOp = PlayerDataRequests.Create<LoadPlayerDataDependencyOperation>();
 
 			uint matchTime;
-			UniqueIdProvider.GetMatchTime(out matchTime);
+			TimeSync.GetMatchTime(out matchTime);
 
 			loadPlayerDataDependencyOp.SetAnswer(new ServiceAnswer<Dictionary<string, PlayerDataDependency>>(dependencies =>
 			{
-				var dependenciesCacher = ViewRequestFactory.Create<CachePlayerDataDependenciesCommand>();
+				var dependenciesCacher = PayloadCommandFactory.Create<CachePlayerDataDependenciesCommand>();
 				dependenciesCacher.Inject(new ReadOnlyDictionary<string, PlayerDataDependency>(dependencies));
 				dependenciesCacher.Execute();
-			}, _localGameRoundSetupFailed));
+			}, OnLocalGameRoundSetupFailed));
 
 			var requestPlayerStats = ServiceRequests.Create<PlayerStatsRequest>();
-			requestPlayerStats.SetAnswer(new ServiceAnswer<PlayerStatsData>(null, _localGameRoundSetupFailed));
+			requestPlayerStats.SetAnswer(new ServiceAnswer<PlayerStatsData>(null, OnLocalGameRoundSetupFailed));
 
 			var requestValueStartForLocalGameRound = ServiceRequests.Create<GetValueRequest>();
-			requestValueStartForLocalGameRound.SetAnswer(new ServiceAnswer<int>(null, _localGameRoundSetupFailed));
+			requestValueStartForLocalGameRound.SetAnswer(new ServiceAnswer<int>(null, OnLocalGameRoundSetupFailed));
 
 			var loadLevelupDataOp = ServiceRequests.Create<GetOverclockerLevelDataRequest>();
-			loadLevelupDataOp.SetAnswer(new ServiceAnswer<ReadOnlyDictionary<uint, OverclockerLevelData>>(null, _localGameRoundSetupFailed));
+			loadLevelupDataOp.SetAnswer(new ServiceAnswer<ReadOnlyDictionary<uint, OverclockerLevelData>>(null, OnLocalGameRoundSetupFailed));
 
-			var requestAutomaticRegenHealt = ServiceRequests.Create<AutoRegenSettingsRequest>();
-			requestAutomaticRegenHealt.SetAnswer(new ServiceAnswer<AutoRegenHealthSettingsData>(null, _localGameRoundSetupFailed));
+			var requestAutoRegenSettings = ServiceRequests.Create<AutoRegenSettingsRequest>();
+			requestAutoRegenSettings.SetAnswer(new ServiceAnswer<AutoRegenHealthSettingsData>(null, OnLocalGameRoundSetupFailed));
 
 			var requestFSM = ServiceRequests.Create<GetFSMWeaponStateRequest>();
-			requestFSM.SetAnswer(new ServiceAnswer<WeaponStateData>(null, _localGameRoundSetupFailed));
+			requestFSM.SetAnswer(new ServiceAnswer<WeaponStateData>(null, OnLocalGameRoundSetupFailed));
 
 			var requestStasisLevelTime = ServiceRequests.Create<GetGravityStasisInfoRequest>();
-			requestStasisLevelTime.SetAnswer(new ServiceAnswer<List<int>>(null, _localGameRoundSetupFailed));
+			requestStasisLevelTime.SetAnswer(new ServiceAnswer<List<int>>(null, OnLocalGameRoundSetupFailed));
 
 			var requestInventory = ServiceRequests.Create<IInventoryRequest>();
-			requestInventory.SetAnswer(new ServiceAnswer<InventoryData>(null, _localGameRoundSetupFailed));
+			requestInventory.SetAnswer(new ServiceAnswer<InventoryData>(null, OnLocalGameRoundSetupFailed));
 
 			var getClanInfo = ClanRequests.Create<IClanInfoRequest>();
 			getClanInfo.SetAnswer(new ServiceAnswer<ClanInfo>(OnClanReceived, response =>
@@ -58,7 +58,7 @@ sealed class LoadPlayerDataCommand : ICommand
 			dependenciesLoadParallelTask.Add(loadLevelupDataOp);
 			dependenciesLoadParallelTask.Add(requestPlayerStats);
 			dependenciesLoadParallelTask.Add(requestValueStartForLocalGameRound);
-			dependenciesLoadParallelTask.Add(requestAutomaticRegenHealt);
+			dependenciesLoadParallelTask.Add(requestAutoRegenSettings);
 			dependenciesLoadParallelTask.Add(requestFSM);
 			dependenciesLoadParallelTask.Add(loadPlayerDataDependencyOp);
 			dependenciesLoadParallelTask.Add(requestStasisLevelTime);
@@ -66,7 +66,7 @@ sealed class LoadPlayerDataCommand : ICommand
 			dependenciesLoadParallelTask.Add(getClanInfo);
 
 			var requestSyncGameServiceOp = ServiceRequests.Create<SyncGameServiceRequest>();
-			requestSyncGameServiceOp.SetAnswer(new ServiceAnswer<GameModeData>(OnSyncGameServiceReceived, _localGameRoundSetupFailed));
+			requestSyncGameServiceOp.SetAnswer(new ServiceAnswer<GameModeData>(OnSyncGameServiceReceived, OnLocalGameRoundSetupFailed));
 
 			var initialRequestSequence = new SerialTaskCollection();
 			initialRequestSequence.Add(dependenciesLoadParallelTask);
@@ -86,7 +86,7 @@ sealed class LoadPlayerDataCommand : ICommand
 		{
 			clanList[Authentication.User.Instance().Username] = new ClanInfo(clanInfo.ClanName, string.Empty, ClanType.Closed, 1);
 		}
-		var socialCacher = ViewRequestFactory.Create<SetClanPlayers>();
+		var socialCacher = PayloadCommandFactory.Create<SetClanPlayers>();
 		socialCacher.Inject(new ReadOnlyDictionary<string, ClanInfo>(clanList));
 		socialCacher.Execute();
 	}
@@ -102,7 +102,7 @@ sealed class LoadPlayerDataCommand : ICommand
         ShortcutController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
     }
 
-	void _localGameRoundSetupFailed(ServiceBehaviour info)
+	void OnLocalGameRoundSetupFailed(ServiceBehaviour info)
 	{
 		LoadingOverlay.Hide();
 		InitialRequest.Stop();
@@ -117,8 +117,8 @@ sealed class LoadPlayerDataCommand : ICommand
 
 	void CreateCustomGameplayData()
 	{
-		var localCustomGameComponentInitializer = new MatchParameters(PlayerProfile.ResolveCurrentTimeMap(), false, GameModeType.PraticeMode);
-		CommandBuilder.Build<BuildCustomGameAfterSyncGameServiceCommand>().Inject(localCustomGameComponentInitializer).Execute();
+		var matchParameters = new MatchParameters(PlayerProfile.ResolveCurrentTimeMap(), false, GameModeType.PraticeMode);
+		CommandBuilder.Build<BuildCustomGameAfterSyncGameServiceCommand>().Inject(matchParameters).Execute();
 	}
 
 	void OnSyncGameServiceReceived(GameModeData gameModeData)
@@ -128,11 +128,11 @@ sealed class LoadPlayerDataCommand : ICommand
 	[Inject] public ConfigProvider              PlayerProfile       { private get; set; }
 	[Inject] public ICommandBuilder             CommandBuilder      { private get; set; }
 	[Inject] public IPlayerDataRequestFactory   PlayerDataRequests  { private get; set; }
-	[Inject] public TimeSyncListener            UniqueIdProvider    { private get; set; }
+	[Inject] public TimeSyncListener            TimeSync    { private get; set; }
 	[Inject] public BusyService                 LoadingOverlay      { private get; set; }
 	[Inject] public PermissionService           PreconditionChecker { private get; set; }
 	[Inject] public IServiceRequestFactory      ServiceRequests     { private get; set; }
-	[Inject] public IPayloadFactory             ViewRequestFactory  { private get; set; }
+	[Inject] public IPayloadFactory             PayloadCommandFactory  { private get; set; }
 	[Inject] public IGuiScreenController        InputLock           { private get; set; }
 	[Inject] public FriendRequestFactory        ClanRequests        { private get; set; }
 	[Inject] public ShortCutManager             ShortcutController  { private get; set; }

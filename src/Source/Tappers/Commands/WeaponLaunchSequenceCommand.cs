@@ -6,19 +6,19 @@ using Svelto.IoC;
 sealed class ApplyWeaponHitCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
 {
 	[Inject] public HitLogService HitLog  { private get; set; }
-	[Inject] public AudioService Damage   { private get; set; }
+	[Inject] public AudioService Audio   { private get; set; }
 
 	public ICommand Inject(object additionalParams)
 	{
-		_convertCommand = additionalParams as WeaponConvertCommand;
+		_hit = additionalParams as WeaponConvertCommand;
 		return this;
 	}
 
 	public void Execute()
 	{
-        Damage.Play(TargetType.Player, _convertCommand.timer, _convertCommand.timer * 2);
-        HitLog.Register(_convertCommand);
+        Audio.Play(TargetType.Player, _hit.timer, _hit.timer * 2);
+        HitLog.Register(_hit);
     }
 
-	WeaponConvertCommand _convertCommand;
+	WeaponConvertCommand _hit;
 }

@@ -55,7 +55,7 @@ internal class FetchInvitationsCommand : ICommand, IInjectableCommand<CommandArg
     }
 
     [Inject]
-    internal FriendRequestFactory ServiceContext
+    internal FriendRequestFactory SocialRequests
     {
         private get
         {
@@ -93,7 +93,7 @@ internal class FetchInvitationsCommand : ICommand, IInjectableCommand<CommandArg
 
     private ITask FetchInvitations()
     {
-        var request = ServiceContext.Create<FetchInvitationsRequest>();
+        var request = SocialRequests.Create<FetchInvitationsRequest>();
         request.SetForceRefresh(true);
         request.SetAnswer(new ServiceAnswer<Invitation[]>(new Action<Invitation[]>(OnInvitationsFetched), delegate(ServiceBehaviour behaviour)
         {
@@ -104,7 +104,7 @@ internal class FetchInvitationsCommand : ICommand, IInjectableCommand<CommandArg
 
     private ITask SubmitInvitations()
     {
-        var request = ServiceContext.Create<SubmitInvitationsRequest>();
+        var request = SocialRequests.Create<SubmitInvitationsRequest>();
         request.Inject(commandArgs.InvitationResponses);
         request.SetAnswer(new ServiceAnswer(delegate { }, new Action<ServiceBehaviour>(HandleError)));
         return request;
@@ -113,12 +113,12 @@ internal class FetchInvitationsCommand : ICommand, IInjectableCommand<CommandArg
     public void HandleError(ServiceBehaviour serviceBehaviour)
     {
         LoadingScreen.Hide();
-        var friendsDataUpdateRequest = new ConfirmationDialogData(serviceBehaviour.errorTitle, serviceBehaviour.errorBody, serviceBehaviour.mainText, serviceBehaviour.alternativeText, delegate
+        var errorDialog = new ConfirmationDialogData(serviceBehaviour.errorTitle, serviceBehaviour.errorBody, serviceBehaviour.mainText, serviceBehaviour.alternativeText, delegate
         {
             LoadingScreen.Show(StringLookup.Get(-1237765851));
             serviceBehaviour.MainBehaviour();
         }, serviceBehaviour.Alternative);
-        ErrorDialogueService.ShowError(friendsDataUpdateRequest, null, true);
+        ErrorDialogueService.ShowError(errorDialog, null, true);
     }
 
     public ICommand Inject(CommandArgs model)
@@ -127,9 +127,9 @@ internal class FetchInvitationsCommand : ICommand, IInjectableCommand<CommandArg
         return this;
     }
 
-    private void OnInvitationsFetched(Invitation[] challengableFriends)
+    private void OnInvitationsFetched(Invitation[] fetchedInvitations)
     {
-        Utility.Console.Log(challengableFriends.Length + StringLookup.Get(-1237768338));
-        invitations = challengableFriends;
+        Utility.Console.Log(fetchedInvitations.Length + StringLookup.Get(-1237768338));
+        invitations = fetchedInvitations;
     }
 }
