@@ -24,9 +24,9 @@ internal class PlayerDataRequest : PhotonRequest<Dictionary<string, PlayerDataDe
         return operationRequest;
     }
 
-    protected override Dictionary<string, PlayerDataDependency> ParseResponse(OperationResponse op)
+    protected override Dictionary<string, PlayerDataDependency> ParseResponse(OperationResponse response)
     {
-        var data = (byte[]) op.Parameters[10];
+        var data = (byte[]) response.Parameters[10];
         var playerDependenciesFromData = ReadDependencies(data);
         var dictionary = new Dictionary<string, PlayerDataDependency>();
         for (var i = 0; i < playerDependenciesFromData.Count; i++)

@@ -15,32 +15,32 @@ internal sealed class SyncSnapshot : SerializableData
 	public override byte[] Serialize()
 	{
 		using (MemoryStream stream = new MemoryStream())
-		using (BinaryWriter outBinaryStream = new BinaryWriter(stream))
+		using (BinaryWriter writer = new BinaryWriter(stream))
 		{
 			var p1 = BinarySerializer.CompressVector(Positions[0], BinarySerializer.PackingMode.Position);
-			outBinaryStream.Write(p1.Packed0);
-			outBinaryStream.Write(p1.Packed1);
-			outBinaryStream.Write(p1.Packed2);
+			writer.Write(p1.Packed0);
+			writer.Write(p1.Packed1);
+			writer.Write(p1.Packed2);
 
 			var rotA1 = BinarySerializer.CompressQuaternion(Rotations[0], BinarySerializer.PackingMode.Rotation);
-			outBinaryStream.Write(rotA1.Packed0);
-			outBinaryStream.Write(rotA1.Packed1);
-			outBinaryStream.Write(rotA1.Packed2);
+			writer.Write(rotA1.Packed0);
+			writer.Write(rotA1.Packed1);
+			writer.Write(rotA1.Packed2);
 
 			var p2 = BinarySerializer.CompressVector(Positions[1], BinarySerializer.PackingMode.Position);
-			outBinaryStream.Write(p2.Packed0);
-			outBinaryStream.Write(p2.Packed1);
-			outBinaryStream.Write(p2.Packed2);
+			writer.Write(p2.Packed0);
+			writer.Write(p2.Packed1);
+			writer.Write(p2.Packed2);
 
 			var rotA2 = BinarySerializer.CompressQuaternion(Rotations[1], BinarySerializer.PackingMode.Rotation);
-			outBinaryStream.Write(rotA2.Packed0);
-			outBinaryStream.Write(rotA2.Packed1);
-			outBinaryStream.Write(rotA2.Packed2);
+			writer.Write(rotA2.Packed0);
+			writer.Write(rotA2.Packed1);
+			writer.Write(rotA2.Packed2);
 
-			outBinaryStream.Write(Sequence);
-			outBinaryStream.Write(Duration);
-			outBinaryStream.Write(Weight);
-			outBinaryStream.Write((byte)(Opacity * 255.0f));
+			writer.Write(Sequence);
+			writer.Write(Duration);
+			writer.Write(Weight);
+			writer.Write((byte)(Opacity * 255.0f));
 			return stream.ToArray();
 		}
 	}
@@ -48,36 +48,36 @@ internal sealed class SyncSnapshot : SerializableData
 	public override void Deserialize(byte[] bytes)
 	{
 		using (MemoryStream stream = new MemoryStream(bytes))
-		using (BinaryReader outBinaryStream = new BinaryReader(stream))
+		using (BinaryReader reader = new BinaryReader(stream))
 		{
 			BinarySerializer.PackedVector p = new BinarySerializer.PackedVector();
-			p.Packed0 = outBinaryStream.ReadInt16();
-			p.Packed1 = outBinaryStream.ReadInt16();
-			p.Packed2 = outBinaryStream.ReadInt16();
+			p.Packed0 = reader.ReadInt16();
+			p.Packed1 = reader.ReadInt16();
+			p.Packed2 = reader.ReadInt16();
 			Positions[0] = BinarySerializer.DecompressVector(p, BinarySerializer.PackingMode.Position);
 
 			BinarySerializer.PackedQuaternion q1 = new BinarySerializer.PackedQuaternion();
-			q1.Packed0 = outBinaryStream.ReadInt16();
-			q1.Packed1 = outBinaryStream.ReadInt16();
-			q1.Packed2 = outBinaryStream.ReadInt16();
+			q1.Packed0 = reader.ReadInt16();
+			q1.Packed1 = reader.ReadInt16();
+			q1.Packed2 = reader.ReadInt16();
 			Rotations[0] = BinarySerializer.DecompressQuaternion(q1, BinarySerializer.PackingMode.Rotation);
 
 			p      = new BinarySerializer.PackedVector();
-			p.Packed0 = outBinaryStream.ReadInt16();
-			p.Packed1 = outBinaryStream.ReadInt16();
-			p.Packed2 = outBinaryStream.ReadInt16();
+			p.Packed0 = reader.ReadInt16();
+			p.Packed1 = reader.ReadInt16();
+			p.Packed2 = reader.ReadInt16();
 			Positions[1] = BinarySerializer.DecompressVector(p, BinarySerializer.PackingMode.Position);
 
 			q1 = new BinarySerializer.PackedQuaternion();
-			q1.Packed0 = outBinaryStream.ReadInt16();
-			q1.Packed1 = outBinaryStream.ReadInt16();
-			q1.Packed2 = outBinaryStream.ReadInt16();
+			q1.Packed0 = reader.ReadInt16();
+			q1.Packed1 = reader.ReadInt16();
+			q1.Packed2 = reader.ReadInt16();
 			Rotations[1] = BinarySerializer.DecompressQuaternion(q1, BinarySerializer.PackingMode.Rotation);
 
-			Sequence = outBinaryStream.ReadInt32();
-			Duration = outBinaryStream.ReadSingle();
-			Weight   = outBinaryStream.ReadSingle();
-			Opacity  = (float)outBinaryStream.ReadByte() / 255.0f;
+			Sequence = reader.ReadInt32();
+			Duration = reader.ReadSingle();
+			Weight   = reader.ReadSingle();
+			Opacity  = (float)reader.ReadByte() / 255.0f;
 		}
 	}
 }

@@ -40,11 +40,11 @@ internal class CountdownTimer
         remainingSeconds = seconds;
         lastTickTime = DateTime.UtcNow;
         isRunning = true;
-        var flag = IsFinished();
-        if (flag != wasFinished)
+        var finished = IsFinished();
+        if (finished != wasFinished)
         {
-            wasFinished = flag;
-            if (flag)
+            wasFinished = finished;
+            if (finished)
                 onExpired();
         }
     }
@@ -58,20 +58,20 @@ internal class CountdownTimer
     {
         if (!isRunning) return;
         var utcNow = DateTime.UtcNow;
-        var num = Convert.ToSingle((utcNow - lastTickTime).TotalSeconds);
+        var elapsedSeconds = Convert.ToSingle((utcNow - lastTickTime).TotalSeconds);
         lastTickTime = utcNow;
         if (remainingSeconds > 0.0)
-            remainingSeconds -= num;
-        var flag = IsFinished();
-        if (flag != wasFinished)
+            remainingSeconds -= elapsedSeconds;
+        var finished = IsFinished();
+        if (finished != wasFinished)
         {
-            wasFinished = flag;
+            wasFinished = finished;
             onExpired();
         }
 
-        var num2 = GetRemainingWholeSeconds();
-        if (num2 == lastWholeSeconds && lastWholeSeconds != 0) return;
-        lastWholeSeconds = num2;
+        var wholeSeconds = GetRemainingWholeSeconds();
+        if (wholeSeconds == lastWholeSeconds && lastWholeSeconds != 0) return;
+        lastWholeSeconds = wholeSeconds;
         onTick(lastWholeSeconds);
     }
 

@@ -14,20 +14,20 @@ internal class AIBotSpawner : MechInputManager
         private set { entityFactory = value; }
     }
 
-    protected override void OnPlayerAdded(EntityDiedEvent a)
+    protected override void OnPlayerAdded(EntityDiedEvent spawned)
     {
-        if (a.IsAIBot)
+        if (spawned.IsAIBot)
         {
-            var id = a.Context.EntityId;
-            var botNameComponent = new AIBotNameComponent(a.BotName);
-            var botFacade = new AIBotController(a.Context.Root, InputSettings, a.Context.Root.GetComponentInChildren<AIInputWrapper>(), LegConstants.Default, InputDeviceSource);
-            botFacade.SetId(id);
-            inputHandlers[id] = botFacade;
+            var id = spawned.Context.EntityId;
+            var botNameComponent = new AIBotNameComponent(spawned.BotName);
+            var botController = new AIBotController(spawned.Context.Root, InputSettings, spawned.Context.Root.GetComponentInChildren<AIInputWrapper>(), LegConstants.Default, InputDeviceSource);
+            botController.SetId(id);
+            inputHandlers[id] = botController;
 
-            var arg = new ComponentBundle(new object[] {botFacade, botNameComponent});
+            var arg = new ComponentBundle(new object[] {botController, botNameComponent});
             EntityFactory.BuildEntity(id, arg);
         }
         else
-            base.OnPlayerAdded(a);
+            base.OnPlayerAdded(spawned);
     }
 }
