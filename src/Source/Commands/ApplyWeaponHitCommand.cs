@@ -6,7 +6,7 @@ using Svelto.IoC;
 sealed class ApplyWeaponHitCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
 {
 	[Inject] public HitLogService HitLog  { private get; set; }
-	[Inject] public AudioService Audio   { private get; set; }
+	[Inject] public AudioService Audio    { private get; set; }
 
 	public ICommand Inject(object additionalParams)
 	{

@@ -110,9 +110,7 @@ sealed class LoadPlayerDataCommand : ICommand
 	}
 
 	void ServerMessageWithCustomButton(string title, string body) {
-		var messageProvider = new ConfirmationDialogData(title, body, Localization.Get(StringLookup.Get(-1237743646)));
-
-		ErrorDialogueService.ShowError(messageProvider, null, true);
+		ErrorDialogueService.ShowError(new ConfirmationDialogData(title, body, Localization.Get(StringLookup.Get(-1237743646))), null, true);
 	}
 
 	void CreateCustomGameplayData()
@@ -128,11 +126,11 @@ sealed class LoadPlayerDataCommand : ICommand
 	[Inject] public ConfigProvider              PlayerProfile       { private get; set; }
 	[Inject] public ICommandBuilder             CommandBuilder      { private get; set; }
 	[Inject] public IPlayerDataRequestFactory   PlayerDataRequests  { private get; set; }
-	[Inject] public TimeSyncListener            TimeSync    { private get; set; }
+	[Inject] public TimeSyncListener            TimeSync            { private get; set; }
 	[Inject] public BusyService                 LoadingOverlay      { private get; set; }
 	[Inject] public PermissionService           PreconditionChecker { private get; set; }
 	[Inject] public IServiceRequestFactory      ServiceRequests     { private get; set; }
-	[Inject] public IPayloadFactory             PayloadCommandFactory  { private get; set; }
+	[Inject] public IPayloadFactory             PayloadCommandFactory { private get; set; }
 	[Inject] public IGuiScreenController        InputLock           { private get; set; }
 	[Inject] public FriendRequestFactory        ClanRequests        { private get; set; }
 	[Inject] public ShortCutManager             ShortcutController  { private get; set; }

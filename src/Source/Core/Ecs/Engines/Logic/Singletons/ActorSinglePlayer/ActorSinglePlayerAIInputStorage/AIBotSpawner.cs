@@ -24,8 +24,7 @@ internal class AIBotSpawner : MechInputManager
             botController.SetId(id);
             inputHandlers[id] = botController;
 
-            var arg = new ComponentBundle(new object[] {botController, botNameComponent});
-            EntityFactory.BuildEntity(id, arg);
+            EntityFactory.BuildEntity(id, new ComponentBundle(new object[] {botController, botNameComponent}));
         }
         else
             base.OnPlayerAdded(spawned);
