@@ -127,8 +127,7 @@ class SessionBootstrapper : IWaitForFrameworkDestruction, IDependenciesInjectedL
     {
         LoadingScreen.Show();
 
-        var command = ObjectBuilder.Build<RestartSessionCommand>();
-        command.Execute();
+        ObjectBuilder.Build<RestartSessionCommand>().Execute();
     }
 
     bool                      _isReady;

@@ -25,7 +25,6 @@ sealed class ServerTimeRequest2 : CompletableTask<DateTime>, IServiceRequest, IA
 
 	protected override DateTime ParseResponse(OperationResponse response)
 	{
-		long fileTime = (long)response.Parameters[71];
-		return DateTime.FromFileTimeUtc(fileTime);
+		return DateTime.FromFileTimeUtc((long)response.Parameters[71]);
 	}
 }

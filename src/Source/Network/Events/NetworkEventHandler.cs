@@ -19,8 +19,7 @@ sealed class NetworkEventHandler : ITextNotifier, INetworkEventHandler
     {
         Utility.Console.Log(StringLookup.Get(-1237748454));
         NotifyReset();
-        var roomTarget = new WeaponTarget(255);
-        _networkEventSink.HandleEventByIndex(NetworkEvent.OnConnectedToRoom, 255, roomTarget);
+        _networkEventSink.HandleEventByIndex(NetworkEvent.OnConnectedToRoom, 255, new WeaponTarget(255));
 	}
 
     public void OnRoomLeft()

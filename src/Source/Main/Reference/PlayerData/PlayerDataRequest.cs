@@ -26,8 +26,7 @@ internal class PlayerDataRequest : PhotonRequest<Dictionary<string, PlayerDataDe
 
     protected override Dictionary<string, PlayerDataDependency> ParseResponse(OperationResponse response)
     {
-        var data = (byte[]) response.Parameters[10];
-        var playerDependenciesFromData = ReadDependencies(data);
+        var playerDependenciesFromData = ReadDependencies((byte[]) response.Parameters[10]);
         var dictionary = new Dictionary<string, PlayerDataDependency>();
         for (var i = 0; i < playerDependenciesFromData.Count; i++)
             dictionary.Add(playerDependenciesFromData[i].PlayerName, playerDependenciesFromData[i]);
