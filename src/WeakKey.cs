@@ -4,7 +4,7 @@ internal sealed class WeakKey<T> : System.IEquatable<WeakKey<T>> where T : class
     private System.WeakReference reference;
 
     public WeakKey(T target) {
-        reference = new System.WeakReference((object) target);
+        reference = new System.WeakReference(target);
         hashCode = target.GetHashCode();
     }
 
@@ -43,9 +43,9 @@ internal sealed class WeakKey<T> : System.IEquatable<WeakKey<T>> where T : class
         }
         T leftTarget = (T) left.reference.Target;
         T rightTarget = (T) right.reference.Target;
-        if (((object) leftTarget == null) || ((object) rightTarget == null)) {
+        if ((leftTarget == null) || (rightTarget == null)) {
             return false;
         }
-        return (object) leftTarget == (object) rightTarget;
+        return leftTarget == rightTarget;
     }
 }
