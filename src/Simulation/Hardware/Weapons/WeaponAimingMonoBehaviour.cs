@@ -23,15 +23,15 @@ namespace Simulation.Hardware.Weapons
 			weaponRaycast = raycast;
 		}
 
-		public bool __ne3d9a751abc06332daca1016() { return aimOutOfRange; }
+		public bool IsAimOutOfRange() { return aimOutOfRange; }
 
-		public bool __n8c3538947dd38aff73528bb3() { return aimBlocked; }
+		public bool IsAimBlocked() { return aimBlocked; }
 
-		public Vector3 __n45a02c9e4f94f9365b334935() { return aimPoint; }
+		public Vector3 GetAimPoint() { return aimPoint; }
 
-		public Vector3 __n778b8abf2ab8d6a536e91979() { return aimDirection; }
+		public Vector3 GetAimDirection() { return aimDirection; }
 
-		public Transform __n84cd70cff3c97c0541226174() { return transform; }
+		public Transform GetWeaponTransform() { return transform; }
 
 		public Transform[] __ne87fd9b7a11fc5d3633944ac() { return fireLocators; }
 

@@ -8,19 +8,19 @@ internal static class AimDirectionHelper
     {
         Vector3 finalVector = Vector3.zero;
 
-        if (!aimInfo.mwj.__ne3d9a751abc06332daca1016()
-            && !aimInfo.mwj.__n8c3538947dd38aff73528bb3()
+        if (!aimInfo.mwj.IsAimOutOfRange()
+            && !aimInfo.mwj.IsAimBlocked()
             && (aimInfo.mwi.__n222e139b3bb237bb6ffca701() || aimInfo.mwi.__n02e7e96fefbd5095f311cf70()))
         {
-            finalVector = (aimInfo.mwj.__n45a02c9e4f94f9365b334935() - startPos).normalized;
+            finalVector = (aimInfo.mwj.GetAimPoint() - startPos).normalized;
         }
         else if (!aimInfo.mwi.__n02e7e96fefbd5095f311cf70() && !aimInfo.mwi.__n222e139b3bb237bb6ffca701())
         {
-            finalVector = aimInfo.mwj.__n778b8abf2ab8d6a536e91979();
+            finalVector = aimInfo.mwj.GetAimDirection();
         }
         else
         {
-            finalVector = aimInfo.mwl.__n84cd70cff3c97c0541226174().forward;
+            finalVector = aimInfo.mwl.GetWeaponTransform().forward;
         }
 
         if (aimInfo.mwi.__n222e139b3bb237bb6ffca701() || aimInfo.mwi.__n02e7e96fefbd5095f311cf70())
