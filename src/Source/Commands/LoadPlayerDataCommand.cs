@@ -106,10 +106,10 @@ sealed class LoadPlayerDataCommand : ICommand
 	{
 		LoadingOverlay.Hide();
 		InitialRequest.Stop();
-		ServerMessageWithCustomButton(info.errorTitle, info.errorBody);
+		ShowSetupError(info.errorTitle, info.errorBody);
 	}
 
-	void ServerMessageWithCustomButton(string title, string body) {
+	void ShowSetupError(string title, string body) {
 		ErrorDialogueService.ShowError(new ConfirmationDialogData(title, body, Localization.Get(StringLookup.Get(-1237743646))), null, true);
 	}
 
