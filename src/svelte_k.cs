@@ -98,17 +98,17 @@ internal class TestModeScreenComponent : Svelto.ES.Legacy.IComponent, IGuiState,
         return false;
     }
 
-    public CursorMode GetPanelState()
+    public CursorMode GetCursorMode()
     {
         return CursorMode.Unlocked;
     }
 
-    public bool IsInteractive()
+    public bool IsActive()
     {
         return false;
     }
 
-    public virtual ScreenResult GetCameraMode()
+    public virtual ScreenResult OnShow()
     {
         if (Permissions.aaos())
         {
@@ -118,7 +118,7 @@ internal class TestModeScreenComponent : Svelto.ES.Legacy.IComponent, IGuiState,
         return ScreenResult.Push;
     }
 
-    public bool IsInputBlocked()
+    public bool OnHide()
     {
         return true;
     }

@@ -76,10 +76,10 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	{
 		var selector = Get<ScreenComponent>();
 		screens.ShowScreen(GuiScreens.CubeSelector);
-		Assert.True(selector.IsInteractive());
+		Assert.True(selector.IsActive());
 		Assert.Equal(TopBarStyle.BackTop, selector.GetTopBarStyle());
 		screens.HideCurrentScreen(true);
-		Assert.False(selector.IsInteractive());
+		Assert.False(selector.IsActive());
 		screens.SetShortCutMode(ShortCutMode.Tutorial_CubeSelector);
 		screens.ShowScreen(GuiScreens.CubeSelector);
 		Assert.Equal(TopBarStyle.Tutorial_CubeSelector, selector.GetTopBarStyle());
@@ -152,12 +152,12 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	{
 		ws.On(63, r => Reply((71, DateTime.UtcNow.AddHours(-1).ToFileTimeUtc())));
 		var check = Get<DailyBonusCheckCommand>();
-		Assert.Equal(ScreenResult.Push, check.GetCameraMode());
+		Assert.Equal(ScreenResult.Push, check.OnShow());
 		Assert.Empty(ws.Received);
 		Authentication.User.Instance().Username = "pilot";
-		check.GetCameraMode();
+		check.OnShow();
 		EngineHost.RunFrames(3);
-		Assert.Equal(ScreenResult.None, check.GetCameraMode());
+		Assert.Equal(ScreenResult.None, check.OnShow());
 		Assert.Contains("[Analytics] event: FlagChanged, On, IsReturningPlayer", log);
 	}
 
@@ -391,7 +391,7 @@ public class ScreenStartupTests : IDisposable
 		SalvageCrateScreenPresenter crates;
 		OpenSalvageCrateDisplay display;
 		MainCompositionRoot root = OpenCrateScreen(ws, out crates, out display);
-		Assert.True(root.screens.IsScreenActive(GuiScreens.OpenSalvageCrateScreen) && crates.IsInteractive());
+		Assert.True(root.screens.IsScreenActive(GuiScreens.OpenSalvageCrateScreen) && crates.IsActive());
 		Assert.Equal(5u, ((GetCubeQuantityRequestResult)Run<GetCubeQuantityRequest>(display, new GetCubeQuantityRequestInputParameters { CubeIndex = 2 })).quantity);
 		Assert.Equal("Rocket Launcher", ((GetCubeNameRequestResult)Run<GetCubeNameRequest>(display, new GetCubeNameRequestInputParameters { CubeIndex = 1 })).name);
 		Assert.Equal(Loot.CubeRarity.Epic, ((GetCubeRarityRequestResult)Run<GetCubeRarityRequest>(display, new GetCubeRarityRequestInputParameters { CubeIndex = 2 })).rarity);
@@ -435,7 +435,7 @@ public class ScreenStartupTests : IDisposable
 		Run<FinishedReachedStateNodeInputParameters>(display);
 		EngineHost.RunFrame();
 		Assert.True(EngineHost.RunUntil(() => root.screens.IsScreenActive(GuiScreens.Garage), 100));
-		Assert.False(crates.IsInteractive() || (GameObject)cubes.GetValue(0));
+		Assert.False(crates.IsActive() || (GameObject)cubes.GetValue(0));
 	}
 
 	[Fact]

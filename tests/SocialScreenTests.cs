@@ -159,7 +159,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		Assert.False(popup.gameObject.activeSelf);
 		UICamera.Click(slot.gameObject, -2);
 		Assert.Equal(new[] { "Remove from party" }, Items(popup));
-		Assert.Equal(ShortCutMode.NoKeyboardInputAllowed, root.screens.__n56830baa46ae316b85f2e8c2());
+		Assert.Equal(ShortCutMode.NoKeyboardInputAllowed, root.screens.GetShortCutMode());
 		UICamera.Click(popup.transform.Find("PartyRemove").gameObject);
 		Assert.Equal(("Ann", "PartyRemove"), (ws.Received[0].Parameters[1], ws.Received[0].Parameters[2]));
 		Assert.False(popup.gameObject.activeSelf);
@@ -327,9 +327,9 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		root.screens.ShowScreen(GuiScreens.BattleStatsScreen);
 		var chain = new Svelto.SignalChain.SignalChain(screen.transform);
 		chain.Send(new SocialMessage(SocialMessageType.MaximizeFriendScreen, "", null));
-		Assert.Equal((true, ShortCutMode.AllExceptEsc), (screen.IsActive(), root.screens.__n56830baa46ae316b85f2e8c2()));
+		Assert.Equal((true, ShortCutMode.AllExceptEsc), (screen.IsActive(), root.screens.GetShortCutMode()));
 		chain.Send(new SocialMessage(SocialMessageType.CloseSocialScreens, "FriendScreen", null));
-		Assert.Equal((false, ShortCutMode.OnlyEsc), (screen.IsActive(), root.screens.__n56830baa46ae316b85f2e8c2()));
+		Assert.Equal((false, ShortCutMode.OnlyEsc), (screen.IsActive(), root.screens.GetShortCutMode()));
 		Get<FriendScreenController>().OnScreenSizeChanged(800, 500);
 		Assert.False(screen.fullContent.activeSelf);
 	}

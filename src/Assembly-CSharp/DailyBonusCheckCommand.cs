@@ -17,7 +17,7 @@ internal sealed class DailyBonusCheckCommand : TestModeScreenComponent
 		}
 	}
 
-	public override ScreenResult GetCameraMode()
+	public override ScreenResult OnShow()
 	{
 		if (this.Permissions.aaos())
 		{

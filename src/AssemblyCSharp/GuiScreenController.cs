@@ -4,7 +4,7 @@ using Svelto.Ticker;
 using UnityEngine;
 
 // The game's screen controller: shows one GUI state at a time over the screens it was opened from. Showing a state puts
-// its shortcut mode in force and calls its show hook (GetCameraMode), and the hide hook (IsInputBlocked) of the one it
+// its shortcut mode in force and calls its show hook (OnShow), and the hide hook (OnHide) of the one it
 // covers; hiding calls its hide hook, and a state whose hook answers false closes itself later by hiding again. While the
 // mode in force is AnyKeyClear, a key press or a click hides the shown state.
 internal sealed class GuiScreenController : IGuiScreenController, ITickable
@@ -45,7 +45,7 @@ internal sealed class GuiScreenController : IGuiScreenController, ITickable
 	{
 		if (_current != null)
 		{
-			_current.IsInputBlocked();
+			_current.OnHide();
 			_opened.Push(_current);
 		}
 		Enter(_states[screen]());
@@ -70,7 +70,7 @@ internal sealed class GuiScreenController : IGuiScreenController, ITickable
 	{
 		if (_current == null)
 			return;
-		if (_current != _closing && !_current.IsInputBlocked())
+		if (_current != _closing && !_current.OnHide())
 		{
 			_closing = _current;
 			return;
@@ -105,12 +105,12 @@ internal sealed class GuiScreenController : IGuiScreenController, ITickable
 		_mode = _previousMode;
 	}
 
-	public ShortCutMode __n56830baa46ae316b85f2e8c2()
+	public ShortCutMode GetShortCutMode()
 	{
 		return _mode;
 	}
 
-	public bool __nbb411571bcf9d487e58e9be6()
+	public bool IsTutorialShortCutMode()
 	{
 		return _mode == ShortCutMode.Tutorial_CubeSelector;
 	}
@@ -127,7 +127,7 @@ internal sealed class GuiScreenController : IGuiScreenController, ITickable
 		if (state == null)
 			return;
 		SetShortCutMode(state.GetShortCutMode());
-		if (state.GetCameraMode() == ScreenResult.Push)
+		if (state.OnShow() == ScreenResult.Push)
 			Enter(_opened.Count > 0 ? _opened.Pop() : null);
 		else
 			_onScreenChanged(state.GetScreen());

@@ -15,13 +15,13 @@ internal interface IGuiState : IComponent
 	
 	bool IsMenuOpen();
 	
-	CursorMode GetPanelState();
+	CursorMode GetCursorMode();
 	
-	ScreenResult GetCameraMode();
+	ScreenResult OnShow();
 	
-	bool IsInputBlocked();
+	bool OnHide();
 	
 	void SetInputBlocked(bool blocked);
 	
-	bool IsInteractive();
+	bool IsActive();
 }

@@ -18,9 +18,9 @@ internal sealed class PlainScreenState : IGuiState
 	public bool IsTopBarVisible() { return false; }
 	public bool IsPanelOpen() { return false; }
 	public bool IsMenuOpen() { return false; }
-	public CursorMode GetPanelState() { return CursorMode.Default; }
-	public ScreenResult GetCameraMode() { return ScreenResult.None; }
-	public bool IsInputBlocked() { return true; }
+	public CursorMode GetCursorMode() { return CursorMode.Default; }
+	public ScreenResult OnShow() { return ScreenResult.None; }
+	public bool OnHide() { return true; }
 	public void SetInputBlocked(bool blocked) { }
-	public bool IsInteractive() { return false; }
+	public bool IsActive() { return false; }
 }

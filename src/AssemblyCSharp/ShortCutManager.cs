@@ -6,10 +6,10 @@ internal interface ShortCutManager
 	void RestoreShortCutMode();
 
 	// The mode in force.
-	ShortCutMode __n56830baa46ae316b85f2e8c2();
+	ShortCutMode GetShortCutMode();
 
 	// Whether a tutorial shortcut mode is in force.
-	bool __nbb411571bcf9d487e58e9be6();
+	bool IsTutorialShortCutMode();
 
 	// Shows the garage, the start screen.
 	void ShowStartScreen();

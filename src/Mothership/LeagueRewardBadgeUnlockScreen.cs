@@ -37,7 +37,7 @@ namespace Mothership
 
 		private void OnClick()
 		{
-			Controller.IsInputBlocked();
+			Controller.OnHide();
 		}
 
 		public bool IsActive()

@@ -98,7 +98,7 @@ sealed class InvitePartyController
 
     void ShowView(ShowPartyInviteMessage message)
     {
-        _previousShortCutMode = ShortCuts.__n56830baa46ae316b85f2e8c2();
+        _previousShortCutMode = ShortCuts.GetShortCutMode();
         ShortCuts.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
         _view.ShowNoErrorMsg();
         _view.Show(message.sax);

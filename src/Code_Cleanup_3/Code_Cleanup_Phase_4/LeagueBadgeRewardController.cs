@@ -100,7 +100,7 @@ internal sealed class LeagueBadgeRewardController : Svelto.Context.IWaitForFrame
 		return BadgeScreen != null && IsReady == expected;
 	}
 
-	public CursorMode GetPanelState()
+	public CursorMode GetCursorMode()
 	{
 		return CursorMode.Default;
 	}
@@ -155,13 +155,13 @@ internal sealed class LeagueBadgeRewardController : Svelto.Context.IWaitForFrame
 		BadgeScreen = screen;
 	}
 
-	public ScreenResult GetCameraMode()
+	public ScreenResult OnShow()
 	{
 		BadgeScreen.Show(partState.Slot);
 		return default(ScreenResult);
 	}
 
-	public bool IsInputBlocked()
+	public bool OnHide()
 	{
 		BadgeScreen.PlayHideAnimation(delegate
 		{
@@ -170,7 +170,7 @@ internal sealed class LeagueBadgeRewardController : Svelto.Context.IWaitForFrame
 		return false;
 	}
 
-	public bool IsInteractive()
+	public bool IsActive()
 	{
 		return BadgeScreen != null && BadgeScreen.IsActive();
 	}

@@ -39,7 +39,7 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   }
 
   void ConfirmSeasonRewardCallback() {
-    IsInputBlocked();
+    OnHide();
   }
 
   public bool IsDataLoaded() {
@@ -184,7 +184,7 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   IAvatarLoader seasonDataValue;
   InventoryService screenSyncValue;
 
-  public CursorMode GetPanelState()
+  public CursorMode GetCursorMode()
   {
     return CursorMode.Default;
   }
@@ -223,18 +223,18 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   {
   }
 
-  public bool IsInputBlocked()
+  public bool OnHide()
   {
     this.viewableComponent.Hide();
     return true;
   }
 
-  public bool IsInteractive()
+  public bool IsActive()
   {
     return this.viewableComponent.IsActive();
   }
 
-  public ScreenResult GetCameraMode()
+  public ScreenResult OnShow()
   {
     this.viewableComponent.Show();
     this.viewableComponent.PlayOpenAnimation();

@@ -12,17 +12,17 @@ internal sealed class GenericPopUpScreen : IGuiState
 	public bool IsTopBarVisible() { return false; }
 	public bool IsPanelOpen() { return false; }
 	public bool IsMenuOpen() { return false; }
-	public CursorMode GetPanelState() { return CursorMode.Default; }
+	public CursorMode GetCursorMode() { return CursorMode.Default; }
 	public void SetInputBlocked(bool blocked) { }
-	public bool IsInteractive() { return Review.IsReviewOpen(); }
+	public bool IsActive() { return Review.IsReviewOpen(); }
 
-	public ScreenResult GetCameraMode()
+	public ScreenResult OnShow()
 	{
 		Review.ShowReviewView();
 		return ScreenResult.None;
 	}
 
-	public bool IsInputBlocked()
+	public bool OnHide()
 	{
 		Review.HideReviewView();
 		return true;

@@ -58,18 +58,18 @@ internal sealed class BattleExperienceService : IGuiState, IDependenciesInjected
 		return false;
 	}
 
-	public CursorMode GetPanelState()
+	public CursorMode GetCursorMode()
 	{
 		return CursorMode.Default;
 	}
 
-	public ScreenResult GetCameraMode()
+	public ScreenResult OnShow()
 	{
 		_shown = _showing = true;
 		return ScreenResult.None;
 	}
 
-	public bool IsInputBlocked()
+	public bool OnHide()
 	{
 		_showing = false;
 		return true;
@@ -79,7 +79,7 @@ internal sealed class BattleExperienceService : IGuiState, IDependenciesInjected
 	{
 	}
 
-	public bool IsInteractive()
+	public bool IsActive()
 	{
 		return _showing;
 	}

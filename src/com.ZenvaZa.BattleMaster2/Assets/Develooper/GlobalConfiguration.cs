@@ -427,7 +427,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 		{
 			ScreenNavigator.ShowScreen(GuiScreens.ClanSeasonRewardScreen);
 
-			while (RewardService.IsInteractive())
+			while (RewardService.IsActive())
 				yield return null;
 		}
 
@@ -435,7 +435,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 		{
 			ScreenNavigator.ShowScreen(GuiScreens.BattleExperienceScreen);
 
-			while (BattleService.IsInteractive())
+			while (BattleService.IsActive())
 				yield return null;
 		}
 
@@ -444,7 +444,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 			LoginService.OpenScreen(0);
 			Utility.Console.LogWarning(StringLookup.Get(-1237773748));
 
-			while (LoginService.IsInteractive())
+			while (LoginService.IsActive())
 				yield return null;
 		}
 
@@ -466,10 +466,10 @@ class GameBootstrap:IWaitForFrameworkInitialization
 
 		if (CurrencyService.HasNewBadge())
 		{
-			CurrencyService.GetCameraMode();
+			CurrencyService.OnShow();
 			Utility.Console.LogWarning(StringLookup.Get(-1237774041));
 
-			while (CurrencyService.IsInteractive())
+			while (CurrencyService.IsActive())
 				yield return null;
 		}
 

@@ -75,18 +75,18 @@ internal sealed class HudManager : IGuiState
 		return false;
 	}
 
-	public CursorMode GetPanelState()
+	public CursorMode GetCursorMode()
 	{
 		return CursorMode.Default;
 	}
 
-	public ScreenResult GetCameraMode()
+	public ScreenResult OnShow()
 	{
 		Show();
 		return ScreenResult.None;
 	}
 
-	public bool IsInputBlocked()
+	public bool OnHide()
 	{
 		shown = false;
 		return true;
@@ -96,7 +96,7 @@ internal sealed class HudManager : IGuiState
 	{
 	}
 
-	public bool IsInteractive()
+	public bool IsActive()
 	{
 		return shown;
 	}

@@ -33,7 +33,7 @@ internal sealed class ResultsScreenController : IGuiState
 
 	public bool IsPanelOpen()
 	{
-		return IsInteractive();
+		return IsActive();
 	}
 
 	public bool IsMenuOpen()
@@ -41,18 +41,18 @@ internal sealed class ResultsScreenController : IGuiState
 		return false;
 	}
 
-	public CursorMode GetPanelState()
+	public CursorMode GetCursorMode()
 	{
 		return CursorMode.Default;
 	}
 
-	public ScreenResult GetCameraMode()
+	public ScreenResult OnShow()
 	{
 		Dialog.gameObject.SetActive(true);
 		return ScreenResult.None;
 	}
 
-	public bool IsInputBlocked()
+	public bool OnHide()
 	{
 		Dialog.gameObject.SetActive(false);
 		return true;
@@ -62,7 +62,7 @@ internal sealed class ResultsScreenController : IGuiState
 	{
 	}
 
-	public bool IsInteractive()
+	public bool IsActive()
 	{
 		return Dialog.gameObject.activeSelf;
 	}

@@ -42,13 +42,13 @@ internal sealed class ScreenComponent : IComponent, IGuiState
 	[SpecialName]
 	public TopBarStyle GetTopBarStyle()
 	{
-		return (ScreenService.__nbb411571bcf9d487e58e9be6() ? TopBarStyle.Tutorial_CubeSelector : TopBarStyle.BackTop);
+		return (ScreenService.IsTutorialShortCutMode() ? TopBarStyle.Tutorial_CubeSelector : TopBarStyle.BackTop);
 	}
 
 	[SpecialName]
 	public ShortCutMode GetShortCutMode()
 	{
-		return (ScreenService.__nbb411571bcf9d487e58e9be6() ? ShortCutMode.Tutorial_CubeSelector : ShortCutMode.BackTop);
+		return (ScreenService.IsTutorialShortCutMode() ? ShortCutMode.Tutorial_CubeSelector : ShortCutMode.BackTop);
 	}
 
 	[SpecialName]
@@ -74,25 +74,25 @@ internal sealed class ScreenComponent : IComponent, IGuiState
 	}
 
 	[SpecialName]
-	public CursorMode GetPanelState()
+	public CursorMode GetCursorMode()
 	{
 		return default(CursorMode);
 	}
 
-	public ScreenResult GetCameraMode()
+	public ScreenResult OnShow()
 	{
-		ScreenRouter.alxc((!ScreenService.__nbb411571bcf9d487e58e9be6()) ? ScreenType.GlobalExit : ScreenType.PilotFashion);
+		ScreenRouter.alxc((!ScreenService.IsTutorialShortCutMode()) ? ScreenType.GlobalExit : ScreenType.PilotFashion);
 		onRefresh();
 		return default(ScreenResult);
 	}
 
-	public bool IsInputBlocked()
+	public bool OnHide()
 	{
 		ScreenRouter.alxd();
 		return true;
 	}
 
-	public bool IsInteractive()
+	public bool IsActive()
 	{
 		if (ScreenRouter == null)
 		{

@@ -158,7 +158,7 @@ internal sealed class PurchaseRetryTicker : ITickable
 
         RequestSequencer.OpenScreen(syncedCount);
 
-        while (RequestSequencer.IsInteractive())
+        while (RequestSequencer.IsActive())
         {
             yield return null;
         }

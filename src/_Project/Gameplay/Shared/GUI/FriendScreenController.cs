@@ -70,7 +70,7 @@ internal sealed class FriendScreenController : IDependenciesInjectedListener
             case Mothership.SocialMessageType.MaximizeFriendScreen:
                 if (!_friendScreen.IsActive())
                 {
-                    _previousShortCutMode = ScreenNavigator.__n56830baa46ae316b85f2e8c2();
+                    _previousShortCutMode = ScreenNavigator.GetShortCutMode();
                     ScreenNavigator.SetShortCutMode(ShortCutMode.AllExceptEsc);
                     _friendScreen.ShowMainPanel();
                 }

@@ -81,7 +81,7 @@ internal sealed class ScreenLoadSequencer
         if (NetworkService.HasCurrentCrate())
         {
             NetworkService.OpenScreen(0);
-            while (NetworkService.IsInteractive())
+            while (NetworkService.IsActive())
             {
                 yield return null;
             }

@@ -40,7 +40,7 @@ internal sealed class BuildModeScreenPresenter : Svelto.ES.Legacy.IComponent, IG
     public TopBarStyle GetTopBarStyle()
     {
         TopBarStyle result;
-        if (ScreenNavigator.__nbb411571bcf9d487e58e9be6())
+        if (ScreenNavigator.IsTutorialShortCutMode())
         {
             result = TopBarStyle.ExitAndHelp;
         }
@@ -54,7 +54,7 @@ internal sealed class BuildModeScreenPresenter : Svelto.ES.Legacy.IComponent, IG
     public ShortCutMode GetShortCutMode()
     {
         ShortCutMode result;
-        if (ScreenNavigator.__nbb411571bcf9d487e58e9be6())
+        if (ScreenNavigator.IsTutorialShortCutMode())
         {
             result = ShortCutMode.BuildMode;
         }
@@ -84,24 +84,24 @@ internal sealed class BuildModeScreenPresenter : Svelto.ES.Legacy.IComponent, IG
         return false;
     }
 
-    public CursorMode GetPanelState()
+    public CursorMode GetCursorMode()
     {
         return CursorMode.Default;
     }
 
-    public ScreenResult GetCameraMode()
+    public ScreenResult OnShow()
     {
         FullscreenService.aisk(true);
         return ScreenResult.None;
     }
 
-    public bool IsInputBlocked()
+    public bool OnHide()
     {
         FullscreenService.aisk(false);
         return true;
     }
 
-    public bool IsInteractive()
+    public bool IsActive()
     {
         if (FullscreenService == null)
         {

@@ -336,7 +336,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
     {
     }
 
-    public CursorMode GetPanelState()
+    public CursorMode GetCursorMode()
     {
         return CursorMode.Default;
     }
@@ -351,7 +351,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
         _openSalvageCrateScreen = display;
     }
 
-    public bool IsInteractive()
+    public bool IsActive()
     {
         return _openSalvageCrateScreen.IsActive();
     }
@@ -362,7 +362,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
     {
         ScreenNavigator.ShowScreen(GuiScreens.OpenSalvageCrateScreen);
 
-        if ( ! IsInteractive())
+        if ( ! IsActive())
         {
             _openSalvageCrateScreen.SetupScreenAndStateMachine();
         }
@@ -372,13 +372,13 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
         }
     }
 
-    public ScreenResult GetCameraMode()
+    public ScreenResult OnShow()
     {
         _openSalvageCrateScreen.Show();
         return ScreenResult.None;
     }
 
-    public bool IsInputBlocked()
+    public bool OnHide()
     {
         if (HasCurrentCrate())
         {

@@ -392,7 +392,7 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
         return ShortCutMode.OnlyEsc;
     }
 
-    public CursorMode GetPanelState()
+    public CursorMode GetCursorMode()
     {
         return CursorMode.Default;
     }
@@ -412,13 +412,13 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
         return false;
     }
 
-    public ScreenResult GetCameraMode()
+    public ScreenResult OnShow()
     {
         GetClientAvatarPoolInfo();
         return ScreenResult.None;
     }
 
-    public bool IsInputBlocked()
+    public bool OnHide()
     {
         OnClosed();
         return true;
@@ -428,7 +428,7 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
     {
     }
 
-    public bool IsInteractive()
+    public bool IsActive()
     {
         return view.gameObject.activeInHierarchy;
     }
