@@ -128,8 +128,8 @@ public class EventTests : IClassFixture<MainContextFixture>
 		EngineHost.RunFrame();
 		var commands = root.container.Build<ICommandBuilder>();
 		foreach (var (networkEvent, text) in new[] { (NetworkEvent.OnConnectedToServer, "connected"), (NetworkEvent.OnFailedToConnectToServer, "failed"), (NetworkEvent.OnConnectionLost, "lost") })
-			root.container.Build<IMessageBus>().SendWithCommand(networkEvent, commands.Build<SendMessageCommand>().WithText(text));
-		void Send() { root.container.Build<INetworkEventSink>().HandleEvent(NetworkEvent.ClientUnregistered, new WeaponTarget(1)); EngineHost.RunFrame(); }
+			root.container.Build<IMessageBus>().AddCommand(networkEvent, commands.Build<SendMessageCommand>().WithText(text));
+		void Send() { root.container.Build<INetworkEventSink>().SendReliable(NetworkEvent.ClientUnregistered, new WeaponTarget(1)); EngineHost.RunFrame(); }
 		Send();
 		game.Closed = false;
 		Send();

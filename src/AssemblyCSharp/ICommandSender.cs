@@ -2,7 +2,7 @@ using Svelto.ECS.Legacy;
 
 internal interface IMessageBus
 {
-    void SendWithCommand<T>(T message, Svelto.Command.ICommand command);
+    void AddCommand<T>(T message, Svelto.Command.ICommand command);
     
     void PublishWithCommand<T>(T message, Svelto.Command.ICommand command);
 	

@@ -5,7 +5,7 @@ internal interface IPhotonOperationHandler
 {
     bool IsOperationPending();
 
-    void __nffa43ffa473c9f3c3699d49a(OperationResponse response);
+    void OnOperationResponse(OperationResponse response);
 
     OperationRequest CreateOperationRequest();
 

@@ -5,11 +5,11 @@ internal interface ITextNotifier
 {
     void NotifyText(string text, int value);
 	
-	void NotifyMessage(string message);
+	void OnConnectFailed(string message);
 	
-	void NotifyOpen();
+	void OnConnectionLost();
 	
-	void NotifyClose();
+	void OnDisconnected();
 	
-	void NotifyReset();
+	void OnConnected();
 }

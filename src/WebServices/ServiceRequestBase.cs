@@ -65,7 +65,7 @@ namespace WebServices
 			return request;
 		}
 
-		public virtual void __nffa43ffa473c9f3c3699d49a(OperationResponse response)
+		public virtual void OnOperationResponse(OperationResponse response)
 		{
 			pending = false;
 			lastReturnCode = response.ReturnCode;

@@ -813,7 +813,7 @@ internal sealed class StopNanoBeamCommand : Svelto.Command.ICommand, Svelto.Comm
     }
 
     public void Execute() {
-        CommandBus.HandleEvent(Network.Events.NetworkEvent.StopNanoBeam, _payload);
+        CommandBus.SendReliable(Network.Events.NetworkEvent.StopNanoBeam, _payload);
     }
 }
 internal sealed class TextValueHolder {

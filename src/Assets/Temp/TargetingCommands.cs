@@ -20,7 +20,7 @@ internal abstract class TargetingCommand : ICommand
 
 	public void Execute()
 	{
-		Events.HandleEvent(Event, _attack);
+		Events.SendReliable(Event, _attack);
 	}
 }
 

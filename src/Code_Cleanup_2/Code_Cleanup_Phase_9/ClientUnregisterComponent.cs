@@ -37,7 +37,7 @@ internal sealed class ClientUnregisterComponent : Svelto.ES.Legacy.IComponent, I
 	{
 		if (value)
 		{
-			Dispatcher.HandleEvent(Network.Events.NetworkEvent.ClientUnregistered, new SerializableData());
+			Dispatcher.SendReliable(Network.Events.NetworkEvent.ClientUnregistered, new SerializableData());
 			ContextReference.Target.RemoveComponent(this);
 		}
 	}

@@ -16,7 +16,7 @@ internal abstract class CachedRequest<T> : MaintenanceAwareRequest<T>
     {
         if (_cachedResponses.ContainsKey(GetType().Name))
         {
-            base.__nffa43ffa473c9f3c3699d49a(_cachedResponses[GetType().Name]);
+            base.OnOperationResponse(_cachedResponses[GetType().Name]);
         }
         else
         {
@@ -24,10 +24,10 @@ internal abstract class CachedRequest<T> : MaintenanceAwareRequest<T>
         }
     }
 
-    public override void __nffa43ffa473c9f3c3699d49a(OperationResponse response)
+    public override void OnOperationResponse(OperationResponse response)
     {
         _cachedResponses[GetType().Name] = response;
-        base.__nffa43ffa473c9f3c3699d49a(response);
+        base.OnOperationResponse(response);
     }
 
     public void ClearCache()

@@ -165,7 +165,7 @@ internal sealed class OperationSession
 		string responseId = (string)response.Parameters[0];
 		if (requestId == responseId)
 		{
-			handler.__nffa43ffa473c9f3c3699d49a(response);
+			handler.OnOperationResponse(response);
 			handler = null;
 		}
 	}

@@ -82,7 +82,7 @@ sealed class RespawnEngine : IWaitForFrameworkDestruction, IEngine, INodesEngine
         AttachedWeapon teamBase = FindBaseForTeam(teamId);
         SpawningPoint spawningPoint = ChooseSpawningPoint(teamBase);
         SpawnPointData spawnPointData = new SpawnPointData(spawningPoint.transform.position, spawningPoint.transform.rotation, teamId);
-        NetworkSender.HandleEventByIndex(NetworkEvent.FreeRespawnPoint, teamId, spawnPointData);
+        NetworkSender.SendReliableByIndex(NetworkEvent.FreeRespawnPoint, teamId, spawnPointData);
     }
 
     private AttachedWeapon FindBaseForTeam(int teamId)

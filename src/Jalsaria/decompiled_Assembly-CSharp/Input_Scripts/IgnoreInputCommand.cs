@@ -21,7 +21,7 @@ internal class CachedResponseRequest : chb<object>
 	{
 		if (cachedResponses.ContainsKey(GetType().Name))
 		{
-			base.__nffa43ffa473c9f3c3699d49a(cachedResponses[GetType().Name]);
+			base.OnOperationResponse(cachedResponses[GetType().Name]);
 		}
 		else
 		{
@@ -29,10 +29,10 @@ internal class CachedResponseRequest : chb<object>
 		}
 	}
 
-	public override void __nffa43ffa473c9f3c3699d49a(OperationResponse response)
+	public override void OnOperationResponse(OperationResponse response)
 	{
 		cachedResponses[GetType().Name] = response;
-		base.__nffa43ffa473c9f3c3699d49a(response);
+		base.OnOperationResponse(response);
 	}
 
 	public void ClearCachedResponse()

@@ -27,7 +27,7 @@ class AwardClockCyclesCommand : ICommand, IInjectableCommandWithStruct<AttackMes
         if (ClockCycleCalculator.ypz(attackerId, targetId, buildModeType, hitAmount, out clockCycles) && clockCycles > 0f)
         {
             awardData.iec(attackerId, clockCycles, buildModeType);
-            NetworkDispatcher.HandleEvent(NetworkEvent.AwardClockCyclesRequest, awardData);
+            NetworkDispatcher.SendReliable(NetworkEvent.AwardClockCyclesRequest, awardData);
         }
     }
 

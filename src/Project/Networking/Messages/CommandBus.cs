@@ -22,21 +22,21 @@ internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
 		peer = new PhotonPeer(this, ConnectionProtocol.Udp);
 	}
 
-	public void HandleEvent(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, true); }
+	public void SendReliable(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, true); }
 
-	public void HandleEventByIndex(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, true); }
+	public void SendReliableByIndex(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, true); }
 
-	public void HandleEventByIndices(NetworkEvent networkEvent, int[] indices, SerializableData data) { Send(networkEvent, indices, data, true); }
+	public void SendReliableByIndices(NetworkEvent networkEvent, int[] indices, SerializableData data) { Send(networkEvent, indices, data, true); }
 
-	public void HandleEventAltSimple(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, false); }
+	public void SendUnreliable(NetworkEvent networkEvent, SerializableData data) { Send(networkEvent, null, data, false); }
 
-	public void HandleEventAlt(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, false); }
+	public void SendUnreliableByIndex(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, false); }
 
 	public void HandleEventAltTwo(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, false); }
 
 	public void HandleEventAltThree(NetworkEvent networkEvent, int index, SerializableData data) { Send(networkEvent, new[] { index }, data, false); }
 
-	public void HandleEventAltIndices(NetworkEvent networkEvent, int[] indices, SerializableData data) { Send(networkEvent, indices, data, false); }
+	public void SendUnreliableByIndices(NetworkEvent networkEvent, int[] indices, SerializableData data) { Send(networkEvent, indices, data, false); }
 
 	void Send(NetworkEvent networkEvent, int[] indices, SerializableData data, bool reliable)
 	{
@@ -54,9 +54,9 @@ internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
 		}
 	}
 
-	public void SendEvent(NetworkEvent networkEvent, ICommand command) { SendEvent<SerializableData>(networkEvent, command); }
+	public void RegisterCommand(NetworkEvent networkEvent, ICommand command) { RegisterCommand<SerializableData>(networkEvent, command); }
 
-	public void SendEvent<T>(NetworkEvent networkEvent, ICommand command) where T : SerializableData
+	public void RegisterCommand<T>(NetworkEvent networkEvent, ICommand command) where T : SerializableData
 	{
 		listeners[networkEvent] = new KeyValuePair<Type, ICommand>(typeof(T), command);
 	}
@@ -87,13 +87,13 @@ internal sealed class CommandBus : INetworkEventSink, IPhotonPeerListener
 			foreach (KeyValuePair<OperationRequest, bool> request in waiting)
 				peer.OpCustom(request.Key, request.Value, 0, false);
 			waiting.Clear();
-			connection.NotifyReset();
+			connection.OnConnected();
 		}
 		else if (statusCode == StatusCode.ExceptionOnConnect)
-			connection.NotifyMessage(statusCode.ToString());
+			connection.OnConnectFailed(statusCode.ToString());
 		else if (statusCode == StatusCode.DisconnectByServer)
-			connection.NotifyOpen();
+			connection.OnConnectionLost();
 		else if (statusCode == StatusCode.Disconnect)
-			connection.NotifyClose();
+			connection.OnDisconnected();
 	}
 }

@@ -17,6 +17,6 @@ sealed class ActivateReadyEffectCommand : ICommand, Svelto.Command.Dispatcher.II
 
     void ICommand.Execute()
     {
-        EventDispatcher.HandleEventAlt(NetworkEvent.ActivateReadyEffect, readyEffectData.hsw, readyEffectData);
+        EventDispatcher.SendUnreliableByIndex(NetworkEvent.ActivateReadyEffect, readyEffectData.hsw, readyEffectData);
     }
 }

@@ -7,7 +7,7 @@ internal sealed class NetworkEventDispatcher : IMessageBus
 {
 	readonly Dictionary<object, List<ICommand>> commands = new Dictionary<object, List<ICommand>>();
 
-	public void SendWithCommand<T>(T message, ICommand command)
+	public void AddCommand<T>(T message, ICommand command)
 	{
 		List<ICommand> added;
 		if (!commands.TryGetValue(message, out added))
@@ -17,7 +17,7 @@ internal sealed class NetworkEventDispatcher : IMessageBus
 
 	public void PublishWithCommand<T>(T message, ICommand command)
 	{
-		SendWithCommand(message, command);
+		AddCommand(message, command);
 	}
 
 	public void Dispatch<T>(T message)

@@ -8,7 +8,7 @@ sealed class NetworkEventHandler : ITextNotifier, INetworkEventHandler
 		_networkEventSink       = networkEventSink;
 	}
 
-	public void NotifyReset()
+	public void OnConnected()
 	{
 		_networkEventDispatcher.Dispatch(NetworkEvent.OnConnectedToServer);
 
@@ -18,30 +18,30 @@ sealed class NetworkEventHandler : ITextNotifier, INetworkEventHandler
     public void OnJoinedRoom(string roomName, int playerCount, NetworkConfig config)
     {
         Utility.Console.Log(StringLookup.Get(-1237748454));
-        NotifyReset();
-        _networkEventSink.HandleEventByIndex(NetworkEvent.OnConnectedToRoom, 255, new WeaponTarget(255));
+        OnConnected();
+        _networkEventSink.SendReliableByIndex(NetworkEvent.OnConnectedToRoom, 255, new WeaponTarget(255));
 	}
 
     public void OnRoomLeft()
     {
-        NotifyClose();
+        OnDisconnected();
     }
 
-    public void NotifyMessage(string lastNetworkError)
+    public void OnConnectFailed(string lastNetworkError)
 	{
 		_networkEventDispatcher.DispatchWithArguments(NetworkEvent.OnFailedToConnectToServer, new object[] { lastNetworkError });
 
 		Utility.Console.Log(StringLookup.Get(-1237748440));
 	}
 	
-	public void NotifyOpen()
+	public void OnConnectionLost()
 	{
 		_networkEventDispatcher.Dispatch(NetworkEvent.OnConnectionLost);
 
 		Utility.Console.Log(StringLookup.Get(-1237748416));
 	}
 	
-	public void NotifyClose()
+	public void OnDisconnected()
 	{
 		_networkEventDispatcher.Dispatch(NetworkEvent.OnDisconnectedFromServer);
 

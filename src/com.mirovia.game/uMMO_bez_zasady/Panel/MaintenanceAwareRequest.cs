@@ -21,7 +21,7 @@ internal abstract class MaintenanceAwareRequest<T> : ServiceRequestBase<T>
 		AuthenticationCleanup.nii().nil(new OperationSession(this));
 	}
 
-	public override void __nffa43ffa473c9f3c3699d49a(OperationResponse response)
+	public override void OnOperationResponse(OperationResponse response)
 	{
 		if (response.ReturnCode == 125)
 		{
@@ -31,7 +31,7 @@ internal abstract class MaintenanceAwareRequest<T> : ServiceRequestBase<T>
 		{
 			throw new EacErrorCodes(response.DebugMessage);
 		}
-		base.__nffa43ffa473c9f3c3699d49a(response);
+		base.OnOperationResponse(response);
 	}
 
 	[SpecialName]

@@ -13,6 +13,6 @@ internal sealed class RequestRespawnCommand : Svelto.Command.ICommand
 
 	public void Execute()
 	{
-		Router.HandleEvent(NetworkEvent.RequestRespawnPoint, new SerializableData());
+		Router.SendReliable(NetworkEvent.RequestRespawnPoint, new SerializableData());
 	}
 }

@@ -40,6 +40,6 @@ internal sealed class DestroyedCubeAwardEngine : CubeAwardQueueBase, ITickable, 
 
 	protected override void ProcessCubeCounts(Dictionary<int, Dictionary<uint, uint>> cubeCounts)
 	{
-		NetworkEvents.HandleEvent(NetworkEvent.AwardDestroyedCubes, new NestedMapPacket(cubeCounts));
+		NetworkEvents.SendReliable(NetworkEvent.AwardDestroyedCubes, new NestedMapPacket(cubeCounts));
 	}
 }

@@ -21,6 +21,6 @@ internal sealed class SetClientPingCommand : ICommand, Svelto.Command.Dispatcher
 
     public void Execute()
     {
-        NetworkService.HandleEventByIndex(Network.Events.NetworkEvent.SetClientPing, this._command.latency, this._command);
+        NetworkService.SendReliableByIndex(Network.Events.NetworkEvent.SetClientPing, this._command.latency, this._command);
     }
 }
