@@ -28,13 +28,13 @@ internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStat
 
 	public float range { get; set; }
 
-	public int GetIntStat() { return damage; }
+	public int GetDamage() { return damage; }
 
-	public void SetIntStat(int value) { damage = value; }
+	public void SetDamage(int value) { damage = value; }
 
-	public float GetFirstModifier() { return modifiers[0]; }
+	public float GetProtoniumDamageScale() { return modifiers[0]; }
 
-	public void SetFirstModifier(float value) { modifiers[0] = value; }
+	public void SetProtoniumDamageScale(float value) { modifiers[0] = value; }
 
 	public float GetSecondModifier() { return modifiers[1]; }
 
@@ -48,25 +48,25 @@ internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStat
 
 	public void SetFourthModifier(float value) { modifiers[3] = value; }
 
-	public float GetFifthModifier() { return modifiers[4]; }
+	public float GetShieldDamageScale() { return modifiers[4]; }
 
-	public void SetFifthModifier(float value) { modifiers[4] = value; }
+	public void SetShieldDamageScale(float value) { modifiers[4] = value; }
 
-	float IItemStats.GetFloat() { return cooldown; }
+	float IItemStats.GetCooldown() { return cooldown; }
 
-	void IItemStats.SetFloat(float value) { cooldown = value; }
+	void IItemStats.SetCooldown(float value) { cooldown = value; }
 
-	float IFloatHolder.GetFloat() { return cooldown; }
+	float IFloatHolder.GetCooldown() { return cooldown; }
 
-	void IFloatHolder.SetFloat(float value) { cooldown = value; }
+	void IFloatHolder.SetCooldown(float value) { cooldown = value; }
 
-	public float GetFloat() { return manaCost; }
+	public float GetManaCost() { return manaCost; }
 
-	public void SetFloat(float value) { manaCost = value; }
+	public void SetManaCost(float value) { manaCost = value; }
 
-	public float[] GetFloatArray() { return groupFireScales; }
+	public float[] GetGroupFireScales() { return groupFireScales; }
 
-	public void SetFloatArray(float[] values) { groupFireScales = values; }
+	public void SetGroupFireScales(float[] values) { groupFireScales = values; }
 
 	public Dispatcher<IItemStats, ItemDescriptor> GetDescriptorDispatcher()
 	{

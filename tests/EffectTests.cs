@@ -278,7 +278,7 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		Build(part);
 		EngineHost.RunFrames(2);
 		Assert.True(EventManager.Instance.IsEventActive("Loop1", audio) && EventManager.Instance.IsEventActive("Fade1", audio));
-		sound.__n37d09b254c80cbfe83b96edf().Dispatch(ref id);
+		sound.GetStopDispatcher().Dispatch(ref id);
 		Assert.False(EventManager.Instance.IsEventActive("Loop1", audio));
 	}
 

@@ -2,7 +2,7 @@ using Services.Web.SnapNet;
 
 internal interface IFloatProperty
 {
-    float GetFloat();
+    float GetManaCost();
 
-    void SetFloat(float value);
+    void SetManaCost(float value);
 }

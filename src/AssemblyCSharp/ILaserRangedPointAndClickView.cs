@@ -5,7 +5,7 @@ using Svelto.ES.Legacy;
 
 internal interface IFloatHolder
 {
-    float GetFloat();
+    float GetCooldown();
 
-    void SetFloat(float value);
+    void SetCooldown(float value);
 }

@@ -4,13 +4,13 @@ using Svelto.ECS.Legacy;
 
 internal interface IItemStats
 {
-    float GetFloat();
+    float GetCooldown();
 
-    void SetFloat(float value);
+    void SetCooldown(float value);
 
-    float[] GetFloatArray();
+    float[] GetGroupFireScales();
 
-    void SetFloatArray(float[] values);
+    void SetGroupFireScales(float[] values);
     
     Dispatcher<IItemStats, ItemDescriptor> GetDescriptorDispatcher();
 }

@@ -6,7 +6,7 @@ using IOverclockerTurboInput = Loot.IOverclockerTurboInput;
 
 internal interface IFloatAccessor
 {
-    float __nede8492c6398bcf096ff73be();
+    float GetFloat();
 	
 	void SetFloat(float value);
 }

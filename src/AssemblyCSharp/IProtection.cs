@@ -2,13 +2,13 @@ using Svelto.ES.Legacy;
 
 internal interface IStatsModifiers
 {
-    int GetIntStat();
+    int GetDamage();
 
-    void SetIntStat(int value);
+    void SetDamage(int value);
     
-    float GetFirstModifier();
+    float GetProtoniumDamageScale();
 
-    void SetFirstModifier(float value);
+    void SetProtoniumDamageScale(float value);
 
     float GetSecondModifier();
 
@@ -22,7 +22,7 @@ internal interface IStatsModifiers
 
     void SetFourthModifier(float value);
 
-    float GetFifthModifier();
+    float GetShieldDamageScale();
 
-    void SetFifthModifier(float value);
+    void SetShieldDamageScale(float value);
 }

@@ -120,10 +120,10 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
                 CooldownNode node = nodes[i];
                 if (node.lkt.__n7cf884d23ab5f6de68945379() == playerId)
                 {
-                    if (node.lkx.itemDescriptor.Equals(_selectedItem) && node.lkv.GetFloat() > 1f)
+                    if (node.lkx.itemDescriptor.Equals(_selectedItem) && node.lkv.GetCooldown() > 1f)
                     {
                         int itemKey = EntityDescriptorFactory.ajeu(_selectedItem);
-                        _cooldownEndTimes[itemKey] = UnityEngine.Time.realtimeSinceStartup + node.lkv.GetFloat();
+                        _cooldownEndTimes[itemKey] = UnityEngine.Time.realtimeSinceStartup + node.lkv.GetCooldown();
                         Hud.vhj(true);
                         break;
                     }

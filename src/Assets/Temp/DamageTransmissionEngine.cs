@@ -164,7 +164,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
     {
         TargetType targetType = hit.mvz;
         int targetId = hit.mwa;
-        int count = Mathf.CeilToInt(node.Animation.GetIntStat() * node.Animation.GetSecondModifier() * node.Animation.GetThirdModifier() / node.cubeData.__n8a90f9f909015a5671508a41());
+        int count = Mathf.CeilToInt(node.Animation.GetDamage() * node.Animation.GetSecondModifier() * node.Animation.GetThirdModifier() / node.cubeData.__n8a90f9f909015a5671508a41());
         if (this.WeaponTargets.utq(hit.mvz, targetId))
         {
             GridService grid = this.WeaponTargets.utp(hit.mvz, targetId);

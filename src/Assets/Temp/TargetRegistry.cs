@@ -7,7 +7,7 @@ internal sealed class TargetRegistry
 	public void vdo(ChunkDamageEntry cube, int damage, IStatsModifiers weapon, ref Dictionary<ChunkDamageEntry, int> damageByCube)
 	{
 		if (cube.GetCubeInfo().protoniumCube)
-			damage = Mathf.CeilToInt(damage * weapon.GetFirstModifier());
+			damage = Mathf.CeilToInt(damage * weapon.GetProtoniumDamageScale());
 		int dealt;
 		damageByCube.TryGetValue(cube, out dealt);
 		damageByCube[cube] = dealt + damage;

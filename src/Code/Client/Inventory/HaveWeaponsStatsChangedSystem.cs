@@ -21,8 +21,8 @@ sealed class WeaponStatsEngine2 : BaseEngine, IEngine, INodesEngine, INodeEngine
     }
 
     void UpdateWeaponStats(ItemSlotNode node, WeaponStatsData weaponCalculatedStats){
-        node.Slot.SetFloat(weaponCalculatedStats.cooldownBetweenShots);
-        node.Item.SetFloat(weaponCalculatedStats.manaCost);
+        node.Slot.SetCooldown(weaponCalculatedStats.cooldownBetweenShots);
+        node.Item.SetManaCost(weaponCalculatedStats.manaCost);
         node.Inventory.range = weaponCalculatedStats.moduleRange;
     }
 }

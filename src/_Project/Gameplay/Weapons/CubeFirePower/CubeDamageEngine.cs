@@ -25,12 +25,12 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
 
     protected override void Add(SoundNode val)
     {
-        val.eventSource.__n37d09b254c80cbfe83b96edf().subscribers += OnSoundsStopped;
+        val.eventSource.GetStopDispatcher().subscribers += OnSoundsStopped;
     }
 
     protected override void Remove(SoundNode val)
     {
-        val.eventSource.__n37d09b254c80cbfe83b96edf().subscribers -= OnSoundsStopped;
+        val.eventSource.GetStopDispatcher().subscribers -= OnSoundsStopped;
     }
 
     public void Tick(float deltaSec)
@@ -51,7 +51,7 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
         for (nodeIndex = 0; nodeIndex < soundNodes.Count; nodeIndex++)
         {
             node = soundNodes[nodeIndex];
-            if (node.tickTimer.__nede8492c6398bcf096ff73be() < 0f)
+            if (node.tickTimer.GetFloat() < 0f)
             {
                 node.tickTimer.SetFloat(0.25f);
                 activeLevels = new bool[6];
@@ -113,7 +113,7 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
             else
             {
                 var tempTickHistory = node.tickTimer;
-                tempTickHistory.SetFloat(tempTickHistory.__nede8492c6398bcf096ff73be() - Time.deltaTime);
+                tempTickHistory.SetFloat(tempTickHistory.GetFloat() - Time.deltaTime);
             }
         }
     }

@@ -16,11 +16,11 @@ internal sealed class MachineForceSounds : MonoBehaviour, IFloatAccessor, IDispa
 		_stop = new Dispatcher<IDispatcherHolder, int>(this);
 	}
 
-	public float __nede8492c6398bcf096ff73be() { return _checkTimer; }
+	public float GetFloat() { return _checkTimer; }
 
 	public void SetFloat(float value) { _checkTimer = value; }
 
-	public Dispatcher<IDispatcherHolder, int> __n37d09b254c80cbfe83b96edf() { return _stop; }
+	public Dispatcher<IDispatcherHolder, int> GetStopDispatcher() { return _stop; }
 
 	public EntityDescriptor BuildDescriptorType(object[] extraImplementors)
 	{

@@ -103,10 +103,10 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
         IStatsModifiers component,
         WeaponStatsData stats)
     {
-        component.SetIntStat(stats.damageInflicted);
-        component.SetFirstModifier(stats.protoniumDamageScale);
+        component.SetDamage(stats.damageInflicted);
+        component.SetProtoniumDamageScale(stats.protoniumDamageScale);
         component.SetFourthModifier(stats.protoniumDamageScale);
-        component.SetFifthModifier(stats.shieldDamageScale);
+        component.SetShieldDamageScale(stats.shieldDamageScale);
         component.SetSecondModifier(1f);
         component.SetThirdModifier(1f);
     }
@@ -115,7 +115,7 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
         IFloatProperty component,
         WeaponStatsData stats)
     {
-        component.SetFloat(stats.manaCost);
+        component.SetManaCost(stats.manaCost);
     }
 
     private void SetupCooldown(
@@ -123,8 +123,8 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
         WeaponStatsData stats,
         ItemDescriptor itemDescriptor)
     {
-        component.SetFloat(stats.cooldownBetweenShots);
-        component.SetFloatArray(stats.groupFireScales);
+        component.SetCooldown(stats.cooldownBetweenShots);
+        component.SetGroupFireScales(stats.groupFireScales);
         component.GetDescriptorDispatcher().Dispatch(ref itemDescriptor);
     }
 }
