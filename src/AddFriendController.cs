@@ -29,10 +29,10 @@ internal sealed class AddFriendController
 
 	void OnAnswer(SelectionState2 answer)
 	{
-		if (answer.IsSelected)
+		if (answer.Succeeded)
 			view.DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, string.Empty, StringLookup.Get(-1237766109)));
 		else
-			ShowError(answer.SelectedName);
+			ShowError(answer.FailureReason);
 	}
 
 	void ShowError(string error)

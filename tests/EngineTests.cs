@@ -520,8 +520,8 @@ public class EngineTests : IClassFixture<BattleFixture>
 		var attack = new auh();
 		attack.Deserialize((byte[])sent.Parameters[245]);
 		Assert.Equal((byte)NetworkEvent.HitPlayer, sent.Parameters[244]);
-		Assert.Equal((1, ItemCategory.LaserCannon, 4, 75), (attack.shooterId, attack.item.itemCategory, attack.blocks[0].BlockId, attack.blocks[0].BlockIndex));
-		Assert.Equal(new Vector3(1, 2, 53) - any.puc(attack.blocks[0].BlockColor, target.GetComponent<Rigidbody>(), TargetType.Player), attack.offset);
+		Assert.Equal((1, ItemCategory.LaserCannon, 4, 75), (attack.shooterId, attack.item.itemCategory, attack.blocks[0].CubeTypeId, attack.blocks[0].Damage));
+		Assert.Equal(new Vector3(1, 2, 53) - any.puc(attack.blocks[0].Cell, target.GetComponent<Rigidbody>(), TargetType.Player), attack.offset);
 	}
 
 	[Fact]

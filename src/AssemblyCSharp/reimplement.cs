@@ -6,9 +6,9 @@ using UnityEngine;
 
 internal struct SelectionState2
 {
-    public bool IsSelected;
+    public bool Succeeded;
 
-    public string SelectedName;
+    public string FailureReason;
 
-    public HashSet<string> SelectedTags;
+    public HashSet<string> FriendNames;
 }

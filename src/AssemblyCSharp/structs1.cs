@@ -2,11 +2,11 @@ using UnityEngine;
 
 internal struct BlockData
 {
-    public int BlockId;
+    public int CubeTypeId;
 
-    public Byte3 BlockColor;
+    public Byte3 Cell;
 
-    public int BlockIndex;
+    public int Damage;
 
     public bool BlockActive;
 }

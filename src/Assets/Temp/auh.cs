@@ -48,11 +48,11 @@ internal sealed class auh : SerializableData
 			writer.Write(blocks.Count);
 			foreach (BlockData block in blocks)
 			{
-				writer.Write(block.BlockId);
-				writer.Write(block.BlockColor.x);
-				writer.Write(block.BlockColor.y);
-				writer.Write(block.BlockColor.z);
-				writer.Write(block.BlockIndex);
+				writer.Write(block.CubeTypeId);
+				writer.Write(block.Cell.x);
+				writer.Write(block.Cell.y);
+				writer.Write(block.Cell.z);
+				writer.Write(block.Damage);
 			}
 			return stream.ToArray();
 		}
@@ -75,7 +75,7 @@ internal sealed class auh : SerializableData
 			hitIndex = reader.ReadInt32();
 			blocks = new List<BlockData>();
 			for (int count = reader.ReadInt32(); count > 0; count--)
-				blocks.Add(new BlockData { BlockId = reader.ReadInt32(), BlockColor = new Byte3(reader.ReadByte(), reader.ReadByte(), reader.ReadByte()), BlockIndex = reader.ReadInt32(), BlockActive = true });
+				blocks.Add(new BlockData { CubeTypeId = reader.ReadInt32(), Cell = new Byte3(reader.ReadByte(), reader.ReadByte(), reader.ReadByte()), Damage = reader.ReadInt32(), BlockActive = true });
 		}
 	}
 }

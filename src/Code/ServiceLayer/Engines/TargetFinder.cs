@@ -23,7 +23,7 @@ internal sealed class TargetFinder
 	{
 		List<BlockData> destroyed = destroyedBlocks[Machines.GetNodeId(TargetType.Player, damage.playerHit)];
 		foreach (ChunkDamageEntry cube in damage.destroyedPixelInfo)
-			destroyed.Add(new BlockData { BlockId = (int)cube.GetCubeInfo().cubeType.ID, BlockColor = cube.wsl });
+			destroyed.Add(new BlockData { CubeTypeId = (int)cube.GetCubeInfo().cubeType.ID, Cell = cube.wsl });
 	}
 
 	// Takes destroyed cubes of the machine at random, as many as the health they bring back fits in the amount.
@@ -35,7 +35,7 @@ internal sealed class TargetFinder
 		for (int tries = destroyed.Count; tries > 0 && destroyed.Count > 0; tries--)
 		{
 			int index = Random.Range(0, destroyed.Count);
-			int blockHealth = CubeTypes.GetCubeHealthById((uint)destroyed[index].BlockId);
+			int blockHealth = CubeTypes.GetCubeHealthById((uint)destroyed[index].CubeTypeId);
 			if (blockHealth > healthAmount)
 				continue;
 			healthAmount -= blockHealth;

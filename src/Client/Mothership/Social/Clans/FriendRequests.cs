@@ -80,11 +80,11 @@ internal abstract class FriendChangeRequest : SocialRequest<string, SelectionSta
 	protected override SelectionState2 ParseResponse(OperationResponse response)
 	{
 		SelectionState2 state = new SelectionState2();
-		state.IsSelected = (bool)response.Parameters[149];
-		if (state.IsSelected)
-			state.SelectedTags = new HashSet<string>((string[])response.Parameters[2], System.StringComparer.CurrentCultureIgnoreCase);
+		state.Succeeded = (bool)response.Parameters[149];
+		if (state.Succeeded)
+			state.FriendNames = new HashSet<string>((string[])response.Parameters[2], System.StringComparer.CurrentCultureIgnoreCase);
 		else
-			state.SelectedName = (string)response.Parameters[7];
+			state.FailureReason = (string)response.Parameters[7];
 		return state;
 	}
 }

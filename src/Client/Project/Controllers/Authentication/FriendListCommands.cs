@@ -115,14 +115,14 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
 
     private void GetUserPresence(SelectionState2 presence)
     {
-        if (presence.IsSelected)
+        if (presence.Succeeded)
         {
-            _accessTags = presence.SelectedTags;
+            _accessTags = presence.FriendNames;
             log.AddMessage(StringLookup.Get(-1237722731));
         }
         else
         {
-            commands.PrintError(presence.SelectedName);
+            commands.PrintError(presence.FailureReason);
         }
     }
 
@@ -224,14 +224,14 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
 
     private void OnFriendRemoved(SelectionState2 state)
     {
-        if (state.IsSelected)
+        if (state.Succeeded)
         {
-            _accessTags = state.SelectedTags;
+            _accessTags = state.FriendNames;
             log.AddMessage(StringLookup.Get(-1237722673));
         }
         else
         {
-            commands.PrintError(state.SelectedName);
+            commands.PrintError(state.FailureReason);
         }
     }
 

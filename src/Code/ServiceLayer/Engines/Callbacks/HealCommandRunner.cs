@@ -25,6 +25,6 @@ internal sealed class HealCommandRunner : ICommand, IInjectableCommand<FireComma
 	{
 		int playerId = Machines.GetPlayerId(_heal.aafx, _heal.aafv);
 		foreach (BlockData block in _heal.aafw)
-			Stats.Heal(_heal.aafx, playerId, CubeTypes.GetCubeHealthById((uint)block.BlockId));
+			Stats.Heal(_heal.aafx, playerId, CubeTypes.GetCubeHealthById((uint)block.CubeTypeId));
 	}
 }
