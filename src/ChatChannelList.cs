@@ -13,17 +13,17 @@ internal sealed class ChatChannelList : IServiceBehaviourHost
 
 	[Inject] internal FriendRequestFactory RequestFactory { private get; set; }
 
-	public int GetServiceId()
+	public int GetChannelCount()
 	{
 		return channels.Count;
 	}
 
-	public T GetService<T>(int index)
+	public T GetChannel<T>(int index)
 	{
 		return (T)(object)channels[index];
 	}
 
-	public void StartService(Action onComplete, Action<ServiceBehaviour> onBehaviour)
+	public void Load(Action onComplete, Action<ServiceBehaviour> onBehaviour)
 	{
 		loading = true;
 		RequestFactory.Create<ChatChannelsRequest>().SetAnswer(new ServiceAnswer<ChannelInfo[]>(delegate(ChannelInfo[] loaded)
@@ -39,9 +39,9 @@ internal sealed class ChatChannelList : IServiceBehaviourHost
 		})).Execute();
 	}
 
-	public IEnumerator RunServiceRoutine()
+	public IEnumerator LoadRoutine()
 	{
-		StartService(delegate { }, ErrorDialogueService.ShowServiceError);
+		Load(delegate { }, ErrorDialogueService.ShowServiceError);
 		while (loading)
 			yield return null;
 	}

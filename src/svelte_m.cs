@@ -67,9 +67,9 @@ internal sealed class ChatFilterPopupController
         }
         GetView().popupList.Clear();
         GetView().popupList.AddItem(Localization.Get(StringLookup.Get(-1237741676)), null);
-        for (int i = 0; i < _channelList.GetServiceId(); i++)
+        for (int i = 0; i < _channelList.GetChannelCount(); i++)
         {
-            ChannelInfo channel = _channelList.GetService<ChannelInfo>(i);
+            ChannelInfo channel = _channelList.GetChannel<ChannelInfo>(i);
             GetView().popupList.AddItem(GetChannelDisplayName(channel), channel);
         }
     }

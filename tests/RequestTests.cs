@@ -680,7 +680,7 @@ public class RequestTests
 		ItemFlags flags = Ask<IVoidServiceRequest, ItemFlags>(() => request);
 		Assert.Equal((true, true, false), (flags.CanFire, flags.CanHit, flags.CanPierce));
 		Assert.Single(ws.Received);
-		request.Execute2();
+		request.ClearCachedFlags();
 		Ask<IVoidServiceRequest, ItemFlags>(factory.Create<IVoidServiceRequest>);
 		Assert.Equal(2, ws.Received.Count);
 	}

@@ -103,15 +103,15 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		Battle.Enter((7, 0));
 		var mode = Get<BattleModeEntry>();
 		var channels = Get<ChatChannelList>();
-		int before = channels.GetServiceId();
+		int before = channels.GetChannelCount();
 		mode.OnActivate();
 		EngineHost.RunFrames(3);
 		Assert.Equal(("1", (int)ChannelPrivacy.Battle), ((string)ws.Received[0].Parameters[1], (int)ws.Received[0].Parameters[2]));
-		Assert.Equal("1", channels.GetService<ChannelInfo>(channels.GetServiceId() - 1).__nd75dd6ebaf0b44968dacb873());
+		Assert.Equal("1", channels.GetChannel<ChannelInfo>(channels.GetChannelCount() - 1).__nd75dd6ebaf0b44968dacb873());
 		mode.OnDeactivate();
 		EngineHost.RunFrames(3);
 		Assert.Equal(175, ws.Received[1].OperationCode);
-		Assert.Equal(before, channels.GetServiceId());
+		Assert.Equal(before, channels.GetChannelCount());
 	}
 
 	// The scene's party bar slot (index 1), once the social server has told of the party.

@@ -4,11 +4,11 @@ using Svelto.ServiceLayer;
 
 internal interface IServiceBehaviourHost
 {
-    int GetServiceId();
+    int GetChannelCount();
 
-    T GetService<T>(int index);
+    T GetChannel<T>(int index);
     
-    void StartService(Action onComplete, Action<ServiceBehaviour> onBehaviour);
+    void Load(Action onComplete, Action<ServiceBehaviour> onBehaviour);
 
-    IEnumerator RunServiceRoutine();
+    IEnumerator LoadRoutine();
 }

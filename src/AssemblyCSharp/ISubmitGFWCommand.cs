@@ -2,5 +2,5 @@ using Svelto.ServiceLayer;
 
 internal interface IVoidServiceRequest : IServiceRequest, IAnswerOnComplete<ItemFlags>
 {
-    void Execute2();
+    void ClearCachedFlags();
 }

@@ -34,7 +34,7 @@ internal sealed class SocialScreensBinder : IGameObjectReceiver
 			controller.SetView(view);
 			controller.SetChannelList(ChatChannels);
 			view.InjectController(controller);
-			ChatChannels.StartService(() => view.Dispatch(TypedValue.ViewEventType.ChannelsUpdated, null), ErrorDialogueService.ShowServiceError);
+			ChatChannels.Load(() => view.Dispatch(TypedValue.ViewEventType.ChannelsUpdated, null), ErrorDialogueService.ShowServiceError);
 		}
 		foreach (YourClanView view in gameObject.GetComponentsInChildren<YourClanView>(true))
 		{

@@ -9,7 +9,7 @@ internal sealed class FetchPlayerFlagsRequest : CompletableTask<ItemFlags>, ISer
 	{
 	}
 
-	void IVoidServiceRequest.Execute2()
+	void IVoidServiceRequest.ClearCachedFlags()
 	{
 		FriendListState.iaf = null;
 		FriendListState.iah = null;
