@@ -1,14 +1,15 @@
-using Services.Web.SnapNet;
-using Svelto.ECS.Legacy;
-using Simulation.Healing;
+using Simulation.Hardware.Weapons;
+using UnityEngine;
 
-internal interface IDrivingState
+internal interface IHealer
 {
-    float GetThrottle();
+    void InitHealer();
 
-    bool IsBraking();
+    bool IsActive();
 
-    bool IsReversing();
+    Vector3 GetPosition();
 
-	void SetReversing(bool reversing);
+    Cylinder GetCylinder();
+
+    Cylinder[] GetSpheres();
 }
