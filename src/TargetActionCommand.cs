@@ -30,8 +30,8 @@ sealed class TargetActionCommand: ICommand, Svelto.Command.Dispatcher.IInjectabl
     
     public void Execute()
     {
-        if (!Targeting.ljo(TargetType.Player, target.playerId))
+        if (!Targeting.IsLocalPlayer(TargetType.Player, target.playerId))
             return;
-        Weapons.wjs(target.playerId);
+        Weapons.DispatchEntityDied(target.playerId);
     }
 }

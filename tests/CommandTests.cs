@@ -277,7 +277,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	{
 		Battle.Enter((3, 1), (5, 2));
 		var died = new List<int>();
-		root.container.Build<WeaponService>().wiw(e => died.Add(e.targetId));
+		root.container.Build<WeaponService>().AddEntityDiedListener(e => died.Add(e.targetId));
 		Inject(commands.Build<TargetActionCommand>(), new WeaponTarget(5)).Execute();
 		Inject(commands.Build<TargetActionCommand>(), new WeaponTarget(3)).Execute();
 		Assert.Equal(new[] { 3 }, died);

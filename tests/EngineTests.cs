@@ -386,7 +386,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		Assert.False(gate.ShouldRefresh());
 		((PlayerDeathNotifier)root.container.Build<IIntBoolEvents>()).Notify(4, true);
 		Assert.True(gate.ShouldRefresh());
-		root.container.Build<WeaponService>().wjs(1);
+		root.container.Build<WeaponService>().DispatchEntityDied(1);
 		Assert.False(gate.ShouldRefresh());
 		root.container.Build<EquipmentModel>().lfr();
 		root.container.Build<EquipmentModel>().lfr();
@@ -551,7 +551,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		void Hit(bool kills) { events.DispatchChunkDamage(new ChunkDamageEvent { adgr = true, adgn = 1, playerHit = 4, adgu = 20, adgs = kills }); }
 		Hit(true);
 		Hit(false);
-		root.container.Build<WeaponService>().wjs(1);
+		root.container.Build<WeaponService>().DispatchEntityDied(1);
 		Hit(true);
 		root.container.Build<WorldSwitchInfo>().SwitchTo(new MatchParameters("Test", false));
 		Hit(false);

@@ -6,7 +6,7 @@ internal sealed class SpawnRequestCommand : ICommand, IInjectableCommand, IInjec
 {
 	public void Execute()
 	{
-		AttackMessage attackMessage = new AttackMessage(this.eventData.GetPlayerId(), this.PlayerInfo.ljk(), 1U, BuildModeType.Spawn);
+		AttackMessage attackMessage = new AttackMessage(this.eventData.GetPlayerId(), this.PlayerInfo.GetLocalPlayerId(), 1U, BuildModeType.Spawn);
 		this.Builder.Build<AwardClockCyclesCommand>().Inject(ref attackMessage).Execute();
 	}
 

@@ -30,9 +30,9 @@ class SessionBootstrapper : IWaitForFrameworkDestruction, IDependenciesInjectedL
     {
         FrameTicker.AddOnTick(OnFrameworkReady);
 
-        EventBus.wiw(entityDied =>
+        EventBus.AddEntityDiedListener(entityDied =>
         {
-            if (AccessChecker.ljo(TargetType.Player, entityDied.targetId))
+            if (AccessChecker.IsLocalPlayer(TargetType.Player, entityDied.targetId))
                 DialogService.SetShortCutMode(ShortCutMode.AllShortCuts);
         });
     }

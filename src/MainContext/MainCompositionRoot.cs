@@ -410,8 +410,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		machines.AddListener(container.Build<TargetFinder>().OnMachineSpawned);
 		machines.AddListener(container.Build<PrefabFactory>().OnMachineSpawned);
 		machines.AddListener(container.Build<bxe>().OnMachineSpawned);
-		container.Build<EventDispatcher>().alsd(container.Build<PlayerStats2>().OnChunkDamage);
-		container.Build<EventDispatcher>().alsd(container.Build<TargetFinder>().OnChunkDamage);
+		container.Build<EventDispatcher>().AddChunkDamageListener(container.Build<PlayerStats2>().OnChunkDamage);
+		container.Build<EventDispatcher>().AddChunkDamageListener(container.Build<TargetFinder>().OnChunkDamage);
 	}
 
 	public void OnContextDestroyed()

@@ -741,12 +741,12 @@ internal sealed class NovaEffectSpawner {
         effect = effectObject.GetComponent<SupernovaEffect>();
         ChangeCubeLayer(effectObject.transform);
         int baseId = Targets.GetNodeId(Simulation.Hardware.Weapons.TargetType.TeamBase, attackerTeam);
-        baseTransform = Hardpoints.afod(Simulation.Hardware.Weapons.TargetType.TeamBase, baseId).transform;
+        baseTransform = Hardpoints.GetRoot(Simulation.Hardware.Weapons.TargetType.TeamBase, baseId).transform;
         effectObject.transform.parent = baseTransform;
         effectObject.transform.localPosition = effect.offsetFromBase;
         effectObject.transform.localRotation = UnityEngine.Quaternion.identity;
         effectObject.transform.parent = baseTransform.parent;
-        Tags.ahco(!Team.ljw(attackerTeam), effect.baseRoot);
+        Tags.ahco(!Team.IsLocalPlayerTeam(attackerTeam), effect.baseRoot);
         HideBase(baseTransform);
         effect.StartEffect(dropTeam, callback);
         Effects.amue(effectObject.gameObject);

@@ -165,9 +165,9 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
         TargetType targetType = hit.mvz;
         int targetId = hit.mwa;
         int count = Mathf.CeilToInt(node.Animation.GetDamage() * node.Animation.GetSecondModifier() * node.Animation.GetThirdModifier() / node.cubeData.__n8a90f9f909015a5671508a41());
-        if (this.WeaponTargets.utq(hit.mvz, targetId))
+        if (this.WeaponTargets.HasGrid(hit.mvz, targetId))
         {
-            GridService grid = this.WeaponTargets.utp(hit.mvz, targetId);
+            GridService grid = this.WeaponTargets.GetGrid(hit.mvz, targetId);
             ChunkDamageEntry blockData = CubeFaceUtility.GetBlockData(hit.mwg.jsh, grid);
             Dictionary<ChunkDamageEntry, int> dictionary;
             if (!this.damageByTarget.TryGetValue(targetId, out dictionary))

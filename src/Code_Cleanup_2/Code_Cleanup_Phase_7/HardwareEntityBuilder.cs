@@ -77,7 +77,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 			{
 				Transform partTransform = context.CubeGrid.__n04e3c68055b4368913ad3b5c(part.wsl).transform;
 				bool isMainPlayer = entityEvent.IsMainPlayer;
-				bool isLocalPlayer = DataProvider.ljo(TargetType.Player, playerId);
+				bool isLocalPlayer = DataProvider.IsLocalPlayer(TargetType.Player, playerId);
 				bool isAlly = DataProvider.IsOnMyTeam(TargetType.Player, playerId);
 				if (itemDescriptor is ModuleItem)
 				{
@@ -128,7 +128,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 				if (movementOwner != null)
 				{
 					bool isMainPlayer = entityEvent.IsMainPlayer;
-					bool isLocalPlayer = DataProvider.ljo(TargetType.Player, playerId);
+					bool isLocalPlayer = DataProvider.IsLocalPlayer(TargetType.Player, playerId);
 					movementOwner.SetOwner(machineId, isLocalPlayer, isMainPlayer);
 					EntityFactory.BuildEntity(cubeTransform.gameObject.GetInstanceID(), cubeTransform.GetComponent<IEntityDescriptorHolder>().BuildDescriptorType(null));
 				}

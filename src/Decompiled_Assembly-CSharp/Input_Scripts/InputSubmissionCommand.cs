@@ -44,7 +44,7 @@ internal sealed class FireWeaponCommand : ICommand, IInjectableCommand, IInjecta
 
 	public void Execute()
 	{
-		if (fireData.aafw.Count > 0 && TargetSelector.urv(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv))
+		if (fireData.aafw.Count > 0 && TargetSelector.HasNodeId(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv))
 		{
 			int targetId = TargetSelector.GetNodeId(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv);
 			ShotSpawner.jpg(fireData.aafw, targetId, fireData.aafx);

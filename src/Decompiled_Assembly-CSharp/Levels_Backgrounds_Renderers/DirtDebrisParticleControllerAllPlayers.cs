@@ -46,13 +46,13 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 
 	void IDependenciesInjectedListener.OnDependenciesInjected()
 	{
-		PlayerEvents.alsb(OnPlayerRemoved);
+		PlayerEvents.AddPlayerRemovedListener(OnPlayerRemoved);
 		chargesByPlayer = new Dictionary<int, Dictionary<int, int>>();
 	}
 
 	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
 	{
-		PlayerEvents.alsc(OnPlayerRemoved);
+		PlayerEvents.RemovePlayerRemovedListener(OnPlayerRemoved);
 	}
 
 	[Inject]
@@ -147,11 +147,11 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 
 	private bool HasChargeOnLocalPlayer(int itemId)
 	{
-		if (!chargesByPlayer.ContainsKey(LocalPlayer.ljk()))
+		if (!chargesByPlayer.ContainsKey(LocalPlayer.GetLocalPlayerId()))
 		{
 			return false;
 		}
-		Dictionary<int, int> dictionary = chargesByPlayer[LocalPlayer.ljk()];
+		Dictionary<int, int> dictionary = chargesByPlayer[LocalPlayer.GetLocalPlayerId()];
 		if (dictionary.ContainsKey(itemId))
 		{
 			return dictionary[itemId] > 0;
@@ -181,7 +181,7 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 		{
 			if (itemCategories.ContainsKey(id))
 			{
-				UpdateChargeState(LocalPlayer.ljk(), itemCategories[id]);
+				UpdateChargeState(LocalPlayer.GetLocalPlayerId(), itemCategories[id]);
 			}
 		}
 		else if (itemCategories.ContainsKey(id))
@@ -192,7 +192,7 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 
 	private void UpdateChargeState(int playerId, ItemCategory category)
 	{
-		if (playerId != LocalPlayer.ljk() || !chargesByPlayer.ContainsKey(playerId))
+		if (playerId != LocalPlayer.GetLocalPlayerId() || !chargesByPlayer.ContainsKey(playerId))
 		{
 			return;
 		}

@@ -17,7 +17,7 @@ internal sealed class AudioService
 		return nodeIds[(type, playerId)];
 	}
 
-	public bool urv(TargetType type, int playerId)
+	public bool HasNodeId(TargetType type, int playerId)
 	{
 		return nodeIds.ContainsKey((type, playerId));
 	}

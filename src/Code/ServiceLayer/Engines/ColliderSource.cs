@@ -18,7 +18,7 @@ internal sealed class ColliderSource
 			teams[playerId] = SessionState.TeamData[index++];
 	}
 
-	public bool ljo(TargetType type, int id)
+	public bool IsLocalPlayer(TargetType type, int id)
 	{
 		return type == TargetType.Player && id == localPlayerId;
 	}
@@ -28,7 +28,7 @@ internal sealed class ColliderSource
 		return type == TargetType.Player && teams.TryGetValue(id, out int team) && teams.TryGetValue(localPlayerId, out int myTeam) && team == myTeam;
 	}
 
-	public int ljk()
+	public int GetLocalPlayerId()
 	{
 		return localPlayerId;
 	}
@@ -39,7 +39,7 @@ internal sealed class ColliderSource
 	}
 
 	// Whether the team is the local player's.
-	public bool ljw(int team)
+	public bool IsLocalPlayerTeam(int team)
 	{
 		return teams.TryGetValue(localPlayerId, out int myTeam) && myTeam == team;
 	}

@@ -25,12 +25,12 @@ internal sealed class EventDispatcher
 		_onSpawn(playerId);
 	}
 
-	public void alsd(Action<ChunkDamageEvent> listener)
+	public void AddChunkDamageListener(Action<ChunkDamageEvent> listener)
 	{
 		_onChunkDamage += listener;
 	}
 
-	public void alse(Action<ChunkDamageEvent> listener)
+	public void RemoveChunkDamageListener(Action<ChunkDamageEvent> listener)
 	{
 		_onChunkDamage -= listener;
 	}
@@ -41,12 +41,12 @@ internal sealed class EventDispatcher
 		_onChunkDamage(damage);
 	}
 
-	public void alsb(Action<int> listener)
+	public void AddPlayerRemovedListener(Action<int> listener)
 	{
 		_onPlayerRemoved += listener;
 	}
 
-	public void alsc(Action<int> listener)
+	public void RemovePlayerRemovedListener(Action<int> listener)
 	{
 		_onPlayerRemoved -= listener;
 	}

@@ -12,12 +12,12 @@ internal sealed class HardpointService
 		roots[(TargetType.Player, spawned.Context.EntityId)] = spawned.Context.Root;
 	}
 
-	public GameObject afod(TargetType type, int id)
+	public GameObject GetRoot(TargetType type, int id)
 	{
 		return roots[(type, id)];
 	}
 
-	public int afoe(TargetType type, GameObject root)
+	public int FindTargetId(TargetType type, GameObject root)
 	{
 		foreach (KeyValuePair<(TargetType, int), GameObject> pair in roots)
 			if (pair.Key.Item1 == type && pair.Value == root) return pair.Key.Item2;

@@ -11,12 +11,12 @@ internal sealed class HitEffects
 		grids[(TargetType.Player, spawned.Context.EntityId)] = spawned.Context.CubeGrid;
 	}
 
-	public bool utq(TargetType type, int id)
+	public bool HasGrid(TargetType type, int id)
 	{
 		return grids.ContainsKey((type, id));
 	}
 
-	public GridService utp(TargetType type, int id)
+	public GridService GetGrid(TargetType type, int id)
 	{
 		return grids[(type, id)];
 	}

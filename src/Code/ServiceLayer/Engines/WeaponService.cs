@@ -1,23 +1,23 @@
 using System;
 
-// The battle's machine events: wjs reports that a target was killed to the entity-died listeners added with wiw; a
+// The battle's machine events: DispatchEntityDied reports that a target was killed to the entity-died listeners added with AddEntityDiedListener; a
 // machine spawning is told, with its spawn context, to the listeners added with AddListener.
 internal sealed class WeaponService
 {
 	Action<EntityDiedEvent> _onEntityDied = delegate { };
 	Action<EntityDiedEvent> _onSpawned = delegate { };
 
-	public void wiw(Action<EntityDiedEvent> listener)
+	public void AddEntityDiedListener(Action<EntityDiedEvent> listener)
 	{
 		_onEntityDied += listener;
 	}
 
-	public void wix(Action<EntityDiedEvent> listener)
+	public void RemoveEntityDiedListener(Action<EntityDiedEvent> listener)
 	{
 		_onEntityDied -= listener;
 	}
 
-	public void wjs(int targetId)
+	public void DispatchEntityDied(int targetId)
 	{
 		_onEntityDied(new EntityDiedEvent { targetId = targetId });
 	}

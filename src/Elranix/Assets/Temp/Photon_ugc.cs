@@ -13,16 +13,16 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
     {
         this.arhd.__nb669a32d1702942c254a6b33(new Action<WorldSwitchMode>(this.OnWorldSwitching));
         this.fjl = this.flj();
-        this.arhf.alsd(new Action<ChunkDamageEvent>(this.OnChunkDamage));
-        this.arhl.wiw(new Action<EntityDiedEvent>(this.OnEntityDied));
+        this.arhf.AddChunkDamageListener(new Action<ChunkDamageEvent>(this.OnChunkDamage));
+        this.arhl.AddEntityDiedListener(new Action<EntityDiedEvent>(this.OnEntityDied));
     }
 
     public void OnFrameworkDestroyed()
     {
         this.arhd.__n8205b2ae7aa8a80a0a6be5dc(new Action<WorldSwitchMode>(this.OnWorldSwitching));
         this.fjl = null;
-        this.arhf.alse(new Action<ChunkDamageEvent>(this.OnChunkDamage));
-        this.arhl.wix(new Action<EntityDiedEvent>(this.OnEntityDied));
+        this.arhf.RemoveChunkDamageListener(new Action<ChunkDamageEvent>(this.OnChunkDamage));
+        this.arhl.RemoveEntityDiedListener(new Action<EntityDiedEvent>(this.OnEntityDied));
     }
 
     private void OnWorldSwitching(WorldSwitchMode mode)
@@ -32,7 +32,7 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
 
     private void OnEntityDied(EntityDiedEvent deathEvent)
     {
-        if (this.arhh.ljo(Simulation.Hardware.Weapons.TargetType.Player, deathEvent.targetId))
+        if (this.arhh.IsLocalPlayer(Simulation.Hardware.Weapons.TargetType.Player, deathEvent.targetId))
         {
             this.arhm.afvs();
         }

@@ -106,7 +106,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 
 	void IDependenciesInjectedListener.OnDependenciesInjected()
 	{
-		Loader.alsd(new Action<ChunkDamageEvent>(OnChunkDamage));
+		Loader.AddChunkDamageListener(new Action<ChunkDamageEvent>(OnChunkDamage));
 		EventSource.lfh += new Action(OnEquipmentLoaded);
 		if (!PreferenceStore.sjr(ConfigProvider.wlb()))
 		{
@@ -114,9 +114,9 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 		}
 		if (ConfigProvider.wlc())
 		{
-			WeaponEvents.wiw(onEntityDied = new Action<EntityDiedEvent>((EntityDiedEvent died) =>
+			WeaponEvents.AddEntityDiedListener(onEntityDied = new Action<EntityDiedEvent>((EntityDiedEvent died) =>
 			{
-				if (TargetChecker.ljo(TargetType.Player, died.targetId))
+				if (TargetChecker.IsLocalPlayer(TargetType.Player, died.targetId))
 				{
 					lastEventTime = Time.time;
 					dataChanged = false;
@@ -130,7 +130,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 	{
 		if (Loader != null)
 		{
-			Loader.alse(new Action<ChunkDamageEvent>(OnChunkDamage));
+			Loader.RemoveChunkDamageListener(new Action<ChunkDamageEvent>(OnChunkDamage));
 		}
 		if (EventSource != null)
 		{
@@ -142,7 +142,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 		}
 		if (onEntityDied != null)
 		{
-			WeaponEvents.wix(onEntityDied);
+			WeaponEvents.RemoveEntityDiedListener(onEntityDied);
 		}
 	}
 

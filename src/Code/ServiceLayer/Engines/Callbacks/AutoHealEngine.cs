@@ -12,8 +12,8 @@ internal sealed class AutoRegenHealEngine : INodesEngine, IWaitForFrameworkDestr
 {
     public void OnDependenciesInjected()
     {
-        GameEventBus.wiw(_shieldDeath);
-        EventDispatcher.alsd(_enemyDamageShield);
+        GameEventBus.AddEntityDiedListener(_shieldDeath);
+        EventDispatcher.AddChunkDamageListener(_enemyDamageShield);
         EventDispatcher.AddSpawnListener(_shieldSpawn);
 
         _healRequestExecutor = CommandFactory.Build<HealCommandRunner>();
@@ -39,8 +39,8 @@ internal sealed class AutoRegenHealEngine : INodesEngine, IWaitForFrameworkDestr
 
     public void OnFrameworkDestroyed()
     {
-        GameEventBus.wix(_shieldDeath);
-        EventDispatcher.alse(_enemyDamageShield);
+        GameEventBus.RemoveEntityDiedListener(_shieldDeath);
+        EventDispatcher.RemoveChunkDamageListener(_enemyDamageShield);
         EventDispatcher.RemoveSpawnListener(_shieldSpawn);
     }
 

@@ -19,7 +19,7 @@ internal sealed class DestroyedCubeAwardEngine : CubeAwardQueueBase, ITickable, 
 	public void OnDependenciesInjected()
 	{
 		StartObserving();
-		EventDispatcher.alsd(OnChunkDamage);
+		EventDispatcher.AddChunkDamageListener(OnChunkDamage);
 	}
 
 	public void Tick(float deltaSec)

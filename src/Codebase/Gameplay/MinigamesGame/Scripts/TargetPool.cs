@@ -119,7 +119,7 @@ internal sealed class TargetPool : IDependenciesInjectedListener, ITickable, ITi
     {
         GameObject indicator = Pool.Use(_prefab.name, _onCreate);
 
-        int localTargetId = TargetLookup.GetNodeId(TargetType.Player, PlayerProvider.ljk());
+        int localTargetId = TargetLookup.GetNodeId(TargetType.Player, PlayerProvider.GetLocalPlayerId());
         Rigidbody localBody = RigidbodyProvider.GetRigidbody(TargetType.Player, localTargetId);
         indicator.transform.parent = localBody.transform;
         indicator.transform.localPosition = localBody.centerOfMass;

@@ -209,7 +209,7 @@ static partial class SceneUtilities
         }
         Transform transform = rigidbody.transform;
         GameObject root = GetRootObject(transform);
-        int machineId = hardpoints.afoe(targetType, root);
+        int machineId = hardpoints.FindTargetId(targetType, root);
         MachineSpawnContext context = machines.zps(machineId);
         if (context == null)
         {
@@ -339,7 +339,7 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
 
     void OnClockUpdated(int id, float totalCycles, float clocks, float cyclesToReachNextLevel)
     {
-        if (Targets.ljo(TargetType.Player, id))
+        if (Targets.IsLocalPlayer(TargetType.Player, id))
         {
             _overclockLevelView.UpdateClockCycles(Mathf.FloorToInt(clocks), cyclesToReachNextLevel);
         }
@@ -347,7 +347,7 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
 
     void OnLevelUp(int id, uint newLevel)
     {
-        if (Targets.ljo(TargetType.Player, id))
+        if (Targets.IsLocalPlayer(TargetType.Player, id))
         {
             _overclockLevelView.LevelUp(newLevel);
         }
@@ -355,7 +355,7 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
 
     void OnReset(int id, uint resetLevel)
     {
-        if (Targets.ljo(TargetType.Player, id))
+        if (Targets.IsLocalPlayer(TargetType.Player, id))
         {
             _overclockLevelView.Reset(resetLevel);
         }

@@ -31,7 +31,7 @@ internal sealed class StartBattleCommand : ICommand, Svelto.Command.Dispatcher.I
     {
         AttackMessage message = new AttackMessage(
             _command.GetPlayerId(),
-            RequestFactory.ljk(),
+            RequestFactory.GetLocalPlayerId(),
             1u,
             BuildModeType.StartBattle);
 
