@@ -512,7 +512,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		var hit = Battle.Spawn(root, new EntityDiedEvent { targetId = 8 }, target, (new GameObject("Cube"), new PersistentCubeData { cubeType = new CubeTypeID(4) }));
 		Server.Get("game").Received.Clear();
 		var aim = laser.GetComponent<WeaponAimingMonoBehaviour>();
-		aim.hits[aim.hitCount++] = new CastHit { hit = true, mvz = TargetType.Player, mwa = hit.EntityId, mwb = new Vector3(1, 2, 53), mwg = new HitCube { jsh = hit.Parts[0].wsl } };
+		aim.hits[aim.hitCount++] = new CastHit { hit = true, targetType = TargetType.Player, targetId = hit.EntityId, point = new Vector3(1, 2, 53), cube = new HitCube { cell = hit.Parts[0].wsl } };
 		int id = laser.GetInstanceID();
 		aim.__n550dac346a9af191debdc803().Dispatch(ref id);
 		EngineHost.RunFrame();

@@ -162,20 +162,20 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
 
     private void AccumulateHit(PlacementData2 node, Vector3 origin, CastHit hit)
     {
-        TargetType targetType = hit.mvz;
-        int targetId = hit.mwa;
+        TargetType targetType = hit.targetType;
+        int targetId = hit.targetId;
         int count = Mathf.CeilToInt(node.Animation.GetDamage() * node.Animation.GetSecondModifier() * node.Animation.GetThirdModifier() / node.cubeData.__n8a90f9f909015a5671508a41());
-        if (this.WeaponTargets.HasGrid(hit.mvz, targetId))
+        if (this.WeaponTargets.HasGrid(hit.targetType, targetId))
         {
-            GridService grid = this.WeaponTargets.GetGrid(hit.mvz, targetId);
-            ChunkDamageEntry blockData = CubeFaceUtility.GetBlockData(hit.mwg.jsh, grid);
+            GridService grid = this.WeaponTargets.GetGrid(hit.targetType, targetId);
+            ChunkDamageEntry blockData = CubeFaceUtility.GetBlockData(hit.cube.cell, grid);
             Dictionary<ChunkDamageEntry, int> dictionary;
             if (!this.damageByTarget.TryGetValue(targetId, out dictionary))
             {
                 dictionary = new Dictionary<ChunkDamageEntry, int>();
                 this.damageByTarget.Add(targetId, dictionary);
-                Vector3 hitPoint = hit.mwb;
-                Vector3 hitNormal = hit.mwc;
+                Vector3 hitPoint = hit.point;
+                Vector3 hitNormal = hit.normal;
                 Rigidbody rigidbody = this.Rigidbodies.GetRigidbody(targetType, targetId);
                 this.hitInfoByTarget.Add(targetId, new axu(targetType, hitPoint, hitNormal, rigidbody, grid));
             }

@@ -5,15 +5,15 @@ using UnityEngine;
 internal struct CastHit
 {
 	public bool hit;
-	public TargetType mvz;
-	public int mwa;
-	public Vector3 mwb;
-	public Vector3 mwc;
-	public HitCube mwg;
+	public TargetType targetType;
+	public int targetId;
+	public Vector3 point;
+	public Vector3 normal;
+	public HitCube cube;
 }
 
 // The cube a cast hit: its cell on the target's grid.
 internal struct HitCube
 {
-	public Byte3 jsh;
+	public Byte3 cell;
 }
