@@ -179,7 +179,7 @@ public class RequestTests
 		SessionState.MapName = "Canyon";
 		SessionState.GameMode = (GameModeType)2;
 		BattleSessionInfo info = Ask<IMatchDataRequest, BattleSessionInfo>(factory.Create<IMatchDataRequest>);
-		Assert.Equal(("game.robots.test", 12, "Canyon", (GameModeType)2), (info.zze, info.zzf, info.zzg, info.GameMode));
+		Assert.Equal(("game.robots.test", 12, "Canyon", (GameModeType)2), (info.HostName, info.RoomId, info.MapName, info.GameMode));
 	}
 
 	[Fact]

@@ -77,11 +77,11 @@ abstract class ServerSessionInfo
         {
             throw new Exception(StringLookup.Get(-1237741542));
         }
-        Utility.Console.Log(StringLookup.Get(-1237741509) + data.zzf);
-        SetSessionToken(data.zze);
-        port = data.zzf;
-        SetServerAddress(data.zzg);
-        SetLastUpdated(data.zzi);
-        SetConfig(data.zzj);
+        Utility.Console.Log(StringLookup.Get(-1237741509) + data.RoomId);
+        SetSessionToken(data.HostName);
+        port = data.RoomId;
+        SetServerAddress(data.MapName);
+        SetLastUpdated(data.StartTime);
+        SetConfig(data.NetworkSettings);
     }
 }

@@ -4,20 +4,20 @@ using System;
 // (ServerSessionInfo reads the first three as the session token, port and address).
 internal sealed class BattleSessionInfo
 {
-	public readonly string zze;
-	public readonly int zzf;
-	public readonly string zzg;
+	public readonly string HostName;
+	public readonly int RoomId;
+	public readonly string MapName;
 	public readonly GameModeType GameMode;
-	public readonly DateTime zzi;
-	public readonly NetworkConfig zzj;
+	public readonly DateTime StartTime;
+	public readonly NetworkConfig NetworkSettings;
 
 	public BattleSessionInfo(string hostName, int roomId, string mapName, GameModeType gameMode, DateTime startTime, NetworkConfig networkSettings)
 	{
-		zze = hostName;
-		zzf = roomId;
-		zzg = mapName;
+		HostName = hostName;
+		RoomId = roomId;
+		MapName = mapName;
 		GameMode = gameMode;
-		zzi = startTime;
-		zzj = networkSettings;
+		StartTime = startTime;
+		NetworkSettings = networkSettings;
 	}
 }
