@@ -5,7 +5,7 @@ internal sealed class GameResultService
 {
 	internal GameStateResult? result;
 
-	public void wql(GameStateResult gameResult)
+	public void SetResult(GameStateResult gameResult)
 	{
 		result = gameResult;
 	}

@@ -1,9 +1,9 @@
-// The battle HUD: ixw(true) puts it in its battle-over state.
+// The battle HUD: SetBattleOver(true) puts it in its battle-over state.
 internal sealed class HudPanel
 {
 	internal bool battleOver;
 
-	public void ixw(bool over)
+	public void SetBattleOver(bool over)
 	{
 		battleOver = over;
 	}

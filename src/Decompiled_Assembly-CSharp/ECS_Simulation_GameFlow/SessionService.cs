@@ -1,7 +1,7 @@
-// The battle session: afdv lets go of the game-server room the battle was played in.
+// The battle session: ReleaseRoom lets go of the game-server room the battle was played in.
 internal sealed class SessionService
 {
-	public void afdv()
+	public void ReleaseRoom()
 	{
 		SessionState.HostName = null;
 		SessionState.RoomId = null;

@@ -12,7 +12,7 @@ internal sealed class ViewModel
 		ShortCuts.SetShortCutMode(mode);
 	}
 
-	public void __n44658d6e23f3842ea903bd49(GuiScreens screen)
+	public void ShowScreen(GuiScreens screen)
 	{
 		Screens.ShowScreen(screen);
 	}

@@ -9,7 +9,7 @@ using UnityEngine;
 
 internal sealed class GameWonCommand : ICommand
 {
-	private ICommandBuilder worldState;
+	private ICommandBuilder commandBuilder;
 
 	private IGameObjectFactory viewFactory;
 
@@ -24,15 +24,15 @@ internal sealed class GameWonCommand : ICommand
 	private IServiceRequestFactory serviceRequests;
 
 	[Inject]
-	public ICommandBuilder WorldState
+	public ICommandBuilder CommandBuilder
 	{
 		private get
 		{
-			return worldState;
+			return commandBuilder;
 		}
 		set
 		{
-			worldState = value;
+			commandBuilder = value;
 		}
 	}
 
@@ -116,10 +116,10 @@ internal sealed class GameWonCommand : ICommand
 
 	public void Execute()
 	{
-		GameEndNotifier.wql(Simulation.GameStateResult.Won);
-		HudController.ixw(true);
-		SessionResetter.afdv();
-		WorldState.Build<BattleStartCommand>().Execute();
+		GameEndNotifier.SetResult(Simulation.GameStateResult.Won);
+		HudController.SetBattleOver(true);
+		SessionResetter.ReleaseRoom();
+		CommandBuilder.Build<BattleStartCommand>().Execute();
 		IServiceRequest request = ServiceRequests.Create<StartGameRequest, bool>(true);
 		request.Execute();
 		PlayWinEffect();
@@ -138,6 +138,6 @@ internal sealed class GameWonCommand : ICommand
 		{
 			yield return null;
 		}
-		GuiNavigator.__n44658d6e23f3842ea903bd49(GuiScreens.BattleStatsScreen);
+		GuiNavigator.ShowScreen(GuiScreens.BattleStatsScreen);
 	}
 }
