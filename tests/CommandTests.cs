@@ -234,7 +234,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		var data = new FireCommandData();
 		data.SetData(2, new List<BlockData> { new BlockData() }, TargetType.Player);
 		Inject(commands.Build<FireWeaponCommand>(), data).Execute();
-		data.SetData(3, data.aafw, TargetType.Player);
+		data.SetData(3, data.blocks, TargetType.Player);
 		Inject(commands.Build<FireWeaponCommand>(), data).Execute();
 		Assert.Equal(new[] { machine.EntityId }, fired);
 	}

@@ -4,14 +4,14 @@ using Simulation.Hardware.Weapons;
 // Shots to fire: the blocks they hit, the id of whom they hit and of what kind it is.
 internal sealed class FireCommandData
 {
-	public List<BlockData> aafw;
-	public int aafv;
-	public TargetType aafx;
+	public List<BlockData> blocks;
+	public int targetId;
+	public TargetType targetType;
 
 	public void SetData(int id, List<BlockData> blocks, TargetType type)
 	{
-		aafv = id;
-		aafw = blocks;
-		aafx = type;
+		targetId = id;
+		this.blocks = blocks;
+		targetType = type;
 	}
 }

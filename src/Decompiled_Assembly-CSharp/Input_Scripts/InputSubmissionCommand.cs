@@ -44,10 +44,10 @@ internal sealed class FireWeaponCommand : ICommand, IInjectableCommand, IInjecta
 
 	public void Execute()
 	{
-		if (fireData.aafw.Count > 0 && TargetSelector.HasNodeId(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv))
+		if (fireData.blocks.Count > 0 && TargetSelector.HasNodeId(Simulation.Hardware.Weapons.TargetType.Player, fireData.targetId))
 		{
-			int targetId = TargetSelector.GetNodeId(Simulation.Hardware.Weapons.TargetType.Player, fireData.aafv);
-			ShotSpawner.jpg(fireData.aafw, targetId, fireData.aafx);
+			int targetId = TargetSelector.GetNodeId(Simulation.Hardware.Weapons.TargetType.Player, fireData.targetId);
+			ShotSpawner.Fire(fireData.blocks, targetId, fireData.targetType);
 		}
 	}
 }

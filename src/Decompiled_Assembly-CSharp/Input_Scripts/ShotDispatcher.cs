@@ -7,7 +7,7 @@ internal sealed class ShotDispatcher
 {
 	public event Action<List<BlockData>, int, TargetType> fired;
 
-	public void jpg(List<BlockData> blocks, int targetId, TargetType type)
+	public void Fire(List<BlockData> blocks, int targetId, TargetType type)
 	{
 		if (fired != null)
 			fired(blocks, targetId, type);

@@ -23,8 +23,8 @@ internal sealed class HealCommandRunner : ICommand, IInjectableCommand<FireComma
 
 	public void Execute()
 	{
-		int playerId = Machines.GetPlayerId(_heal.aafx, _heal.aafv);
-		foreach (BlockData block in _heal.aafw)
-			Stats.Heal(_heal.aafx, playerId, CubeTypes.GetCubeHealthById((uint)block.CubeTypeId));
+		int playerId = Machines.GetPlayerId(_heal.targetType, _heal.targetId);
+		foreach (BlockData block in _heal.blocks)
+			Stats.Heal(_heal.targetType, playerId, CubeTypes.GetCubeHealthById((uint)block.CubeTypeId));
 	}
 }
