@@ -93,8 +93,8 @@ public class EngineTests : IClassFixture<BattleFixture>
 		cube.AddComponent<BaseWeaponMonoBehaviour>().itemDescriptor = item;
 		cube.AddComponent<WeaponView>();
 		cube.AddComponent<WeaponBody>();
-		cube.AddComponent<en>();
-		cube.AddComponent<brn>();
+		cube.AddComponent<WeaponAccuracy>();
+		cube.AddComponent<WeaponProjectileSpeed>();
 		cube.AddComponent<WeaponAimingMonoBehaviour>();
 		cube.AddComponent<H>();
 		return cube;
@@ -155,8 +155,8 @@ public class EngineTests : IClassFixture<BattleFixture>
 	{
 		var cube = Weapon<GameEntityDescriptorHolder>(new ItemDescriptorImpl(ItemCategory.Chaingun, ItemSize.Medium));
 		var body = cube.GetComponent<WeaponBody>();
-		Assert.Equal((0.5f, 2f), (cube.GetComponent<en>().baseInaccuracy, cube.GetComponent<en>().accuracyDecayTime));
-		Assert.Equal((300f, 450f, 90), (cube.GetComponent<brn>().projectileSpeed, body.maxRange, body.damage));
+		Assert.Equal((0.5f, 2f), (cube.GetComponent<WeaponAccuracy>().baseInaccuracy, cube.GetComponent<WeaponAccuracy>().accuracyDecayTime));
+		Assert.Equal((300f, 450f, 90), (cube.GetComponent<WeaponProjectileSpeed>().projectileSpeed, body.maxRange, body.damage));
 		Assert.Equal(new[] { 1.5f, 1f, 1f, 1.5f, 0.5f }, body.modifiers);
 		Assert.Equal((3f, 0.1f, 0.7f, 4), (body.manaCost, body.cooldown, body.groupFireScales[1], body.smartRotationMaxStacks));
 	}
@@ -492,7 +492,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		barrels[1].transform.position = new Vector3(1, 2, 3);
 		aiming.fireLocators = new[] { barrels[0].transform, barrels[1].transform };
 		aiming.currentFireLocator = 1;
-		cube.GetComponent<en>().totalAccuracy = 5f;
+		cube.GetComponent<WeaponAccuracy>().totalAccuracy = 5f;
 		var node = Nodes().QueryNode<ProgressNode>(cube.GetInstanceID());
 		float widest = 0f;
 		for (int i = 0; i < 200; i++)

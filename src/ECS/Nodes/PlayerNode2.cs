@@ -12,9 +12,9 @@ internal sealed class PlayerNode2 : NodeWithID
 
 	public IStatsModifiers xxn;
 
-	public en xxo;
+	public WeaponAccuracy xxo;
 
 	public OwnerPart xxp;
 
-	public brn xxq;
+	public WeaponProjectileSpeed xxq;
 }

@@ -53,8 +53,8 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
         PlayerNode2 node,
         WeaponStatsData stats)
     {
-        en accuracyComponent = node.xxo;
-        brn projectileComponent = node.xxq;
+        WeaponAccuracy accuracyComponent = node.xxo;
+        WeaponProjectileSpeed projectileComponent = node.xxq;
         OwnerPart rangeComponent = node.xxp;
         IStatsModifiers damageComponent = node.xxn;
 
@@ -65,31 +65,31 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
     }
 
     private void SetupAccuracy(
-        en component,
+        WeaponAccuracy component,
         WeaponStatsData stats)
     {
-        component.__nd5fe575d71d9084858095bb2(stats.baseInaccuracy);
-        component.__n1d50a020b52de298d658aa8e(stats.baseAirIncaauracy);
-        component.__n62f1da03a50d2ab7f47f8af7(stats.movementInaccuracy);
-        component.__naee98cf7679892e380b4ffbc(stats.movementMaxThresholdSpeed);
-        component.__n2216c27dc8f01285f8aa0e1d(stats.gunRotationThresholdSlow);
-        component.__nd6526d8dbaac1b8d01faa8d3(stats.movementInaccuracyDecayTime);
-        component.__n9fb4776120b8e13735029d5d(stats.slowRotationInaccuracyDecayTime);
-        component.__n074c39b193d6db82b066daea(stats.quickRotationInaccuracyDecayTime);
-        component.__n39abf6774d14aeb7dbb4e0eb(stats.movementInaccuracyRecoveryTime);
-        component.__n609718f96063938975975f5b(stats.repeatFireInaccuracyTotalDegrees);
-        component.__nd8605c381f297fc26e1d269e(stats.repeatFireInaccuracyDecayTime);
-        component.__ndb4c64d5ddc91be2c4698e7d(stats.repeatFireInaccuracyRecoveryTime);
-        component.__ne79f0d6641151cc9c94e3b0a(stats.fireInstantAccuracyDecayDegrees);
-        component.__n63b6e96d1347ada0124196db(stats.accuracyNonRecoverTime);
-        component.__n7676f6df9a14b7a123adb38e(stats.accuracyDecayTime);
+        component.SetBaseInaccuracy(stats.baseInaccuracy);
+        component.SetBaseAirInaccuracy(stats.baseAirIncaauracy);
+        component.SetMovementInaccuracy(stats.movementInaccuracy);
+        component.SetMovementMaxThresholdSpeed(stats.movementMaxThresholdSpeed);
+        component.SetGunRotationThresholdSlow(stats.gunRotationThresholdSlow);
+        component.SetMovementInaccuracyDecayTime(stats.movementInaccuracyDecayTime);
+        component.SetSlowRotationInaccuracyDecayTime(stats.slowRotationInaccuracyDecayTime);
+        component.SetQuickRotationInaccuracyDecayTime(stats.quickRotationInaccuracyDecayTime);
+        component.SetMovementInaccuracyRecoveryTime(stats.movementInaccuracyRecoveryTime);
+        component.SetRepeatFireInaccuracyTotalDegrees(stats.repeatFireInaccuracyTotalDegrees);
+        component.SetRepeatFireInaccuracyDecayTime(stats.repeatFireInaccuracyDecayTime);
+        component.SetRepeatFireInaccuracyRecoveryTime(stats.repeatFireInaccuracyRecoveryTime);
+        component.SetFireInstantAccuracyDecayDegrees(stats.fireInstantAccuracyDecayDegrees);
+        component.SetAccuracyNonRecoverTime(stats.accuracyNonRecoverTime);
+        component.SetAccuracyDecayTime(stats.accuracyDecayTime);
     }
 
     private void SetupProjectileSpeed(
-        brn component,
+        WeaponProjectileSpeed component,
         WeaponStatsData stats)
     {
-        component.__n52341c728fd674d18010b9e8(stats.projectileSpeed);
+        component.SetProjectileSpeed(stats.projectileSpeed);
     }
 
     private void SetupRange(
