@@ -2,11 +2,11 @@ using Svelto.ECS;
 
 internal sealed class VehicleNode2 : NodeWithID
 {
-	public AmmoPart znz;
+	public AmmoPart itemComponent;
 
-	public WeaponBody znw;
+	public WeaponBody countdownComponent;
 
-	public WeaponBody znx;
+	public WeaponBody stunTimeComponent;
 
-	public WeaponBody zny;
+	public WeaponBody stunRadiusComponent;
 }

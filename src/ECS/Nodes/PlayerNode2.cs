@@ -2,19 +2,19 @@ using Svelto.ECS;
 
 internal sealed class PlayerNode2 : NodeWithID
 {
-	public AmmoPart xxi;
+	public AmmoPart itemComponent;
 
-	public IFloatProperty xxk;
+	public IFloatProperty manaComponent;
 
-	public IItemStats xxl;
+	public IItemStats cooldownComponent;
 
-	public WeaponBody xxm;
+	public WeaponBody smartRotationComponent;
 
-	public IStatsModifiers xxn;
+	public IStatsModifiers damageComponent;
 
-	public WeaponAccuracy xxo;
+	public WeaponAccuracy accuracyComponent;
 
-	public OwnerPart xxp;
+	public OwnerPart rangeComponent;
 
-	public WeaponProjectileSpeed xxq;
+	public WeaponProjectileSpeed projectileComponent;
 }

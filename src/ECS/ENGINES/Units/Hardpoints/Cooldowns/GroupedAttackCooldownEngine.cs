@@ -26,7 +26,7 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
     public void Add(INode obj)
     {
         var node = obj as PlayerNode2;
-        var stats = xzf[EntityDescriptorFactory.ajeu(node.xxi.itemDescriptor)];
+        var stats = xzf[EntityDescriptorFactory.ajeu(node.itemComponent.itemDescriptor)];
         SetupWeaponStats(node, stats);
     }
 
@@ -37,26 +37,26 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
 
     private void SetupWeaponStats(PlayerNode2 node, WeaponStatsData stats)
     {
-        ItemDescriptor itemDescriptor = node.xxi.itemDescriptor;
+        ItemDescriptor itemDescriptor = node.itemComponent.itemDescriptor;
 
         SetupWeaponValues(node, stats);
-        IFloatProperty manaComponent = node.xxk;
+        IFloatProperty manaComponent = node.manaComponent;
         SetupManaCost(manaComponent, stats);
-        IItemStats cooldownComponent = node.xxl;
+        IItemStats cooldownComponent = node.cooldownComponent;
         SetupCooldown(cooldownComponent, stats, itemDescriptor);
-        node.xxm.__n2467bb673ff433b464c84360(stats.smartRotationCooldown);
-        node.xxm.__n6e6496aabd83370f505475b3(stats.smartRotationExtraCooldownTime);
-        node.xxm.__nb0fbd66221e5dafd17910ed2(stats.smartRotationMaxStacks);
+        node.smartRotationComponent.__n2467bb673ff433b464c84360(stats.smartRotationCooldown);
+        node.smartRotationComponent.__n6e6496aabd83370f505475b3(stats.smartRotationExtraCooldownTime);
+        node.smartRotationComponent.__nb0fbd66221e5dafd17910ed2(stats.smartRotationMaxStacks);
     }
 
     private void SetupWeaponValues(
         PlayerNode2 node,
         WeaponStatsData stats)
     {
-        WeaponAccuracy accuracyComponent = node.xxo;
-        WeaponProjectileSpeed projectileComponent = node.xxq;
-        OwnerPart rangeComponent = node.xxp;
-        IStatsModifiers damageComponent = node.xxn;
+        WeaponAccuracy accuracyComponent = node.accuracyComponent;
+        WeaponProjectileSpeed projectileComponent = node.projectileComponent;
+        OwnerPart rangeComponent = node.rangeComponent;
+        IStatsModifiers damageComponent = node.damageComponent;
 
         SetupAccuracy(accuracyComponent, stats);
         SetupProjectileSpeed(projectileComponent, stats);
