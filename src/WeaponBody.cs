@@ -3,7 +3,7 @@ using Svelto.ECS.Legacy;
 using UnityEngine;
 
 // The stats of an item on a machine (a weapon or a module), as the stats engines set them from the server's weapon stats.
-internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStatsModifiers, IItemStats, IFloatProperty, IFloatHolder, mk
+internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStatsModifiers, IItemStats, IFloatProperty, IFloatHolder, IProjectileCount
 {
 	public int buffMaxStacks;
 	public float buffDamagePerStack;
@@ -88,7 +88,7 @@ internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStat
 	public void __n2570784fdd911b0d132305bf(float value) { shieldLifetime = value; }
 
 	// A shot's damage is shared by its projectiles.
-	public float __n8a90f9f909015a5671508a41() { return projectilesPerShot; }
+	public float GetProjectilesPerShot() { return projectilesPerShot; }
 
 	// The power one use of the item costs.
 	public float __nfbe79b20e723ac75dc5350c1() { return manaCost; }

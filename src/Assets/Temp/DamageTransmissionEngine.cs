@@ -164,7 +164,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
     {
         TargetType targetType = hit.targetType;
         int targetId = hit.targetId;
-        int count = Mathf.CeilToInt(node.Animation.GetDamage() * node.Animation.GetSecondModifier() * node.Animation.GetThirdModifier() / node.cubeData.__n8a90f9f909015a5671508a41());
+        int count = Mathf.CeilToInt(node.Animation.GetDamage() * node.Animation.GetSecondModifier() * node.Animation.GetThirdModifier() / node.projectileCount.GetProjectilesPerShot());
         if (this.WeaponTargets.HasGrid(hit.targetType, targetId))
         {
             GridService grid = this.WeaponTargets.GetGrid(hit.targetType, targetId);

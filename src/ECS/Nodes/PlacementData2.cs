@@ -1,5 +1,5 @@
 sealed class PlacementData2 : WeaponNode
 {
-    public mk  cubeData;
+    public IProjectileCount  projectileCount;
     public abn faceData;
 }

@@ -1,5 +1,5 @@
 // How many projectiles a weapon's shot has.
-internal interface mk
+internal interface IProjectileCount
 {
-	float __n8a90f9f909015a5671508a41();
+	float GetProjectilesPerShot();
 }
