@@ -70,9 +70,9 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
         else if (node is CooldownNode)
         {
             CooldownNode cooldownNode = node as CooldownNode;
-            if (cooldownNode.lkt.__n222e139b3bb237bb6ffca701())
+            if (cooldownNode.ownerComponent.__n222e139b3bb237bb6ffca701())
             {
-                _localPlayerId = cooldownNode.lkt.__n7cf884d23ab5f6de68945379();
+                _localPlayerId = cooldownNode.ownerComponent.__n7cf884d23ab5f6de68945379();
             }
         }
     }
@@ -118,12 +118,12 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
             for (int i = 0; i < nodes.Count; i++)
             {
                 CooldownNode node = nodes[i];
-                if (node.lkt.__n7cf884d23ab5f6de68945379() == playerId)
+                if (node.ownerComponent.__n7cf884d23ab5f6de68945379() == playerId)
                 {
-                    if (node.lkx.itemDescriptor.Equals(_selectedItem) && node.lkv.GetCooldown() > 1f)
+                    if (node.itemComponent.itemDescriptor.Equals(_selectedItem) && node.cooldownComponent.GetCooldown() > 1f)
                     {
                         int itemKey = EntityDescriptorFactory.ajeu(_selectedItem);
-                        _cooldownEndTimes[itemKey] = UnityEngine.Time.realtimeSinceStartup + node.lkv.GetCooldown();
+                        _cooldownEndTimes[itemKey] = UnityEngine.Time.realtimeSinceStartup + node.cooldownComponent.GetCooldown();
                         Hud.vhj(true);
                         break;
                     }
@@ -170,12 +170,12 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
         for (int i = 0; i < nodes.Count; i++)
         {
             CooldownNode node = nodes[i];
-            float required = node.lku.__nfbe79b20e723ac75dc5350c1();
+            float required = node.manaCostComponent.__nfbe79b20e723ac75dc5350c1();
             if (_selectedItem.itemCategory == ItemCategory.Chaingun)
             {
                 required *= UnityEngine.Time.deltaTime;
             }
-            if (node.lkx.itemDescriptor.Equals(_selectedItem) &&
+            if (node.itemComponent.itemDescriptor.Equals(_selectedItem) &&
                 required >= 10f)
             {
                 int itemKey = EntityDescriptorFactory.ajeu(_selectedItem);

@@ -123,7 +123,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
         PlacementData2 node;
         if (this.GetNodesDB().QueryNode<PlacementData2>(nodeId, out node) && node.Physics.__n79a82aa3c7d4e94d8f76a6e8())
         {
-            Vector3 tipPosition = node.Health.T.position;
+            Vector3 tipPosition = node.Health.CubeTransform.position;
             CastHit[] hits = input.__n373624ec89a6d24b3f512977();
             int hitCount = input.__n8263c265f219a07e2dd158f8();
             for (int i = 0; i < hitCount; i++)
@@ -153,7 +153,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
                 {
                     Vector3 vector = any.puc(this.blocks[0].Cell, hitInfo.sjm, hitInfo.sjj);
                     Vector3 offset = hitInfo.sjk - vector;
-                    this.attackData.rra(node.Health.T.position, hitInfo.sjk, offset, hitInfo.sjl, node.Physics.__n7cf884d23ab5f6de68945379(), node.Ammo.itemDescriptor, this.blocks, this.AmmoProvider.xjq(), 0);
+                    this.attackData.rra(node.Health.CubeTransform.position, hitInfo.sjk, offset, hitInfo.sjl, node.Physics.__n7cf884d23ab5f6de68945379(), node.Ammo.itemDescriptor, this.blocks, this.AmmoProvider.xjq(), 0);
                     this.ExecuteTargetingCommand(hitInfo.sjj, this.attackData);
                 }
             }

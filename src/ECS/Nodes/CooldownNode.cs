@@ -2,11 +2,11 @@ using Svelto.ECS;
 
 internal sealed class CooldownNode : NodeWithID
 {
-	public AnimationPart lkt;
+	public AnimationPart ownerComponent;
 
-	public WeaponBody lku;
+	public WeaponBody manaCostComponent;
 
-	public IFloatHolder lkv;
+	public IFloatHolder cooldownComponent;
 
-	public AmmoPart lkx;
+	public AmmoPart itemComponent;
 }

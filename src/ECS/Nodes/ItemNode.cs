@@ -2,9 +2,9 @@ using Svelto.ECS;
 
 internal sealed class ItemNode : NodeWithID
 {
-	public WeaponBody ahdu;
+	public WeaponBody activeComponent;
 
-	public AnimationPart ahdv;
+	public AnimationPart ownerComponent;
 
-	public AmmoPart ahdw;
+	public AmmoPart itemComponent;
 }

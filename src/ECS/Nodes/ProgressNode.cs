@@ -3,11 +3,11 @@ using Svelto.ECS;
 
 internal sealed class ProgressNode : NodeWithID
 {
-	public AnimationPart mwi;
+	public AnimationPart ownerComponent;
 
-	public WeaponAimingMonoBehaviour mwj;
+	public WeaponAimingMonoBehaviour aimComponent;
 
-	public IAccuracySettings mwk;
+	public IAccuracySettings accuracyComponent;
 
-	public WeaponAimingMonoBehaviour mwl;
+	public WeaponAimingMonoBehaviour transformComponent;
 }

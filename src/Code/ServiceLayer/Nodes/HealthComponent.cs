@@ -2,5 +2,5 @@ using UnityEngine;
 
 internal interface HealthComponent
 {
-	Transform T { get; }
+	Transform CubeTransform { get; }
 }

@@ -15,7 +15,7 @@ namespace Simulation.Hardware.Weapons
 
 		public ItemDescriptor itemDescriptor { get; set; }
 
-		public Transform T
+		public Transform CubeTransform
 		{
 			get { return transform; }
 		}

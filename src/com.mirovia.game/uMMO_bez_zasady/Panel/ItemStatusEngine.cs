@@ -31,31 +31,31 @@ internal sealed class ItemStatusEngine : IEngine, INodesEngine, INodeEngine<INod
 	public void Add(INode node)
 	{
 		ItemNode itemNode = node as ItemNode;
-		if (itemNode.ahdv.__n222e139b3bb237bb6ffca701())
+		if (itemNode.ownerComponent.__n222e139b3bb237bb6ffca701())
 		{
-			itemIndex.tzj(itemNode.ahdw.itemDescriptor, itemNode.ID, itemNode);
+			itemIndex.tzj(itemNode.itemComponent.itemDescriptor, itemNode.ID, itemNode);
 			nodesById.Add(itemNode.ID, itemNode);
-			itemNode.ahdu.__n3272678287b2de15deda8e80().NotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
+			itemNode.activeComponent.__n3272678287b2de15deda8e80().NotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
 		}
 	}
 
 	public void Remove(INode node)
 	{
 		ItemNode itemNode = node as ItemNode;
-		if (itemNode.ahdv.__n222e139b3bb237bb6ffca701())
+		if (itemNode.ownerComponent.__n222e139b3bb237bb6ffca701())
 		{
-			itemIndex.tzk(itemNode.ahdw.itemDescriptor, itemNode.ID);
+			itemIndex.tzk(itemNode.itemComponent.itemDescriptor, itemNode.ID);
 			nodesById.Remove(itemNode.ID);
-			itemNode.ahdu.__n3272678287b2de15deda8e80().StopNotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
+			itemNode.activeComponent.__n3272678287b2de15deda8e80().StopNotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
 		}
 	}
 
 	private void OnItemDataChanged(int id, bool isActive)
 	{
 		ItemNode val = nodesById[id];
-		if (val.ahdv.__n222e139b3bb237bb6ffca701())
+		if (val.ownerComponent.__n222e139b3bb237bb6ffca701())
 		{
-			ItemDescriptor descriptor = val.ahdw.itemDescriptor;
+			ItemDescriptor descriptor = val.itemComponent.itemDescriptor;
 			if (isActive)
 			{
 				if (itemIndex.tzj(descriptor, id, val) == 1)

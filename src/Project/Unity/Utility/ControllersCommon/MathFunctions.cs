@@ -8,24 +8,24 @@ internal static class AimDirectionHelper
     {
         Vector3 finalVector = Vector3.zero;
 
-        if (!aimInfo.mwj.IsAimOutOfRange()
-            && !aimInfo.mwj.IsAimBlocked()
-            && (aimInfo.mwi.__n222e139b3bb237bb6ffca701() || aimInfo.mwi.__n02e7e96fefbd5095f311cf70()))
+        if (!aimInfo.aimComponent.IsAimOutOfRange()
+            && !aimInfo.aimComponent.IsAimBlocked()
+            && (aimInfo.ownerComponent.__n222e139b3bb237bb6ffca701() || aimInfo.ownerComponent.__n02e7e96fefbd5095f311cf70()))
         {
-            finalVector = (aimInfo.mwj.GetAimPoint() - startPos).normalized;
+            finalVector = (aimInfo.aimComponent.GetAimPoint() - startPos).normalized;
         }
-        else if (!aimInfo.mwi.__n02e7e96fefbd5095f311cf70() && !aimInfo.mwi.__n222e139b3bb237bb6ffca701())
+        else if (!aimInfo.ownerComponent.__n02e7e96fefbd5095f311cf70() && !aimInfo.ownerComponent.__n222e139b3bb237bb6ffca701())
         {
-            finalVector = aimInfo.mwj.GetAimDirection();
+            finalVector = aimInfo.aimComponent.GetAimDirection();
         }
         else
         {
-            finalVector = aimInfo.mwl.GetWeaponTransform().forward;
+            finalVector = aimInfo.transformComponent.GetWeaponTransform().forward;
         }
 
-        if (aimInfo.mwi.__n222e139b3bb237bb6ffca701() || aimInfo.mwi.__n02e7e96fefbd5095f311cf70())
+        if (aimInfo.ownerComponent.__n222e139b3bb237bb6ffca701() || aimInfo.ownerComponent.__n02e7e96fefbd5095f311cf70())
         {
-            finalVector = CalculateDirectionWithTotalAccuracy(finalVector, aimInfo.mwk.totalAccuracy);
+            finalVector = CalculateDirectionWithTotalAccuracy(finalVector, aimInfo.accuracyComponent.totalAccuracy);
         }
 
         return finalVector;
