@@ -11,30 +11,30 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
 
     public void OnDependenciesInjected()
     {
-        this.arhd.__nb669a32d1702942c254a6b33(new Action<WorldSwitchMode>(this.OnWorldSwitching));
-        this.fjl = this.flj();
-        this.arhf.AddChunkDamageListener(new Action<ChunkDamageEvent>(this.OnChunkDamage));
-        this.arhl.AddEntityDiedListener(new Action<EntityDiedEvent>(this.OnEntityDied));
+        this.WorldSwitch.__nb669a32d1702942c254a6b33(new Action<WorldSwitchMode>(this.OnWorldSwitching));
+        this.awardCommand = this.CreateAwardCommand();
+        this.EventDispatcher.AddChunkDamageListener(new Action<ChunkDamageEvent>(this.OnChunkDamage));
+        this.MachineEvents.AddEntityDiedListener(new Action<EntityDiedEvent>(this.OnEntityDied));
     }
 
     public void OnFrameworkDestroyed()
     {
-        this.arhd.__n8205b2ae7aa8a80a0a6be5dc(new Action<WorldSwitchMode>(this.OnWorldSwitching));
-        this.fjl = null;
-        this.arhf.RemoveChunkDamageListener(new Action<ChunkDamageEvent>(this.OnChunkDamage));
-        this.arhl.RemoveEntityDiedListener(new Action<EntityDiedEvent>(this.OnEntityDied));
+        this.WorldSwitch.__n8205b2ae7aa8a80a0a6be5dc(new Action<WorldSwitchMode>(this.OnWorldSwitching));
+        this.awardCommand = null;
+        this.EventDispatcher.RemoveChunkDamageListener(new Action<ChunkDamageEvent>(this.OnChunkDamage));
+        this.MachineEvents.RemoveEntityDiedListener(new Action<EntityDiedEvent>(this.OnEntityDied));
     }
 
     private void OnWorldSwitching(WorldSwitchMode mode)
     {
-        this.arhd.__n5899575f1467660b8d73c3d2().Add(this.fli());
+        this.WorldSwitch.__n5899575f1467660b8d73c3d2().Add(this.GetStreakReset());
     }
 
     private void OnEntityDied(EntityDiedEvent deathEvent)
     {
-        if (this.arhh.IsLocalPlayer(Simulation.Hardware.Weapons.TargetType.Player, deathEvent.targetId))
+        if (this.Players.IsLocalPlayer(Simulation.Hardware.Weapons.TargetType.Player, deathEvent.targetId))
         {
-            this.arhm.afvs();
+            this.ReconStreak.Reset();
         }
     }
 
@@ -42,41 +42,41 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
     {
         if (damageEvent.adgr)
         {
-            uint amount = this.arhm.afvt(damageEvent.adgn, damageEvent.adgu);
+            uint amount = this.ReconStreak.GetClockCycles(damageEvent.adgn, damageEvent.adgu);
             if (amount > 0u)
             {
-                this.fjl.SetParameters(damageEvent.adgn, damageEvent.playerHit, amount, BuildModeType.Recon);
-                this.fjl.Execute();
+                this.awardCommand.SetParameters(damageEvent.adgn, damageEvent.playerHit, amount, BuildModeType.Recon);
+                this.awardCommand.Execute();
             }
             if (damageEvent.adgs)
             {
-                this.arhm.afvu();
+                this.ReconStreak.AddKill();
             }
         }
     }
 
-    [Inject] internal WorldSwitchInfo arhd { private get; set; }
+    [Inject] internal WorldSwitchInfo WorldSwitch { private get; set; }
 
-    [Inject] internal EventDispatcher arhf { private get; set; }
+    [Inject] internal EventDispatcher EventDispatcher { private get; set; }
 
-    [Inject] internal ColliderSource arhh { private get; set; }
+    [Inject] internal ColliderSource Players { private get; set; }
 
-    [Inject] internal WeaponService arhl { private get; set; }
+    [Inject] internal WeaponService MachineEvents { private get; set; }
 
-    [Inject] internal ReconStreak arhm { private get; set; }
+    [Inject] internal ReconStreak ReconStreak { private get; set; }
 
     [Inject] internal ModelFactory Models { private get; set; }
 
-    private AwardClockCyclesCommand fjl;
+    private AwardClockCyclesCommand awardCommand;
 
-    private AwardClockCyclesCommand flj()
+    private AwardClockCyclesCommand CreateAwardCommand()
     {
         return this.Models.CreateModel();
     }
 
     // The streak does not carry into the next world.
-    private Action fli()
+    private Action GetStreakReset()
     {
-        return this.arhm.afvs;
+        return this.ReconStreak.Reset;
     }
 }

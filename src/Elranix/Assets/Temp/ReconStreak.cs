@@ -4,17 +4,17 @@ internal sealed class ReconStreak
 {
 	private uint _kills;
 
-	public uint afvt(int attackerId, uint damage)
+	public uint GetClockCycles(int attackerId, uint damage)
 	{
 		return damage * (_kills + 1);
 	}
 
-	public void afvu()
+	public void AddKill()
 	{
 		_kills++;
 	}
 
-	public void afvs()
+	public void Reset()
 	{
 		_kills = 0;
 	}
