@@ -248,7 +248,7 @@ public class RequestTests
 	[Fact]
 	public void SocialPeerConnectsToItsServerAndItsCustomTypesCrossTheWire()
 	{
-		PhotonPeer2 peer = ServiceLayerCleanup.kjb().kjd();
+		PhotonPeer2 peer = ServiceLayerCleanup.GetInstance().GetPeer();
 		EventData got = null;
 		peer.EventReceived += e => got = e;
 		peer.Connect();
@@ -377,7 +377,7 @@ public class RequestTests
 		EventData got = null;
 		dispatcher.Add(9, e => got = e);
 		new LobbyEventListener(dispatcher);
-		ServiceLayerCleanup.kjb().kjd().Connect();
+		ServiceLayerCleanup.GetInstance().GetPeer().Connect();
 		Server.Get("social").Push(new EventData { Code = 8 });
 		EngineHost.RunFrame();
 		Assert.Null(got);

@@ -255,7 +255,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		singlePlayer.EventReceived += singlePlayerEvents.Dispatch;
 		AddEventHandler(singlePlayerEvents, new SpawnRobotErrorEventHandler());
 		AddEventHandler(singlePlayerEvents, new ExperienceUpdateListener());
-		ServiceLayerCleanup.kjb().kjd().Connect();
+		ServiceLayerCleanup.GetInstance().GetPeer().Connect();
 		singlePlayer.Connect();
 		NetworkEventDispatcher networkEvents = new NetworkEventDispatcher();
 		container.Bind<IMessageBus>().AsInstance(networkEvents);
@@ -418,7 +418,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 	{
 		if (current == this)
 			current = null;
-		ServiceLayerCleanup.kjb().kjd().EventReceived -= events.Dispatch;
+		ServiceLayerCleanup.GetInstance().GetPeer().EventReceived -= events.Dispatch;
 		singlePlayer.wuq();
 	}
 }

@@ -18,12 +18,12 @@ namespace Mothership
 		// Connects the social client the messages come through.
 		public void Connect()
 		{
-			ServiceLayerCleanup.kjb().kjd().Connect();
+			ServiceLayerCleanup.GetInstance().GetPeer().Connect();
 		}
 
 		public bool IsConnected()
 		{
-			return ServiceLayerCleanup.kjb().kjd().IsConnected();
+			return ServiceLayerCleanup.GetInstance().GetPeer().IsConnected();
 		}
 
 		public void Broadcast<T>(T message)

@@ -33,7 +33,7 @@ sealed class PlayerDataOperationRequest : OperationRequestBase, IServiceRequest,
 
     public override void Execute()
     {
-        ServiceLayerCleanup.kjb().UpdateCache(response);
+        ServiceLayerCleanup.GetInstance().UpdateCache(response);
         base.Execute();
     }
 }

@@ -4,14 +4,14 @@ internal sealed class ServiceLayerCleanup
 	static ServiceLayerCleanup instance;
 	readonly PhotonPeer2 peer = new PhotonPeerSettings();
 
-	public static ServiceLayerCleanup kjb()
+	public static ServiceLayerCleanup GetInstance()
 	{
 		if (instance == null)
 			instance = new ServiceLayerCleanup();
 		return instance;
 	}
 
-	public PhotonPeer2 kjd()
+	public PhotonPeer2 GetPeer()
 	{
 		return peer;
 	}

@@ -3,6 +3,6 @@ internal static class NetworkCleanup
 {
 	public static void ClearTask()
 	{
-		ServiceLayerCleanup.kjb().kjd().wuq();
+		ServiceLayerCleanup.GetInstance().GetPeer().wuq();
 	}
 }

@@ -149,7 +149,7 @@ sealed class PausableTaskPool : sy
 
 sealed class LobbyEventListener : boo<LobbyEventCode>
 {
-    public LobbyEventListener(cuf dispatcher) : base(dispatcher, ServiceLayerCleanup.kjb().kjd())
+    public LobbyEventListener(cuf dispatcher) : base(dispatcher, ServiceLayerCleanup.GetInstance().GetPeer())
     {
     }
 }
