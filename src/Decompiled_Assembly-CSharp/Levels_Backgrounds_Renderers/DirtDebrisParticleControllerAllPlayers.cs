@@ -30,7 +30,7 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 
 	private ItemEventBus itemDispatcher;
 
-	private TargetPool ammoStore;
+	private TargetPool targetIndicators;
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public void AddStateListener(Action<int> listener)
@@ -108,15 +108,15 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 	}
 
 	[Inject]
-	internal TargetPool AmmoStore
+	internal TargetPool TargetIndicators
 	{
 		private get
 		{
-			return ammoStore;
+			return targetIndicators;
 		}
 		set
 		{
-			ammoStore = value;
+			targetIndicators = value;
 		}
 	}
 
@@ -211,7 +211,7 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 					}
 				}
 			}
-			AmmoStore.SyncTargets(dictionary);
+			TargetIndicators.SyncTargets(dictionary);
 		}
 		if (dictionary.Count == 0 && chargeLevel == 0)
 		{

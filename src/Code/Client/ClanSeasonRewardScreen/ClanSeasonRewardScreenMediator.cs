@@ -51,7 +51,7 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   }
 
   void SetupComponents() {
-    this.componentHandler = new ClanSeasonRewardScreenComponentHandler(this.RequestFactory, this.SeasonData);
+    this.componentHandler = new ClanSeasonRewardScreenComponentHandler(this.RequestFactory, this.AvatarLoader);
     this.DataService.AddComponentHandler(this.viewableComponent, this.componentHandler);
   }
 
@@ -144,15 +144,15 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   }
 
   [Svelto.IoC.Inject]
-  internal IAvatarLoader SeasonData
+  internal IAvatarLoader AvatarLoader
   {
     private get
     {
-      return this.seasonDataValue;
+      return this.avatarLoaderValue;
     }
     set
     {
-      this.seasonDataValue = value;
+      this.avatarLoaderValue = value;
     }
   }
 
@@ -181,7 +181,7 @@ sealed class ClanSeasonRewardComponent : Svelto.ES.Legacy.IComponent, IGuiState 
   IComponentResourceHandlerRepository dataServiceValue;
   BusyService loadingOverlayValue;
   FriendRequestFactory requestFactoryValue;
-  IAvatarLoader seasonDataValue;
+  IAvatarLoader avatarLoaderValue;
   InventoryService screenSyncValue;
 
   public CursorMode GetCursorMode()

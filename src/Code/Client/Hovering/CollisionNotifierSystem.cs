@@ -18,7 +18,7 @@ sealed class CollisionResolver : IDependenciesInjectedListener, IPhysicallyTicka
     [Inject]
     internal PieceGroupMover LayerSetup { private get; set; }
     [Inject]
-    internal ICollisionIndicatorManagementComponent CollisionLayers { private get; set; }
+    internal ICollisionIndicatorManagementComponent CollisionIndicators { private get; set; }
 
     void IDependenciesInjectedListener.OnDependenciesInjected () {
         ObjectRegistry.AddCubeRemovedListener( (position, cube) => {
@@ -78,7 +78,7 @@ sealed class CollisionResolver : IDependenciesInjectedListener, IPhysicallyTicka
         if (collisionsPairs.ContainsKey(instanceId)) {
             int collidingCount = collisionsPairs[instanceId].Count;
             if (collidingCount > 0) {
-                CollisionLayers.SetPlacementValid(objectToCheck, false);
+                CollisionIndicators.SetPlacementValid(objectToCheck, false);
                 return true;
             }
         }

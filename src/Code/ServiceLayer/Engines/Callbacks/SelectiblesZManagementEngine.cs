@@ -10,7 +10,7 @@ internal sealed class ActionDispatchEngine : SingleNodeEngine<PlayerProfileNode>
         }
     }
 
-    void OnEventDispatchZSetChange(IMotorState sender, int nodeId)
+    void OnMotorStarted(IMotorState sender, int nodeId)
     {
         PlayerProfileNode profileNode;
 
@@ -24,11 +24,11 @@ internal sealed class ActionDispatchEngine : SingleNodeEngine<PlayerProfileNode>
 
     protected override void Add(PlayerProfileNode a)
     {
-        a.RankLink.GetStartDispatcher().subscribers += OnEventDispatchZSetChange;
+        a.RankLink.GetStartDispatcher().subscribers += OnMotorStarted;
     }
 
     protected override void Remove(PlayerProfileNode a)
     {
-        a.RankLink.GetStartDispatcher().subscribers -= OnEventDispatchZSetChange;
+        a.RankLink.GetStartDispatcher().subscribers -= OnMotorStarted;
     }
 }

@@ -23,11 +23,11 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
 
     [Inject]   internal IGameObjectFactory   GameObjectFactory        { get; set; }
 
-    [Inject]   internal ICubeSpawner         ItemDatabase             { private get; set; }
+    [Inject]   internal ICubeSpawner         CubeSpawner             { private get; set; }
 
     [Inject]   internal ICubeTypeRepository  CubeTypeRepository       { private get; set; }
 
-    [Inject]   internal CubeInventory        DeferredActions          { private get; set; }
+    [Inject]   internal CubeInventory        CubeInventory          { private get; set; }
 
     [Inject]   internal ICommandBuilder      CommandBuilder           { private get; set; }
 
@@ -499,7 +499,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
 
         ShowLoadingScreen();
 
-        DeferredActions.RefreshInventory(() =>
+        CubeInventory.RefreshInventory(() =>
         {
             request.AssignResults(new FlushLastCrateAndInventoryRequestReturn());
             request.Execute();
