@@ -64,7 +64,7 @@ internal sealed class ClanAvatarUploader
 	private void StartUploadCooldown()
 	{
 		isBusy = true;
-		TaskRunner.Instance.Run((Func<IEnumerator>)ResetBusyFlag);
+		TaskRunner.Instance.Run(ResetBusyFlag);
 	}
 
 	private IEnumerator ResetBusyFlag()

@@ -27,8 +27,7 @@ internal sealed class CubeVisibilityRules : CubeVisibilityBase
 		if (CubeLibrary.GetCubeTypeData(cubeId).active)
 		{
 			CubeCategory cubeCategory = CubeLibrary.GetCubeTypeData(cubeId).cubeData.category;
-			CubeCategory wantedCategory = category;
-			if (cubeCategory == wantedCategory && (CubeLibrary.GetBuildVisibility(cubeId) == default(BuildVisibility) || CubeLibrary.GetBuildVisibility(cubeId) == BuildVisibility.All))
+			if (cubeCategory == category && (CubeLibrary.GetBuildVisibility(cubeId) == default(BuildVisibility) || CubeLibrary.GetBuildVisibility(cubeId) == BuildVisibility.All))
 			{
 				return true;
 			}

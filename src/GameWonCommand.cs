@@ -120,8 +120,7 @@ internal sealed class GameWonCommand : ICommand
 		HudController.SetBattleOver(true);
 		SessionResetter.ReleaseRoom();
 		CommandBuilder.Build<BattleStartCommand>().Execute();
-		IServiceRequest request = ServiceRequests.Create<StartGameRequest, bool>(true);
-		request.Execute();
+		ServiceRequests.Create<StartGameRequest, bool>(true).Execute();
 		PlayWinEffect();
 	}
 

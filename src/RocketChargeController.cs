@@ -129,7 +129,7 @@ internal sealed class RocketChargeController : IWaitForFrameworkDestruction, IDe
 			{
 				chargeTime = 3f;
 			}
-			EventManager.Instance.SetParameter(StringLookup.Get(-1237804737), StringLookup.Get(-1237804729), chargeTime, (UnityEngine.GameObject)null);
+			EventManager.Instance.SetParameter(StringLookup.Get(-1237804737), StringLookup.Get(-1237804729), chargeTime, null);
 		}
 	}
 

@@ -22,12 +22,11 @@ internal sealed class PreviousBattlesRequest : ParameterizedRequest<GetNewPrevio
     {
         Dictionary<byte, object> dictionary = new Dictionary<byte, object>();
         dictionary.Add(1, this.parameter);
-        Dictionary<byte, object> parameters = dictionary;
 
         return new OperationRequest
         {
             OperationCode = this.GetOperationCode(),
-            Parameters = parameters
+            Parameters = dictionary
         };
     }
 
@@ -47,7 +46,6 @@ internal sealed class PreviousBattlesRequest : ParameterizedRequest<GetNewPrevio
         int kills = (int)response.Parameters[54];
         int deaths = (int)response.Parameters[55];
 
-        var result = new GetNewPreviousBattleRequestData(competitionScore, competitionKills, experienceEarned, fusionEarned, reputationEarned, damageDone, kills, deaths);
-        return result;
+        return new GetNewPreviousBattleRequestData(competitionScore, competitionKills, experienceEarned, fusionEarned, reputationEarned, damageDone, kills, deaths);
     }
 }

@@ -485,8 +485,7 @@ sealed class SalvageCrateScreenPresenter : IWaitForFrameworkDestruction, ICompon
         }
         _announcedCrate = currentInvCrate;
 
-        var _ProcessNextPendingRequest = new TimeSpanRequest("ENGINE_NOTIFICATIONS_QUEUE");
-        CommandBuilder.Build<ProcessNextPendingCommand>().Inject(_ProcessNextPendingRequest).Execute();
+        CommandBuilder.Build<ProcessNextPendingCommand>().Inject(new TimeSpanRequest("ENGINE_NOTIFICATIONS_QUEUE")).Execute();
     }
 
     public void FlushLastCrate(IPlayMakerDataRequest request)
