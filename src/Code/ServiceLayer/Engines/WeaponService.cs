@@ -1,7 +1,7 @@
 using System;
 
-// The battle's machine events: DispatchEntityDied reports that a target was killed to the entity-died listeners added with AddEntityDiedListener; a
-// machine spawning is told, with its spawn context, to the listeners added with AddListener.
+// The battle's machine events: DispatchEntityDied reports that a target was killed to the entity-died listeners added
+// with AddEntityDiedListener; a machine spawning is told, with its spawn context, to the listeners added with AddListener.
 internal sealed class WeaponService
 {
 	Action<EntityDiedEvent> _onEntityDied = delegate { };
