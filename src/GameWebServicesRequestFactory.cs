@@ -41,8 +41,8 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<IPlayerLevelRequest, GetPlayerLevelRequest, int>();
 		AddRelation<SaveRequest, UpdateProfileRequest, SaveData>();
 		AddRelation<SlotRequest2, SlotRequest2, SlotRequestData>();
-		AddRelation<aze, aze, uint?>();
-		AddRelation<SaveWeaponOrderRequest, SaveWeaponOrderRequest, dtf>();
+		AddRelation<LoadWeaponOrderRequest, LoadWeaponOrderRequest, uint?>();
+		AddRelation<SaveWeaponOrderRequest, SaveWeaponOrderRequest, SlotWeaponOrder>();
 		AddRelation<ThumbnailRequest, ThumbnailRequest, ThumbnailData>();
 		AddRelation<LoadThumbnailRequest, LoadThumbnailRequest, ThumbnailData>();
 		AddRelation<IInventoryRequest, GetInventoryRequest>();

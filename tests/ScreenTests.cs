@@ -123,7 +123,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		int rocketKey = Key(ItemCategory.RocketLauncher), chaingunKey = Key(ItemCategory.Chaingun), laserKey = Key(ItemCategory.LaserCannon);
 		ws.On(98, r => Reply((60, new[] { rocketKey, chaingunKey })));
 		ws.On(99, r => new OperationResponse());
-		var view = Get<bol>();
+		var view = Get<WeaponOrderingView>();
 		var cubes = Get<NodeRepository>();
 		// The fragment holds no caller that loads a garage slot into build mode; the test tells it as that caller would.
 		Get<dpb>().Dispatch(5);

@@ -121,10 +121,10 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<LoadingService>().AsSingle<LoadingService>();
 		container.Bind<RobotShopPresenter>().AsSingle<RobotShopPresenter>();
 		container.Bind<GarageThumbnailLoader>().AsSingle<GarageThumbnailLoader>();
-		container.Bind<bol>().AsSingle<bol>();
+		container.Bind<WeaponOrderingView>().AsSingle<WeaponOrderingView>();
 		container.Bind<dpb>().AsSingle<dpb>();
-		container.Bind<ayc>().AsSingle<ayc>();
-		container.Bind<bqy>().AsSingle<bqy>();
+		container.Bind<WeaponOrderSaver>().AsSingle<WeaponOrderSaver>();
+		container.Bind<ItemCubeCounter>().AsSingle<ItemCubeCounter>();
 		container.Bind<WeaponOrderingController>().AsSingle<WeaponOrderingController>();
 		container.Bind<DailyBonusCheckCommand>().AsSingle<DailyBonusCheckCommand>();
 		container.Bind<SessionTimeTracker>().AsSingle<SessionTimeTracker>();

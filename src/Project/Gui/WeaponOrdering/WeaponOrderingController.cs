@@ -7,11 +7,11 @@ using Svelto.ServiceLayer;
 
 sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenciesInjectedListener
 {
-    bhe orderedItems;
+    WeaponOrder orderedItems;
     bool hasOrderedItems;
 
     [Inject]
-    internal bol OrderingView { private get; set; }
+    internal WeaponOrderingView OrderingView { private get; set; }
 
     [Inject]
     internal NodeRepository ItemService { private get; set; }
@@ -20,47 +20,47 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
     internal IServiceRequestFactory RequestFactory { private get; set; }
 
     [Inject]
-    internal dpb TimeService { private get; set; }
+    internal dpb Garage { private get; set; }
 
     [Inject]
-    internal ayc SessionService { private get; set; }
+    internal WeaponOrderSaver OrderSaver { private get; set; }
 
     [Inject]
-    internal bqy ItemCountService { private get; set; }
+    internal ItemCubeCounter ItemCountService { private get; set; }
 
     [Inject]
-    internal BusyService LoadingService { private get; set; }
+    internal BusyService Busy { private get; set; }
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
-        TimeService.akyq(new Action<uint>(LoadOrdering));
-        OrderingView.wxv(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
-        OrderingView.wxx(new Action<int>(OnItemSelected));
+        Garage.akyq(new Action<uint>(LoadOrdering));
+        OrderingView.AddOrderChangedListener(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
+        OrderingView.AddItemSelectedListener(new Action<int>(OnItemSelected));
         ItemService.__nfa7c18b47365c69af6818b7d(new Action<ChunkDamageEntry>(OnCubeRemoved));
         ItemService.__n7f30ad813dc4c3637aa62721(new Action<ChunkDamageEntry>(OnCubeAdded));
     }
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        TimeService.akyr(new Action<uint>(LoadOrdering));
-        OrderingView.wxw(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
-        OrderingView.wxy(new Action<int>(OnItemSelected));
+        Garage.akyr(new Action<uint>(LoadOrdering));
+        OrderingView.RemoveOrderChangedListener(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
+        OrderingView.RemoveItemSelectedListener(new Action<int>(OnItemSelected));
         ItemService.__n0b401c4b4ff15f02a21093db(new Action<ChunkDamageEntry>(OnCubeRemoved));
         ItemService.__n9417ca1e3694ceb3ac4d76bd(new Action<ChunkDamageEntry>(OnCubeAdded));
     }
 
-    public bhe GetOrderedItems()
+    public WeaponOrder GetOrderedItems()
     {
         return orderedItems;
     }
 
     void LoadOrdering(uint id)
     {
-        LoadingService.Show(StringLookup.Get(-1237746314));
-        IServiceRequest request = RequestFactory.Create<aze, uint?>(id).SetAnswer(new ServiceAnswer<dtf>(response =>
+        Busy.Show(StringLookup.Get(-1237746314));
+        IServiceRequest request = RequestFactory.Create<LoadWeaponOrderRequest, uint?>(id).SetAnswer(new ServiceAnswer<SlotWeaponOrder>(response =>
         {
-            LoadingService.Hide();
-            orderedItems = response.amfs;
+            Busy.Hide();
+            orderedItems = response.order;
             UpdateHasOrderedItems();
         }, OnLoadFailed));
         request.Execute();
@@ -68,8 +68,8 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void OnLoadFailed(ServiceBehaviour behaviour)
     {
-        LoadingService.Hide();
-        ErrorDialogueService.ShowServiceError(behaviour, () => LoadingService.Show(StringLookup.Get(-1237746314)));
+        Busy.Hide();
+        ErrorDialogueService.ShowServiceError(behaviour, () => Busy.Show(StringLookup.Get(-1237746314)));
     }
 
     void OnCubeAdded(ChunkDamageEntry entry)
@@ -83,16 +83,16 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
             {
                 if (hasOrderedItems)
                 {
-                    OrderingView.wyj(itemKey);
+                    OrderingView.AddButton(itemKey);
                 }
                 else
                 {
-                    OrderingView.wyk(itemKey);
+                    OrderingView.AddFirstButton(itemKey);
                 }
             }
             else
-                OrderingView.wyl(itemKey, orderedItems);
-            orderedItems.uya(itemKey);
+                OrderingView.InsertButtonInOrder(itemKey, orderedItems);
+            orderedItems.Add(itemKey);
             hasOrderedItems = true;
         }
     }
@@ -103,11 +103,11 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
         ItemDescriptor itemDescriptor = cubeData.aosa;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
-            uint count = ItemCountService.xvc(itemDescriptor);
+            uint count = ItemCountService.CountCubes(itemDescriptor);
             if (count == 0u)
             {
                 int itemKey = EntityDescriptorFactory.ajeu(itemDescriptor);
-                orderedItems.uyb(itemKey);
+                orderedItems.Remove(itemKey);
                 UpdateHasOrderedItems();
             }
         }
@@ -119,13 +119,13 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
         for (int i = 0; i < buttons.Length; i++)
         {
             WeaponReorderButton button = buttons[i];
-            if (button.buttonState != WeaponReorderButton.dzf.Empty)
+            if (button.buttonState != WeaponReorderButton.ButtonState.Empty)
             {
                 int itemKey = button.itemDescriptorKey;
-                orderedItems.uya(itemKey);
+                orderedItems.Add(itemKey);
             }
         }
-        SessionService.smo();
+        OrderSaver.SaveOrder();
     }
 
     void OnItemSelected(int itemKey)

@@ -1,16 +1,16 @@
 // A button of the weapon order bar: the item it holds, or none.
 internal sealed class WeaponReorderButton
 {
-	public readonly dzf buttonState;
+	public readonly ButtonState buttonState;
 	public readonly int itemDescriptorKey;
 
 	public WeaponReorderButton(int itemKey)
 	{
 		itemDescriptorKey = itemKey;
-		buttonState = itemKey == 0 ? dzf.Empty : dzf.Weapon;
+		buttonState = itemKey == 0 ? ButtonState.Empty : ButtonState.Weapon;
 	}
 
-	internal enum dzf
+	internal enum ButtonState
 	{
 		Empty,
 		Weapon

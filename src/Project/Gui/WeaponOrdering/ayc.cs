@@ -2,7 +2,7 @@ using Svelto.IoC;
 using Svelto.ServiceLayer;
 
 // Saves the weapon order of the garage slot being shown.
-internal sealed class ayc
+internal sealed class WeaponOrderSaver
 {
 	[Inject]
 	internal IServiceRequestFactory RequestFactory { private get; set; }
@@ -11,10 +11,10 @@ internal sealed class ayc
 	internal dpb Garage { private get; set; }
 
 	[Inject]
-	internal WeaponOrderingController WeaponOrder { private get; set; }
+	internal WeaponOrderingController OrderingController { private get; set; }
 
-	public void smo()
+	public void SaveOrder()
 	{
-		RequestFactory.Create<SaveWeaponOrderRequest, dtf>(new dtf(Garage.currentSlot, WeaponOrder.GetOrderedItems())).SetAnswer(new ServiceAnswer(ErrorDialogueService.ShowServiceError)).Execute();
+		RequestFactory.Create<SaveWeaponOrderRequest, SlotWeaponOrder>(new SlotWeaponOrder(Garage.currentSlot, OrderingController.GetOrderedItems())).SetAnswer(new ServiceAnswer(ErrorDialogueService.ShowServiceError)).Execute();
 	}
 }

@@ -4,11 +4,11 @@ using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 
 // Loads the weapon order of a garage slot: op 98 with the slot, the item keys in parameter 60.
-internal sealed class aze : ServiceQueryBase<dtf>, IServiceRequest<uint?>
+internal sealed class LoadWeaponOrderRequest : ServiceQueryBase<SlotWeaponOrder>, IServiceRequest<uint?>
 {
 	private uint? _slot;
 
-	public aze() : base("strWebServicesError", "strUnableLoadWeaponOrder", 0)
+	public LoadWeaponOrderRequest() : base("strWebServicesError", "strUnableLoadWeaponOrder", 0)
 	{
 	}
 
@@ -27,22 +27,22 @@ internal sealed class aze : ServiceQueryBase<dtf>, IServiceRequest<uint?>
 		return new OperationRequest { Parameters = new Dictionary<byte, object> { { 54, _slot } } };
 	}
 
-	protected override dtf ParseResponse(OperationResponse response)
+	protected override SlotWeaponOrder ParseResponse(OperationResponse response)
 	{
-		return new dtf(Convert.ToUInt32(_slot), new bhe((int[])response.Parameters[60]));
+		return new SlotWeaponOrder(Convert.ToUInt32(_slot), new WeaponOrder((int[])response.Parameters[60]));
 	}
 }
 
 // Saves the weapon order of a garage slot: op 99 with the slot and the item keys.
-internal sealed class SaveWeaponOrderRequest : PhotonRequestBase, IServiceRequest<dtf>
+internal sealed class SaveWeaponOrderRequest : PhotonRequestBase, IServiceRequest<SlotWeaponOrder>
 {
-	private dtf _order;
+	private SlotWeaponOrder _order;
 
 	public SaveWeaponOrderRequest() : base("strWebServicesError", "strUnableSaveWeaponOrder", 0)
 	{
 	}
 
-	public void Inject(dtf order)
+	public void Inject(SlotWeaponOrder order)
 	{
 		_order = order;
 	}
@@ -54,19 +54,19 @@ internal sealed class SaveWeaponOrderRequest : PhotonRequestBase, IServiceReques
 
 	protected override OperationRequest CreateOperationRequest()
 	{
-		return new OperationRequest { Parameters = new Dictionary<byte, object> { { 54, _order.slot }, { 60, _order.amfs._order.ToArray() } } };
+		return new OperationRequest { Parameters = new Dictionary<byte, object> { { 54, _order.slot }, { 60, _order.order._order.ToArray() } } };
 	}
 }
 
 // The weapon order of a garage slot.
-internal sealed class dtf
+internal sealed class SlotWeaponOrder
 {
 	public readonly uint slot;
-	public readonly bhe amfs;
+	public readonly WeaponOrder order;
 
-	public dtf(uint slot, bhe order)
+	public SlotWeaponOrder(uint slot, WeaponOrder order)
 	{
 		this.slot = slot;
-		amfs = order;
+		this.order = order;
 	}
 }

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 
 // A robot's weapon order: the item keys in the order of the weapon bar.
-internal sealed class bhe
+internal sealed class WeaponOrder
 {
 	public readonly List<int> _order;
 
-	public bhe(IEnumerable<int> itemKeys)
+	public WeaponOrder(IEnumerable<int> itemKeys)
 	{
 		_order = new List<int>(itemKeys);
 	}
@@ -20,13 +20,13 @@ internal sealed class bhe
 		return _order.Contains(itemKey);
 	}
 
-	public void uya(int itemKey)
+	public void Add(int itemKey)
 	{
 		if (!_order.Contains(itemKey))
 			_order.Add(itemKey);
 	}
 
-	public void uyb(int itemKey)
+	public void Remove(int itemKey)
 	{
 		_order.Remove(itemKey);
 	}

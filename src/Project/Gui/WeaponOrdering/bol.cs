@@ -2,47 +2,47 @@ using System;
 using System.Collections.Generic;
 
 // The garage's weapon order bar: a button per weapon item, which the player drags into a new order or clicks to select.
-internal sealed class bol
+internal sealed class WeaponOrderingView
 {
 	public readonly List<WeaponReorderButton> buttons = new List<WeaponReorderButton>();
 	private Action<WeaponReorderButton[]> _onOrderChanged = delegate { };
 	private Action<int> _onItemSelected = delegate { };
 
-	public void wxv(Action<WeaponReorderButton[]> listener)
+	public void AddOrderChangedListener(Action<WeaponReorderButton[]> listener)
 	{
 		_onOrderChanged += listener;
 	}
 
-	public void wxw(Action<WeaponReorderButton[]> listener)
+	public void RemoveOrderChangedListener(Action<WeaponReorderButton[]> listener)
 	{
 		_onOrderChanged -= listener;
 	}
 
-	public void wxx(Action<int> listener)
+	public void AddItemSelectedListener(Action<int> listener)
 	{
 		_onItemSelected += listener;
 	}
 
-	public void wxy(Action<int> listener)
+	public void RemoveItemSelectedListener(Action<int> listener)
 	{
 		_onItemSelected -= listener;
 	}
 
 	// A weapon joins the bar after the others.
-	public void wyj(int itemKey)
+	public void AddButton(int itemKey)
 	{
 		buttons.Add(new WeaponReorderButton(itemKey));
 	}
 
 	// The first weapon of an empty bar.
-	public void wyk(int itemKey)
+	public void AddFirstButton(int itemKey)
 	{
 		buttons.Clear();
-		wyj(itemKey);
+		AddButton(itemKey);
 	}
 
 	// A weapon of the loaded order takes its place in the bar, before the weapons that come later in that order; once.
-	public void wyl(int itemKey, bhe order)
+	public void InsertButtonInOrder(int itemKey, WeaponOrder order)
 	{
 		if (buttons.Exists(b => b.itemDescriptorKey == itemKey))
 			return;

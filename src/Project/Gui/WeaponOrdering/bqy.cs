@@ -1,12 +1,12 @@
 using Svelto.IoC;
 
 // How many cubes of an item the robot on the build grid has.
-internal sealed class bqy
+internal sealed class ItemCubeCounter
 {
 	[Inject]
 	internal GridService Grid { private get; set; }
 
-	public uint xvc(ItemDescriptor item)
+	public uint CountCubes(ItemDescriptor item)
 	{
 		uint count = 0;
 		foreach (ChunkDamageEntry entry in Grid.__nd30da813646284c837a1da4a())
