@@ -54,8 +54,8 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ReadyEffectIsSentForItsPlayer()
 	{
-		Inject(commands.Build<ActivateReadyEffectCommand>(), new mg { hsw = 4 }).Execute();
-		Assert.Equal(4, Sent(NetworkEvent.ActivateReadyEffect, new mg()).hsw);
+		Inject(commands.Build<ActivateReadyEffectCommand>(), new ReadyEffectData { playerId = 4 }).Execute();
+		Assert.Equal(4, Sent(NetworkEvent.ActivateReadyEffect, new ReadyEffectData()).playerId);
 	}
 
 	[Fact]
@@ -71,7 +71,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	{
 		var attack = new AttackMessage(3, 8, 4, BuildModeType.Recon);
 		commands.Build<AwardClockCyclesCommand>().Inject(ref attack).Execute();
-		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
+		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new ClockCyclesAwardData(0, 0f));
 		Assert.Equal((3, 10f, BuildModeType.Recon), (award.playerId, award.clockCycles, award.buildModeType));
 		attack = new AttackMessage(3, 8, 0, BuildModeType.Recon);
 		commands.Build<AwardClockCyclesCommand>().Inject(ref attack).Execute();
@@ -82,15 +82,15 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	public void HudContextBuildsTheClockCycleAward()
 	{
 		var attack = new AttackMessage(6, 0, 2, BuildModeType.Spawn);
-		root.container.Inject(new BuildContextProvider()).BuildHud().Inject(ref attack).Execute();
-		Assert.Equal(2f, Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f)).clockCycles);
+		root.container.Inject(new BuildContextProvider()).BuildAwardClockCyclesCommand().Inject(ref attack).Execute();
+		Assert.Equal(2f, Sent(NetworkEvent.AwardClockCyclesRequest, new ClockCyclesAwardData(0, 0f)).clockCycles);
 	}
 
 	[Fact]
 	public void SentBlueprintEarnsClockCycles()
 	{
 		Inject(commands.Build<BuildAttackCommand>(), new AttackPayload { ijh = 5, targetId = 1 }).Execute();
-		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
+		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new ClockCyclesAwardData(0, 0f));
 		Assert.Equal((5, 3f, BuildModeType.SendBlueprint), (award.playerId, award.clockCycles, award.buildModeType));
 	}
 
@@ -116,8 +116,8 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	public void PlayerBlinkIsDispatched()
 	{
 		NetworkPlayerBlinkedData got = default;
-		root.container.Build<fw>().subscribers += d => got = d;
-		Inject(commands.Build<NetworkPlayerBlinkCommand>(), new dim { aitu = true, aitv = 7 }).Execute();
+		root.container.Build<PlayerBlinkDispatcher>().subscribers += d => got = d;
+		Inject(commands.Build<NetworkPlayerBlinkCommand>(), new PlayerBlinkEvent { blinked = true, playerId = 7 }).Execute();
 		Assert.Equal((true, 7), (got.blinked, got.playerId));
 	}
 
@@ -260,7 +260,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	public void SpawnEarnsClockCycles()
 	{
 		Inject(commands.Build<SpawnRequestCommand>(), new SpawnCommandData(7)).Execute();
-		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
+		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new ClockCyclesAwardData(0, 0f));
 		Assert.Equal((7, 1f, BuildModeType.Spawn), (award.playerId, award.clockCycles, award.buildModeType));
 	}
 
@@ -268,7 +268,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	public void BattleStartEarnsClockCycles()
 	{
 		Inject(commands.Build<StartBattleCommand>(), new SpawnCommandData(8)).Execute();
-		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new oa(0, 0f));
+		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new ClockCyclesAwardData(0, 0f));
 		Assert.Equal((8, 4f, BuildModeType.StartBattle), (award.playerId, award.clockCycles, award.buildModeType));
 	}
 

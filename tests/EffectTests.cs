@@ -173,8 +173,8 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		root.container.Inject(view);
 		Battle.Enter((5, 1));
 		Assert.True(go.activeSelf);
-		Get<btw>().UpdateClock(5, 40f, 7.6f, 20f);
-		Get<btw>().UpdateClock(6, 1f, 1f, 1f);
+		Get<ClockCycleService>().UpdateClock(5, 40f, 7.6f, 20f);
+		Get<ClockCycleService>().UpdateClock(6, 1f, 1f, 1f);
 		Assert.Equal("7/20", view.cyclesLabel.text);
 		((PlayerDeathNotifier)Get<IIntBoolEvents>()).Notify(5, true);
 		Assert.False(go.activeSelf);

@@ -448,7 +448,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		award.Execute();
 		EngineHost.RunFrame();
 		var sent = Server.Get("game").Received[0];
-		var cycles = new oa(0, 0f);
+		var cycles = new ClockCyclesAwardData(0, 0f);
 		cycles.Deserialize((byte[])sent.Parameters[245]);
 		Assert.Equal((byte)NetworkEvent.AwardClockCyclesRequest, sent.Parameters[244]);
 		Assert.Equal((5, 7.5f, BuildModeType.Recon), (cycles.playerId, cycles.clockCycles, cycles.buildModeType));
@@ -556,7 +556,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		root.container.Build<WorldSwitchInfo>().SwitchTo(new MatchParameters("Test", false));
 		Hit(false);
 		EngineHost.RunFrame();
-		var cycles = Server.Get("game").Received.ConvertAll(r => { var award = new oa(0, 0f); award.Deserialize((byte[])r.Parameters[245]); return award.clockCycles; });
+		var cycles = Server.Get("game").Received.ConvertAll(r => { var award = new ClockCyclesAwardData(0, 0f); award.Deserialize((byte[])r.Parameters[245]); return award.clockCycles; });
 		Assert.Equal(new[] { 50f, 100f, 50f, 50f }, cycles);
 	}
 }

@@ -57,11 +57,11 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		CommandBus commandBus = new CommandBus();
 		container.Bind<CommandBus>().AsInstance(commandBus);
 		container.Bind<INetworkEventSink>().AsInstance(commandBus);
-		container.Bind<btw>().AsSingle<btw>();
+		container.Bind<ClockCycleService>().AsSingle<ClockCycleService>();
 		container.Bind<HealthService>().AsSingle<HealthService>();
 		container.Bind<ShieldService>().AsSingle<ShieldService>();
 		container.Bind<BurnRegistry>().AsSingle<BurnRegistry>();
-		container.Bind<fw>().AsSingle<fw>();
+		container.Bind<PlayerBlinkDispatcher>().AsSingle<PlayerBlinkDispatcher>();
 		container.Bind<ChatLog>().AsSingle<ChatLog>();
 		container.Bind<AtlasBuilderService>().AsSingle<AtlasBuilderService>();
 		container.Bind<AtlasPackerService>().AsSingle<AtlasPackerService>();

@@ -5,7 +5,7 @@ internal sealed class BuildContextProvider : IContextProvider
     [Inject]
     public ICommandBuilder ContextBuilder { get; set; }
 
-    public AwardClockCyclesCommand BuildHud()
+    public AwardClockCyclesCommand BuildAwardClockCyclesCommand()
     {
         return ContextBuilder.Build<AwardClockCyclesCommand>();
     }

@@ -4,7 +4,7 @@ using Svelto.IoC;
 
 class AwardClockCyclesCommand : ICommand, IInjectableCommandWithStruct<AttackMessage>
 {
-    readonly oa awardData;
+    readonly ClockCyclesAwardData awardData;
     int attackerId;
     int targetId;
     BuildModeType buildModeType;
@@ -12,31 +12,31 @@ class AwardClockCyclesCommand : ICommand, IInjectableCommandWithStruct<AttackMes
 
     public AwardClockCyclesCommand()
     {
-        awardData = new oa(-1, 0f);
+        awardData = new ClockCyclesAwardData(-1, 0f);
     }
 
     [Inject]
     public CommandBus NetworkDispatcher { private get; set; }
 
     [Inject]
-    public btw ClockCycleCalculator { private get; set; }
+    public ClockCycleService ClockCycleCalculator { private get; set; }
 
     public virtual void Execute()
     {
         float clockCycles;
-        if (ClockCycleCalculator.ypz(attackerId, targetId, buildModeType, hitAmount, out clockCycles) && clockCycles > 0f)
+        if (ClockCycleCalculator.TryGetClockCycles(attackerId, targetId, buildModeType, hitAmount, out clockCycles) && clockCycles > 0f)
         {
-            awardData.iec(attackerId, clockCycles, buildModeType);
+            awardData.SetValues(attackerId, clockCycles, buildModeType);
             NetworkDispatcher.SendReliable(NetworkEvent.AwardClockCyclesRequest, awardData);
         }
     }
 
     public ICommand Inject(ref AttackMessage message)
     {
-        attackerId = message.nwa;
-        targetId = message.nwb;
-        hitAmount = message.nwd;
-        buildModeType = message.nwc;
+        attackerId = message.attackerId;
+        targetId = message.targetId;
+        hitAmount = message.hitAmount;
+        buildModeType = message.buildModeType;
         return this;
     }
 

@@ -7,16 +7,16 @@ sealed class ActivateReadyEffectCommand : ICommand, Svelto.Command.Dispatcher.II
     [Inject]
     internal INetworkEventSink EventDispatcher { private get; set; }
 
-    mg readyEffectData;
+    ReadyEffectData readyEffectData;
 
     ICommand IInjectableCommand<object>.Inject(object dependency)
     {
-        readyEffectData = dependency as mg;
+        readyEffectData = dependency as ReadyEffectData;
         return this;
     }
 
     void ICommand.Execute()
     {
-        EventDispatcher.SendUnreliableByIndex(NetworkEvent.ActivateReadyEffect, readyEffectData.hsw, readyEffectData);
+        EventDispatcher.SendUnreliableByIndex(NetworkEvent.ActivateReadyEffect, readyEffectData.playerId, readyEffectData);
     }
 }

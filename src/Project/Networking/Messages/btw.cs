@@ -4,14 +4,14 @@ using System.Globalization;
 using UnityEngine;
 
 // The clock-cycle (overclock) rules: the cycles each build mode earns per hit (Resources/config/clock_cycles: "mode<TAB>cycles" lines); and the players' overclock events: level up, clock cycles gathered, level reset.
-internal sealed class btw
+internal sealed class ClockCycleService
 {
 	readonly Dictionary<BuildModeType, float> cyclesPerHit = new Dictionary<BuildModeType, float>();
 	Action<int, uint> _levelUp;
 	Action<int, float, float, float> _clockUpdated;
 	Action<int, uint> _reset;
 
-	public btw()
+	public ClockCycleService()
 	{
 		foreach (string line in ((TextAsset)Resources.Load("config/clock_cycles")).text.Split('\n'))
 		{
@@ -21,7 +21,7 @@ internal sealed class btw
 		}
 	}
 
-	public bool ypz(int attackerId, int targetId, BuildModeType buildModeType, uint hitAmount, out float clockCycles)
+	public bool TryGetClockCycles(int attackerId, int targetId, BuildModeType buildModeType, uint hitAmount, out float clockCycles)
 	{
 		float perHit;
 		bool earns = cyclesPerHit.TryGetValue(buildModeType, out perHit);
@@ -29,12 +29,12 @@ internal sealed class btw
 		return earns;
 	}
 
-	public void ypj(Action<int, uint> listener) { _levelUp += listener; }
-	public void ypk(Action<int, uint> listener) { _levelUp -= listener; }
-	public void ypn(Action<int, float, float, float> listener) { _clockUpdated += listener; }
-	public void ypo(Action<int, float, float, float> listener) { _clockUpdated -= listener; }
-	public void ypl(Action<int, uint> listener) { _reset += listener; }
-	public void ypm(Action<int, uint> listener) { _reset -= listener; }
+	public void AddLevelUpListener(Action<int, uint> listener) { _levelUp += listener; }
+	public void RemoveLevelUpListener(Action<int, uint> listener) { _levelUp -= listener; }
+	public void AddClockUpdatedListener(Action<int, float, float, float> listener) { _clockUpdated += listener; }
+	public void RemoveClockUpdatedListener(Action<int, float, float, float> listener) { _clockUpdated -= listener; }
+	public void AddResetListener(Action<int, uint> listener) { _reset += listener; }
+	public void RemoveResetListener(Action<int, uint> listener) { _reset -= listener; }
 
 	// Where a player's overclock data arrives.
 	internal void LevelUp(int playerId, uint level) { if (_levelUp != null) _levelUp(playerId, level); }

@@ -1,17 +1,17 @@
 using System;
 
 // The ready-effect event payload: the player whose ready effect is activated.
-internal sealed class mg : SerializableData
+internal sealed class ReadyEffectData : SerializableData
 {
-	public int hsw;
+	public int playerId;
 
 	public override byte[] Serialize()
 	{
-		return BitConverter.GetBytes(hsw);
+		return BitConverter.GetBytes(playerId);
 	}
 
 	public override void Deserialize(byte[] data)
 	{
-		hsw = BitConverter.ToInt32(data, 0);
+		playerId = BitConverter.ToInt32(data, 0);
 	}
 }

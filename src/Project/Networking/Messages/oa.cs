@@ -1,19 +1,19 @@
 using System.IO;
 
 // The award-clock-cycles request sent to the game server: the player, the cycles and the build mode that earned them.
-internal sealed class oa : SerializableData
+internal sealed class ClockCyclesAwardData : SerializableData
 {
 	public int playerId;
 	public float clockCycles;
 	public BuildModeType buildModeType;
 
-	public oa(int playerId, float clockCycles)
+	public ClockCyclesAwardData(int playerId, float clockCycles)
 	{
 		this.playerId = playerId;
 		this.clockCycles = clockCycles;
 	}
 
-	public void iec(int playerId, float clockCycles, BuildModeType buildModeType)
+	public void SetValues(int playerId, float clockCycles, BuildModeType buildModeType)
 	{
 		this.playerId = playerId;
 		this.clockCycles = clockCycles;

@@ -4,21 +4,21 @@ using Svelto.IoC;
 
 sealed class NetworkPlayerBlinkCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
 {
-    dim blinkEvent;
+    PlayerBlinkEvent blinkEvent;
     NetworkPlayerBlinkedData playerBlinkedData = new NetworkPlayerBlinkedData(false, 0);
 
     [Inject]
-    internal fw PlayerBlinkDispatcher { private get; set; }
+    internal PlayerBlinkDispatcher PlayerBlinkDispatcher { private get; set; }
 
     ICommand IInjectableCommand<object>.Inject(object dependency)
     {
-        blinkEvent = dependency as dim;
+        blinkEvent = dependency as PlayerBlinkEvent;
         return this;
     }
 
     void ICommand.Execute()
     {
-        playerBlinkedData.SetValues(blinkEvent.aitu, blinkEvent.aitv);
+        playerBlinkedData.SetValues(blinkEvent.blinked, blinkEvent.playerId);
         PlayerBlinkDispatcher.Dispatch(ref playerBlinkedData);
     }
 }

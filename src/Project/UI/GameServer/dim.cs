@@ -1,6 +1,6 @@
 // The network "player blinked" event: whether the player blinked and who.
-internal sealed class dim
+internal sealed class PlayerBlinkEvent
 {
-	public bool aitu;
-	public int aitv;
+	public bool blinked;
+	public int playerId;
 }

@@ -2,7 +2,7 @@ using System;
 using Simulation;
 
 // Hands each player-blink to the listeners that show it.
-internal sealed class fw
+internal sealed class PlayerBlinkDispatcher
 {
 	public event Action<NetworkPlayerBlinkedData> subscribers;
 

@@ -286,9 +286,9 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
-        ClockEvents.ypj(OnLevelUp);
-        ClockEvents.ypn(OnClockUpdated);
-        ClockEvents.ypl(OnReset);
+        ClockEvents.AddLevelUpListener(OnLevelUp);
+        ClockEvents.AddClockUpdatedListener(OnClockUpdated);
+        ClockEvents.AddResetListener(OnReset);
 
         UiScheduler.mhv(() => { _overclockLevelView.gameObject.SetActive(true); });
 
@@ -297,14 +297,14 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        ClockEvents.ypk(OnLevelUp);
-        ClockEvents.ypo(OnClockUpdated);
-        ClockEvents.ypm(OnReset);
+        ClockEvents.RemoveLevelUpListener(OnLevelUp);
+        ClockEvents.RemoveClockUpdatedListener(OnClockUpdated);
+        ClockEvents.RemoveResetListener(OnReset);
         OverclockNotifier.RemoveListener(OnPlayerDeathChanged);
     }
 
     [Inject]
-    public btw ClockEvents { private get; set; }
+    public ClockCycleService ClockEvents { private get; set; }
 
     [Inject]
     public ColliderSource Targets { private get; set; }
