@@ -35,11 +35,11 @@ public class MainContextTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void TimeSyncListenerKeepsTheLatestTimesItIsSent()
 	{
-		Get<dmn>().OnServerTime(100);
-		Get<dmn>().OnServerTime(160);
-		Get<avf>().OnMatchTime(42);
+		Get<ServerClock>().OnServerTime(100);
+		Get<ServerClock>().OnServerTime(160);
+		Get<MatchClock>().OnMatchTime(42);
 		Get<HealthService>().OnSyncTime(7);
-		Get<dmn>().OnSessionKey("k1");
+		Get<ServerClock>().OnSessionKey("k1");
 		var times = Get<TimeSyncListener>();
 		times.GetMatchTime(out uint match);
 		times.GetSyncTime(out uint sync);

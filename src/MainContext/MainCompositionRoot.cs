@@ -276,8 +276,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<AppEventService>().AsInstance(context.gameObject.AddComponent<AppEventService>());
 		container.Bind<PremiumPurchaseHandler>().AsSingle<PremiumPurchaseHandler>();
 		container.Bind<TimeSubscriptionService>().AsSingle<TimeSubscriptionService>();
-		container.Bind<dmn>().AsSingle<dmn>();
-		container.Bind<avf>().AsSingle<avf>();
+		container.Bind<ServerClock>().AsSingle<ServerClock>();
+		container.Bind<MatchClock>().AsSingle<MatchClock>();
 		container.Bind<WeaponService>().AsSingle<WeaponService>();
 		BindTicked(new FrameTickService());
 		container.Bind<TimeSyncListener>().AsSingle<TimeSyncListener>();

@@ -13,12 +13,12 @@ internal class HealthService : Svelto.Context.IWaitForFrameworkInitialization
 		targetId = id;
 	}
 
-	public void __n7e451a00fa2599afc1945585(Action<uint> listener)
+	public void AddSyncTimeListener(Action<uint> listener)
 	{
 		_onSyncTime += listener;
 	}
 
-	public void __n7e27bfad031d6e0a06ec8b6f(Action<uint> listener)
+	public void RemoveSyncTimeListener(Action<uint> listener)
 	{
 		_onSyncTime -= listener;
 	}
@@ -40,7 +40,7 @@ internal class HealthService : Svelto.Context.IWaitForFrameworkInitialization
 		UnityEngine.PlayerPrefs.SetInt("SessionsPlayed", UnityEngine.PlayerPrefs.GetInt("SessionsPlayed", 0) + 1);
 	}
 
-	public uint __ncaba39cef2c4e1517b044e64()
+	public uint GetSessionsPlayed()
 	{
 		return (uint)UnityEngine.PlayerPrefs.GetInt("SessionsPlayed", 0);
 	}

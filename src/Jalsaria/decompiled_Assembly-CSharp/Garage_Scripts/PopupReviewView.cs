@@ -70,7 +70,7 @@ internal sealed class ReviewPromptController : IDependenciesInjectedListener
 		{
 			return false;
 		}
-		if (reviewRequested && ReviewSession.__ncaba39cef2c4e1517b044e64() == reviewSampleCount)
+		if (reviewRequested && ReviewSession.GetSessionsPlayed() == reviewSampleCount)
 		{
 			PopupNavigator.ShowScreen(GuiScreens.GenericPopUp);
 			return true;

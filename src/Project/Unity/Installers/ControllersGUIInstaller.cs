@@ -13,27 +13,27 @@ sealed class TimeSyncListener : IWaitForFrameworkDestruction, IDependenciesInjec
     internal HealthService NetworkClockService { private get; set; }
 
     [Inject]
-    internal dmn ServerTimeService { private get; set; }
+    internal ServerClock ServerTimeService { private get; set; }
 
     [Inject]
-    internal avf MatchTimeService { private get; set; }
+    internal MatchClock MatchTimeService { private get; set; }
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
-        NetworkClockService.__n7e451a00fa2599afc1945585(new Action<uint>(OnSyncTimeReceived));
-        MatchTimeService.__n478a92ee2d213e6d8f5a843b(new Action<uint>(OnMatchTimeReceived));
-        ServerTimeService.akcl(new Action<string>(OnSessionKeyReceived));
-        ServerTimeService.ajzk(new Action(OnTimeChanged));
-        ServerTimeService.ajzg(new Action<uint>(OnCurrentTimeReceived));
+        NetworkClockService.AddSyncTimeListener(new Action<uint>(OnSyncTimeReceived));
+        MatchTimeService.AddMatchTimeListener(new Action<uint>(OnMatchTimeReceived));
+        ServerTimeService.AddSessionKeyListener(new Action<string>(OnSessionKeyReceived));
+        ServerTimeService.AddTimeChangedListener(new Action(OnTimeChanged));
+        ServerTimeService.AddTimeListener(new Action<uint>(OnCurrentTimeReceived));
     }
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        MatchTimeService.__n779adbcfc683661cb77aaf58(new Action<uint>(OnMatchTimeReceived));
-        NetworkClockService.__n7e27bfad031d6e0a06ec8b6f(new Action<uint>(OnSyncTimeReceived));
-        ServerTimeService.akcm(new Action<string>(OnSessionKeyReceived));
-        ServerTimeService.ajzl(new Action(OnTimeChanged));
-        ServerTimeService.ajzh(new Action<uint>(OnCurrentTimeReceived));
+        MatchTimeService.RemoveMatchTimeListener(new Action<uint>(OnMatchTimeReceived));
+        NetworkClockService.RemoveSyncTimeListener(new Action<uint>(OnSyncTimeReceived));
+        ServerTimeService.RemoveSessionKeyListener(new Action<string>(OnSessionKeyReceived));
+        ServerTimeService.RemoveTimeChangedListener(new Action(OnTimeChanged));
+        ServerTimeService.RemoveTimeListener(new Action<uint>(OnCurrentTimeReceived));
     }
 
     void OnCurrentTimeReceived(uint data)
@@ -63,7 +63,7 @@ sealed class TimeSyncListener : IWaitForFrameworkDestruction, IDependenciesInjec
 
     void OnTimeChanged()
     {
-        currentTime = ServerTimeService.akbz();
+        currentTime = ServerTimeService.GetTime();
     }
 
     void OnSyncTimeReceived(uint data)

@@ -1,16 +1,16 @@
 using System;
 
 // The match clock: the match time, told to its listeners as it arrives from the server.
-internal sealed class avf
+internal sealed class MatchClock
 {
 	Action<uint> _onMatchTime = delegate { };
 
-	public void __n478a92ee2d213e6d8f5a843b(Action<uint> listener)
+	public void AddMatchTimeListener(Action<uint> listener)
 	{
 		_onMatchTime += listener;
 	}
 
-	public void __n779adbcfc683661cb77aaf58(Action<uint> listener)
+	public void RemoveMatchTimeListener(Action<uint> listener)
 	{
 		_onMatchTime -= listener;
 	}

@@ -3,44 +3,44 @@ using System.Collections;
 
 // The server clock: the server's current time and the session key, told to their listeners as they arrive; and work
 // run on the main thread's next frame.
-internal sealed class dmn
+internal sealed class ServerClock
 {
 	uint _time;
 	Action<uint> _onTime = delegate { };
 	Action _onTimeChanged = delegate { };
 	Action<string> _onSessionKey = delegate { };
 
-	public void ajzg(Action<uint> listener)
+	public void AddTimeListener(Action<uint> listener)
 	{
 		_onTime += listener;
 	}
 
-	public void ajzh(Action<uint> listener)
+	public void RemoveTimeListener(Action<uint> listener)
 	{
 		_onTime -= listener;
 	}
 
-	public void ajzk(Action listener)
+	public void AddTimeChangedListener(Action listener)
 	{
 		_onTimeChanged += listener;
 	}
 
-	public void ajzl(Action listener)
+	public void RemoveTimeChangedListener(Action listener)
 	{
 		_onTimeChanged -= listener;
 	}
 
-	public void akcl(Action<string> listener)
+	public void AddSessionKeyListener(Action<string> listener)
 	{
 		_onSessionKey += listener;
 	}
 
-	public void akcm(Action<string> listener)
+	public void RemoveSessionKeyListener(Action<string> listener)
 	{
 		_onSessionKey -= listener;
 	}
 
-	public uint akbz()
+	public uint GetTime()
 	{
 		return _time;
 	}
@@ -54,7 +54,7 @@ internal sealed class dmn
 	}
 
 	// Runs the action on the next frame.
-	public void akdh(Action action)
+	public void RunNextFrame(Action action)
 	{
 		TaskRunner.Instance.Run(NextFrame(action));
 	}

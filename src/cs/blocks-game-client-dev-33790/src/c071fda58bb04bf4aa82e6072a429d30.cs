@@ -22,7 +22,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 
 	private CubeInventory commandRouter;
 
-	private dmn mainThreadRunner;
+	private ServerClock mainThreadRunner;
 
 	private ICommandBuilder persistence;
 
@@ -111,7 +111,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 	}
 
 	[Svelto.IoC.Inject]
-	internal dmn MainThreadRunner
+	internal ServerClock MainThreadRunner
 	{
 		get
 		{
@@ -469,7 +469,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 
 	private void ReloadRobot(PlayMaker.IPlayMakerDataRequest request)
 	{
-		MainThreadRunner.akdh(delegate
+		MainThreadRunner.RunNextFrame(delegate
 		{
 			request.AssignResults(new PlayMaker.ReloadTutorialRobotPlaymakerRequestReturn());
 			request.Execute();
