@@ -57,8 +57,8 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
     {
         foreach (ChunkDamageEntry node in a)
         {
-            Int3 target = (Int3)node.wsl + b;
-            if (!this.Grid.__n30bd20aa0d1b995892dc3e7d(target))
+            Int3 target = (Int3)node.gridPosition + b;
+            if (!this.Grid.IsInBuildZone(target))
                 return false;
         }
         return true;
@@ -70,14 +70,14 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
         List<ChunkDamageEntry> leaving = new List<ChunkDamageEntry>();
         foreach (ChunkDamageEntry key in a)
         {
-            Int3 target = (Int3)key.wsl + b;
-            if (!this.Grid.__n30bd20aa0d1b995892dc3e7d(target))
+            Int3 target = (Int3)key.gridPosition + b;
+            if (!this.Grid.IsInBuildZone(target))
                 leaving.Add(key); // add nodes which go outside of the build zone
             else
                 this._nodes.Add(key); // add nodes which are staying put in the build zone
         }
         foreach (ChunkDamageEntry node in leaving)
-            this.NodeStore.__n2c488addbfc67c7f781656af(node);   //also deletes nodes that are going outside of build zone
+            this.NodeStore.RemoveEntry(node);   //also deletes nodes that are going outside of build zone
         leaving = null;
         this.ApplyOffset(b);
     }
@@ -92,24 +92,24 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
     private void ApplyOffset(Int3 move_value)
     {
         _gameObjects.Clear();
-        Vector3 move_vector = any.pua(move_value, TargetType.Player);
+        Vector3 move_vector = GridCoordinates.OffsetToLocal(move_value, TargetType.Player);
         for (int index = 0; index < this._nodes.Count; ++index)
         {
             ChunkDamageEntry node = _nodes[index];
-            GameObject go = this.Grid.__n04e3c68055b4368913ad3b5c(node.wsl);   //collecting objects from the node positions
-            this.Grid.__nf8948dad86448e2b8f152fae(node.wsl);                    //stop tracking the node at its old position
+            GameObject go = this.Grid.GetCubeObject(node.gridPosition);   //collecting objects from the node positions
+            this.Grid.RemoveCube(node.gridPosition);                    //stop tracking the node at its old position
             _gameObjects.Add(go);                                                //making the list of objects that're needed to be moved around later
         }
         for (int index = 0; index < this._nodes.Count; ++index)
         {
             ChunkDamageEntry node = _nodes[index];
             GameObject source = this._gameObjects[index];
-            node.wsl = node.wsl + move_value;                      //applying the move vector to every node within the to-be-moved set
+            node.gridPosition = node.gridPosition + move_value;                      //applying the move vector to every node within the to-be-moved set
             source.transform.position += move_vector;              //applying physical motion to the GameObject instances as well.
-            this.Grid.__nb3b69369d0d768527bdfad43(node.wsl, node, source);   //registering the post-move positions
+            this.Grid.SetCube(node.gridPosition, node, source);   //registering the post-move positions
         }
         _onMoved.Invoke(move_value);
-        _onGroupChanged.Invoke(this.Grid.__nd30da813646284c837a1da4a());
+        _onGroupChanged.Invoke(this.Grid.GetEntries());
     }
 
     public bool CanPlaceWithShape(HashSet<ChunkDamageEntry> a, Int3 b)
@@ -119,14 +119,14 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
         bool flag = true;
         foreach (ChunkDamageEntry key in a)
         {
-            Int3 origin = (Int3)key.wsl;
+            Int3 origin = (Int3)key.gridPosition;
             Int3 target = origin + b;
-            if (!this.Grid.__n30bd20aa0d1b995892dc3e7d(target))
+            if (!this.Grid.IsInBuildZone(target))
                 return false;
-            ShapeData getNodeConnectionData = this.ShapeSource.adhw(key);
-            if (!this.Grid.__n30bd20aa0d1b995892dc3e7d(target + getNodeConnectionData.zxc) && !this.IsBlocked(origin, getNodeConnectionData.zxc))
+            ShapeData getNodeConnectionData = this.ShapeSource.GetShape(key);
+            if (!this.Grid.IsInBuildZone(target + getNodeConnectionData.min) && !this.IsBlocked(origin, getNodeConnectionData.min))
                 return false;
-            if (!this.Grid.__n30bd20aa0d1b995892dc3e7d(target + getNodeConnectionData.zxd) && !this.IsBlocked(origin, getNodeConnectionData.zxd))
+            if (!this.Grid.IsInBuildZone(target + getNodeConnectionData.max) && !this.IsBlocked(origin, getNodeConnectionData.max))
                 return false;
         }
         return flag;
@@ -134,6 +134,6 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
 
     private bool IsBlocked(Int3 vec1, Int3 vec2)
     {
-        return !this.Grid.__n30bd20aa0d1b995892dc3e7d(vec1 + vec2);
+        return !this.Grid.IsInBuildZone(vec1 + vec2);
     }
 }

@@ -36,7 +36,7 @@ internal static class Battle
 			var part = new ChunkDamageEntry(new Byte3((byte)(i + 1), 0, 0), cubes[i].data);
 			cubes[i].cube.transform.parent = machine.transform;
 			context.Parts.Add(part);
-			context.CubeGrid.__nb3b69369d0d768527bdfad43(part.wsl, part, cubes[i].cube);
+			context.CubeGrid.SetCube(part.gridPosition, part, cubes[i].cube);
 		}
 		root.container.Build<WeaponService>().DispatchSpawned(spawned);
 		return context;
@@ -224,7 +224,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		{
 			cubes[i] = new GameObject("Cube");
 			cubes[i].AddComponent<CubeCollisionCheckerComponent>();
-			grid.__nb3b69369d0d768527bdfad43(new Byte3(i, 0, 0), new ChunkDamageEntry(new Byte3(i, 0, 0), new PersistentCubeData()), cubes[i]);
+			grid.SetCube(new Byte3(i, 0, 0), new ChunkDamageEntry(new Byte3(i, 0, 0), new PersistentCubeData()), cubes[i]);
 		}
 		resolver.SetPairCollision(cubes[0], cubes[1], true);
 		resolver.SetPairCollision(cubes[0], cubes[2], true);
@@ -232,7 +232,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		resolver.Enqueue(cubes[0]);
 		resolver.Enqueue(cubes[1]);
 		EngineHost.RunFrames(6);
-		Assert.Null(grid.__n12455fe277279c9f9f894f91(new Byte3(0, 0, 0)).gameObject);
+		Assert.Null(grid.GetCell(new Byte3(0, 0, 0)).gameObject);
 		Assert.Contains(cubes[0], ((CollisionIndicatorManagementComponent)root.container.Build<ICollisionIndicatorManagementComponent>()).invalidCubes);
 		Assert.Equal(CubeCollisionCheckerComponent.VerifiedCollisionLayer, cubes[1].layer);
 	}
@@ -411,9 +411,9 @@ public class EngineTests : IClassFixture<BattleFixture>
 		Place(14, CubeCategory.Chassis);
 		Place(12, CubeCategory.Weapon);
 		Assert.Equal((before + 2, 1, 3), (board.counts[CubeCategory.Chassis], board.counts[CubeCategory.Weapon], root.container.Build<cyl>().cubes[new CubeTypeID(7)].Count));
-		cubes.__n2c488addbfc67c7f781656af(chassis);
+		cubes.RemoveEntry(chassis);
 		Assert.Equal((before + 1, 2), (board.counts[CubeCategory.Chassis], root.container.Build<cyl>().cubes[new CubeTypeID(7)].Count));
-		root.container.Build<PieceGroupMover>().MoveGroup(root.container.Build<GridService>().__nd30da813646284c837a1da4a(), new Int3(0, 5, 0));
+		root.container.Build<PieceGroupMover>().MoveGroup(root.container.Build<GridService>().GetEntries(), new Int3(0, 5, 0));
 		Assert.Equal((12, 14, 6), (extent.min.x, extent.max.x, extent.max.y));
 	}
 
@@ -512,7 +512,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		var hit = Battle.Spawn(root, new EntityDiedEvent { targetId = 8 }, target, (new GameObject("Cube"), new PersistentCubeData { cubeType = new CubeTypeID(4) }));
 		Server.Get("game").Received.Clear();
 		var aim = laser.GetComponent<WeaponAimingMonoBehaviour>();
-		aim.hits[aim.hitCount++] = new CastHit { hit = true, targetType = TargetType.Player, targetId = hit.EntityId, point = new Vector3(1, 2, 53), cube = new HitCube { cell = hit.Parts[0].wsl } };
+		aim.hits[aim.hitCount++] = new CastHit { hit = true, targetType = TargetType.Player, targetId = hit.EntityId, point = new Vector3(1, 2, 53), cube = new HitCube { cell = hit.Parts[0].gridPosition } };
 		int id = laser.GetInstanceID();
 		aim.__n550dac346a9af191debdc803().Dispatch(ref id);
 		EngineHost.RunFrame();
@@ -521,7 +521,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		attack.Deserialize((byte[])sent.Parameters[245]);
 		Assert.Equal((byte)NetworkEvent.HitPlayer, sent.Parameters[244]);
 		Assert.Equal((1, ItemCategory.LaserCannon, 4, 75), (attack.shooterId, attack.item.itemCategory, attack.blocks[0].CubeTypeId, attack.blocks[0].Damage));
-		Assert.Equal(new Vector3(1, 2, 53) - any.puc(attack.blocks[0].Cell, target.GetComponent<Rigidbody>(), TargetType.Player), attack.offset);
+		Assert.Equal(new Vector3(1, 2, 53) - GridCoordinates.CellToWorld(attack.blocks[0].Cell, target.GetComponent<Rigidbody>(), TargetType.Player), attack.offset);
 	}
 
 	[Fact]

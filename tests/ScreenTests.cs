@@ -139,9 +139,9 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		var saved = ws.Received.Find(r => r.OperationCode == 99).Parameters;
 		Assert.Equal(5u, saved[54]);
 		Assert.Equal(new[] { rocketKey, chaingunKey, laserKey }, saved[60]);
-		cubes.__n2c488addbfc67c7f781656af(rocket);
+		cubes.RemoveEntry(rocket);
 		Assert.Equal(3, Get<WeaponOrderingController>().GetOrderedItems().Count());
-		cubes.__n2c488addbfc67c7f781656af(Cube(3, ItemCategory.RocketLauncher));
+		cubes.RemoveEntry(Cube(3, ItemCategory.RocketLauncher));
 		Assert.Equal(new[] { chaingunKey, laserKey }, Get<WeaponOrderingController>().GetOrderedItems()._order);
 		view.ClickButton(2);
 		Assert.Equal(laserKey, cubes.selectedItem);

@@ -303,7 +303,7 @@ public class UtilityTests
 		Assert.Equal(new Byte3(5, 3, 5), CubeFaceUtility.GetNeighbourPosition(CubeFace.Down, 2, new Byte3(5, 5, 5)));
 		var grid = new GridService();
 		var entry = Cube(1, 1, 1);
-		grid.__nb3b69369d0d768527bdfad43(entry.wsl, entry, new GameObject());
+		grid.SetCube(entry.gridPosition, entry, new GameObject());
 		Assert.Same(entry, CubeFaceUtility.GetBlockData(new Byte3(1, 1, 1), grid));
 		var cubes = new FasterList<Transform>();
 		cubes.Add(new GameObject { transform = { position = new Vector3(0, 0, 0) } }.transform);
@@ -402,8 +402,8 @@ public class UtilityContextTests : IClassFixture<MainContextFixture>
 		mover.AddGroupChangedListener(entries => changed = entries);
 		mover.MoveGroup(group, new Int3(-2, 1, 0));
 		EngineHost.RunFrame();
-		Assert.Equal(new Byte3(2, 6, 0), far.wsl);
-		Assert.Equal(new Vector3(2, 6, 0), grid.__n04e3c68055b4368913ad3b5c(far.wsl).transform.position);
+		Assert.Equal(new Byte3(2, 6, 0), far.gridPosition);
+		Assert.Equal(new Vector3(2, 6, 0), grid.GetCubeObject(far.gridPosition).transform.position);
 		Assert.True(nearObject == null);
 		Assert.Equal(new[] { far }, changed);
 	}

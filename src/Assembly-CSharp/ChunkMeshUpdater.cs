@@ -23,8 +23,8 @@ internal sealed class ChunkMeshUpdater : MonoBehaviour
 	private static void Paint(Dictionary<Byte3, byte> pixels, FasterList<ChunkDamageEntry> marked, FasterList<ChunkDamageEntry> renewed)
 	{
 		foreach (ChunkDamageEntry entry in marked)
-			pixels[entry.wsl] = byte.MaxValue;
+			pixels[entry.gridPosition] = byte.MaxValue;
 		foreach (ChunkDamageEntry entry in renewed)
-			pixels[entry.wsl] = 0;
+			pixels[entry.gridPosition] = 0;
 	}
 }

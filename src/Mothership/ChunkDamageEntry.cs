@@ -1,13 +1,13 @@
 // A cube placed on a machine's build grid: its grid position and the data of its cube type.
 internal sealed class ChunkDamageEntry
 {
-	public Byte3 wsl;
+	public Byte3 gridPosition;
 
 	private readonly PersistentCubeData _cubeData;
 
 	public ChunkDamageEntry(Byte3 position, PersistentCubeData cubeData)
 	{
-		wsl = position;
+		gridPosition = position;
 		_cubeData = cubeData;
 	}
 

@@ -151,7 +151,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
                 this.TargetNodes.vdr(key, value, ref this.blocks);
                 if (this.blocks.Count > 0)
                 {
-                    Vector3 vector = any.puc(this.blocks[0].Cell, hitInfo.sjm, hitInfo.sjj);
+                    Vector3 vector = GridCoordinates.CellToWorld(this.blocks[0].Cell, hitInfo.sjm, hitInfo.sjj);
                     Vector3 offset = hitInfo.sjk - vector;
                     this.attackData.rra(node.Health.CubeTransform.position, hitInfo.sjk, offset, hitInfo.sjl, node.Physics.__n7cf884d23ab5f6de68945379(), node.Ammo.itemDescriptor, this.blocks, this.AmmoProvider.xjq(), 0);
                     this.ExecuteTargetingCommand(hitInfo.sjj, this.attackData);

@@ -9,7 +9,7 @@ internal sealed class PrefabFactory
 	internal void OnMachineSpawned(EntityDiedEvent spawned)
 	{
 		foreach (ChunkDamageEntry part in spawned.Context.Parts)
-			built[(spawned.targetId, part.wsl)] = spawned.Context.CubeGrid.__n04e3c68055b4368913ad3b5c(part.wsl);
+			built[(spawned.targetId, part.gridPosition)] = spawned.Context.CubeGrid.GetCubeObject(part.gridPosition);
 	}
 
 	public GameObject aacu(Byte3 position, int id)

@@ -17,6 +17,6 @@ internal sealed class TargetRegistry
 	public void vdr(int targetId, Dictionary<ChunkDamageEntry, int> damageByCube, ref List<BlockData> blocks)
 	{
 		foreach (KeyValuePair<ChunkDamageEntry, int> cube in damageByCube)
-			blocks.Add(new BlockData { CubeTypeId = (int)cube.Key.GetCubeInfo().cubeType.ID, Cell = cube.Key.wsl, Damage = cube.Value, BlockActive = true });
+			blocks.Add(new BlockData { CubeTypeId = (int)cube.Key.GetCubeInfo().cubeType.ID, Cell = cube.Key.gridPosition, Damage = cube.Value, BlockActive = true });
 	}
 }

@@ -75,7 +75,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 			ItemDescriptor itemDescriptor = part.GetCubeInfo().itemData;
 			if (itemDescriptor != null)
 			{
-				Transform partTransform = context.CubeGrid.__n04e3c68055b4368913ad3b5c(part.wsl).transform;
+				Transform partTransform = context.CubeGrid.GetCubeObject(part.gridPosition).transform;
 				bool isMainPlayer = entityEvent.IsMainPlayer;
 				bool isLocalPlayer = DataProvider.IsLocalPlayer(TargetType.Player, playerId);
 				bool isAlly = DataProvider.IsOnMyTeam(TargetType.Player, playerId);
@@ -108,7 +108,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 					if (weapon != null)
 					{
 						weapon.SetOwner(playerId, teamId, machineId, isLocalPlayer, isAlly, isMainPlayer);
-						weapon.SetGridPos(part.wsl);
+						weapon.SetGridPos(part.gridPosition);
 					}
 					AssignWeaponRaycast(partTransform);
 					if (itemDescriptor.itemCategory == ItemCategory.Chaingun)
@@ -123,7 +123,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 			}
 			else
 			{
-				Transform cubeTransform = context.CubeGrid.__n04e3c68055b4368913ad3b5c(part.wsl).transform;
+				Transform cubeTransform = context.CubeGrid.GetCubeObject(part.gridPosition).transform;
 				Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor movementOwner = cubeTransform.GetComponent<Simulation.Hardware.Movement.MovementPartOwnerComponentImplementor>();
 				if (movementOwner != null)
 				{

@@ -107,11 +107,11 @@ sealed class CollisionResolver : IDependenciesInjectedListener, IPhysicallyTicka
                 ErrorLogger.Log(StringLookup.Get(-1237775610), StringLookup.Get(-1237775570) + gameObjectToChecked.GetType().ToString(), null, null);
                 Debug.Log(StringLookup.Get(-1237775515) + gameObjectToChecked.GetType().ToString());
                 ErrorDialogueService.ShowError(new ConfirmationDialogData(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237775740)), StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237775711))), null, true);
-                HashSet<ChunkDamageEntry> entries = ObjectRegistry.__nd30da813646284c837a1da4a();
+                HashSet<ChunkDamageEntry> entries = ObjectRegistry.GetEntries();
                 foreach (ChunkDamageEntry entry in entries) {
-                    GameObject chunkObject = ObjectRegistry.__n04e3c68055b4368913ad3b5c(entry.wsl);
+                    GameObject chunkObject = ObjectRegistry.GetCubeObject(entry.gridPosition);
                     if (chunkObject == gameObjectToChecked) {
-                        ColliderRegistry.__n2c488addbfc67c7f781656af(entry);
+                        ColliderRegistry.RemoveEntry(entry);
                         break;
                     }
                 }

@@ -23,7 +23,7 @@ internal sealed class TargetFinder
 	{
 		List<BlockData> destroyed = destroyedBlocks[Machines.GetNodeId(TargetType.Player, damage.playerHit)];
 		foreach (ChunkDamageEntry cube in damage.destroyedPixelInfo)
-			destroyed.Add(new BlockData { CubeTypeId = (int)cube.GetCubeInfo().cubeType.ID, Cell = cube.wsl });
+			destroyed.Add(new BlockData { CubeTypeId = (int)cube.GetCubeInfo().cubeType.ID, Cell = cube.gridPosition });
 	}
 
 	// Takes destroyed cubes of the machine at random, as many as the health they bring back fits in the amount.

@@ -36,8 +36,8 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
         Garage.akyq(new Action<uint>(LoadOrdering));
         OrderingView.AddOrderChangedListener(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
         OrderingView.AddItemSelectedListener(new Action<int>(OnItemSelected));
-        ItemService.__nfa7c18b47365c69af6818b7d(new Action<ChunkDamageEntry>(OnCubeRemoved));
-        ItemService.__n7f30ad813dc4c3637aa62721(new Action<ChunkDamageEntry>(OnCubeAdded));
+        ItemService.AddEntryRemovedListener(new Action<ChunkDamageEntry>(OnCubeRemoved));
+        ItemService.AddEntryAddedListener(new Action<ChunkDamageEntry>(OnCubeAdded));
     }
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
@@ -45,8 +45,8 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
         Garage.akyr(new Action<uint>(LoadOrdering));
         OrderingView.RemoveOrderChangedListener(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
         OrderingView.RemoveItemSelectedListener(new Action<int>(OnItemSelected));
-        ItemService.__n0b401c4b4ff15f02a21093db(new Action<ChunkDamageEntry>(OnCubeRemoved));
-        ItemService.__n9417ca1e3694ceb3ac4d76bd(new Action<ChunkDamageEntry>(OnCubeAdded));
+        ItemService.RemoveEntryRemovedListener(new Action<ChunkDamageEntry>(OnCubeRemoved));
+        ItemService.RemoveEntryAddedListener(new Action<ChunkDamageEntry>(OnCubeAdded));
     }
 
     public WeaponOrder GetOrderedItems()
@@ -132,7 +132,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
     {
         if (itemKey != 0)
         {
-            ItemService.__nf16a16910dd5dca91235b320(itemKey);
+            ItemService.SelectItem(itemKey);
         }
     }
 

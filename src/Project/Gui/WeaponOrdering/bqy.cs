@@ -9,7 +9,7 @@ internal sealed class ItemCubeCounter
 	public uint CountCubes(ItemDescriptor item)
 	{
 		uint count = 0;
-		foreach (ChunkDamageEntry entry in Grid.__nd30da813646284c837a1da4a())
+		foreach (ChunkDamageEntry entry in Grid.GetEntries())
 			if (item.Equals(entry.GetCubeInfo().itemData))
 				count++;
 		return count;

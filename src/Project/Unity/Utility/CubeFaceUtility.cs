@@ -228,7 +228,7 @@ static class CubeFaceUtility
 
     internal static ChunkDamageEntry GetBlockData(Byte3 position, GridService grid)
     {
-        return grid.__n12455fe277279c9f9f894f91(position).lpf();
+        return grid.GetCell(position).GetEntry();
     }
 
     public static Byte3 GetNeighbourPosition(CubeFace face, int size, Byte3 position)

@@ -15,29 +15,29 @@ internal sealed class GridService
 	}
 
 	// Whether a cell lies inside the build zone (grid positions are bytes).
-	public bool __n30bd20aa0d1b995892dc3e7d(Int3 position)
+	public bool IsInBuildZone(Int3 position)
 	{
 		return position.x >= 0 && position.x <= byte.MaxValue && position.y >= 0 && position.y <= byte.MaxValue && position.z >= 0 && position.z <= byte.MaxValue;
 	}
 
-	public GridCell __n12455fe277279c9f9f894f91(Byte3 position)
+	public GridCell GetCell(Byte3 position)
 	{
 		GridCell cell;
 		_cells.TryGetValue(position, out cell);
 		return cell;
 	}
 
-	public GameObject __n04e3c68055b4368913ad3b5c(Byte3 position)
+	public GameObject GetCubeObject(Byte3 position)
 	{
-		return __n12455fe277279c9f9f894f91(position).gameObject;
+		return GetCell(position).gameObject;
 	}
 
-	public void __nb3b69369d0d768527bdfad43(Byte3 position, ChunkDamageEntry entry, GameObject cube)
+	public void SetCube(Byte3 position, ChunkDamageEntry entry, GameObject cube)
 	{
 		_cells[position] = new GridCell(entry, cube);
 	}
 
-	public void __nf8948dad86448e2b8f152fae(Byte3 position)
+	public void RemoveCube(Byte3 position)
 	{
 		GridCell cell;
 		if (_cells.TryGetValue(position, out cell))
@@ -47,11 +47,11 @@ internal sealed class GridService
 		}
 	}
 
-	public HashSet<ChunkDamageEntry> __nd30da813646284c837a1da4a()
+	public HashSet<ChunkDamageEntry> GetEntries()
 	{
 		HashSet<ChunkDamageEntry> entries = new HashSet<ChunkDamageEntry>();
 		foreach (GridCell cell in _cells.Values)
-			entries.Add(cell.lpf());
+			entries.Add(cell.GetEntry());
 		return entries;
 	}
 }
@@ -68,7 +68,7 @@ internal struct GridCell
 		this.gameObject = gameObject;
 	}
 
-	public ChunkDamageEntry lpf()
+	public ChunkDamageEntry GetEntry()
 	{
 		return _entry;
 	}

@@ -11,8 +11,8 @@ sealed class EventWiring : IWaitForFrameworkDestruction, IDependenciesInjectedLi
 {
     void IDependenciesInjectedListener.OnDependenciesInjected ()
     {
-        Registry.__nfa7c18b47365c69af6818b7d(OnEntryRemoved);
-        Registry.__n7f30ad813dc4c3637aa62721(OnEntryAdded);
+        Registry.AddEntryRemovedListener(OnEntryRemoved);
+        Registry.AddEntryAddedListener(OnEntryAdded);
         Clock.akyq(OnClockCycle);
         Cells.AddMovedListener(OnCellsMoved);
     }
@@ -46,8 +46,8 @@ sealed class EventWiring : IWaitForFrameworkDestruction, IDependenciesInjectedLi
 
     public void OnFrameworkDestroyed ()
     {
-        Registry.__n0b401c4b4ff15f02a21093db(OnEntryRemoved);
-        Registry.__n9417ca1e3694ceb3ac4d76bd(OnEntryAdded);
+        Registry.RemoveEntryRemovedListener(OnEntryRemoved);
+        Registry.RemoveEntryAddedListener(OnEntryAdded);
         Clock.akyr(OnClockCycle);
         Cells.RemoveMovedListener(OnCellsMoved);
     }

@@ -25,7 +25,7 @@ internal sealed class blj
 	public void wca()
 	{
 		counts.Clear();
-		foreach (ChunkDamageEntry entry in Grid.__nd30da813646284c837a1da4a())
+		foreach (ChunkDamageEntry entry in Grid.GetEntries())
 			wcb(entry);
 	}
 }

@@ -3,6 +3,6 @@ internal sealed class bpt
 {
 	public void xnc(ChunkDamageEntry entry)
 	{
-		Utility.Console.Log("Cube " + entry.GetCubeInfo().cubeType.ID + " placed at " + entry.wsl.x + "," + entry.wsl.y + "," + entry.wsl.z);
+		Utility.Console.Log("Cube " + entry.GetCubeInfo().cubeType.ID + " placed at " + entry.gridPosition.x + "," + entry.gridPosition.y + "," + entry.gridPosition.z);
 	}
 }

@@ -25,8 +25,8 @@ internal sealed class dgv
 		max = new Int3(0, 0, 0);
 		foreach (ChunkDamageEntry entry in _entries)
 		{
-			min = new Int3(System.Math.Min(min.x, entry.wsl.x), System.Math.Min(min.y, entry.wsl.y), System.Math.Min(min.z, entry.wsl.z));
-			max = new Int3(System.Math.Max(max.x, entry.wsl.x), System.Math.Max(max.y, entry.wsl.y), System.Math.Max(max.z, entry.wsl.z));
+			min = new Int3(System.Math.Min(min.x, entry.gridPosition.x), System.Math.Min(min.y, entry.gridPosition.y), System.Math.Min(min.z, entry.gridPosition.z));
+			max = new Int3(System.Math.Max(max.x, entry.gridPosition.x), System.Math.Max(max.y, entry.gridPosition.y), System.Math.Max(max.z, entry.gridPosition.z));
 		}
 	}
 }
