@@ -5,7 +5,7 @@ namespace Simulation.Hardware.Weapons
 {
 	// How a weapon aims: the machine's raycast, the point it aims at (or for a remote player's weapon the direction it was
 	// told), whether that point is out of reach or blocked, its barrels' fire locators firing in turn, and what its shots hit.
-	internal sealed class WeaponAimingMonoBehaviour : MonoBehaviour, bbp, InputPart
+	internal sealed class WeaponAimingMonoBehaviour : MonoBehaviour, IWeaponFireLocators, InputPart
 	{
 		public WeaponRaycast weaponRaycast;
 		public bool aimOutOfRange;
@@ -33,9 +33,9 @@ namespace Simulation.Hardware.Weapons
 
 		public Transform GetWeaponTransform() { return transform; }
 
-		public Transform[] __ne87fd9b7a11fc5d3633944ac() { return fireLocators; }
+		public Transform[] GetFireLocators() { return fireLocators; }
 
-		public int __n7bfb9b5efbb0e381c1ce4f48() { return currentFireLocator; }
+		public int GetCurrentFireLocator() { return currentFireLocator; }
 
 		public Dispatcher<InputPart, int> __n550dac346a9af191debdc803()
 		{

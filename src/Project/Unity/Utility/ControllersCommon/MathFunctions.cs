@@ -33,8 +33,8 @@ internal static class AimDirectionHelper
 
     static Vector3 CalculateDirectionWithTotalAccuracy(Vector3 forwardVector, float totalAccuracy)
     {
-        float randomLength = cbn.aaln();
-        float randomEverything = cbn.aalo();
+        float randomLength = ShotSpreadRandom.RandomFraction();
+        float randomEverything = ShotSpreadRandom.RandomAngle();
 
         float maxTurnAngle = Mathf.Tan(totalAccuracy * Mathf.Deg2Rad);
 
@@ -58,11 +58,11 @@ internal static class AimDirectionHelper
         return anyRightVector.normalized;
     }
 
-    public static Vector3 GetMuzzlePosition(bbp barrelData)
+    public static Vector3 GetMuzzlePosition(IWeaponFireLocators barrelData)
     {
-        if (barrelData != null && barrelData.__ne87fd9b7a11fc5d3633944ac() != null)
+        if (barrelData != null && barrelData.GetFireLocators() != null)
         {
-            return barrelData.__ne87fd9b7a11fc5d3633944ac()[barrelData.__n7bfb9b5efbb0e381c1ce4f48()].position;
+            return barrelData.GetFireLocators()[barrelData.GetCurrentFireLocator()].position;
         }
 
         Utility.Console.LogException(new Exception("Tried to get override point on null hardpoint or hardpoint fire locator"));

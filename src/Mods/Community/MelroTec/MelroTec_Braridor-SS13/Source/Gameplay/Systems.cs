@@ -173,7 +173,7 @@ sealed class AgentComponentsNode : NodeWithID
     public IHealthStatus       Movement;
     public AmmoPart            Weapon;
     public ConfigData          Inventory;
-    public bbp                 Animation;
+    public IWeaponFireLocators                 Animation;
     public dge                 Perception;
     public dro                 Ammunition;
     public ny                  Vision;
