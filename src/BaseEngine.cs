@@ -5,6 +5,6 @@ internal abstract class BaseEngine
 {
 	protected IDictionary<int, WeaponStatsData> xzf
 	{
-		get { return FriendListState.hzp; }
+		get { return FriendListState.CachedWeaponStats; }
 	}
 }

@@ -52,7 +52,7 @@ public sealed class BattleFixture : IDisposable
 	public BattleFixture()
 	{
 		EngineHost.Reset();
-		FriendListState.hzp = null;
+		FriendListState.CachedWeaponStats = null;
 		var stats = EngineTests.Stats.ToDictionary(s => EntityDescriptorFactory.ajeu(s.Item1, s.Item2).ToString(), s => s.Item3);
 		root = MainContextFixture.Start(server => server.On(47, r => new OperationResponse { Parameters = { [1] = stats } }));
 	}

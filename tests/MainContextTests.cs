@@ -178,7 +178,7 @@ public class StartupTests
 	public void RefusedStartupRequestWaitsForItsDialogsRetry(byte operation, int sends)
 	{
 		FriendListState.CachedCrates = null;
-		FriendListState.hzp = null;
+		FriendListState.CachedWeaponStats = null;
 		GenericErrorDialogue dialog = Refuse(operation, out Action retry);
 		EngineHost.RunFrames(10);
 		Assert.False(Utility.Console.BatchLog);

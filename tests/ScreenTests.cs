@@ -220,7 +220,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	// The garage tutorial on its screen, with the session loaded: the server's time an hour ago, firing allowed.
 	GarageTutorialController Tutorial(out TutorialScreenBase screen)
 	{
-		FriendListState.iaf = FriendListState.iag = FriendListState.iah = null;
+		FriendListState.CachedWhisperFlag = FriendListState.CachedMuteAllFlag = FriendListState.CachedLocalChatFlag = null;
 		ws.On(63, r => Reply((71, DateTime.UtcNow.AddHours(-1).ToFileTimeUtc())));
 		ws.On(122, r => Reply((140, true), (141, false), (142, false)));
 		var tutorial = Get<GarageTutorialController>();

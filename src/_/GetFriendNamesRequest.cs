@@ -22,10 +22,10 @@ sealed class GetFriendNamesRequest : FriendRequestBase<HashSet<string>>, IServic
 
     public override void Execute()
     {
-        if (FriendListState.hzk != null)
+        if (FriendListState.CachedFriendNames != null)
         {
             if (GetAnswer() != null && GetAnswer().succeed != null)
-                GetAnswer().succeed(new HashSet<string>(FriendListState.hzk, StringComparer.InvariantCultureIgnoreCase));
+                GetAnswer().succeed(new HashSet<string>(FriendListState.CachedFriendNames, StringComparer.InvariantCultureIgnoreCase));
         }
         else
         {
@@ -43,7 +43,7 @@ sealed class GetFriendNamesRequest : FriendRequestBase<HashSet<string>>, IServic
     protected override HashSet<string> ParseResponse(OperationResponse response)
     {
         string[] accountIds = (string[])response.Parameters[15];
-        FriendListState.hzk = new HashSet<string>(accountIds,StringComparer.InvariantCultureIgnoreCase);
-        return new HashSet<string>(FriendListState.hzk ,StringComparer.InvariantCultureIgnoreCase);
+        FriendListState.CachedFriendNames = new HashSet<string>(accountIds,StringComparer.InvariantCultureIgnoreCase);
+        return new HashSet<string>(FriendListState.CachedFriendNames ,StringComparer.InvariantCultureIgnoreCase);
     }
 }

@@ -75,16 +75,16 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
 
     public override void Execute()
     {
-        if (FriendListState.hyx == null)
+        if (FriendListState.CachedStats == null)
         {
-            FriendListState.hyx = new StatsSnapshot();
+            FriendListState.CachedStats = new StatsSnapshot();
         }
-        if (FriendListState.hyx.hnl != null)
+        if (FriendListState.CachedStats.hnl != null)
         {
             CounterSet cached = new CounterSet();
-            cached.FirstValue = FriendListState.hyx.hnl.Value;
-            cached.SecondValue = FriendListState.hyx.hnm.Value;
-            cached.alzd = FriendListState.hyx.hnn.Value;
+            cached.FirstValue = FriendListState.CachedStats.hnl.Value;
+            cached.SecondValue = FriendListState.CachedStats.hnm.Value;
+            cached.alzd = FriendListState.CachedStats.hnn.Value;
             this.SetDone(true);
             this.SetProgress(1f);
             if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
@@ -96,9 +96,9 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
                 this.onComplete(true);
             }
         }
-        else if (FriendListState.hza != null && FriendListState.hza.ContainsKey(StringLookup.Get(-1237761472)))
+        else if (FriendListState.CachedStatsData != null && FriendListState.CachedStatsData.ContainsKey(StringLookup.Get(-1237761472)))
         {
-            CounterSet stored = this.ParseStats(FriendListState.hza);
+            CounterSet stored = this.ParseStats(FriendListState.CachedStatsData);
             this.SetDone(true);
             this.SetProgress(1f);
             if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
@@ -118,23 +118,23 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
 
     public void ResetCache()
     {
-        FriendListState.hza = null;
-        FriendListState.hyx.hnl = null;
-        FriendListState.hyx.hnm = null;
-        FriendListState.hyx.hnn = null;
+        FriendListState.CachedStatsData = null;
+        FriendListState.CachedStats.hnl = null;
+        FriendListState.CachedStats.hnm = null;
+        FriendListState.CachedStats.hnn = null;
     }
 
     protected override CounterSet ParseResponse(OperationResponse response)
     {
         CounterSet stats = this.ParseStats((Dictionary<string, Hashtable>)response.Parameters[1]);
-        FriendListState.hza = (Dictionary<string, Hashtable>)response.Parameters[1];
-        FriendListState.hyx.hnl = (new int?(stats.FirstValue));
-        FriendListState.hyx.hnm = (new int?(stats.SecondValue));
-        FriendListState.hyx.hnn = (new int?(stats.alzd));
+        FriendListState.CachedStatsData = (Dictionary<string, Hashtable>)response.Parameters[1];
+        FriendListState.CachedStats.hnl = (new int?(stats.FirstValue));
+        FriendListState.CachedStats.hnm = (new int?(stats.SecondValue));
+        FriendListState.CachedStats.hnn = (new int?(stats.alzd));
         CounterSet result = new CounterSet();
-        result.FirstValue = Convert.ToInt32(FriendListState.hza[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
-        result.SecondValue = Convert.ToInt32(FriendListState.hza[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);
-        result.alzd = Convert.ToInt32(FriendListState.hza[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761660)]);
+        result.FirstValue = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
+        result.SecondValue = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);
+        result.alzd = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761660)]);
         this.SetDone(true);
         this.SetProgress(1f);
         if (this.onComplete != null)

@@ -38,7 +38,7 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
 
     public override void Execute()
     {
-        if (FriendListState.hzs == null)
+        if (FriendListState.CachedCubeRarities == null)
         {
             base.Execute();
         }
@@ -46,7 +46,7 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
         {
             if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
             {
-                this.GetAnswer().succeed(new ReadOnlyDictionary<uint, CubeRarityData>(FriendListState.hzs));
+                this.GetAnswer().succeed(new ReadOnlyDictionary<uint, CubeRarityData>(FriendListState.CachedCubeRarities));
             }
             this.Complete();
         }
@@ -144,9 +144,9 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
                 throw new Exception(StringLookup.Get(-1237760507) + rarity, e);
             }
         }
-        FriendListState.hzs = dictionary;
+        FriendListState.CachedCubeRarities = dictionary;
         this.Complete();
-        return new ReadOnlyDictionary<uint, CubeRarityData>(FriendListState.hzs);
+        return new ReadOnlyDictionary<uint, CubeRarityData>(FriendListState.CachedCubeRarities);
     }
 
     private void Complete()

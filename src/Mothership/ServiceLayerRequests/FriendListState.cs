@@ -5,10 +5,10 @@ using ExitGames.Client.Photon;
 internal static class FriendListState
 {
 	public static CommunityData cricketMatchScore;
-	public static Dictionary<int, WeaponStatsData> hzp;
-	public static StatsSnapshot hyx;
-	public static Dictionary<string, Hashtable> hza;
-	public static Dictionary<uint, CubeRarityData> hzs;
+	public static Dictionary<int, WeaponStatsData> CachedWeaponStats;
+	public static StatsSnapshot CachedStats;
+	public static Dictionary<string, Hashtable> CachedStatsData;
+	public static Dictionary<uint, CubeRarityData> CachedCubeRarities;
 	public static List<CrateData> CachedCrates;
 	public static InventoryData CachedInventory;
 	public static Dictionary<CubeTypeID, uint> CubeCounts;
@@ -16,8 +16,8 @@ internal static class FriendListState
 	public static float? CachedProgress;
 	public static Dictionary<string, Hashtable> CachedProgressData;
 	public static readonly Dictionary<uint, SlotState> SlotStates = new Dictionary<uint, SlotState>();
-	public static HashSet<string> hzk;
-	public static bool? iaf;
-	public static bool? iag;
-	public static bool? iah;
+	public static HashSet<string> CachedFriendNames;
+	public static bool? CachedWhisperFlag;
+	public static bool? CachedMuteAllFlag;
+	public static bool? CachedLocalChatFlag;
 }

@@ -63,7 +63,7 @@ internal sealed class WeaponStatsRequest : MaintenanceAwareRequest<IDictionary<i
 
     public override void Execute()
     {
-        if (FriendListState.hzp == null)
+        if (FriendListState.CachedWeaponStats == null)
         {
             base.Execute();
         }
@@ -71,7 +71,7 @@ internal sealed class WeaponStatsRequest : MaintenanceAwareRequest<IDictionary<i
         {
             if (GetAnswer() != null && GetAnswer().succeed != null)
             {
-                GetAnswer().succeed(new ReadOnlyDictionary<int, WeaponStatsData>(FriendListState.hzp));
+                GetAnswer().succeed(new ReadOnlyDictionary<int, WeaponStatsData>(FriendListState.CachedWeaponStats));
             }
             NotifyCompleted();
         }
@@ -92,9 +92,9 @@ internal sealed class WeaponStatsRequest : MaintenanceAwareRequest<IDictionary<i
         Dictionary<int, WeaponStatsData> stats = new Dictionary<int, WeaponStatsData>();
         foreach (KeyValuePair<string, Hashtable> entry in (Dictionary<string, Hashtable>)response.Parameters[1])
             stats[int.Parse(entry.Key)] = ParseWeaponStats(entry.Value);
-        FriendListState.hzp = stats;
+        FriendListState.CachedWeaponStats = stats;
         NotifyCompleted();
-        return new ReadOnlyDictionary<int, WeaponStatsData>(FriendListState.hzp);
+        return new ReadOnlyDictionary<int, WeaponStatsData>(FriendListState.CachedWeaponStats);
     }
 
     private WeaponStatsData ParseWeaponStats(Hashtable data)

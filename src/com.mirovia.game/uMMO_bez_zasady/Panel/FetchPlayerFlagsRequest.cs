@@ -11,9 +11,9 @@ internal sealed class FetchPlayerFlagsRequest : CompletableTask<ItemFlags>, ISer
 
 	void IVoidServiceRequest.ClearCachedFlags()
 	{
-		FriendListState.iaf = null;
-		FriendListState.iah = null;
-		FriendListState.iag = null;
+		FriendListState.CachedWhisperFlag = null;
+		FriendListState.CachedLocalChatFlag = null;
+		FriendListState.CachedMuteAllFlag = null;
 	}
 
 	protected override byte GetOperationCode()
@@ -31,9 +31,9 @@ internal sealed class FetchPlayerFlagsRequest : CompletableTask<ItemFlags>, ISer
 		bool muteAll = (bool)response.Parameters[(byte)140];
 		bool whisper = (bool)response.Parameters[(byte)141];
 		bool localChat = (bool)response.Parameters[(byte)142];
-		FriendListState.iah = localChat;
-		FriendListState.iaf = whisper;
-		FriendListState.iag = muteAll;
+		FriendListState.CachedLocalChatFlag = localChat;
+		FriendListState.CachedWhisperFlag = whisper;
+		FriendListState.CachedMuteAllFlag = muteAll;
 		return new ItemFlags(muteAll, localChat, whisper);
 	}
 
@@ -45,11 +45,11 @@ internal sealed class FetchPlayerFlagsRequest : CompletableTask<ItemFlags>, ISer
 
 	public override void Execute()
 	{
-		if (FriendListState.iaf.HasValue && FriendListState.iah.HasValue && FriendListState.iag.HasValue)
+		if (FriendListState.CachedWhisperFlag.HasValue && FriendListState.CachedLocalChatFlag.HasValue && FriendListState.CachedMuteAllFlag.HasValue)
 		{
 			if (GetAnswer() != null && GetAnswer().succeed != null)
 			{
-				ItemFlags flags = new ItemFlags(FriendListState.iag.Value, FriendListState.iah.Value, FriendListState.iaf.Value);
+				ItemFlags flags = new ItemFlags(FriendListState.CachedMuteAllFlag.Value, FriendListState.CachedLocalChatFlag.Value, FriendListState.CachedWhisperFlag.Value);
 				GetAnswer().succeed(flags);
 			}
 			MarkDone();
