@@ -32,7 +32,7 @@ internal sealed class StunEffectsEngine : IWaitForFrameworkDestruction, IEngine,
     internal StunEffectFactory EffectsFactory { private get; set; }
 
     [Inject]
-    internal CrackDecalPool SoundService { private get; set; }
+    internal CrackDecalPool CrackDecals { private get; set; }
 
     [Inject]
     internal AudioService MachineDataService { private get; set; }
@@ -116,8 +116,8 @@ internal sealed class StunEffectsEngine : IWaitForFrameworkDestruction, IEngine,
 
         EffectsFactory.Preallocate(stunMainAlly, 1);
         EffectsFactory.Preallocate(stunMainEnemy, 1);
-        SoundService.Preallocate(crackDecalAlly, 1);
-        SoundService.Preallocate(crackDecalEnemy, 1);
+        CrackDecals.Preallocate(crackDecalAlly, 1);
+        CrackDecals.Preallocate(crackDecalEnemy, 1);
 
         _prefabToBuild = machineStunAlly;
         Pool.Preallocate(machineStunAlly.name, 1, _onBuildEffect);
@@ -156,7 +156,7 @@ internal sealed class StunEffectsEngine : IWaitForFrameworkDestruction, IEngine,
             float duration = empNode.StunDuration.stunDuration;
 
             EffectsFactory.Spawn(_prefabToBuild, position, duration, scale);
-            SoundService.Spawn(crackDecal, position, scale, duration);
+            CrackDecals.Spawn(crackDecal, position, scale, duration);
         }
     }
 
