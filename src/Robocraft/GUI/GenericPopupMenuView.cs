@@ -29,9 +29,9 @@ namespace Robocraft.GUI
 			item.transform.SetParent(itemTemplate.transform.parent, false);
 			item.SetActive(true);
 			item.GetComponentInChildren<UILabel>(true).text = label;
-			GuiComponentLogic logic = new GuiComponentFactory().__n59cb269d25c7ff2cbf32a8bc(GUIComponentType.Button, null, item, false).kme;
-			logic.__n74e2200b286b326831ffd91d(id);
-			logic.__n8a148658b13a7e6974fe20ee();
+			GuiComponentLogic logic = new GuiComponentFactory().Build(GUIComponentType.Button, null, item, false).logic;
+			logic.SetName(id);
+			logic.Initialize();
 			items.Add(item);
 		}
 

@@ -13,22 +13,22 @@ namespace Robocraft.GUI
 	// What the factory builds: the component's GameObject, its logic and its view.
 	internal sealed class GuiComponent
 	{
-		public readonly GameObject kmd;
-		public readonly GuiComponentLogic kme;
-		public readonly GuiComponentView kmf;
+		public readonly GameObject gameObject;
+		public readonly GuiComponentLogic logic;
+		public readonly GuiComponentView view;
 
 		public GuiComponent(GameObject gameObject, GuiComponentLogic logic, GuiComponentView view)
 		{
-			kmd = gameObject;
-			kme = logic;
-			kmf = view;
+			this.gameObject = gameObject;
+			this.logic = logic;
+			this.view = view;
 		}
 	}
 
 	// Builds a generic GUI component of a type from a widget object (a copy of it when asked), under the given parent.
 	internal sealed class GuiComponentFactory
 	{
-		public GuiComponent __n59cb269d25c7ff2cbf32a8bc(GUIComponentType type, Transform parent, GameObject widget, bool copy)
+		public GuiComponent Build(GUIComponentType type, Transform parent, GameObject widget, bool copy)
 		{
 			GameObject gameObject = copy ? Object.Instantiate(widget) : widget;
 			if (parent != null)
@@ -52,12 +52,12 @@ namespace Robocraft.GUI
 			this.view = view;
 		}
 
-		public void __n74e2200b286b326831ffd91d(string componentName)
+		public void SetName(string componentName)
 		{
 			name = componentName;
 		}
 
-		public void __n8a148658b13a7e6974fe20ee()
+		public void Initialize()
 		{
 			view.name = name;
 			if (type == GUIComponentType.Button)

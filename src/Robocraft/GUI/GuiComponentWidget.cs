@@ -9,9 +9,9 @@ namespace Robocraft.GUI
 		void Awake()
 		{
 			GUIComponentType type = GetComponent<UIInput>() != null ? GUIComponentType.TextEntry : GUIComponentType.Button;
-			GuiComponentLogic logic = new GuiComponentFactory().__n59cb269d25c7ff2cbf32a8bc(type, null, gameObject, false).kme;
-			logic.__n74e2200b286b326831ffd91d(name);
-			logic.__n8a148658b13a7e6974fe20ee();
+			GuiComponentLogic logic = new GuiComponentFactory().Build(type, null, gameObject, false).logic;
+			logic.SetName(name);
+			logic.Initialize();
 		}
 	}
 }
