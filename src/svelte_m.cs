@@ -28,7 +28,7 @@ internal sealed class ChatFilterPopupController
         switch (value.GetKind())
         {
             case TypedValue.ViewEventType.ChannelChanged:
-                GetView().popupList.value = GetChannelDisplayName(value.GetValueAsBbi());
+                GetView().popupList.value = GetChannelDisplayName(value.GetValueAsChannel());
                 break;
             case TypedValue.ViewEventType.Adding:
                 GetView().popupList.value = Localization.Get(StringLookup.Get(-1237741676));

@@ -5,13 +5,13 @@ using UnityEngine;
 internal class ConfigProvider : MonoBehaviour
 {
 	// The player preference that turns off refreshing on data changes.
-	public static string wlb()
+	public static string GetSkipRefreshPreferenceKey()
 	{
 		return "SkipDataChangeRefresh";
 	}
 
 	// Whether battle events (damage, deaths, equipment) tell when data may be refreshed (client_config).
-	public static bool wlc()
+	public static bool IsRefreshOnBattleEventsEnabled()
 	{
 		bool enabled;
 		CoroutineUtility.ztd("RefreshOnBattleEvents", out enabled);

@@ -24,7 +24,7 @@ partial struct TypedValue
         return value as bnh;
     }
 
-    public ChannelInfo GetValueAsBbi()
+    public ChannelInfo GetValueAsChannel()
     {
         return value as ChannelInfo;
     }

@@ -108,11 +108,11 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 	{
 		Loader.AddChunkDamageListener(new Action<ChunkDamageEvent>(OnChunkDamage));
 		EventSource.lfh += new Action(OnEquipmentLoaded);
-		if (!PreferenceStore.sjr(ConfigProvider.wlb()))
+		if (!PreferenceStore.sjr(ConfigProvider.GetSkipRefreshPreferenceKey()))
 		{
 			DataStore.AddListener(new Action<int, bool>(OnDataStoreChanged));
 		}
-		if (ConfigProvider.wlc())
+		if (ConfigProvider.IsRefreshOnBattleEventsEnabled())
 		{
 			WeaponEvents.AddEntityDiedListener(onEntityDied = new Action<EntityDiedEvent>((EntityDiedEvent died) =>
 			{
@@ -220,7 +220,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 	[SpecialName]
 	public bool ShouldRefresh()
 	{
-		if (!ConfigProvider.wlc())
+		if (!ConfigProvider.IsRefreshOnBattleEventsEnabled())
 		{
 			return true;
 		}

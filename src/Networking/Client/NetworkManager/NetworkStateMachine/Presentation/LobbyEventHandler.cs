@@ -16,9 +16,9 @@ internal sealed class LobbyEventHandler : EventHandlerGeneric<Host, NetworkConfi
         string host = (string) dictionary[6];
         int port = (int) dictionary[7];
 
-        Host host3 = new Host(host, port);
+        Host connectionTestHost = new Host(host, port);
         Hashtable hashtable = (Hashtable) dictionary[23];
         NetworkConfig networkConfig = new NetworkConfig(hashtable);
-        NotifyObservers(host3, networkConfig);
+        NotifyObservers(connectionTestHost, networkConfig);
     }
 }
