@@ -40,7 +40,7 @@ internal sealed class CubeCountsRequest : MaintenanceAwareRequest<ReadOnlyDictio
 
     protected override ReadOnlyDictionary<CubeTypeID, uint> ParseResponse(OperationResponse response)
     {
-        Dictionary<CubeTypeID, uint> lossesAndDeaths = new Dictionary<CubeTypeID, uint>();
+        Dictionary<CubeTypeID, uint> cubeCounts = new Dictionary<CubeTypeID, uint>();
         foreach(KeyValuePair<string, ExitGames.Client.Photon.Hashtable> kvp in (Dictionary<string, ExitGames.Client.Photon.Hashtable>)response.Parameters[1])
         {
             uint cubeID;
@@ -65,10 +65,10 @@ internal sealed class CubeCountsRequest : MaintenanceAwareRequest<ReadOnlyDictio
 
             uint accessList = usage - lossesOrDeaths;
 
-            lossesAndDeaths.Add((CubeTypeID)cubeID, accessList);
+            cubeCounts.Add((CubeTypeID)cubeID, accessList);
         }
 
-        FriendListState.CubeCounts = lossesAndDeaths;
+        FriendListState.CubeCounts = cubeCounts;
 
         return new ReadOnlyDictionary<CubeTypeID, uint>(FriendListState.CubeCounts);
     }

@@ -695,8 +695,8 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 		searchFilter.SetWeaponFilter(weaponIndex);
 		if (hasWeapon)
 		{
-			string name2 = System.Enum.GetName(typeof(Mothership.WeaponType), weaponIndex);
-			ItemCategory itemCategory = (ItemCategory)(int)System.Enum.Parse(typeof(ItemCategory), name2);
+			string weaponTypeName = System.Enum.GetName(typeof(Mothership.WeaponType), weaponIndex);
+			ItemCategory itemCategory = (ItemCategory)(int)System.Enum.Parse(typeof(ItemCategory), weaponTypeName);
 			searchFilter.SetWeaponFilter((int)itemCategory);
 		}
 		searchFilter.SetMinCpu(-1);
