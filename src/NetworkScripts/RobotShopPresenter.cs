@@ -50,7 +50,7 @@ internal sealed class RobotLayout : SerializableData
 					flags |= (byte)(IsVisible[index] ? 1 : 0);
 					flags |= (byte)((IsLocked[index] ? 1 : 0) << 1);
 					memoryStream.WriteByte(flags);
-					binaryWriter.Write((byte)(int)TargetTypes[index]);
+					binaryWriter.Write((byte)TargetTypes[index]);
 				}
 				binaryWriter.Write(Weight);
 				binaryWriter.Write((int)Descriptor.itemCategory);
@@ -59,12 +59,12 @@ internal sealed class RobotLayout : SerializableData
 			}
 			finally
 			{
-				((System.IDisposable)binaryWriter).Dispose();
+				binaryWriter.Dispose();
 			}
 		}
 		finally
 		{
-			((System.IDisposable)memoryStream).Dispose();
+			memoryStream.Dispose();
 		}
 	}
 	public override void Deserialize(byte[] data)
@@ -103,12 +103,12 @@ internal sealed class RobotLayout : SerializableData
 			}
 			finally
 			{
-				((System.IDisposable)binaryReader).Dispose();
+				binaryReader.Dispose();
 			}
 		}
 		finally
 		{
-			((System.IDisposable)memoryStream).Dispose();
+			memoryStream.Dispose();
 		}
 	}
 }
@@ -131,8 +131,7 @@ internal sealed class OperationSession
 	private string requestId;
 	public OperationSession(IPhotonOperationHandler operationHandler)
 	{
-		string id = System.Guid.NewGuid().ToString();
-		requestId = id;
+		requestId = System.Guid.NewGuid().ToString();
 		handler = operationHandler;
 	}
 	public string GetRequestId()
@@ -318,7 +317,7 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 	}
 	public void HandleEditingInput(EditingInput input)
 	{
-		if (!((UnityEngine.Component)communityView).gameObject.activeInHierarchy)
+		if (!communityView.gameObject.activeInHierarchy)
 		{
 			return;
 		}
@@ -392,8 +391,7 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 			{
 				nextIndex = currentIndex + 1;
 			}
-			int index = nextIndex;
-			PreviewRobot(index);
+			PreviewRobot(nextIndex);
 		};
 	}
 	private void OnShopClosed()
@@ -453,8 +451,7 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 	}
 	private void OnEarningsFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour)
 	{
-		PlayerLevelData earnings = new PlayerLevelData();
-		communityView.LoadEarnings(earnings);
+		communityView.LoadEarnings(new PlayerLevelData());
 		ErrorDialogueService.ShowServiceError(behaviour);
 	}
 	private void OnEarningsCollected(PlayerLevelData earnings)
@@ -554,8 +551,7 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 						{
 							count = 1u;
 						}
-						uint value = count;
-						dictionary[cubeId] = value;
+						dictionary[cubeId] = count;
 						binaryReader.ReadBytes(4);
 					}
 				}
@@ -566,12 +562,12 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 			}
 			finally
 			{
-				((System.IDisposable)binaryReader).Dispose();
+				binaryReader.Dispose();
 			}
 		}
 		finally
 		{
-			((System.IDisposable)memoryStream).Dispose();
+			memoryStream.Dispose();
 		}
 		return dictionary;
 	}
@@ -608,15 +604,11 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 	}
 	private void BuyFullCost(int index)
 	{
-		RobotEntry aRobot = robots[index];
-		TransactionRequest robotShopTransactionClickedEvent = new TransactionRequest(Mothership.RobotShopTransactionType.FULL_COST, aRobot, default(System.DateTime));
-		TransactionService.StartTransaction(robotShopTransactionClickedEvent);
+		TransactionService.StartTransaction(new TransactionRequest(Mothership.RobotShopTransactionType.FULL_COST, robots[index], default(System.DateTime)));
 	}
 	private void BuySunkCost(int index)
 	{
-		RobotEntry aRobot = robots[index];
-		TransactionRequest robotShopTransactionClickedEvent = new TransactionRequest(Mothership.RobotShopTransactionType.SUBSIDISED_COST, aRobot, default(System.DateTime));
-		TransactionService.StartTransaction(robotShopTransactionClickedEvent);
+		TransactionService.StartTransaction(new TransactionRequest(Mothership.RobotShopTransactionType.SUBSIDISED_COST, robots[index], default(System.DateTime)));
 	}
 	private void SetFeatured(int index)
 	{
@@ -656,8 +648,7 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 	private void ShowLoadedRobot(RobotEntry robot, BytePair data)
 	{
 		LoadingOverlay.ShowRobot(data.Key, data.Value, robot.GetData().GetName(), robot.GetData().GetBlueprintId());
-		bool showMoreButton = robots.Count > 1;
-		modelView.ShowItem(robot, showMoreButton);
+		modelView.ShowItem(robot, robots.Count > 1);
 		Busy.Hide();
 	}
 	private void ShowPreviousRobot()
@@ -671,8 +662,7 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 		{
 			previousIndex = currentIndex - 1;
 		}
-		int index = previousIndex;
-		PreviewRobot(index);
+		PreviewRobot(previousIndex);
 	}
 	private void OnTextSearchUpdated(SearchParameters parameters)
 	{
@@ -681,8 +671,8 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 	private void OnSearchParametersUpdated(SearchParameters parameters)
 	{
 		searchFilter.SetSortOrder(parameters.SortOrder);
-		int movementIndex = (int)parameters.MovementType - 1;
-		int weaponIndex = (int)parameters.WeaponType - 1;
+		int movementIndex = parameters.MovementType - 1;
+		int weaponIndex = parameters.WeaponType - 1;
 		bool hasMovement = movementIndex != -1;
 		bool hasWeapon = weaponIndex != -1;
 		searchFilter.SetMovementFilter(movementIndex);
@@ -730,7 +720,7 @@ internal sealed partial class RobotShopPresenter : Svelto.ES.Legacy.IComponent, 
 	}
 	private void RefreshIfVisible()
 	{
-		if (((UnityEngine.Component)communityView).gameObject.activeInHierarchy)
+		if (communityView.gameObject.activeInHierarchy)
 		{
 			ResetAndLoad();
 		}
