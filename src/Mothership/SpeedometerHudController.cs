@@ -23,8 +23,6 @@ internal sealed class SpeedometerHudController : TransitionBase
 
     private void BuildHud(IGameObjectFactory gameObjectFactory, ItemNotifier notifier)
     {
-        GameObject hudObject = gameObjectFactory.Build(StringLookup.Get(-1237783268));
-        SpeedometerHud speedometerHud = hudObject.GetComponent<SpeedometerHud>();
-        speedometerHud.SetSpeedometerManager(this, notifier);
+        gameObjectFactory.Build(StringLookup.Get(-1237783268)).GetComponent<SpeedometerHud>().SetSpeedometerManager(this, notifier);
     }
 }

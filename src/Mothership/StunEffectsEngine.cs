@@ -21,8 +21,7 @@ internal sealed class StunEffectsEngine : IWaitForFrameworkDestruction, IEngine,
         _networkStunObserver = networkStunObserver;
         _networkStunObserver.AddAction(new ObserverAction<NetworkStunnedMachineData>(OnNetworkStunnedMachine));
 
-        int qualityLevel = QualitySettings.GetQualityLevel();
-        _qualityLevelName = QualitySettings.names[qualityLevel];
+        _qualityLevelName = QualitySettings.names[QualitySettings.GetQualityLevel()];
     }
 
     [Inject]
@@ -64,8 +63,7 @@ internal sealed class StunEffectsEngine : IWaitForFrameworkDestruction, IEngine,
         }
         else if (obj is LocalPlayerNode)
         {
-            LocalPlayerNode playerNode = obj as LocalPlayerNode;
-            _localPlayerNode = playerNode;
+            _localPlayerNode = obj as LocalPlayerNode;
         }
         else if (obj is StunnableMachineNode)
         {
@@ -289,7 +287,6 @@ internal sealed class StunEffectsEngine : IWaitForFrameworkDestruction, IEngine,
 
     private GameObject BuildEffect()
     {
-        GameObject effect = Pool.AddRecycleOnDisableForParticles(_prefabToBuild, true, true);
-        return effect;
+        return Pool.AddRecycleOnDisableForParticles(_prefabToBuild, true, true);
     }
 }

@@ -14,8 +14,7 @@ internal sealed class BoolValueRequest : CompletableTask<bool>, IServiceRequest,
 
     protected override bool ParseResponse(OperationResponse response)
     {
-        bool value = (bool)response.Parameters[149];
-        return value;
+        return (bool)response.Parameters[149];
     }
 
     protected override OperationRequest CreateOperationRequest()

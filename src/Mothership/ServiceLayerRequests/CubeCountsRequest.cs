@@ -18,12 +18,10 @@ internal sealed class CubeCountsRequest : MaintenanceAwareRequest<ReadOnlyDictio
 
     protected override OperationRequest CreateOperationRequest()
     {
-        OperationRequest opRequest = new OperationRequest
+        return new OperationRequest
         {
             OperationCode = GetOperationCode()
         };
-
-        return opRequest;
     }
 
     public override void Execute()
@@ -63,9 +61,7 @@ internal sealed class CubeCountsRequest : MaintenanceAwareRequest<ReadOnlyDictio
                 lossesOrDeaths = 0;
             }
 
-            uint accessList = usage - lossesOrDeaths;
-
-            cubeCounts.Add((CubeTypeID)cubeID, accessList);
+            cubeCounts.Add((CubeTypeID)cubeID, usage - lossesOrDeaths);
         }
 
         FriendListState.CubeCounts = cubeCounts;

@@ -20,8 +20,7 @@ internal sealed class IntValueRequest : CompletableTask<IntValueResponse>, IServ
         {
             if (GetAnswer() != null && GetAnswer().succeed != null)
             {
-                IntValueResponse response = new IntValueResponse(FriendListState.CachedIntValue.Value);
-                GetAnswer().succeed(response);
+                GetAnswer().succeed(new IntValueResponse(FriendListState.CachedIntValue.Value));
             }
 
             MarkDone();

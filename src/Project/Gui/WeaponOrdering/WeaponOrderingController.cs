@@ -74,8 +74,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void OnCubeAdded(ChunkDamageEntry entry)
     {
-        PersistentCubeData cubeData = entry.GetCubeInfo();
-        ItemDescriptor itemDescriptor = cubeData.aosa;
+        ItemDescriptor itemDescriptor = entry.GetCubeInfo().aosa;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
             int itemKey = EntityDescriptorFactory.ajeu(itemDescriptor);
@@ -99,12 +98,10 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void OnCubeRemoved(ChunkDamageEntry entry)
     {
-        PersistentCubeData cubeData = entry.GetCubeInfo();
-        ItemDescriptor itemDescriptor = cubeData.aosa;
+        ItemDescriptor itemDescriptor = entry.GetCubeInfo().aosa;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
-            uint count = ItemCountService.CountCubes(itemDescriptor);
-            if (count == 0u)
+            if (ItemCountService.CountCubes(itemDescriptor) == 0u)
             {
                 int itemKey = EntityDescriptorFactory.ajeu(itemDescriptor);
                 orderedItems.Remove(itemKey);
@@ -121,8 +118,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
             WeaponReorderButton button = buttons[i];
             if (button.buttonState != WeaponReorderButton.ButtonState.Empty)
             {
-                int itemKey = button.itemDescriptorKey;
-                orderedItems.Add(itemKey);
+                orderedItems.Add(button.itemDescriptorKey);
             }
         }
         OrderSaver.SaveOrder();

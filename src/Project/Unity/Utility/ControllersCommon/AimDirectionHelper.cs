@@ -43,9 +43,7 @@ internal static class AimDirectionHelper
 
         Vector3 finalShotOffset = maxTurnAngle * randomLength * randomFlatVector;
 
-        Vector3 finalShootVector = (forwardVector + finalShotOffset).normalized;
-
-        return finalShootVector;
+        return (forwardVector + finalShotOffset).normalized;
     }
 
     static Vector3 CalculatePerpendicularVector(Vector3 forwardVector)

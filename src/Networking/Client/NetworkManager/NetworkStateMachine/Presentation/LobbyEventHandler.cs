@@ -17,8 +17,6 @@ internal sealed class LobbyEventHandler : EventHandlerGeneric<Host, NetworkConfi
         int port = (int) dictionary[7];
 
         Host connectionTestHost = new Host(host, port);
-        Hashtable hashtable = (Hashtable) dictionary[23];
-        NetworkConfig networkConfig = new NetworkConfig(hashtable);
-        NotifyObservers(connectionTestHost, networkConfig);
+        NotifyObservers(connectionTestHost, new NetworkConfig((Hashtable) dictionary[23]));
     }
 }
