@@ -397,22 +397,22 @@ public class EngineTests : IClassFixture<BattleFixture>
 	public void BuildServicesFollowPlacedRemovedAndMovedCubes()
 	{
 		var cubes = root.container.Build<NodeRepository>();
-		var board = root.container.Build<blj>();
-		var extent = root.container.Build<dgv>();
+		var board = root.container.Build<CubeCategoryCounts>();
+		var extent = root.container.Build<MachineExtent>();
 		ChunkDamageEntry Place(byte x, CubeCategory category)
 		{
 			var entry = new ChunkDamageEntry(new Byte3(x, 1, 2), new PersistentCubeData { category = category, cubeType = new CubeTypeID(7) });
 			cubes.AddEntry(entry, new GameObject("Cube"));
 			return entry;
 		}
-		root.container.Build<dpb>().Dispatch(3);
+		root.container.Build<MachineLoadEvents>().Dispatch(3);
 		int before = board.counts.GetValueOrDefault(CubeCategory.Chassis);
 		var chassis = Place(10, CubeCategory.Chassis);
 		Place(14, CubeCategory.Chassis);
 		Place(12, CubeCategory.Weapon);
-		Assert.Equal((before + 2, 1, 3), (board.counts[CubeCategory.Chassis], board.counts[CubeCategory.Weapon], root.container.Build<cyl>().cubes[new CubeTypeID(7)].Count));
+		Assert.Equal((before + 2, 1, 3), (board.counts[CubeCategory.Chassis], board.counts[CubeCategory.Weapon], root.container.Build<CubesByType>().cubes[new CubeTypeID(7)].Count));
 		cubes.RemoveEntry(chassis);
-		Assert.Equal((before + 1, 2), (board.counts[CubeCategory.Chassis], root.container.Build<cyl>().cubes[new CubeTypeID(7)].Count));
+		Assert.Equal((before + 1, 2), (board.counts[CubeCategory.Chassis], root.container.Build<CubesByType>().cubes[new CubeTypeID(7)].Count));
 		root.container.Build<PieceGroupMover>().MoveGroup(root.container.Build<GridService>().GetEntries(), new Int3(0, 5, 0));
 		Assert.Equal((12, 14, 6), (extent.min.x, extent.max.x, extent.max.y));
 	}

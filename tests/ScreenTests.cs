@@ -126,7 +126,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		var view = Get<WeaponOrderingView>();
 		var cubes = Get<NodeRepository>();
 		// The fragment holds no caller that loads a garage slot into build mode; the test tells it as that caller would.
-		Get<dpb>().Dispatch(5);
+		Get<MachineLoadEvents>().Dispatch(5);
 		EngineHost.RunFrames(3);
 		cubes.AddEntry(Cube(1, ItemCategory.Chaingun), new GameObject("Chaingun"));
 		ChunkDamageEntry rocket = Cube(2, ItemCategory.RocketLauncher);

@@ -122,7 +122,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<RobotShopPresenter>().AsSingle<RobotShopPresenter>();
 		container.Bind<GarageThumbnailLoader>().AsSingle<GarageThumbnailLoader>();
 		container.Bind<WeaponOrderingView>().AsSingle<WeaponOrderingView>();
-		container.Bind<dpb>().AsSingle<dpb>();
+		container.Bind<MachineLoadEvents>().AsSingle<MachineLoadEvents>();
 		container.Bind<WeaponOrderSaver>().AsSingle<WeaponOrderSaver>();
 		container.Bind<ItemCubeCounter>().AsSingle<ItemCubeCounter>();
 		container.Bind<WeaponOrderingController>().AsSingle<WeaponOrderingController>();
@@ -182,10 +182,10 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		ticker.Add(container.Build<RocketChargeController>());
 		container.Bind<ItemSelectionService>().AsSingle<ItemSelectionService>();
 		container.Bind<IRequestPolicy>().AsSingle<ReadinessGate>();
-		container.Bind<blj>().AsSingle<blj>();
-		container.Bind<dgv>().AsSingle<dgv>();
-		container.Bind<cyl>().AsSingle<cyl>();
-		container.Bind<bpt>().AsSingle<bpt>();
+		container.Bind<CubeCategoryCounts>().AsSingle<CubeCategoryCounts>();
+		container.Bind<MachineExtent>().AsSingle<MachineExtent>();
+		container.Bind<CubesByType>().AsSingle<CubesByType>();
+		container.Bind<CubePlacementLog>().AsSingle<CubePlacementLog>();
 		container.Bind<EventWiring>().AsSingle<EventWiring>();
 		container.Build<EventWiring>();
 		container.Bind<dot>().AsSingle<dot>();

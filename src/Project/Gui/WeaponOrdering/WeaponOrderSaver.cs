@@ -8,7 +8,7 @@ internal sealed class WeaponOrderSaver
 	internal IServiceRequestFactory RequestFactory { private get; set; }
 
 	[Inject]
-	internal dpb Garage { private get; set; }
+	internal MachineLoadEvents Garage { private get; set; }
 
 	[Inject]
 	internal WeaponOrderingController OrderingController { private get; set; }

@@ -20,7 +20,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
     internal IServiceRequestFactory RequestFactory { private get; set; }
 
     [Inject]
-    internal dpb Garage { private get; set; }
+    internal MachineLoadEvents Garage { private get; set; }
 
     [Inject]
     internal WeaponOrderSaver OrderSaver { private get; set; }
@@ -33,7 +33,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
-        Garage.akyq(new Action<uint>(LoadOrdering));
+        Garage.AddLoadedListener(new Action<uint>(LoadOrdering));
         OrderingView.AddOrderChangedListener(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
         OrderingView.AddItemSelectedListener(new Action<int>(OnItemSelected));
         ItemService.AddEntryRemovedListener(new Action<ChunkDamageEntry>(OnCubeRemoved));
@@ -42,7 +42,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        Garage.akyr(new Action<uint>(LoadOrdering));
+        Garage.RemoveLoadedListener(new Action<uint>(LoadOrdering));
         OrderingView.RemoveOrderChangedListener(new Action<WeaponReorderButton[]>(OnWeaponOrderChanged));
         OrderingView.RemoveItemSelectedListener(new Action<int>(OnItemSelected));
         ItemService.RemoveEntryRemovedListener(new Action<ChunkDamageEntry>(OnCubeRemoved));

@@ -13,7 +13,7 @@ sealed class EventWiring : IWaitForFrameworkDestruction, IDependenciesInjectedLi
     {
         Registry.AddEntryRemovedListener(OnEntryRemoved);
         Registry.AddEntryAddedListener(OnEntryAdded);
-        Clock.akyq(OnClockCycle);
+        MachineLoads.AddLoadedListener(OnMachineLoaded);
         Cells.AddMovedListener(OnCellsMoved);
     }
 
@@ -21,56 +21,56 @@ sealed class EventWiring : IWaitForFrameworkDestruction, IDependenciesInjectedLi
     internal NodeRepository Registry { private get; set; }
 
     [Inject]
-    internal blj Board { private get; set; }
+    internal CubeCategoryCounts CategoryCounts { private get; set; }
 
     [Inject]
-    internal dgv Grid { private get; set; }
+    internal MachineExtent Extent { private get; set; }
 
     [Inject]
-    internal cyl Cache { private get; set; }
+    internal CubesByType CubesByType { private get; set; }
 
     [Inject]
-    internal dpb Clock { private get; set; }
+    internal MachineLoadEvents MachineLoads { private get; set; }
 
     [Inject]
     internal PieceGroupMover Cells { private get; set; }
 
     [Inject]
-    internal bpt Logger { private get; set; }
+    internal CubePlacementLog PlacementLog { private get; set; }
 
     void OnCellsMoved(Int3 position)
     {
-        Board.wca();
-        Grid.aijd();
+        CategoryCounts.Recount();
+        Extent.UpdateExtent();
     }
 
     public void OnFrameworkDestroyed ()
     {
         Registry.RemoveEntryRemovedListener(OnEntryRemoved);
         Registry.RemoveEntryAddedListener(OnEntryAdded);
-        Clock.akyr(OnClockCycle);
+        MachineLoads.RemoveLoadedListener(OnMachineLoaded);
         Cells.RemoveMovedListener(OnCellsMoved);
     }
 
-    void OnClockCycle(uint cycle)
+    void OnMachineLoaded(uint slotId)
     {
-        Board.wca();
-        Grid.aijd();
+        CategoryCounts.Recount();
+        Extent.UpdateExtent();
     }
 
     void OnEntryAdded(ChunkDamageEntry entry)
     {
-        Grid.aiiz(entry);
-        Cache.aghi(entry);
-        Board.wcb(entry);
-        Logger.xnc(entry);
+        Extent.AddCube(entry);
+        CubesByType.AddCube(entry);
+        CategoryCounts.AddCube(entry);
+        PlacementLog.LogPlaced(entry);
     }
 
     void OnEntryRemoved(ChunkDamageEntry entry)
     {
-        Grid.aijb(entry);
-        Board.wcc(entry);
-        Cache.aghj(entry);
+        Extent.RemoveCube(entry);
+        CategoryCounts.RemoveCube(entry);
+        CubesByType.RemoveCube(entry);
     }
 }
 
@@ -105,7 +105,7 @@ sealed class ItemCategoryEngine : IWaitForFrameworkDestruction, IEngine, INodesE
     Dictionary<int, ItemCategory>  _pendingCategories = new Dictionary<int, ItemCategory>();
 
     [Inject]
-    internal ItemSelectionService ItemDescriptors { private get; set; }
+    internal ItemSelectionService ItemSelection { private get; set; }
 
     public IEngineNodeDB nodesDB
     {
@@ -145,12 +145,12 @@ sealed class ItemCategoryEngine : IWaitForFrameworkDestruction, IEngine, INodesE
 
     public void OnDependenciesInjected()
     {
-        ItemDescriptors.piq(OnItemSelected);
+        ItemSelection.piq(OnItemSelected);
     }
 
     public void OnFrameworkDestroyed()
     {
-        ItemDescriptors.pir(OnItemSelected);
+        ItemSelection.pir(OnItemSelected);
     }
 
     void OnItemSelected(int id, ItemDescriptor descriptor)

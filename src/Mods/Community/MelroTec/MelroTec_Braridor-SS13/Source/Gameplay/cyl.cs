@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 
 // The machine's cubes by cube type.
-internal sealed class cyl
+internal sealed class CubesByType
 {
 	public readonly Dictionary<CubeTypeID, HashSet<ChunkDamageEntry>> cubes = new Dictionary<CubeTypeID, HashSet<ChunkDamageEntry>>();
 
-	public void aghi(ChunkDamageEntry entry)
+	public void AddCube(ChunkDamageEntry entry)
 	{
 		HashSet<ChunkDamageEntry> ofType;
 		if (!cubes.TryGetValue(entry.GetCubeInfo().cubeType, out ofType))
@@ -13,7 +13,7 @@ internal sealed class cyl
 		ofType.Add(entry);
 	}
 
-	public void aghj(ChunkDamageEntry entry)
+	public void RemoveCube(ChunkDamageEntry entry)
 	{
 		cubes[entry.GetCubeInfo().cubeType].Remove(entry);
 	}

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 // The machine's extent on the build grid: its cubes, and the lowest and highest cells they fill as last worked out.
-internal sealed class dgv
+internal sealed class MachineExtent
 {
 	private readonly HashSet<ChunkDamageEntry> _entries = new HashSet<ChunkDamageEntry>();
 
@@ -9,17 +9,17 @@ internal sealed class dgv
 
 	public Int3 max;
 
-	public void aiiz(ChunkDamageEntry entry)
+	public void AddCube(ChunkDamageEntry entry)
 	{
 		_entries.Add(entry);
 	}
 
-	public void aijb(ChunkDamageEntry entry)
+	public void RemoveCube(ChunkDamageEntry entry)
 	{
 		_entries.Remove(entry);
 	}
 
-	public void aijd()
+	public void UpdateExtent()
 	{
 		min = new Int3(byte.MaxValue, byte.MaxValue, byte.MaxValue);
 		max = new Int3(0, 0, 0);

@@ -1,18 +1,18 @@
 using System;
 
 // Tells when a machine (a garage slot, by id) is loaded into build mode, and keeps which one is.
-internal sealed class dpb
+internal sealed class MachineLoadEvents
 {
 	public uint currentSlot;
 
 	private Action<uint> _onLoaded = delegate { };
 
-	public void akyq(Action<uint> listener)
+	public void AddLoadedListener(Action<uint> listener)
 	{
 		_onLoaded += listener;
 	}
 
-	public void akyr(Action<uint> listener)
+	public void RemoveLoadedListener(Action<uint> listener)
 	{
 		_onLoaded -= listener;
 	}
