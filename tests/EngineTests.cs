@@ -435,7 +435,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 	{
 		var activated = new List<int>();
 		root.container.Build<ItemActivatedObservable>().Notify += (ref int player) => activated.Add(player);
-		root.container.Build<ICommandBuilder>().Build<ActivateItemCommand>().Inject(new lr { hpr = 6 }).Execute();
+		root.container.Build<ICommandBuilder>().Build<ActivateItemCommand>().Inject(new ItemActivation { playerId = 6 }).Execute();
 		Assert.Equal(new[] { 6 }, activated);
 	}
 

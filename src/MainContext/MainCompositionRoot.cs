@@ -188,7 +188,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<CubePlacementLog>().AsSingle<CubePlacementLog>();
 		container.Bind<EventWiring>().AsSingle<EventWiring>();
 		container.Build<EventWiring>();
-		container.Bind<dot>().AsSingle<dot>();
+		container.Bind<ItemActivationDispatcher>().AsSingle<ItemActivationDispatcher>();
 		container.Bind<ModelFactory>().AsSingle<ModelFactory>();
 		container.Bind<HardwareEntityBuilder>().AsSingle<HardwareEntityBuilder>();
 		container.Bind<TargetRegistry>().AsSingle<TargetRegistry>();

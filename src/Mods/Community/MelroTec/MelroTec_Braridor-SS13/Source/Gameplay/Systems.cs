@@ -233,19 +233,19 @@ sealed class SpawnPoint
     }
 }
 
-sealed class ActivateItemCommand : ICommand, IInjectableCommand<lr>
+sealed class ActivateItemCommand : ICommand, IInjectableCommand<ItemActivation>
 {
-    lr _dependency;
+    ItemActivation _dependency;
 
     [Inject]
-    public dot Dispatcher { private get; set; }
+    public ItemActivationDispatcher Dispatcher { private get; set; }
 
     public void Execute()
     {
-        Dispatcher.akxa(_dependency.hpr);
+        Dispatcher.Dispatch(_dependency.playerId);
     }
 
-    public ICommand Inject(lr dependency)
+    public ICommand Inject(ItemActivation dependency)
     {
         _dependency = dependency;
         return this;

@@ -1,5 +1,5 @@
 // An item activation: the player activating.
-internal sealed class lr
+internal sealed class ItemActivation
 {
-	public int hpr;
+	public int playerId;
 }
