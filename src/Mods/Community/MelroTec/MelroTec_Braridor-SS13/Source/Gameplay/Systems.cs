@@ -169,23 +169,23 @@ sealed class ItemCategoryEngine : IWaitForFrameworkDestruction, IEngine, INodesE
 
 sealed class AgentComponentsNode : NodeWithID
 {
-    public IMotorState         Health;
-    public IHealthStatus       Movement;
+    public IMotorState         Motor;
+    public IHealthStatus       HealthStatus;
     public AmmoPart            Weapon;
     public ConfigData          Inventory;
     public IWeaponFireLocators                 Animation;
-    public dge                 Perception;
-    public dro                 Ammunition;
-    public ny                  Vision;
+    public IAgentPerceptionComponent                 Perception;
+    public IAgentAmmunitionComponent                 Ammunition;
+    public IAgentVisionComponent                  Vision;
     public OwnerPart           Physics;
-    public abo                 Faction;
-    public abq                 Targeting;
+    public IAgentFactionComponent                 Faction;
+    public IAgentTargetingComponent                 Targeting;
     public IPrefabInfoExtended Stats;
-    public bw                  Navigation;
-    public qo                  Equipment;
+    public IAgentNavigationComponent                  Navigation;
+    public IAgentEquipmentComponent                  Equipment;
     public IMessageDispatchers Sound;
     public IFloatHolder        Effects;
-    public del                 Aim;
+    public IAgentAimComponent                 Aim;
     public MapModel            Loadout;
 }
 

@@ -1,3 +1,3 @@
-internal interface abo
+internal interface IAgentFactionComponent
 {
 }

@@ -1,3 +1,3 @@
-internal interface abq
+internal interface IAgentTargetingComponent
 {
 }

@@ -1,3 +1,3 @@
-internal interface bw
+internal interface IAgentNavigationComponent
 {
 }

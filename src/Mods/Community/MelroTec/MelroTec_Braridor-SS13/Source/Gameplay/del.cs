@@ -1,3 +1,3 @@
-internal interface del
+internal interface IAgentAimComponent
 {
 }

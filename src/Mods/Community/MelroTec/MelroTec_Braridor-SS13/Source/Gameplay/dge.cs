@@ -1,3 +1,3 @@
-internal interface dge
+internal interface IAgentPerceptionComponent
 {
 }

@@ -1,3 +1,3 @@
-internal interface dro
+internal interface IAgentAmmunitionComponent
 {
 }

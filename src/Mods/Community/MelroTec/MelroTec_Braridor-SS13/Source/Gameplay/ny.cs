@@ -1,3 +1,3 @@
-internal interface ny
+internal interface IAgentVisionComponent
 {
 }

@@ -1,3 +1,3 @@
-internal interface qo
+internal interface IAgentEquipmentComponent
 {
 }
