@@ -443,7 +443,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 	public void ModelFactoryBuildsTheClockCycleAwardCommand()
 	{
 		Server.Get("game").Received.Clear();
-		var award = root.container.Build<ModelFactory>().CreateModel();
+		var award = root.container.Build<ModelFactory>().CreateAwardCommand();
 		award.SetParameters(5, 9, 3, BuildModeType.Recon);
 		award.Execute();
 		EngineHost.RunFrame();

@@ -71,7 +71,7 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
 
     private AwardClockCyclesCommand CreateAwardCommand()
     {
-        return this.Models.CreateModel();
+        return this.Models.CreateAwardCommand();
     }
 
     // The streak does not carry into the next world.

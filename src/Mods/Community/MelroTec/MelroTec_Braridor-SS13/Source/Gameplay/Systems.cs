@@ -266,12 +266,12 @@ struct CubeBatch
     }
 }
 
-sealed class ModelFactory : aer
+sealed class ModelFactory : IClockCycleAwardCommandFactory
 {
     [Inject]
     public ICommandBuilder Builder { get; set; }
 
-    public AwardClockCyclesCommand CreateModel()
+    public AwardClockCyclesCommand CreateAwardCommand()
     {
         return Builder.Build<AwardClockCyclesCommand>();
     }

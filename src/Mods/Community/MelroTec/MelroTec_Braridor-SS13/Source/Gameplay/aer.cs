@@ -1,3 +1,3 @@
-internal interface aer
+internal interface IClockCycleAwardCommandFactory
 {
 }
