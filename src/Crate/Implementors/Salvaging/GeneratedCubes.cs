@@ -1,4 +1,4 @@
 // The cube GameObjects spawned for the crate being opened.
-internal sealed class GeneratedCubes : cq
+internal sealed class GeneratedCubes : CrateCubeSlots
 {
 }

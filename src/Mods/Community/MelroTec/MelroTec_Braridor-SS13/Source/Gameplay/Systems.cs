@@ -255,10 +255,10 @@ sealed class ActivateItemCommand : ICommand, IInjectableCommand<ItemActivation>
 struct CubeBatch
 {
     internal int        Index;
-    internal cq         Source;
+    internal CrateCubeSlots         Source;
     internal List<uint> Indices;
 
-    public CubeBatch(cq source, int index, List<uint> indices)
+    public CubeBatch(CrateCubeSlots source, int index, List<uint> indices)
     {
         this.Index   = index;
         this.Source  = source;

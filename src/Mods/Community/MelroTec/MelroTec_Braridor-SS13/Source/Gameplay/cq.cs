@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 // The cube GameObjects a crate screen shows, one a slot.
-internal class cq
+internal class CrateCubeSlots
 {
 	private readonly GameObject[] _cubes = new GameObject[8];
 
