@@ -339,7 +339,7 @@ public class CommandStartupTests
 		var cubes = root.container.Build<CubeInventory>();
 		bool reloaded = false, notified = false;
 		root.container.Build<EquipmentModel>().lfh += () => reloaded = true;
-		root.container.Build<ItemNotifier>().mhv(() => notified = true);
+		root.container.Build<ItemNotifier>().Schedule(() => notified = true);
 		CommandTests.Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { ybb = 6 }).Execute();
 		Assert.Equal((1u, 1u), (cubes.GetCubeCount(new CubeTypeID(5)), cubes.GetCubeCount(new CubeTypeID(6))));
 		CommandTests.Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { ybb = 5 }).Execute();

@@ -140,9 +140,9 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		Battle.Spawn(root, new EntityDiedEvent { targetId = 7 }, machine).Dimensions.ToPosition = new Vector3(1f, 2f, 1f);
 		var ground = new GameObject("Floor").AddComponent<BoxCollider>();
 		ground.transform.position = new Vector3(200f, 0f, 0f);
-		Assert.True(SceneUtilities.HasGroundBelow(body, TargetType.Player, 1f, Get<HardpointService>(), Get<bxe>()));
+		Assert.True(SceneUtilities.HasGroundBelow(body, TargetType.Player, 1f, Get<HardpointService>(), Get<MachineSpawnContexts>()));
 		ground.transform.position = new Vector3(200f, -5f, 0f);
-		Assert.False(SceneUtilities.HasGroundBelow(body, TargetType.Player, 1f, Get<HardpointService>(), Get<bxe>()));
+		Assert.False(SceneUtilities.HasGroundBelow(body, TargetType.Player, 1f, Get<HardpointService>(), Get<MachineSpawnContexts>()));
 	}
 
 	[Fact]

@@ -141,7 +141,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		ErrorDialogueService.SetLoadingScreen(container.Build<IGameObjectFactory>());
 		container.Bind<GameObjectPool>().AsSingle<GameObjectPool>();
-		container.Bind<blw>().AsSingle<blw>();
+		container.Bind<ComponentPool>().AsSingle<ComponentPool>();
 		container.Bind<CrackDecalPool>().AsSingle<CrackDecalPool>();
 		container.Bind<StunEffectFactory>().AsSingle<StunEffectFactory>();
 		container.Bind<NetworkStunObservable>().AsInstance(new NetworkStunObservable());
@@ -158,8 +158,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<HitEffects>().AsSingle<HitEffects>();
 		container.Bind<TargetFinder>().AsSingle<TargetFinder>();
 		container.Bind<PlayerStats2>().AsSingle<PlayerStats2>();
-		container.Bind<bxe>().AsSingle<bxe>();
-		container.Bind<vb>().AsSingle<vb>();
+		container.Bind<MachineSpawnContexts>().AsSingle<MachineSpawnContexts>();
+		container.Bind<HudStyleRegistry>().AsSingle<HudStyleRegistry>();
 		container.Bind<IIntBoolEvents>().AsSingle<PlayerDeathNotifier>();
 		container.Bind<OverclockLevelPresenter>().AsSingle<OverclockLevelPresenter>();
 		container.Bind<InGameStatProvider>().AsInstance(new DestroyedCubesInProtectionStat());
@@ -409,7 +409,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		machines.AddListener(container.Build<PlayerStats2>().OnMachineSpawned);
 		machines.AddListener(container.Build<TargetFinder>().OnMachineSpawned);
 		machines.AddListener(container.Build<PrefabFactory>().OnMachineSpawned);
-		machines.AddListener(container.Build<bxe>().OnMachineSpawned);
+		machines.AddListener(container.Build<MachineSpawnContexts>().OnMachineSpawned);
 		container.Build<EventDispatcher>().AddChunkDamageListener(container.Build<PlayerStats2>().OnChunkDamage);
 		container.Build<EventDispatcher>().AddChunkDamageListener(container.Build<TargetFinder>().OnChunkDamage);
 	}

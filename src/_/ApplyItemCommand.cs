@@ -26,6 +26,6 @@ sealed class ApplyItemCommand : ICommand, IInjectableCommand
         Inventory.koq(_request.ybb);
         Inventory.koo();
         Equipment.lfr();
-        Notifier.mhx();
+        Notifier.RunScheduledNow();
     }
 }

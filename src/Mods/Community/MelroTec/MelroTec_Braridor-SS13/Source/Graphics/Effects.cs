@@ -201,7 +201,7 @@ static partial class SceneUtilities
         return new Texture2D(216, 116, TextureFormat.RGB24, false);
     }
 
-    public static bool HasGroundBelow(Rigidbody rigidbody, TargetType targetType, float distance, HardpointService hardpoints, bxe machines)
+    public static bool HasGroundBelow(Rigidbody rigidbody, TargetType targetType, float distance, HardpointService hardpoints, MachineSpawnContexts machines)
     {
         if (targetType != TargetType.Player)
         {
@@ -210,7 +210,7 @@ static partial class SceneUtilities
         Transform transform = rigidbody.transform;
         GameObject root = GetRootObject(transform);
         int machineId = hardpoints.FindTargetId(targetType, root);
-        MachineSpawnContext context = machines.zps(machineId);
+        MachineSpawnContext context = machines.GetContext(machineId);
         if (context == null)
         {
             return true;
@@ -251,7 +251,7 @@ sealed class CrackDecalPool
     }
 
     [Inject]
-    public blw ObjectPool
+    public ComponentPool ObjectPool
     {
         get; set;
     }
@@ -280,7 +280,7 @@ sealed class CrackDecalPool
     }
 }
 
-sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenciesInjectedListener, bfd, czc
+sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenciesInjectedListener, IHudStyleElement, IOverclockLevelPresenter
 {
     OverclockLevelView      _overclockLevelView;
 
@@ -290,9 +290,9 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
         ClockEvents.AddClockUpdatedListener(OnClockUpdated);
         ClockEvents.AddResetListener(OnReset);
 
-        UiScheduler.mhv(() => { _overclockLevelView.gameObject.SetActive(true); });
+        UiScheduler.Schedule(() => { _overclockLevelView.gameObject.SetActive(true); });
 
-        OverclockNotifier.AddListener(OnPlayerDeathChanged);
+        PlayerDeathEvents.AddListener(OnPlayerDeathChanged);
     }
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
@@ -300,7 +300,7 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
         ClockEvents.RemoveLevelUpListener(OnLevelUp);
         ClockEvents.RemoveClockUpdatedListener(OnClockUpdated);
         ClockEvents.RemoveResetListener(OnReset);
-        OverclockNotifier.RemoveListener(OnPlayerDeathChanged);
+        PlayerDeathEvents.RemoveListener(OnPlayerDeathChanged);
     }
 
     [Inject]
@@ -313,10 +313,10 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
     public ItemNotifier UiScheduler { private get; set; }
 
     [Inject]
-    public IIntBoolEvents OverclockNotifier { private get; set; }
+    public IIntBoolEvents PlayerDeathEvents { private get; set; }
 
     [Inject]
-    public vb ViewRegistry { private get; set; }
+    public HudStyleRegistry ViewRegistry { private get; set; }
 
     void OnPlayerDeathChanged(int entityId, bool isDead)
     {
@@ -328,12 +328,12 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
         _overclockLevelView = overclockLevelView;
         _overclockLevelView.SwitchToActiveMode();
         _overclockLevelView.gameObject.SetActive(false);
-        ViewRegistry.__n5c6bafe6792d99bd35a91075(this);
+        ViewRegistry.Register(this);
     }
 
     public void Unbind(OverclockLevelView overclockLevelView)
     {
-        ViewRegistry.__n0553990dad5bf31f295c7349(this);
+        ViewRegistry.Unregister(this);
         _overclockLevelView = null;
     }
 

@@ -2,17 +2,17 @@ using System;
 using System.Collections.Generic;
 using Svelto.Ticker;
 
-// Runs the actions scheduled for the UI on the next tick, or at once on mhx.
+// Runs the actions scheduled for the UI on the next tick, or at once on RunScheduledNow.
 internal sealed class ItemNotifier : ITickable
 {
     readonly List<Action> _scheduled = new List<Action>();
 
-    public void mhv(Action action)
+    public void Schedule(Action action)
     {
         _scheduled.Add(action);
     }
 
-    public void mhx()
+    public void RunScheduledNow()
     {
         Tick(0f);
     }

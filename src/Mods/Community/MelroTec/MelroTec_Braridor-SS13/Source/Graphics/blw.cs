@@ -3,7 +3,7 @@ using Svelto.IoC;
 using UnityEngine;
 
 // Pools of reusable components by name, kept as their GameObjects in the GameObject pool.
-internal sealed class blw
+internal sealed class ComponentPool
 {
     [Inject]
     internal GameObjectPool Pool { private get; set; }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 // The spawn context of each machine of the battle, by machine id, kept as the machine spawns.
-internal sealed class bxe
+internal sealed class MachineSpawnContexts
 {
     internal readonly Dictionary<int, MachineSpawnContext> contexts = new Dictionary<int, MachineSpawnContext>();
 
@@ -10,7 +10,7 @@ internal sealed class bxe
         contexts[spawned.Context.EntityId] = spawned.Context;
     }
 
-    public MachineSpawnContext zps(int machineId)
+    public MachineSpawnContext GetContext(int machineId)
     {
         MachineSpawnContext context;
         contexts.TryGetValue(machineId, out context);

@@ -1,18 +1,18 @@
 using System.Collections.Generic;
 
 // The HUD elements that follow the HUD style: each gets the current style when it registers and on every change.
-internal sealed class vb
+internal sealed class HudStyleRegistry
 {
-    readonly List<bfd> _elements = new List<bfd>();
+    readonly List<IHudStyleElement> _elements = new List<IHudStyleElement>();
     CursorMode _style;
 
-    public void __n5c6bafe6792d99bd35a91075(bfd element)
+    public void Register(IHudStyleElement element)
     {
         _elements.Add(element);
         element.SetStyle(_style);
     }
 
-    public void __n0553990dad5bf31f295c7349(bfd element)
+    public void Unregister(IHudStyleElement element)
     {
         _elements.Remove(element);
     }
@@ -20,18 +20,18 @@ internal sealed class vb
     internal void SetStyle(CursorMode style)
     {
         _style = style;
-        foreach (bfd element in _elements.ToArray())
+        foreach (IHudStyleElement element in _elements.ToArray())
         {
             element.SetStyle(style);
         }
     }
 }
 
-internal interface bfd
+internal interface IHudStyleElement
 {
     void SetStyle(CursorMode style);
 }
 
-internal interface czc
+internal interface IOverclockLevelPresenter
 {
 }
