@@ -82,7 +82,7 @@ internal static class MainScene
 		SupernovaEffect nova = Prefab("Effects/SupernovaEffect").AddComponent<SupernovaEffect>();
 		nova.offsetFromBase = new Vector3(0, 5, 0);
 		nova.baseRoot = Child(nova.gameObject, "Cube");
-		nova.baseRoot.layer = LegConstants.abcz;
+		nova.baseRoot.layer = LegConstants.MachineCubeLayer;
 	}
 
 	// The social views and their menus and dialogs: the clan screen (its buttons, lists, avatar, description field, member

@@ -281,7 +281,7 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 		bool ended = false;
 		container.Build<NovaEffectSpawner>().SpawnNovaEffect(0, () => ended = true);
 		SupernovaEffect effect = UnityEngine.Object.FindObjectOfType<SupernovaEffect>();
-		Assert.Equal((new Vector3(10, 5, 0), false, LegConstants.abdi, "Enemy"), (effect.transform.position, teamBase.activeSelf, effect.baseRoot.layer, effect.baseRoot.tag));
+		Assert.Equal((new Vector3(10, 5, 0), false, LegConstants.IgnoreRaycastLayer, "Enemy"), (effect.transform.position, teamBase.activeSelf, effect.baseRoot.layer, effect.baseRoot.tag));
 		Assert.False(container.Build<ShopService>().amse);
 		EngineHost.RunFrames(290);
 		Assert.False(ended);

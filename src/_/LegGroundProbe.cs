@@ -11,7 +11,7 @@ abstract class LegGroundProbe
     protected List<CubeLeg> legs = new List<CubeLeg>();
     protected float groundDistance = float.MaxValue;
     protected LegSystem LegSystem;
-    protected int GroundLayerMask = LegConstants.abdw;
+    protected int GroundLayerMask = LegConstants.GroundLayerMask;
     protected bool probingDisabled = false;
 
     protected LegGroundProbe()

@@ -759,14 +759,14 @@ internal sealed class NovaEffectSpawner {
     private void ChangeCubeLayer(UnityEngine.Transform target) {
         UnityEngine.Transform[] children = target.GetComponentsInChildren<UnityEngine.Transform>();
         foreach (UnityEngine.Transform child in children) {
-            if (child.gameObject.layer == LegConstants.abcz) {
-                child.gameObject.layer = LegConstants.abdi;
+            if (child.gameObject.layer == LegConstants.MachineCubeLayer) {
+                child.gameObject.layer = LegConstants.IgnoreRaycastLayer;
             }
         }
 
         UnityEngine.Collider[] colliders = target.GetComponentsInChildren<UnityEngine.Collider>();
         foreach (UnityEngine.Collider collider in colliders) {
-            collider.gameObject.layer = LegConstants.abdi;
+            collider.gameObject.layer = LegConstants.IgnoreRaycastLayer;
         }
     }
 }

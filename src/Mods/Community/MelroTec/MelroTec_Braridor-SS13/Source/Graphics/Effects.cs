@@ -217,10 +217,10 @@ static partial class SceneUtilities
         }
         Vector3 size = context.Dimensions.mdu;
         float rayLength = distance + size.y * 0.5f;
-        bool hit = Physics.Raycast(rigidbody.worldCenterOfMass, Vector3.down, rayLength, LegConstants.abdw);
+        bool hit = Physics.Raycast(rigidbody.worldCenterOfMass, Vector3.down, rayLength, LegConstants.GroundLayerMask);
         if (!hit)
         {
-            hit = Physics.Raycast(rigidbody.worldCenterOfMass, -transform.up, rayLength, LegConstants.abdw);
+            hit = Physics.Raycast(rigidbody.worldCenterOfMass, -transform.up, rayLength, LegConstants.GroundLayerMask);
         }
         return hit;
     }
