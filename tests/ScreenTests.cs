@@ -255,7 +255,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 		EngineHost.RunFrames(150);
 		Assert.False(screen.dialog.gameObject.activeSelf);
 		Run<PlayMaker.Tutorial.ToggleFunctionalityNodeInputParameters>(screen.stateMachine, PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanPlaceCubesWithLMB, false);
-		Assert.False(((InputMaskState)Get<dau>()).IsEnabled(InputMask.UserInputCategory.BuildModeInputAxis, 0));
+		Assert.False(((InputMaskState)Get<IInputMask>()).IsEnabled(InputMask.UserInputCategory.BuildModeInputAxis, 0));
 		Run<PlayMaker.Tutorial.SendAnalyticEventNodeInputParameters>(screen.stateMachine, "FirstCubePlaced");
 		Assert.Contains("[Analytics] event: FlagChanged, On, FirstCubePlaced", log);
 	}

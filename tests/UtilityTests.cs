@@ -119,13 +119,13 @@ public class UtilityTests
 	public void InputMaskDisablesPerCategoryAndBlocksUnsetActions()
 	{
 		var state = new InputMaskState();
-		dau mask = state;
-		mask.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 2);
+		IInputMask mask = state;
+		mask.DisableAction(InputMask.UserInputCategory.EditingInputAxis, 2);
 		Assert.False(state.IsEnabled(InputMask.UserInputCategory.EditingInputAxis, 2));
 		Assert.True(state.IsEnabled(InputMask.UserInputCategory.BuildModeInputAxis, 2));
-		mask.__n55a209181676e03740337cd3(true);
+		mask.SetRejectByDefault(true);
 		Assert.False(state.IsEnabled(InputMask.UserInputCategory.GUIShortcutInputAxis, 1));
-		mask.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
+		mask.EnableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
 		Assert.True(state.IsEnabled(InputMask.UserInputCategory.GUIShortcutInputAxis, 1));
 	}
 

@@ -134,7 +134,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<ReviewPromptController>().AsSingle<ReviewPromptController>();
 		container.Bind<GenericPopUpScreen>().AsSingle<GenericPopUpScreen>();
 		container.Bind<AvatarSelectionPresenter>().AsSingle<AvatarSelectionPresenter>();
-		container.Bind<dau>().AsSingle<InputMaskState>();
+		container.Bind<IInputMask>().AsSingle<InputMaskState>();
 		dqa tutorialMessages = new dqa();
 		container.Bind<dqa>().AsInstance(tutorialMessages);
 		container.Bind<GarageTutorialController>().AsInstance(new GarageTutorialController(tutorialMessages));

@@ -30,7 +30,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 
 	private PremiumPurchaseHandler inventory;
 
-	private dau inputController;
+	private IInputMask inputController;
 
 	[Svelto.IoC.Inject]
 	public Svelto.ServiceLayer.IServiceRequestFactory RequestFactory
@@ -163,7 +163,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 	}
 
 	[Svelto.IoC.Inject]
-	internal dau InputController
+	internal IInputMask InputController
 	{
 		private get
 		{
@@ -221,144 +221,144 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 			switch (functionality)
 			{
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.RejectKeyboardInputByDefault:
-				InputController.__n55a209181676e03740337cd3(enabled);
+				InputController.SetRejectByDefault(enabled);
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanUseMirrorModeWithKeyboard:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 2);
+					InputController.EnableAction(InputMask.UserInputCategory.EditingInputAxis, 2);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 2);
+					InputController.DisableAction(InputMask.UserInputCategory.EditingInputAxis, 2);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanShiftRobotPositionWithKeyboard:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 4);
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 5);
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 6);
+					InputController.EnableAction(InputMask.UserInputCategory.EditingInputAxis, 4);
+					InputController.EnableAction(InputMask.UserInputCategory.EditingInputAxis, 5);
+					InputController.EnableAction(InputMask.UserInputCategory.EditingInputAxis, 6);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 4);
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 5);
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 6);
+					InputController.DisableAction(InputMask.UserInputCategory.EditingInputAxis, 4);
+					InputController.DisableAction(InputMask.UserInputCategory.EditingInputAxis, 5);
+					InputController.DisableAction(InputMask.UserInputCategory.EditingInputAxis, 6);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanShowAdvancedBuildInfo:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 13);
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.EditingInputAxis, 14);
+					InputController.EnableAction(InputMask.UserInputCategory.EditingInputAxis, 13);
+					InputController.EnableAction(InputMask.UserInputCategory.EditingInputAxis, 14);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 13);
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.EditingInputAxis, 14);
+					InputController.DisableAction(InputMask.UserInputCategory.EditingInputAxis, 13);
+					InputController.DisableAction(InputMask.UserInputCategory.EditingInputAxis, 14);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanDeleteCubesWithRMB:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.BuildModeInputAxis, 1);
+					InputController.EnableAction(InputMask.UserInputCategory.BuildModeInputAxis, 1);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.BuildModeInputAxis, 1);
+					InputController.DisableAction(InputMask.UserInputCategory.BuildModeInputAxis, 1);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanPlaceCubesWithLMB:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.BuildModeInputAxis, 0);
+					InputController.EnableAction(InputMask.UserInputCategory.BuildModeInputAxis, 0);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.BuildModeInputAxis, 0);
+					InputController.DisableAction(InputMask.UserInputCategory.BuildModeInputAxis, 0);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanAccessForgeAndRecyclerWithKeyboard:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 3);
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 2);
+					InputController.EnableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 3);
+					InputController.EnableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 2);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 3);
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 2);
+					InputController.DisableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 3);
+					InputController.DisableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 2);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanOpenInventoryWithKeyboard:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
+					InputController.EnableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
+					InputController.DisableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 1);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanCloseAnythingWithTheEscapeKey:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 0);
+					InputController.EnableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 0);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 0);
+					InputController.DisableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 0);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanGoToTestZoneWithKeyboard:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1);
+					InputController.EnableAction(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1);
+					InputController.DisableAction(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanGoToPracticeModeWithKeyboard:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0);
+					InputController.EnableAction(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0);
+					InputController.DisableAction(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanGoToAnyMultiplayerGameWithKeyboard:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4);
+					InputController.EnableAction(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4);
+					InputController.DisableAction(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.CanUseTheGarageSocialOrRobotShopGUIShortcutKeys:
 				if (enabled)
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.GUIShortcutInputAxis, 5);
+					InputController.EnableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 5);
 				}
 				else
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.GUIShortcutInputAxis, 5);
+					InputController.DisableAction(InputMask.UserInputCategory.GUIShortcutInputAxis, 5);
 				}
 				break;
 			case PlayMaker.Tutorial.ToggleFunctionalityNodeType.FiringDisabledInTestMode:
 				if (enabled)
 				{
-					InputController.__nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory.SimulationInputAxis, 0);
+					InputController.DisableAction(InputMask.UserInputCategory.SimulationInputAxis, 0);
 				}
 				else
 				{
-					InputController.__n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory.SimulationInputAxis, 0);
+					InputController.EnableAction(InputMask.UserInputCategory.SimulationInputAxis, 0);
 				}
 				break;
 			}

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 
-sealed class InputMaskState : dau
+sealed class InputMaskState : IInputMask
 {
-    bool _inputDisabled;
+    bool _rejectByDefault;
 
     Dictionary<EditingInputAxis, bool> _editingInputStates = new Dictionary<EditingInputAxis, bool>();
     Dictionary<InputMask.BuildModeInputActions, bool> _buildModeInputStates = new Dictionary<InputMask.BuildModeInputActions, bool>();
     Dictionary<InputMask.GUIShortcutInputAxis, bool> _guiShortcutInputStates = new Dictionary<InputMask.GUIShortcutInputAxis, bool>();
     Dictionary<InputMask.WorldSwitchingInputAxis, bool> _worldSwitchingInputStates = new Dictionary<InputMask.WorldSwitchingInputAxis, bool>();
-    Dictionary<InputMask.SimulationInputAction, bool> _waitingInputStates = new Dictionary<InputMask.SimulationInputAction, bool>();
+    Dictionary<InputMask.SimulationInputAction, bool> _simulationInputStates = new Dictionary<InputMask.SimulationInputAction, bool>();
 
     public bool IsEnabled(InputMask.UserInputCategory category, int actionIndex)
     {
@@ -23,7 +23,7 @@ sealed class InputMaskState : dau
             case InputMask.UserInputCategory.WorldSwitchingInputAxis:
                 return GetState<InputMask.WorldSwitchingInputAxis>((InputMask.WorldSwitchingInputAxis) actionIndex, _worldSwitchingInputStates);
             case InputMask.UserInputCategory.SimulationInputAxis:
-                return GetState<InputMask.SimulationInputAction>((InputMask.SimulationInputAction) actionIndex, _waitingInputStates);
+                return GetState<InputMask.SimulationInputAction>((InputMask.SimulationInputAction) actionIndex, _simulationInputStates);
         }
 
         return true;
@@ -31,7 +31,7 @@ sealed class InputMaskState : dau
 
     bool GetState<T>(T action, Dictionary<T, bool> dictionary)
     {
-        if (_inputDisabled && dictionary.ContainsKey(action) == false)
+        if (_rejectByDefault && dictionary.ContainsKey(action) == false)
             return false;
 
         return dictionary.ContainsKey(action)? dictionary[action] : true;
@@ -54,7 +54,7 @@ sealed class InputMaskState : dau
                 _worldSwitchingInputStates[(InputMask.WorldSwitchingInputAxis)actionIndex] = false;
                 break;
             case InputMask.UserInputCategory.SimulationInputAxis:
-                _waitingInputStates[(InputMask.SimulationInputAction)actionIndex] = false;
+                _simulationInputStates[(InputMask.SimulationInputAction)actionIndex] = false;
                 break;
         }
     }
@@ -76,27 +76,27 @@ sealed class InputMaskState : dau
                 _worldSwitchingInputStates[(InputMask.WorldSwitchingInputAxis)actionIndex] = true;
                 break;
             case InputMask.UserInputCategory.SimulationInputAxis:
-                _waitingInputStates[(InputMask.SimulationInputAction) actionIndex] = true;
+                _simulationInputStates[(InputMask.SimulationInputAction) actionIndex] = true;
                 break;
         }
     }
 
     public void SetBlocked(bool isInputDisabled)
     {
-        _inputDisabled = isInputDisabled;
+        _rejectByDefault = isInputDisabled;
     }
 
-    public void __n55a209181676e03740337cd3(bool rejectByDefault)
+    public void SetRejectByDefault(bool rejectByDefault)
     {
         SetBlocked(rejectByDefault);
     }
 
-    public void __n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory category, int actionIndex)
+    public void EnableAction(InputMask.UserInputCategory category, int actionIndex)
     {
         Enable(category, actionIndex);
     }
 
-    public void __nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory category, int actionIndex)
+    public void DisableAction(InputMask.UserInputCategory category, int actionIndex)
     {
         Disable(category, actionIndex);
     }

@@ -31,12 +31,12 @@ internal enum EditingInputAxis
 	QUIT
 }
 
-internal interface dau
+internal interface IInputMask
 {
 	// Whether an action nobody enabled is refused.
-	void __n55a209181676e03740337cd3(bool rejectByDefault);
+	void SetRejectByDefault(bool rejectByDefault);
 
-	void __n1f5c1dcd0fa559c928e1150b(InputMask.UserInputCategory category, int actionIndex);
+	void EnableAction(InputMask.UserInputCategory category, int actionIndex);
 
-	void __nc22e2c8eb80954c740cc6b44(InputMask.UserInputCategory category, int actionIndex);
+	void DisableAction(InputMask.UserInputCategory category, int actionIndex);
 }
