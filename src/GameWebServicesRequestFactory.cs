@@ -49,7 +49,7 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<IPreviousBattleRequest, PreviousBattlesRequest, string>();
 		AddRelation<drk, FetchUserIdRequest, uint>();
 		AddRelation<IRequestDone, PhotonAuthRequest, string>();
-		AddRelation<aoh, ClanLogoRequest, IDictionary<string, ClanInfo>>();
+		AddRelation<IClanLogoRequest, ClanLogoRequest, IDictionary<string, ClanInfo>>();
 		AddRelation<IBoolValueRequest, BoolValueRequest>();
 		AddRelation<ICubeCountsRequest, CubeCountsRequest>();
 		AddRelation<IIntValueRequest, IntValueRequest>();

@@ -361,8 +361,8 @@ public class RequestTests
 	{
 		ws.On(139, r => Reply((1, Logo(r.Parameters[1].Equals("Bolts") ? 8 : 4))));
 		var clans = new Dictionary<string, ClanInfo> { { "bolts", new ClanInfo("Bolts", "", ClanType.Open, 3) }, { "nuts", new ClanInfo("Nuts", "", ClanType.Open, 2) } };
-		cac atlas = null;
-		factory.Create<aoh, IDictionary<string, ClanInfo>>(clans).SetAnswer(new ServiceAnswer<cac>(a => atlas = a)).Execute();
+		ClanLogoAtlas atlas = null;
+		factory.Create<IClanLogoRequest, IDictionary<string, ClanInfo>>(clans).SetAnswer(new ServiceAnswer<ClanLogoAtlas>(a => atlas = a)).Execute();
 		Assert.True(EngineHost.RunUntil(() => atlas != null, 10));
 		Assert.Equal(18, atlas.Atlas.width);
 		Assert.Equal(8f / 18f, atlas.Rects["Bolts"].width, 3);
@@ -373,7 +373,7 @@ public class RequestTests
 	[Fact]
 	public void LobbyEventListenerDispatchesTheEventsOfItsPeer()
 	{
-		var dispatcher = new cuf();
+		var dispatcher = new PhotonEventDispatcher();
 		EventData got = null;
 		dispatcher.Add(9, e => got = e);
 		new LobbyEventListener(dispatcher);

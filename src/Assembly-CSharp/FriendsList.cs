@@ -8,7 +8,7 @@ internal static class FriendsList
 	public static ClanInfo mPlayerClanInfo;
 	public static Dictionary<string, object> aloq;
 	public static readonly Dictionary<string, ClanMember> Members = new Dictionary<string, ClanMember>();
-	public static cac alpc;
+	public static ClanLogoAtlas alpc;
 	public static FriendListResponse currentPlatoon = new FriendListResponse();
 	public static List<Friend> alop = new List<Friend>();
 	public static object alos;

@@ -28,7 +28,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	internal readonly GuiScreenController screens = new GuiScreenController();
 
-	private readonly cuf events = new cuf();
+	private readonly PhotonEventDispatcher events = new PhotonEventDispatcher();
 
 	private readonly SinglePlayerPhotonClient singlePlayer = new SinglePlayerPhotonClient();
 
@@ -251,7 +251,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		AddEventHandler(events, new LobbyEventHandler());
 		AddEventHandler(events, new EnterBattleEventHandler());
 		container.Build<EnterBattleEventHandler>().Subscribe(new Provider(), container.Build<ColliderSource>().OnBattleEntered, null);
-		cuf singlePlayerEvents = new cuf();
+		PhotonEventDispatcher singlePlayerEvents = new PhotonEventDispatcher();
 		singlePlayer.EventReceived += singlePlayerEvents.Dispatch;
 		AddEventHandler(singlePlayerEvents, new SpawnRobotErrorEventHandler());
 		AddEventHandler(singlePlayerEvents, new ExperienceUpdateListener());
@@ -262,7 +262,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<NetworkEventHandler>().AsInstance(container.Build<CommandBus>().connection = new NetworkEventHandler(networkEvents, container.Build<INetworkEventSink>()));
 	}
 
-	private void AddEventHandler<T>(cuf dispatcher, T handler) where T : IBattleEventHandler
+	private void AddEventHandler<T>(PhotonEventDispatcher dispatcher, T handler) where T : IBattleEventHandler
 	{
 		dispatcher.Add((byte)handler.__n3b0e03de3cdce1d11ff001b8(), handler.__n5f808cacc6c539c98c00823f);
 		container.Bind<T>().AsInstance(handler);

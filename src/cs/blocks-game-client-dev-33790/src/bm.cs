@@ -16,7 +16,7 @@ internal abstract class bm
 		made.Add(handler);
 	}
 
-	internal void Register(cuf dispatcher)
+	internal void Register(PhotonEventDispatcher dispatcher)
 	{
 		foreach (object handler in made)
 		{

@@ -96,7 +96,7 @@ internal sealed class ClanInviteReceivedHandler : EventHandlerBase<ClanInviteDat
 // and the publisher of the changed party to the GUI (GUIMessages).
 internal sealed class ClanEventBindings : bm
 {
-	public ClanEventBindings(cuf dispatcher)
+	public ClanEventBindings(PhotonEventDispatcher dispatcher)
 	{
 		euh<ClanMembersUpdatedEvent, ClanMembersUpdatedHandler>();
 		euh<ClanLeftEvent, ClanLeftHandler>();

@@ -48,9 +48,9 @@ sealed class AnswerTask<T> : IAbstractTask, ITask
     }
 }
 
-sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IServiceRequest<IDictionary<string, ClanInfo>>, IAnswerOnComplete<cac>, aoh
+sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IServiceRequest<IDictionary<string, ClanInfo>>, IAnswerOnComplete<ClanLogoAtlas>, IClanLogoRequest
 {
-    IServiceAnswer<cac>           _answer;
+    IServiceAnswer<ClanLogoAtlas>           _answer;
     IDictionary<string, ClanInfo> _clans;
     bool                          _isDone;
 
@@ -89,8 +89,8 @@ sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IS
             {
                 ReadOnlyDictionary<string, Rect> rects;
                 Texture2D atlas;
-                bln.wdi(_logos, out atlas, out rects);
-                FriendsList.alpc = new cac(atlas, rects);
+                TextureAtlasPacker.Pack(_logos, out atlas, out rects);
+                FriendsList.alpc = new ClanLogoAtlas(atlas, rects);
                 OnLogosLoaded(FriendsList.alpc);
             };
             TaskRunnerExtensions.Run((IEnumerator)tasks);
@@ -101,13 +101,13 @@ sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IS
         }
     }
 
-    public IServiceRequest SetAnswer(IServiceAnswer<cac> answer)
+    public IServiceRequest SetAnswer(IServiceAnswer<ClanLogoAtlas> answer)
     {
         _answer = answer;
         return this;
     }
 
-    void OnLogosLoaded(cac result)
+    void OnLogosLoaded(ClanLogoAtlas result)
     {
         if (_answer != null && _answer.succeed != null)
         {
@@ -147,9 +147,9 @@ sealed class PausableTaskPool : sy
     }
 }
 
-sealed class LobbyEventListener : boo<LobbyEventCode>
+sealed class LobbyEventListener : PhotonEventListener<LobbyEventCode>
 {
-    public LobbyEventListener(cuf dispatcher) : base(dispatcher, ServiceLayerCleanup.GetInstance().GetPeer())
+    public LobbyEventListener(PhotonEventDispatcher dispatcher) : base(dispatcher, ServiceLayerCleanup.GetInstance().GetPeer())
     {
     }
 }

@@ -2,6 +2,6 @@ using System.Collections.Generic;
 using SocialServiceLayer;
 using Svelto.ServiceLayer;
 
-internal interface aoh : IServiceRequest, IServiceRequest<IDictionary<string, ClanInfo>>, IAnswerOnComplete<cac>
+internal interface IClanLogoRequest : IServiceRequest, IServiceRequest<IDictionary<string, ClanInfo>>, IAnswerOnComplete<ClanLogoAtlas>
 {
 }

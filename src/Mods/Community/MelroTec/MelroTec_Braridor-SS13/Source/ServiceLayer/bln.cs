@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using Svelto.DataStructures;
 using UnityEngine;
 
-internal static class bln
+internal static class TextureAtlasPacker
 {
 	// Packs the textures into one atlas and answers the place of each, by its key.
-	public static void wdi(Dictionary<string, Texture2D> textures, out Texture2D atlas, out ReadOnlyDictionary<string, Rect> rects)
+	public static void Pack(Dictionary<string, Texture2D> textures, out Texture2D atlas, out ReadOnlyDictionary<string, Rect> rects)
 	{
 		string[] keys = new string[textures.Count];
 		Texture2D[] list = new Texture2D[textures.Count];

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 // Hands each Photon event to the handlers added for its code.
-internal sealed class cuf
+internal sealed class PhotonEventDispatcher
 {
 	readonly Dictionary<byte, Action<EventData>> handlers = new Dictionary<byte, Action<EventData>>();
 
@@ -23,9 +23,9 @@ internal sealed class cuf
 }
 
 // Listens to the events a Photon client receives (their codes are of type TEventCode) and hands them to a dispatcher.
-internal abstract class boo<TEventCode>
+internal abstract class PhotonEventListener<TEventCode>
 {
-	protected boo(cuf dispatcher, PhotonPeer2 peer)
+	protected PhotonEventListener(PhotonEventDispatcher dispatcher, PhotonPeer2 peer)
 	{
 		peer.EventReceived += dispatcher.Dispatch;
 	}
