@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 internal sealed class PhotonAuthRequest : ParameterizedRequest<AuthResult>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IServiceRequest<string>, Svelto.ServiceLayer.IAnswerOnComplete<AuthResult>, IRequestDone
 {
-	private string requestParameter;
+	private string username;
 
 	private bool done;
 
@@ -28,7 +28,7 @@ internal sealed class PhotonAuthRequest : ParameterizedRequest<AuthResult>, Svel
 	protected override OperationRequest CreateOperationRequest()
 	{
 		Dictionary<byte, object> dictionary = new Dictionary<byte, object>();
-		dictionary.Add(1, requestParameter);
+		dictionary.Add(1, username);
 		Dictionary<byte, object> parameters = dictionary;
 		return new OperationRequest
 		{
@@ -39,7 +39,7 @@ internal sealed class PhotonAuthRequest : ParameterizedRequest<AuthResult>, Svel
 
 	public void Inject(string parameter)
 	{
-		requestParameter = parameter;
+		username = parameter;
 	}
 
 	protected override AuthResult ParseResponse(OperationResponse response)
@@ -57,10 +57,10 @@ internal sealed class PhotonAuthRequest : ParameterizedRequest<AuthResult>, Svel
 		{
 			throw new Exception(StringLookup.Get(-1237783862));
 		}
-		int param49 = (int)response.Parameters[49];
-		int param47 = (int)response.Parameters[47];
-		long param50 = (long)response.Parameters[50];
-		return new AuthResult(param50, param47, param49);
+		int accountLevel = (int)response.Parameters[49];
+		int playerId = (int)response.Parameters[47];
+		long sessionId = (long)response.Parameters[50];
+		return new AuthResult(sessionId, playerId, accountLevel);
 	}
 
 	public override void Execute()
