@@ -138,6 +138,6 @@ internal sealed class ReviewPromptController : IDependenciesInjectedListener
 
 	private void OnReviewStatusReceived(ReviewStatus status)
 	{
-		reviewRequested = status.gxb;
+		reviewRequested = status.ReviewRequested;
 	}
 }

@@ -28,10 +28,10 @@ internal sealed class ReviewStatusRequest : ServiceQueryBase<ReviewStatus>
 
 internal sealed class ReviewStatus
 {
-	public readonly bool gxb;
+	public readonly bool ReviewRequested;
 
 	public ReviewStatus(bool requested)
 	{
-		gxb = requested;
+		ReviewRequested = requested;
 	}
 }
