@@ -31,7 +31,7 @@ namespace Login
 			this.InitializeStaticClasses();
 			UnityLoggerCallback.AddLogger(new Action<string, string, LogType, Thread>(this.OnGenericError));
 			this._loginFunnel = new ActionRouter();
-			this._loginFunnel.ActionTwo();
+			this._loginFunnel.LoginScreenOpened();
 			Application.runInBackground = true;
 			Application.targetFrameRate = 60;
 			Login.ValidateScreenResolution();
@@ -69,7 +69,7 @@ namespace Login
 
 		private void CheckMaintenanceMode()
 		{
-			this._loginFunnel.ActionNine();
+			this._loginFunnel.ServerStatusChecked();
 			this.ChangeLoginState("#StringCheckingServerStatus");
 			string text = string.Empty;
 			if (ConfigStore.HasSingleton())
@@ -231,7 +231,7 @@ namespace Login
 
 		public void PreAuthentication(Action next)
 		{
-			this._loginFunnel.ActionThree();
+			this._loginFunnel.LoginRequested();
 			this.ShowLoadingScreen(true);
 			Utility.Console.Log("[****] Login controller notified of pre authentication");
 			next();
@@ -292,7 +292,7 @@ namespace Login
 			string text = data["Color"] as string;
 			User.Initialize(this._username, text, token, developer, outfitCosmeticIdData);
 			this.ChangeLoginState("#StringLoggingIn");
-			this._loginFunnel.ActionFour();
+			this._loginFunnel.Authenticated();
 			this.ShowLoadingScreen(true);
 			if (this.RememberMe)
 			{
@@ -316,7 +316,7 @@ namespace Login
 			this.ChangeLoginState("#ConnectingServer");
 			EasyAntiCheatClient.WaitForReady(delegate()
 			{
-				this._loginFunnel.ActionFive();
+				this._loginFunnel.AntiCheatConnected();
 				this.OnEACConnected();
 			}, delegate(string status)
 			{
@@ -396,7 +396,7 @@ namespace Login
 
 		private void OnEACValidationRequestSuccessful()
 		{
-			this._loginFunnel.ActionSix();
+			this._loginFunnel.AntiCheatValidated();
 			Utility.Console.Log("[****] Easy anti cheat connection successful");
 			this.OnEACValidated();
 		}
@@ -406,7 +406,7 @@ namespace Login
 			this.ChangeLoginState("#StringCheckingVersion");
 			CheckGameVersion.instance.CheckLatestBuild(this._loginWebservicesRequestFactory, delegate(int buildNo, NamedCount checkVersionData)
 			{
-				this._loginFunnel.ActionSeven();
+				this._loginFunnel.VersionValid();
 				Utility.Console.Log("[****] Valid game version");
 				BuildVersionTracker.Initialize(checkVersionData);
 				this.OnClientVersionVerified(buildNo);
@@ -417,7 +417,7 @@ namespace Login
 		{
 			EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIMenuOpen));
 			this.ChangeLoginState("#StringLoading");
-			this._loginFunnel.ActionEight();
+			this._loginFunnel.VersionVerified();
 			MaintenanceModeRequest maintenanceRequest = this._loginWebservicesRequestFactory.Create<MaintenanceModeRequest>();
 			maintenanceRequest.SetAnswer(new ServiceAnswer<PlayerStatus>(new Action<PlayerStatus>(this.HandleMaintenanceModeRequestComplete), new Action<ServiceBehaviour>(this.OnServiceError)));
 			maintenanceRequest.Execute();
@@ -470,7 +470,7 @@ namespace Login
 		{
 			this.ShowLoadingScreen(true);
 			this.ChangeLoginState("#Loading_Server_Config");
-			this._loginFunnel.ActionTen();
+			this._loginFunnel.ServerConfigRequested();
 			QualityLevelRequest qualityLevelRequest = this._loginWebservicesRequestFactory.Create<QualityLevelRequest>();
 			qualityLevelRequest.SetAnswer(new ServiceAnswer<QualityLevelResponse>(new Action<QualityLevelResponse>(this.OnLoadQualityLevelDataComplete)));
 			qualityLevelRequest.Execute();
@@ -512,7 +512,7 @@ namespace Login
 
 		private void OnValidateUserSuccessful(ValidateUserResponse data)
 		{
-			this._loginFunnel.ActionTwelve();
+			this._loginFunnel.UserValidated();
 			Utility.Console.Log("[****] Valid user");
 			UserDataStore.SetFirstEntry(data.FirstEntry);
 			UserDataStore.SetThirdEntry(data.ThirdEntry);
@@ -549,7 +549,7 @@ namespace Login
 			PlayerSetupRequest playerSetupRequest = this._loginWebservicesRequestFactory.Create<PlayerSetupRequest>();
 			playerSetupRequest.SetAnswer(new ServiceAnswer(delegate
 			{
-				this._loginFunnel.ActionThirteen();
+				this._loginFunnel.PlayerSetUp();
 				Utility.Console.Log("[****] Request App Config Data Complete");
 				this.ValidateEmailCapture();
 			}, delegate(ServiceBehaviour x)
@@ -578,7 +578,7 @@ namespace Login
 			playerLevelRequest.SetAnswer(new ServiceAnswer(delegate
 			{
 				Utility.Console.Log("[****] Request player level Complete");
-				this._loginFunnel.ActionFourteen();
+				this._loginFunnel.PlayerLevelValidated();
 				this._loadingRoutine = LoadingRoutineFactory.WaitForSceneLoadThenDeactivateLoadingIconAfterDuration(false, this.loadingScreen);
 			}, new Action<ServiceBehaviour>(this.OnServiceError)));
 			playerLevelRequest.Execute();

@@ -9,88 +9,88 @@ internal sealed class ActionRouter
         _tracker = new ActionTracker();
     }
 
-    public void ActionOne()
+    public void GameLaunched()
     {
-        _tracker.Track(ActionTracker.ActionOne);
-        LogAction(ActionTracker.ActionOne);
+        _tracker.Track(ActionTracker.GameLaunched);
+        LogAction(ActionTracker.GameLaunched);
     }
 
-    public void ActionTwo()
+    public void LoginScreenOpened()
     {
-        _tracker.Track(ActionTracker.ActionTwo);
-        LogAction(ActionTracker.ActionTwo);
+        _tracker.Track(ActionTracker.LoginScreenOpened);
+        LogAction(ActionTracker.LoginScreenOpened);
     }
 
-    public void ActionThree()
+    public void LoginRequested()
     {
-        _tracker.Track(ActionTracker.ActionThree);
-        LogAction(ActionTracker.ActionThree);
+        _tracker.Track(ActionTracker.LoginRequested);
+        LogAction(ActionTracker.LoginRequested);
     }
 
-    public void ActionFour()
+    public void Authenticated()
     {
-        _tracker.Track(ActionTracker.ActionFour);
-        LogAction(ActionTracker.ActionFour);
+        _tracker.Track(ActionTracker.Authenticated);
+        LogAction(ActionTracker.Authenticated);
     }
 
-    public void ActionFive()
+    public void AntiCheatConnected()
     {
-        _tracker.Track(ActionTracker.ActionFive);
-        LogAction(ActionTracker.ActionFive);
+        _tracker.Track(ActionTracker.AntiCheatConnected);
+        LogAction(ActionTracker.AntiCheatConnected);
     }
 
-    public void ActionSix()
+    public void AntiCheatValidated()
     {
-        _tracker.Track(ActionTracker.ActionSix);
-        LogAction(ActionTracker.ActionSix);
+        _tracker.Track(ActionTracker.AntiCheatValidated);
+        LogAction(ActionTracker.AntiCheatValidated);
     }
 
-    public void ActionSeven()
+    public void VersionValid()
     {
-        _tracker.Track(ActionTracker.ActionSeven);
-        LogAction(ActionTracker.ActionSeven);
+        _tracker.Track(ActionTracker.VersionValid);
+        LogAction(ActionTracker.VersionValid);
     }
 
-    public void ActionEight()
+    public void VersionVerified()
     {
-        _tracker.Track(ActionTracker.ActionEight);
-        LogAction(ActionTracker.ActionEight);
+        _tracker.Track(ActionTracker.VersionVerified);
+        LogAction(ActionTracker.VersionVerified);
     }
 
-    public void ActionNine()
+    public void ServerStatusChecked()
     {
-        _tracker.Track(ActionTracker.ActionNine);
-        LogAction(ActionTracker.ActionNine);
+        _tracker.Track(ActionTracker.ServerStatusChecked);
+        LogAction(ActionTracker.ServerStatusChecked);
     }
 
-    public void ActionTen()
+    public void ServerConfigRequested()
     {
-        _tracker.Track(ActionTracker.ActionTen);
-        LogAction(ActionTracker.ActionTen);
+        _tracker.Track(ActionTracker.ServerConfigRequested);
+        LogAction(ActionTracker.ServerConfigRequested);
     }
 
-    public void ActionEleven()
+    public void ServerConfigLoaded()
     {
-        _tracker.Track(ActionTracker.ActionEleven);
-        LogAction(ActionTracker.ActionEleven);
+        _tracker.Track(ActionTracker.ServerConfigLoaded);
+        LogAction(ActionTracker.ServerConfigLoaded);
     }
 
-    public void ActionTwelve()
+    public void UserValidated()
     {
-        _tracker.Track(ActionTracker.ActionTwelve);
-        LogAction(ActionTracker.ActionTwelve);
+        _tracker.Track(ActionTracker.UserValidated);
+        LogAction(ActionTracker.UserValidated);
     }
 
-    public void ActionThirteen()
+    public void PlayerSetUp()
     {
-        _tracker.Track(ActionTracker.ActionThirteen);
-        LogAction(ActionTracker.ActionThirteen);
+        _tracker.Track(ActionTracker.PlayerSetUp);
+        LogAction(ActionTracker.PlayerSetUp);
     }
 
-    public void ActionFourteen()
+    public void PlayerLevelValidated()
     {
-        _tracker.Track(ActionTracker.ActionFourteen);
-        LogAction(ActionTracker.ActionFourteen);
+        _tracker.Track(ActionTracker.PlayerLevelValidated);
+        LogAction(ActionTracker.PlayerLevelValidated);
     }
 
     void LogAction(string action)

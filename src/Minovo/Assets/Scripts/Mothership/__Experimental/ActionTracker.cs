@@ -1,20 +1,20 @@
 // The steps of the login funnel, each sent to analytics as it is reached.
 internal sealed class ActionTracker
 {
-	public const string ActionOne = "GameLaunched";
-	public const string ActionTwo = "LoginScreenOpened";
-	public const string ActionThree = "LoginRequested";
-	public const string ActionFour = "Authenticated";
-	public const string ActionFive = "AntiCheatConnected";
-	public const string ActionSix = "AntiCheatValidated";
-	public const string ActionSeven = "VersionValid";
-	public const string ActionEight = "VersionVerified";
-	public const string ActionNine = "ServerStatusChecked";
-	public const string ActionTen = "ServerConfigRequested";
-	public const string ActionEleven = "ServerConfigLoaded";
-	public const string ActionTwelve = "UserValidated";
-	public const string ActionThirteen = "PlayerSetUp";
-	public const string ActionFourteen = "PlayerLevelValidated";
+	public const string GameLaunched = "GameLaunched";
+	public const string LoginScreenOpened = "LoginScreenOpened";
+	public const string LoginRequested = "LoginRequested";
+	public const string Authenticated = "Authenticated";
+	public const string AntiCheatConnected = "AntiCheatConnected";
+	public const string AntiCheatValidated = "AntiCheatValidated";
+	public const string VersionValid = "VersionValid";
+	public const string VersionVerified = "VersionVerified";
+	public const string ServerStatusChecked = "ServerStatusChecked";
+	public const string ServerConfigRequested = "ServerConfigRequested";
+	public const string ServerConfigLoaded = "ServerConfigLoaded";
+	public const string UserValidated = "UserValidated";
+	public const string PlayerSetUp = "PlayerSetUp";
+	public const string PlayerLevelValidated = "PlayerLevelValidated";
 
 	public void Track(string action)
 	{
