@@ -112,9 +112,9 @@ internal sealed class PartyIconMediator : IDependenciesInjectedListener, IPartyI
         }
     }
 
-    public void SetView(PartyIconView a)
+    public void SetView(PartyIconView partyIconView)
     {
-        view = a;
+        view = partyIconView;
     }
 
     public void HandleIconClick()

@@ -4,14 +4,14 @@ using Svelto.IoC;
 internal sealed class StartBattleCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
 {
     SpawnCommandData _command;
-    ColliderSource _requestFactory;
+    ColliderSource _players;
     ICommandBuilder _commandBuilder;
 
     [Inject]
-    public ColliderSource RequestFactory
+    public ColliderSource Players
     {
-        private get { return this._requestFactory; }
-        set { this._requestFactory = value; }
+        private get { return this._players; }
+        set { this._players = value; }
     }
 
     [Inject]
@@ -31,7 +31,7 @@ internal sealed class StartBattleCommand : ICommand, Svelto.Command.Dispatcher.I
     {
         AttackMessage message = new AttackMessage(
             _command.GetPlayerId(),
-            RequestFactory.GetLocalPlayerId(),
+            Players.GetLocalPlayerId(),
             1u,
             BuildModeType.StartBattle);
 

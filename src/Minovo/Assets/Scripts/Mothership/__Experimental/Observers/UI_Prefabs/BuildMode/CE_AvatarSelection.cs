@@ -92,11 +92,11 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
         imageFileBrowser = viewRef.GetComponent<FileBrowser>();
     }
 
-    bool IsAllAvatarButtonsLoaded(AvatarSelectionView a)
+    bool IsAllAvatarButtonsLoaded(AvatarSelectionView selectionView)
     {
-        for (int i = 0; i < a.PresetAvatarGameObjects.Length; ++i)
+        for (int i = 0; i < selectionView.PresetAvatarGameObjects.Length; ++i)
         {
-            if (a.PresetAvatarGameObjects[i] == null)
+            if (selectionView.PresetAvatarGameObjects[i] == null)
             {
                 return false;
             }
