@@ -37,7 +37,7 @@ sealed class InputMaskState : IInputMask
         return dictionary.ContainsKey(action)? dictionary[action] : true;
     }
 
-    public void Disable(InputMask.UserInputCategory category, int actionIndex)
+    public void DisableAction(InputMask.UserInputCategory category, int actionIndex)
     {
         switch (category)
         {
@@ -59,7 +59,7 @@ sealed class InputMaskState : IInputMask
         }
     }
 
-    public void Enable(InputMask.UserInputCategory category, int actionIndex)
+    public void EnableAction(InputMask.UserInputCategory category, int actionIndex)
     {
         switch (category)
         {
@@ -81,23 +81,8 @@ sealed class InputMaskState : IInputMask
         }
     }
 
-    public void SetBlocked(bool isInputDisabled)
-    {
-        _rejectByDefault = isInputDisabled;
-    }
-
     public void SetRejectByDefault(bool rejectByDefault)
     {
-        SetBlocked(rejectByDefault);
-    }
-
-    public void EnableAction(InputMask.UserInputCategory category, int actionIndex)
-    {
-        Enable(category, actionIndex);
-    }
-
-    public void DisableAction(InputMask.UserInputCategory category, int actionIndex)
-    {
-        Disable(category, actionIndex);
+        _rejectByDefault = rejectByDefault;
     }
 }
