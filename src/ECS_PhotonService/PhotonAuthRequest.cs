@@ -29,11 +29,10 @@ internal sealed class PhotonAuthRequest : ParameterizedRequest<AuthResult>, Svel
 	{
 		Dictionary<byte, object> dictionary = new Dictionary<byte, object>();
 		dictionary.Add(1, username);
-		Dictionary<byte, object> parameters = dictionary;
 		return new OperationRequest
 		{
 			OperationCode = GetOperationCode(),
-			Parameters = parameters
+			Parameters = dictionary
 		};
 	}
 

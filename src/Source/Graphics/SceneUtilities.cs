@@ -192,8 +192,7 @@ static partial class SceneUtilities
     {
         Encoding encoding = Encoding.UTF8;
         byte[] bytes = encoding.GetBytes(text);
-        string result = encoding.GetString(bytes);
-        return result;
+        return encoding.GetString(bytes);
     }
 
     public static Texture2D CreateBlankTexture()
@@ -363,8 +362,7 @@ sealed class OverclockLevelPresenter : IWaitForFrameworkDestruction, IDependenci
 
     public void SetStyle (CursorMode style)
     {
-        CursorMode currentStyle = style;
-        switch (currentStyle) {
+        switch (style) {
             case CursorMode.HARDCORE:
                 _overclockLevelView.gameObject.SetActive(false);
                 break;

@@ -93,7 +93,7 @@ sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IS
                 FriendsList.alpc = new ClanLogoAtlas(atlas, rects);
                 OnLogosLoaded(FriendsList.alpc);
             };
-            TaskRunnerExtensions.Run((IEnumerator)tasks);
+            TaskRunnerExtensions.Run(tasks);
         }
         else
         {

@@ -79,8 +79,7 @@ internal sealed class PartyIconMediator : IDependenciesInjectedListener, IPartyI
 
     void SetStates(PartyStatus.PlatoonMemberState partyStatus, bool isLeader)
     {
-        PartyStatus.PlatoonMemberState status = partyStatus;
-        switch (status)
+        switch (partyStatus)
         {
             case PartyStatus.PlatoonMemberState.InQueue:
             {

@@ -277,7 +277,7 @@ internal sealed class AvatarSelectionPresenter : IWaitForFrameworkDestruction, I
         LoadingScreenService.Hide();
         CommandBuilderService.Build<SetAvatarInfoCommand>().WithAvatarInfo(avatarData).Execute();
 
-        var request = ((IServiceRequestFactory)ServiceRequestFactoryBase).Create<CloseLobbyRequest>();
+        var request = ServiceRequestFactoryBase.Create<CloseLobbyRequest>();
         request.SetAnswer(new ServiceAnswer((ServiceBehaviour sb) =>
             {
                 Utility.Console.LogError ("Could not close lobby: " + sb.errorBody, true);
