@@ -74,7 +74,7 @@ sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IS
     public void Execute()
     {
         string token;
-        if (CoroutineUtility.ztd<string>(StringLookup.Get(-1237714182), out token))
+        if (CoroutineUtility.TryGetItem<string>(StringLookup.Get(-1237714182), out token))
         {
             ParallelTaskCollection tasks = new ParallelTaskCollection();
             foreach (KeyValuePair<string, ClanInfo> clan in _clans)
