@@ -10,145 +10,145 @@ internal static class AnalyticsEvents {
     }
 
     public static void LogRaw(string category, string action) {
-        Analytics.aada(category, action);
+        Analytics.SendRaw(category, action);
     }
 
     public static void LogFlagChanged(string name, bool isOn) {
         if (isOn) {
-            Analytics.aadc(StringLookup.Get(-1237733246), StringLookup.Get(-1237733198), name);
+            Analytics.SendEvent(StringLookup.Get(-1237733246), StringLookup.Get(-1237733198), name);
         }
         else {
-            Analytics.aadc(StringLookup.Get(-1237733246), StringLookup.Get(-1237733214), name);
+            Analytics.SendEvent(StringLookup.Get(-1237733246), StringLookup.Get(-1237733214), name);
         }
     }
 
     public static void LogBoolState(bool state) {
         if (state) {
-            Analytics.aadc(StringLookup.Get(-1237733166), StringLookup.Get(-1237733170));
+            Analytics.SendEvent(StringLookup.Get(-1237733166), StringLookup.Get(-1237733170));
         }
         else {
-            Analytics.aadc(StringLookup.Get(-1237733166), StringLookup.Get(-1237733133));
+            Analytics.SendEvent(StringLookup.Get(-1237733166), StringLookup.Get(-1237733133));
         }
     }
 
     public static void LogCount(int count) {
-        Analytics.aadc(StringLookup.Get(-1237733149), count);
+        Analytics.SendEvent(StringLookup.Get(-1237733149), count);
     }
 
     public static void LogPing() {
-        Analytics.aadc(StringLookup.Get(-1237733375));
+        Analytics.SendEvent(StringLookup.Get(-1237733375));
     }
 
     public static void LogSessionStart() {
-        Analytics.aadc(StringLookup.Get(-1237733317), StringLookup.Get(-1237733333), StringLookup.Get(-1237733281));
+        Analytics.SendEvent(StringLookup.Get(-1237733317), StringLookup.Get(-1237733333), StringLookup.Get(-1237733281));
         if (_enabled && UnityEngine.PlayerPrefs.GetInt(StringLookup.Get(-1237733304), 0) != 1) {
-            Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731440));
+            Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731440));
             UnityEngine.PlayerPrefs.SetInt(StringLookup.Get(-1237733304), 1);
             UnityEngine.PlayerPrefs.Save();
         }
     }
 
     public static void LogSessionEnd() {
-        Analytics.aadc(StringLookup.Get(-1237733317), StringLookup.Get(-1237731444), StringLookup.Get(-1237733281));
+        Analytics.SendEvent(StringLookup.Get(-1237733317), StringLookup.Get(-1237731444), StringLookup.Get(-1237733281));
     }
 
     public static void LogScreen(string screen) {
-        Analytics.aadc(StringLookup.Get(-1237733317), StringLookup.Get(-1237733333), screen);
+        Analytics.SendEvent(StringLookup.Get(-1237733317), StringLookup.Get(-1237733333), screen);
     }
 
     public static void LogScreenExit(string screen) {
-        Analytics.aadc(StringLookup.Get(-1237733317), StringLookup.Get(-1237731444), screen);
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731401));
+        Analytics.SendEvent(StringLookup.Get(-1237733317), StringLookup.Get(-1237731444), screen);
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731401));
     }
 
     public static void LogThrottledPing() {
         if (UnityEngine.Time.time - _lastPingTime > 60f) {
             _lastPingTime = UnityEngine.Time.time;
-            Analytics.aadc(StringLookup.Get(-1237731414));
-            Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731365));
+            Analytics.SendEvent(StringLookup.Get(-1237731414));
+            Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731365));
         }
     }
 
     public static void LogMenuOpen() {
-        Analytics.aadc(StringLookup.Get(-1237731344));
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731358));
+        Analytics.SendEvent(StringLookup.Get(-1237731344));
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731358));
     }
 
     public static void LogThrottledStatus() {
         if (UnityEngine.Time.time - _lastStatusTime > 60f) {
             _lastStatusTime = UnityEngine.Time.time;
-            Analytics.aadc(StringLookup.Get(-1237731560));
-            Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731573));
+            Analytics.SendEvent(StringLookup.Get(-1237731560));
+            Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731573));
         }
     }
 
     public static void LogNamedEvent(string name) {
-        Analytics.aadc(StringLookup.Get(-1237731550), name);
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731502));
+        Analytics.SendEvent(StringLookup.Get(-1237731550), name);
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731502));
     }
 
     public static void LogBattleStart() {
-        Analytics.aadc(StringLookup.Get(-1237731509));
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731487));
+        Analytics.SendEvent(StringLookup.Get(-1237731509));
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731487));
     }
 
     public static void LogBattleEnd() {
-        Analytics.aadc(StringLookup.Get(-1237731685));
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731649));
+        Analytics.SendEvent(StringLookup.Get(-1237731685));
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731649));
     }
 
     public static void LogMatchStart() {
-        Analytics.aadc(StringLookup.Get(-1237731619));
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731633));
+        Analytics.SendEvent(StringLookup.Get(-1237731619));
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731633));
     }
 
     public static void LogMatchEnd() {
-        Analytics.aadc(StringLookup.Get(-1237731611));
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731816));
+        Analytics.SendEvent(StringLookup.Get(-1237731611));
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731816));
     }
 
     public static void LogPurchaseStart() {
-        Analytics.aadc(StringLookup.Get(-1237731777));
+        Analytics.SendEvent(StringLookup.Get(-1237731777));
     }
 
     public static void LogPurchaseComplete() {
-        Analytics.aadc(StringLookup.Get(-1237731757));
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731762));
+        Analytics.SendEvent(StringLookup.Get(-1237731757));
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731762));
     }
 
     public static void LogPurchaseFailed() {
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731739));
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731739));
     }
 
     public static void LogLevelComplete() {
-        Analytics.aadc(StringLookup.Get(-1237731940));
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731913));
+        Analytics.SendEvent(StringLookup.Get(-1237731940));
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731913));
     }
 
     public static void LogLevelFailed(uint level) {
-        Analytics.aadc(StringLookup.Get(-1237731882), StringLookup.Get(-1237731903), (int)level);
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237731894));
+        Analytics.SendEvent(StringLookup.Get(-1237731882), StringLookup.Get(-1237731903), (int)level);
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237731894));
     }
 
     public static void LogLevelValue(uint value) {
-        Analytics.aadc(StringLookup.Get(-1237731866), (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237731866), (int)value);
     }
 
     public static void LogLevelReached(int level) {
         LogLevelBucket(level);
-        Analytics.aade(level);
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237732067));
-        Analytics.aadc(StringLookup.Get(-1237732081), level.ToString(StringLookup.Get(-1237732035)));
+        Analytics.SendLevelUp(level);
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237732067));
+        Analytics.SendEvent(StringLookup.Get(-1237732081), level.ToString(StringLookup.Get(-1237732035)));
     }
 
     public static void LogScoreChange(int first, int second) {
         string text = (string.Empty + first) + StringLookup.Get(-1237732058) + second;
-        Analytics.aadc(StringLookup.Get(-1237732050), text);
+        Analytics.SendEvent(StringLookup.Get(-1237732050), text);
     }
 
     public static void LogCounterPair(string name, int index, int percent) {
-        Analytics.aadc(StringLookup.Get(-1237732028), StringLookup.Get(-1237731979) + index, percent);
-        Analytics.aadc(StringLookup.Get(-1237731976), StringLookup.Get(-1237731979) + index, 100 - percent);
+        Analytics.SendEvent(StringLookup.Get(-1237732028), StringLookup.Get(-1237731979) + index, percent);
+        Analytics.SendEvent(StringLookup.Get(-1237731976), StringLookup.Get(-1237731979) + index, 100 - percent);
     }
 
     public static void LogGridUpdate(int group, int index, int first, int second) {
@@ -160,22 +160,22 @@ internal static class AnalyticsEvents {
             second = 0;
         }
 
-        Analytics.aadc(StringLookup.Get(-1237731991) + group, StringLookup.Get(-1237732224) + index.ToString(StringLookup.Get(-1237732213)), first);
-        Analytics.aadc(StringLookup.Get(-1237731991) + group, StringLookup.Get(-1237732224) + nextIndex.ToString(StringLookup.Get(-1237732213)), second);
+        Analytics.SendEvent(StringLookup.Get(-1237731991) + group, StringLookup.Get(-1237732224) + index.ToString(StringLookup.Get(-1237732213)), first);
+        Analytics.SendEvent(StringLookup.Get(-1237731991) + group, StringLookup.Get(-1237732224) + nextIndex.ToString(StringLookup.Get(-1237732213)), second);
     }
 
     public static void LogSlotUpdate(int group, int index) {
-        Analytics.aadc(StringLookup.Get(-1237732164) + group, StringLookup.Get(-1237732224) + index.ToString(StringLookup.Get(-1237732213)));
+        Analytics.SendEvent(StringLookup.Get(-1237732164) + group, StringLookup.Get(-1237732224) + index.ToString(StringLookup.Get(-1237732213)));
     }
 
     public static void LogPercentage(int index, float fraction) {
         int percent = UnityEngine.Mathf.RoundToInt(fraction * 100f);
-        Analytics.aadc(StringLookup.Get(-1237732141), StringLookup.Get(-1237732105) + (index.ToString(StringLookup.Get(-1237732213))), percent);
+        Analytics.SendEvent(StringLookup.Get(-1237732141), StringLookup.Get(-1237732105) + (index.ToString(StringLookup.Get(-1237732213))), percent);
     }
 
     public static void LogRangeLoop(uint from, uint to) {
         for (uint i = from; i < to; i++) {
-            Analytics.aadc(StringLookup.Get(-1237732101), i.ToString(StringLookup.Get(-1237732035)));
+            Analytics.SendEvent(StringLookup.Get(-1237732101), i.ToString(StringLookup.Get(-1237732035)));
         }
     }
 
@@ -189,7 +189,7 @@ internal static class AnalyticsEvents {
         }
 
         string label = flagText;
-        Analytics.aadc(StringLookup.Get(-1237732297), StringLookup.Get(-1237732316), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237732316), label, (int)value);
     }
 
     public static void LogFlagUintB(uint value, bool flag) {
@@ -202,7 +202,7 @@ internal static class AnalyticsEvents {
         }
 
         string label = flagText;
-        Analytics.aadc(StringLookup.Get(-1237732297), StringLookup.Get(-1237732311), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237732311), label, (int)value);
     }
 
     public static void LogFlagUintC(uint value, bool flag) {
@@ -215,124 +215,124 @@ internal static class AnalyticsEvents {
         }
 
         string label = flagText;
-        Analytics.aadc(StringLookup.Get(-1237732297), StringLookup.Get(-1237732262), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237732262), label, (int)value);
     }
 
     public static void LogStringOne(string name) {
-        Analytics.aadc(StringLookup.Get(-1237732276), name, 1);
+        Analytics.SendEvent(StringLookup.Get(-1237732276), name, 1);
     }
 
     public static void LogUintOne(uint value) {
-        Analytics.aadc(StringLookup.Get(-1237732251), (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732251), (int)value);
     }
 
     public static void LogUintTwo(uint value) {
-        Analytics.aadc(StringLookup.Get(-1237734507), (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237734507), (int)value);
     }
 
     public static void LogUintThree(uint value) {
-        Analytics.aadc(StringLookup.Get(-1237734524), (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237734524), (int)value);
     }
 
     public static void LogIntFlag(int value, bool flag) {
         if (flag) {
-            Analytics.aadc(StringLookup.Get(-1237734476), StringLookup.Get(-1237734494), value);
+            Analytics.SendEvent(StringLookup.Get(-1237734476), StringLookup.Get(-1237734494), value);
         }
         else {
-            Analytics.aadc(StringLookup.Get(-1237734476), StringLookup.Get(-1237734436), value);
+            Analytics.SendEvent(StringLookup.Get(-1237734476), StringLookup.Get(-1237734436), value);
         }
     }
 
     public static void LogBoolEvent(bool value) {
         if (value) {
-            Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237734449));
+            Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237734449));
         }
         else {
-            Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237734427));
+            Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237734427));
         }
     }
 
     public static void LogStringPair(string first, string second) {
-        Analytics.aadc(StringLookup.Get(-1237734628), first);
+        Analytics.SendEvent(StringLookup.Get(-1237734628), first);
         if (!string.IsNullOrEmpty(second)) {
-            Analytics.aadc(StringLookup.Get(-1237734648), second);
+            Analytics.SendEvent(StringLookup.Get(-1237734648), second);
         }
     }
 
     public static void LogOptionalStrings(string first, string second) {
         if (!string.IsNullOrEmpty(first)) {
-            Analytics.aadc(StringLookup.Get(-1237734620), first);
+            Analytics.SendEvent(StringLookup.Get(-1237734620), first);
         }
 
         if (!string.IsNullOrEmpty(second)) {
-            Analytics.aadc(StringLookup.Get(-1237734562), second);
+            Analytics.SendEvent(StringLookup.Get(-1237734562), second);
         }
     }
 
     public static void LogSessionSummary() {
-        Analytics.aadc(StringLookup.Get(-1237734544));
-        Analytics.aadc(StringLookup.Get(-1237733279), StringLookup.Get(-1237734557));
+        Analytics.SendEvent(StringLookup.Get(-1237734544));
+        Analytics.SendEvent(StringLookup.Get(-1237733279), StringLookup.Get(-1237734557));
     }
 
     public static void LogIntValue(int value) {
-        Analytics.aadc(StringLookup.Get(-1237734758), value);
+        Analytics.SendEvent(StringLookup.Get(-1237734758), value);
     }
 
     public static void LogSocialShareA() {
-        Analytics.aadc(StringLookup.Get(-1237734729), StringLookup.Get(-1237734748), StringLookup.Get(-1237734737));
+        Analytics.SendEvent(StringLookup.Get(-1237734729), StringLookup.Get(-1237734748), StringLookup.Get(-1237734737));
     }
 
     public static void LogSocialShareB() {
-        Analytics.aadc(StringLookup.Get(-1237734729), StringLookup.Get(-1237734748), StringLookup.Get(-1237734696));
+        Analytics.SendEvent(StringLookup.Get(-1237734729), StringLookup.Get(-1237734748), StringLookup.Get(-1237734696));
     }
 
     public static void LogInviteA() {
-        Analytics.aadc(StringLookup.Get(-1237734729), StringLookup.Get(-1237734709), StringLookup.Get(-1237734658));
+        Analytics.SendEvent(StringLookup.Get(-1237734729), StringLookup.Get(-1237734709), StringLookup.Get(-1237734658));
     }
 
     public static void LogInviteB() {
-        Analytics.aadc(StringLookup.Get(-1237734729), StringLookup.Get(-1237734709), StringLookup.Get(-1237734678));
+        Analytics.SendEvent(StringLookup.Get(-1237734729), StringLookup.Get(-1237734709), StringLookup.Get(-1237734678));
     }
 
     public static void LogTransferStart() {
-        Analytics.aadc(StringLookup.Get(-1237734881));
+        Analytics.SendEvent(StringLookup.Get(-1237734881));
     }
 
     public static void LogTransferEnd() {
-        Analytics.aadc(StringLookup.Get(-1237734901));
+        Analytics.SendEvent(StringLookup.Get(-1237734901));
     }
 
     public static void LogTransferResult(bool success) {
         if (success) {
-            Analytics.aadc(StringLookup.Get(-1237734878), StringLookup.Get(-1237734844));
+            Analytics.SendEvent(StringLookup.Get(-1237734878), StringLookup.Get(-1237734844));
         }
         else {
-            Analytics.aadc(StringLookup.Get(-1237734878), StringLookup.Get(-1237734795));
+            Analytics.SendEvent(StringLookup.Get(-1237734878), StringLookup.Get(-1237734795));
         }
     }
 
     public static void LogUintEvent(string name, uint value) {
-        Analytics.aadf(name, value, StringLookup.Get(-1237731903));
+        Analytics.SendResource(name, value, StringLookup.Get(-1237731903));
     }
 
     public static void LogNamedTimer(string name, uint value) {
-        Analytics.aadi(StringLookup.Get(-1237734810) + name, 1u);
+        Analytics.SendTimer(StringLookup.Get(-1237734810) + name, 1u);
     }
 
     public static void LogStringInt(string name, int value) {
-        Analytics.aadc(StringLookup.Get(-1237735017), name, value);
+        Analytics.SendEvent(StringLookup.Get(-1237735017), name, value);
     }
 
     public static void LogStringString(string first, string second) {
-        Analytics.aadc(StringLookup.Get(-1237735040), first, second);
+        Analytics.SendEvent(StringLookup.Get(-1237735040), first, second);
     }
 
     public static void LogSimpleEvent() {
-        Analytics.aadc(StringLookup.Get(-1237734989));
+        Analytics.SendEvent(StringLookup.Get(-1237734989));
     }
 
     public static void LogIntEvent(int value) {
-        Analytics.aadc(StringLookup.Get(-1237734993), value);
+        Analytics.SendEvent(StringLookup.Get(-1237734993), value);
     }
 
     public static void LogBoolLabel(bool value) {
@@ -345,75 +345,75 @@ internal static class AnalyticsEvents {
             label = StringLookup.Get(-1237734936);
         }
 
-        Analytics.aadc(eventName, label);
+        Analytics.SendEvent(eventName, label);
     }
 
     public static void LogIntEventB(int value) {
-        Analytics.aadc(StringLookup.Get(-1237735143), value);
+        Analytics.SendEvent(StringLookup.Get(-1237735143), value);
     }
 
     public static void ReservedNoOp() {
     }
 
     public static void LogStringStringB(string first, string second) {
-        Analytics.aadc(StringLookup.Get(-1237735157), first, second);
+        Analytics.SendEvent(StringLookup.Get(-1237735157), first, second);
     }
 
     public static void LogStringSingle(string value) {
-        Analytics.aadc(StringLookup.Get(-1237735135), value);
+        Analytics.SendEvent(StringLookup.Get(-1237735135), value);
     }
 
     public static void LogCrateCategory(Loot.CrateCategory category) {
-        Analytics.aadc(StringLookup.Get(-1237735052), category.ToString());
+        Analytics.SendEvent(StringLookup.Get(-1237735052), category.ToString());
     }
 
     public static void LogCrateRarity(Loot.CrateCategory category, Loot.CubeRarity rarity) {
-        Analytics.aadc(StringLookup.Get(-1237735062), category.ToString(), rarity.ToString());
+        Analytics.SendEvent(StringLookup.Get(-1237735062), category.ToString(), rarity.ToString());
     }
 
     public static void LogCrateRarityAlt(Loot.CrateCategory category, Loot.CubeRarity rarity) {
-        Analytics.aadc(StringLookup.Get(-1237735283), category.ToString(), rarity.ToString());
+        Analytics.SendEvent(StringLookup.Get(-1237735283), category.ToString(), rarity.ToString());
     }
 
     public static void LogCrateOpen() {
-        Analytics.aadc(StringLookup.Get(-1237735264));
+        Analytics.SendEvent(StringLookup.Get(-1237735264));
     }
 
     public static void LogCrateClose() {
-        Analytics.aadc(StringLookup.Get(-1237735228));
+        Analytics.SendEvent(StringLookup.Get(-1237735228));
     }
 
     public static void LogIntPair(int first, int second) {
-        Analytics.aadc(StringLookup.Get(-1237735174), first);
-        Analytics.aadc(StringLookup.Get(-1237735408), second);
+        Analytics.SendEvent(StringLookup.Get(-1237735174), first);
+        Analytics.SendEvent(StringLookup.Get(-1237735408), second);
     }
 
     public static void LogIntPairAlt(int first, int second) {
-        Analytics.aadc(StringLookup.Get(-1237735416), first);
-        Analytics.aadc(StringLookup.Get(-1237735390), second);
+        Analytics.SendEvent(StringLookup.Get(-1237735416), first);
+        Analytics.SendEvent(StringLookup.Get(-1237735390), second);
     }
 
     public static void LogGachaStart() {
-        Analytics.aadc(StringLookup.Get(-1237735356));
+        Analytics.SendEvent(StringLookup.Get(-1237735356));
     }
 
     public static void LogIntString(int value) {
-        Analytics.aadc(StringLookup.Get(-1237735324), value.ToString());
+        Analytics.SendEvent(StringLookup.Get(-1237735324), value.ToString());
     }
 
     public static void LogFloatEvent(string name, float value) {
-        Analytics.aadq(name, value);
+        Analytics.SendMetric(name, value);
     }
 
     public static void LogUintLevel(uint level) {
         LogLevelBucket((int)level);
-        Analytics.aadc(StringLookup.Get(-1237733498), level.ToString(StringLookup.Get(-1237732035)));
+        Analytics.SendEvent(StringLookup.Get(-1237733498), level.ToString(StringLookup.Get(-1237732035)));
     }
 
     public static void RecordFirstName(string name) {
         if (_enabled) {
             if (UnityEngine.PlayerPrefs.GetString(StringLookup.Get(-1237733446)).Length == 0) {
-                Analytics.aadn(name);
+                Analytics.SendUserName(name);
                 UnityEngine.PlayerPrefs.SetString(StringLookup.Get(-1237733446), name);
                 UnityEngine.PlayerPrefs.Save();
             }
@@ -423,7 +423,7 @@ internal static class AnalyticsEvents {
     public static void RecordFirstLaunch() {
         if (_enabled) {
             if (UnityEngine.PlayerPrefs.GetInt(StringLookup.Get(-1237733436), 0) != 1) {
-                Analytics.aado();
+                Analytics.SendInstall();
                 UnityEngine.PlayerPrefs.SetInt(StringLookup.Get(-1237733436), 1);
                 UnityEngine.PlayerPrefs.Save();
             }
@@ -431,26 +431,26 @@ internal static class AnalyticsEvents {
     }
 
     public static void LogRawString(string text) {
-        Analytics.aadp(text);
+        Analytics.SendText(text);
     }
 
     public static void LogStringCount(string name, int count) {
-        Analytics.aadc(StringLookup.Get(-1237733406), name, count);
+        Analytics.SendEvent(StringLookup.Get(-1237733406), name, count);
         LogStringStringCount(StringLookup.Get(-1237733626), name, count);
     }
 
     public static void LogAverage(string name, int total, int count) {
         int average = total / UnityEngine.Mathf.Max(count, 1);
-        Analytics.aadg(name, total);
-        Analytics.aadh(name, average);
+        Analytics.SendTotal(name, total);
+        Analytics.SendAverage(name, average);
     }
 
     public static void LogStringStringCount(string first, string second, int count) {
-        Analytics.aadc(StringLookup.Get(-1237733621), first, second, count);
+        Analytics.SendEvent(StringLookup.Get(-1237733621), first, second, count);
     }
 
     public static void LogStringCountB(string name, int count) {
-        Analytics.aadc(StringLookup.Get(-1237733597), name, count);
+        Analytics.SendEvent(StringLookup.Get(-1237733597), name, count);
     }
 
     public static void LogRangeBucket(float value) {
@@ -460,31 +460,31 @@ internal static class AnalyticsEvents {
         if (upper == lower)
             upper++;
         string range = (lower * 100f) + StringLookup.Get(-1237733562) + (upper * 100f);
-        Analytics.aadc(StringLookup.Get(-1237733560), range);
+        Analytics.SendEvent(StringLookup.Get(-1237733560), range);
     }
 
     public static void LogStringCountC(string name, int count) {
-        Analytics.aadc(StringLookup.Get(-1237733529), name, count);
+        Analytics.SendEvent(StringLookup.Get(-1237733529), name, count);
     }
 
     public static void LogStringOnly(string value) {
-        Analytics.aadc(StringLookup.Get(-1237733745), value);
+        Analytics.SendEvent(StringLookup.Get(-1237733745), value);
     }
 
     public static void LogSimpleB() {
-        Analytics.aadc(StringLookup.Get(-1237733674));
+        Analytics.SendEvent(StringLookup.Get(-1237733674));
     }
 
     public static void LogTagA() {
-        Analytics.aadc(StringLookup.Get(-1237733693), StringLookup.Get(-1237733633));
+        Analytics.SendEvent(StringLookup.Get(-1237733693), StringLookup.Get(-1237733633));
     }
 
     public static void LogTagB() {
-        Analytics.aadc(StringLookup.Get(-1237733693), StringLookup.Get(-1237733868));
+        Analytics.SendEvent(StringLookup.Get(-1237733693), StringLookup.Get(-1237733868));
     }
 
     public static void LogStringCountD(string name, int count) {
-        Analytics.aadc(StringLookup.Get(-1237733881), name, count);
+        Analytics.SendEvent(StringLookup.Get(-1237733881), name, count);
     }
 
     public static void LogUintFlagA(uint value, bool flag) {
@@ -497,7 +497,7 @@ internal static class AnalyticsEvents {
         }
 
         string label = flagText;
-        Analytics.aadc(StringLookup.Get(-1237732297), StringLookup.Get(-1237733842), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237733842), label, (int)value);
     }
 
     public static void LogUintFlagB(uint value, bool flag) {
@@ -510,7 +510,7 @@ internal static class AnalyticsEvents {
         }
 
         string label = flagText;
-        Analytics.aadc(StringLookup.Get(-1237732297), StringLookup.Get(-1237733796), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237733796), label, (int)value);
     }
 
     public static void LogUintFlagC(uint value, bool flag) {
@@ -523,19 +523,19 @@ internal static class AnalyticsEvents {
         }
 
         string label = flagText;
-        Analytics.aadc(StringLookup.Get(-1237732297), StringLookup.Get(-1237734709), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237734709), label, (int)value);
     }
 
     public static void LogUintD(uint value) {
-        Analytics.aadc(StringLookup.Get(-1237733817), (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237733817), (int)value);
     }
 
     public static void LogIntD(int value) {
-        Analytics.aadc(StringLookup.Get(-1237733764), value);
+        Analytics.SendEvent(StringLookup.Get(-1237733764), value);
     }
 
     public static void LogIntE(int value) {
-        Analytics.aadc(StringLookup.Get(-1237733993), value);
+        Analytics.SendEvent(StringLookup.Get(-1237733993), value);
     }
 
     public static void LogTimeBucket(string name, int seconds) {
@@ -545,11 +545,11 @@ internal static class AnalyticsEvents {
             upperMinutes++;
 
         string range = lowerMinutes + StringLookup.Get(-1237733562) + upperMinutes;
-        Analytics.aadc(StringLookup.Get(-1237733964), name, range);
+        Analytics.SendEvent(StringLookup.Get(-1237733964), name, range);
     }
 
     public static void LogStringF(string value) {
-        Analytics.aadc(StringLookup.Get(-1237733983), value);
+        Analytics.SendEvent(StringLookup.Get(-1237733983), value);
     }
 
     private static void LogLevelBucket(int level) {
@@ -562,11 +562,11 @@ internal static class AnalyticsEvents {
 
         int lower = (upper - 9);
         string bucket = string.Format(StringLookup.Get(-1237733950), lower, upper);
-        Analytics.aadm(bucket);
+        Analytics.SendProgression(bucket);
     }
 
     public static void LogSimpleC() {
-        Analytics.aadc(StringLookup.Get(-1237733916));
+        Analytics.SendEvent(StringLookup.Get(-1237733916));
     }
 }
 internal sealed class CoreEntityDescriptor : Svelto.ECS.EntityDescriptor {
