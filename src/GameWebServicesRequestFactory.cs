@@ -33,11 +33,11 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<LoadAvatarInfoRequest, LoadAvatarInfoRequest>();
 		AddRelation<SetAvatarInfoRequest, SetAvatarInfoRequest, AvatarInfo>();
 		AddRelation<UploadCustomAvatarRequest, UploadCustomAvatarRequest, byte[]>();
-		AddRelation<alg, alg>();
-		AddRelation<bov, bov, axe>();
-		AddRelation<dhf, dhf, qr>();
-		AddRelation<bsj, bsj>();
-		AddRelation<dgr, dgr>();
+		AddRelation<GetTutorialStageRequest, GetTutorialStageRequest>();
+		AddRelation<SaveTutorialStageRequest, SaveTutorialStageRequest, SaveTutorialStageData>();
+		AddRelation<ResetTutorialRobotRequest, ResetTutorialRobotRequest, ResetTutorialRobotData>();
+		AddRelation<ResetTutorialInventoryRequest, ResetTutorialInventoryRequest>();
+		AddRelation<CompleteTutorialRequest, CompleteTutorialRequest>();
 		AddRelation<IPlayerLevelRequest, GetPlayerLevelRequest, int>();
 		AddRelation<SaveRequest, UpdateProfileRequest, SaveData>();
 		AddRelation<SlotRequest2, SlotRequest2, SlotRequestData>();

@@ -135,8 +135,8 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		container.Bind<GenericPopUpScreen>().AsSingle<GenericPopUpScreen>();
 		container.Bind<AvatarSelectionPresenter>().AsSingle<AvatarSelectionPresenter>();
 		container.Bind<IInputMask>().AsSingle<InputMaskState>();
-		dqa tutorialMessages = new dqa();
-		container.Bind<dqa>().AsInstance(tutorialMessages);
+		TutorialMessageDispatcher tutorialMessages = new TutorialMessageDispatcher();
+		container.Bind<TutorialMessageDispatcher>().AsInstance(tutorialMessages);
 		container.Bind<GarageTutorialController>().AsInstance(new GarageTutorialController(tutorialMessages));
 		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		ErrorDialogueService.SetLoadingScreen(container.Build<IGameObjectFactory>());

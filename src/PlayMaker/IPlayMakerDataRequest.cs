@@ -12,7 +12,7 @@ namespace PlayMaker
 	}
 
 	// A data request an FSM action makes: its inputs, and the results the game assigns and hands back when it executes it.
-	internal sealed class PlayMakerDataRequest : sm, IPlayMakerDataRequest
+	internal sealed class PlayMakerDataRequest : PlayMakerInputs, IPlayMakerDataRequest
 	{
 		private readonly Action<object> _done;
 		private object _results;

@@ -15,8 +15,8 @@ namespace PlayMaker
 			};
 			if (owner is IPlayMakerCommandReceiver)
 				((IPlayMakerCommandReceiver)owner).RegisterAction(command);
-			if (owner is dsa)
-				((dsa)owner).__n9265920c49d0ab5a66ba7526((handler, type) => command(handler, type));
+			if (owner is IPlayMakerInputsReceiver)
+				((IPlayMakerInputsReceiver)owner).RegisterAction((handler, type) => command(handler, type));
 			if (owner is IPlayMakerBridge)
 				((IPlayMakerBridge)owner).RegisterDataRequestHandler((type, handler) => fsm.CustomActions[type] = (inputs, done) => handler(new PlayMakerDataRequest(inputs, done)));
 		}

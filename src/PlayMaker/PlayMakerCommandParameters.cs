@@ -1,6 +1,6 @@
 namespace PlayMaker
 {
-	internal sealed class PlayMakerCommandParameters : sm
+	internal sealed class PlayMakerCommandParameters : PlayMakerInputs
 	{
 		public PlayMakerCommandParameters(object[] inputs) : base(inputs)
 		{

@@ -8,7 +8,7 @@ using Svelto.IoC;
 // overlay shows while one of its requests waits on the server.
 internal sealed class GarageTutorialController : TutorialControllerBase
 {
-	public GarageTutorialController(dqa dispatcher) : base(dispatcher)
+	public GarageTutorialController(TutorialMessageDispatcher dispatcher) : base(dispatcher)
 	{
 	}
 
@@ -23,7 +23,7 @@ internal sealed class GarageTutorialController : TutorialControllerBase
 		LoadSessionState();
 	}
 
-	protected override void RegisterCommands(Action<Action<sm>, Type> register)
+	protected override void RegisterCommands(Action<Action<PlayMakerInputs>, Type> register)
 	{
 		register(delegate { SubmitWithRetry(); }, typeof(CompleteTutorialNodeInputParameters));
 	}

@@ -10,7 +10,7 @@ internal class TutorialScreenBase : MonoBehaviour, IDependenciesInjectedListener
 	public UILabel dialog;
 
 	[Inject]
-	internal dqa Messages { private get; set; }
+	internal TutorialMessageDispatcher Messages { private get; set; }
 
 	[Inject]
 	internal PlayMakerFsmRegistry Fsms { private get; set; }

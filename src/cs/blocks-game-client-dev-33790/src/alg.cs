@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 // The tutorial stage the player reached: op 93, the stage in parameter 1.
-internal sealed class alg : ServiceQueryBase<bnm>
+internal sealed class GetTutorialStageRequest : ServiceQueryBase<TutorialStageData>
 {
-	public alg() : base("strWebServicesError", "strUnableLoadTutorial", 0)
+	public GetTutorialStageRequest() : base("strWebServicesError", "strUnableLoadTutorial", 0)
 	{
 	}
 
@@ -19,18 +19,18 @@ internal sealed class alg : ServiceQueryBase<bnm>
 		return new OperationRequest { Parameters = new Dictionary<byte, object>() };
 	}
 
-	protected override bnm ParseResponse(OperationResponse response)
+	protected override TutorialStageData ParseResponse(OperationResponse response)
 	{
-		return new bnm(Convert.ToInt32(response.Parameters[1]));
+		return new TutorialStageData(Convert.ToInt32(response.Parameters[1]));
 	}
 }
 
-internal sealed class bnm
+internal sealed class TutorialStageData
 {
-	public readonly int wqz;
+	public readonly int Stage;
 
-	public bnm(int stage)
+	public TutorialStageData(int stage)
 	{
-		wqz = stage;
+		Stage = stage;
 	}
 }

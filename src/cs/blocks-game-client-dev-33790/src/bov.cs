@@ -3,15 +3,15 @@ using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 
 // Saves the tutorial stage the player reached: op 94 with the stage.
-internal sealed class bov : ServiceQueryBase<bool>, IServiceRequest<axe>
+internal sealed class SaveTutorialStageRequest : ServiceQueryBase<bool>, IServiceRequest<SaveTutorialStageData>
 {
-	private axe _stage;
+	private SaveTutorialStageData _stage;
 
-	public bov() : base("strWebServicesError", "strUnableSaveTutorial", 0)
+	public SaveTutorialStageRequest() : base("strWebServicesError", "strUnableSaveTutorial", 0)
 	{
 	}
 
-	public void Inject(axe stage)
+	public void Inject(SaveTutorialStageData stage)
 	{
 		_stage = stage;
 	}
@@ -32,11 +32,11 @@ internal sealed class bov : ServiceQueryBase<bool>, IServiceRequest<axe>
 	}
 }
 
-internal sealed class axe
+internal sealed class SaveTutorialStageData
 {
 	public readonly int stage;
 
-	public axe(int stage)
+	public SaveTutorialStageData(int stage)
 	{
 		this.stage = stage;
 	}

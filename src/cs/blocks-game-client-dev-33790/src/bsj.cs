@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 // Puts back the tutorial's inventory: op 96.
-internal sealed class bsj : ServiceQueryBase<bool>
+internal sealed class ResetTutorialInventoryRequest : ServiceQueryBase<bool>
 {
-	public bsj() : base("strWebServicesError", "strUnableResetTutorialInventory", 0)
+	public ResetTutorialInventoryRequest() : base("strWebServicesError", "strUnableResetTutorialInventory", 0)
 	{
 	}
 

@@ -1,4 +1,4 @@
-internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
+internal abstract class TutorialControllerBase : aqf, IPlayMakerInputsReceiver, IPlayMakerBridge
 {
 	private ItemFlags itemFlags;
 
@@ -6,25 +6,25 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 
 	private bool completed;
 
-	private dqa messageDispatcher;
+	private TutorialMessageDispatcher messageDispatcher;
 
 	protected System.DateTime lastSessionStart;
 
 	private Svelto.ServiceLayer.IServiceRequestFactory requestFactory;
 
-	private ShortCutManager serviceLocator;
+	private ShortCutManager shortCuts;
 
 	private Svelto.Factories.IGameObjectFactory gameObjectFactory;
 
-	private ICubeSpawner configuration;
+	private ICubeSpawner cubeSpawner;
 
-	private ICubeTypeRepository notifier;
+	private ICubeTypeRepository cubeTypes;
 
-	private CubeInventory commandRouter;
+	private CubeInventory cubes;
 
 	private ServerClock mainThreadRunner;
 
-	private ICommandBuilder persistence;
+	private ICommandBuilder commandBuilder;
 
 	private Svelto.ServiceLayer.IServiceRequestFactory secondaryRequestFactory;
 
@@ -46,15 +46,15 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 	}
 
 	[Svelto.IoC.Inject]
-	public ShortCutManager ServiceLocator
+	public ShortCutManager ShortCuts
 	{
 		protected get
 		{
-			return serviceLocator;
+			return shortCuts;
 		}
 		set
 		{
-			serviceLocator = value;
+			shortCuts = value;
 		}
 	}
 
@@ -72,41 +72,41 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 	}
 
 	[Svelto.IoC.Inject]
-	internal ICubeSpawner Configuration
+	internal ICubeSpawner CubeSpawner
 	{
 		private get
 		{
-			return configuration;
+			return cubeSpawner;
 		}
 		set
 		{
-			configuration = value;
+			cubeSpawner = value;
 		}
 	}
 
 	[Svelto.IoC.Inject]
-	public ICubeTypeRepository Notifier
+	public ICubeTypeRepository CubeTypes
 	{
 		protected get
 		{
-			return notifier;
+			return cubeTypes;
 		}
 		set
 		{
-			notifier = value;
+			cubeTypes = value;
 		}
 	}
 
 	[Svelto.IoC.Inject]
-	internal CubeInventory CommandRouter
+	internal CubeInventory Cubes
 	{
 		private get
 		{
-			return commandRouter;
+			return cubes;
 		}
 		set
 		{
-			commandRouter = value;
+			cubes = value;
 		}
 	}
 
@@ -124,15 +124,15 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 	}
 
 	[Svelto.IoC.Inject]
-	internal ICommandBuilder Persistence
+	internal ICommandBuilder CommandBuilder
 	{
 		get
 		{
-			return persistence;
+			return commandBuilder;
 		}
 		set
 		{
-			persistence = value;
+			commandBuilder = value;
 		}
 	}
 
@@ -177,7 +177,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 
 	public abstract void Activate();
 
-	protected abstract void RegisterCommands(System.Action<System.Action<sm>, System.Type> register);
+	protected abstract void RegisterCommands(System.Action<System.Action<PlayMakerInputs>, System.Type> register);
 
 	protected abstract void RegisterRequests(System.Action<System.Type, System.Action<PlayMaker.IPlayMakerDataRequest>> register);
 
@@ -191,12 +191,12 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 
 	public abstract bool CanProceed();
 
-	public TutorialControllerBase(dqa dispatcher)
+	public TutorialControllerBase(TutorialMessageDispatcher dispatcher)
 	{
 		messageDispatcher = dispatcher;
 	}
 
-	void dsa.__n9265920c49d0ab5a66ba7526(System.Action<System.Action<sm>, System.Type> a)
+	void IPlayMakerInputsReceiver.RegisterAction(System.Action<System.Action<PlayMakerInputs>, System.Type> a)
 	{
 		a(ShowTutorialDialog, typeof(PlayMaker.ShowTutorialDialogCommandParameters));
 		a(delegate
@@ -204,7 +204,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 			TutorialMessageData command = new TutorialMessageData(string.Empty, 0f, true);
 			messageDispatcher.Dispatch(ref command);
 		}, typeof(PlayMaker.HideTutorialDialogCommandParameters));
-		a(delegate(sm commandArgs)
+		a(delegate(PlayMakerInputs commandArgs)
 		{
 			string prefabName = commandArgs.GetInputParameters<string>();
 			HutongGames.PlayMaker.FsmGameObject target = commandArgs.GetInputParameters<HutongGames.PlayMaker.FsmGameObject>();
@@ -214,7 +214,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 			gameObject.transform.rotation = commandArgs.GetInputParameters<UnityEngine.Quaternion>();
 			target.Value = gameObject;
 		}, typeof(PlayMaker.CreateGameObjectWithInjectCommandParameters));
-		a(delegate(sm commandArgs)
+		a(delegate(PlayMakerInputs commandArgs)
 		{
 			PlayMaker.Tutorial.ToggleFunctionalityNodeType functionality = commandArgs.GetInputParameters<PlayMaker.Tutorial.ToggleFunctionalityNodeType>();
 			bool enabled = commandArgs.GetInputParameters<bool>();
@@ -363,7 +363,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 				break;
 			}
 		}, typeof(PlayMaker.Tutorial.ToggleFunctionalityNodeInputParameters));
-		a(delegate(sm commandArgs)
+		a(delegate(PlayMakerInputs commandArgs)
 		{
 			string eventName = commandArgs.GetInputParameters<string>();
 			System.DateTime utcNow = System.DateTime.UtcNow;
@@ -413,7 +413,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 
 	public void SubmitWithRetry()
 	{
-		dgr submitRequest = RequestFactory.Create<dgr>();
+		CompleteTutorialRequest submitRequest = RequestFactory.Create<CompleteTutorialRequest>();
 		submitRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<bool>(delegate
 		{
 			completed = true;
@@ -459,7 +459,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 		sessionLoaded = true;
 	}
 
-	private void ShowTutorialDialog(sm commandArgs)
+	private void ShowTutorialDialog(PlayMakerInputs commandArgs)
 	{
 		string message = commandArgs.GetInputParameters<string>();
 		int duration = commandArgs.GetInputParameters<int>();
@@ -481,7 +481,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 		OnBeforeRequest();
 		PlayMaker.ResetTutorialRobotRequestInputParameters inputParameters = request.GetInputParameters<PlayMaker.ResetTutorialRobotRequestInputParameters>();
 		int stage = inputParameters.stage;
-		dhf resetRequest = RequestFactory.Create<dhf, qr>(new qr(stage));
+		ResetTutorialRobotRequest resetRequest = RequestFactory.Create<ResetTutorialRobotRequest, ResetTutorialRobotData>(new ResetTutorialRobotData(stage));
 		resetRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<uint>(delegate
 		{
 			OnAfterRequest();
@@ -497,7 +497,7 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 	private void ResetInventory(PlayMaker.IPlayMakerDataRequest request)
 	{
 		OnBeforeRequest();
-		bsj resetRequest = RequestFactory.Create<bsj>();
+		ResetTutorialInventoryRequest resetRequest = RequestFactory.Create<ResetTutorialInventoryRequest>();
 		resetRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<bool>(delegate
 		{
 			OnAfterRequest();
@@ -513,11 +513,11 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 	private void GetStage(PlayMaker.IPlayMakerDataRequest request)
 	{
 		OnBeforeRequest();
-		alg stageRequest = RequestFactory.Create<alg>();
-		stageRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<bnm>(delegate(bnm channelData)
+		GetTutorialStageRequest stageRequest = RequestFactory.Create<GetTutorialStageRequest>();
+		stageRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<TutorialStageData>(delegate(TutorialStageData stageData)
 		{
 			OnAfterRequest();
-			request.AssignResults(new PlayMaker.GetTutorialStagePlaymakerRequestResult(channelData.wqz));
+			request.AssignResults(new PlayMaker.GetTutorialStagePlaymakerRequestResult(stageData.Stage));
 			request.Execute();
 		}, delegate(Svelto.ServiceLayer.ServiceBehaviour error)
 		{
@@ -530,8 +530,8 @@ internal abstract class TutorialControllerBase : aqf, dsa, IPlayMakerBridge
 	{
 		PlayMaker.SaveTutorialStagePlaymakerRequestInputParameters inputParameters = request.GetInputParameters<PlayMaker.SaveTutorialStagePlaymakerRequestInputParameters>();
 		OnBeforeRequest();
-		bov saveRequest = RequestFactory.Create<bov>();
-		saveRequest.Inject(new axe(inputParameters.stage));
+		SaveTutorialStageRequest saveRequest = RequestFactory.Create<SaveTutorialStageRequest>();
+		saveRequest.Inject(new SaveTutorialStageData(inputParameters.stage));
 		saveRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<bool>(delegate
 		{
 			OnAfterRequest();

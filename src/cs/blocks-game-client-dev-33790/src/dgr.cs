@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 // Tells the server the player completed the tutorial: op 97.
-internal sealed class dgr : ServiceQueryBase<bool>
+internal sealed class CompleteTutorialRequest : ServiceQueryBase<bool>
 {
-	public dgr() : base("strWebServicesError", "strUnableCompleteTutorial", 0)
+	public CompleteTutorialRequest() : base("strWebServicesError", "strUnableCompleteTutorial", 0)
 	{
 	}
 

@@ -4,15 +4,15 @@ using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 
 // Puts back the tutorial robot of a stage: op 95 with the stage, the robot's garage slot in parameter 2.
-internal sealed class dhf : ServiceQueryBase<uint>, IServiceRequest<qr>
+internal sealed class ResetTutorialRobotRequest : ServiceQueryBase<uint>, IServiceRequest<ResetTutorialRobotData>
 {
-	private qr _stage;
+	private ResetTutorialRobotData _stage;
 
-	public dhf() : base("strWebServicesError", "strUnableResetTutorialRobot", 0)
+	public ResetTutorialRobotRequest() : base("strWebServicesError", "strUnableResetTutorialRobot", 0)
 	{
 	}
 
-	public void Inject(qr stage)
+	public void Inject(ResetTutorialRobotData stage)
 	{
 		_stage = stage;
 	}
@@ -33,11 +33,11 @@ internal sealed class dhf : ServiceQueryBase<uint>, IServiceRequest<qr>
 	}
 }
 
-internal sealed class qr
+internal sealed class ResetTutorialRobotData
 {
 	public readonly int stage;
 
-	public qr(int stage)
+	public ResetTutorialRobotData(int stage)
 	{
 		this.stage = stage;
 	}

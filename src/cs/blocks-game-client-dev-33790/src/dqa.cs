@@ -1,7 +1,7 @@
 using System;
 
 // Tells the tutorial's dialog what to say, or to close.
-internal sealed class dqa
+internal sealed class TutorialMessageDispatcher
 {
 	private Action<TutorialMessageData> _subscribers = delegate { };
 

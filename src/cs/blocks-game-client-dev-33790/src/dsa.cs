@@ -1,6 +1,6 @@
 using System;
 
-internal interface dsa
+internal interface IPlayMakerInputsReceiver
 {
-	void __n9265920c49d0ab5a66ba7526(Action<Action<sm>, Type> register);
+	void RegisterAction(Action<Action<PlayMakerInputs>, Type> register);
 }

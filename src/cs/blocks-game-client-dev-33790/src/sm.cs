@@ -1,11 +1,11 @@
 using System;
 
 // The inputs an FSM action hands to the game, each read by its type.
-internal class sm
+internal class PlayMakerInputs
 {
 	private readonly object[] _inputs;
 
-	public sm(object[] inputs)
+	public PlayMakerInputs(object[] inputs)
 	{
 		_inputs = inputs;
 	}
