@@ -356,7 +356,7 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		EngineHost.RunFrame();
 		Assert.Equal(0.8f, EventManager.Instance.Parameters[("LiftLoop_3", "LiftingPower", other.gameObject)]);
 		part.disabled = true;
-		part.__ndeef33de057c09cfa13daba1().Dispatch(ref id);
+		part.GetStatusDispatcher().Dispatch(ref id);
 		Assert.False(EventManager.Instance.IsEventActive("LiftLoop_3", audio));
 	}
 }

@@ -477,7 +477,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		Assert.Same(raycast, laser.GetComponent<WeaponAimingMonoBehaviour>().weaponRaycast);
 		var nodes = Nodes();
 		Assert.True(nodes.QueryNode<PlacementData2>(laser.GetInstanceID(), out _) && nodes.QueryNode<PlacementData2>(chaingun.GetInstanceID(), out _));
-		Assert.True(nodes.QueryNode<ack>(context.EntityId, out _) && nodes.QueryNode<ItemSlotNode>(module.gameObject.GetInstanceID(), out _) && nodes.QueryNode<bjy>(wheel.gameObject.GetInstanceID(), out _));
+		Assert.True(nodes.QueryNode<ack>(context.EntityId, out _) && nodes.QueryNode<ItemSlotNode>(module.gameObject.GetInstanceID(), out _) && nodes.QueryNode<LiftPartAudioNode>(wheel.gameObject.GetInstanceID(), out _));
 		Assert.Equal((1, context.Targets[0].Rigidbody), (module.playerId, module.machineRigidbody));
 		Assert.Equal((1, context.EntityId, true), (booster.playerId, wheel.machineId, wheel.isLocalPlayer));
 	}

@@ -16,7 +16,7 @@ namespace Simulation.Hardware.Movement
 			this.isMainPlayer = isMainPlayer;
 		}
 
-		public int __n7cf884d23ab5f6de68945379()
+		public int GetOwnerId()
 		{
 			return machineId;
 		}

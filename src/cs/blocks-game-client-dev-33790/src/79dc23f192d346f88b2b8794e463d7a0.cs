@@ -1,56 +1,56 @@
-internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<bjy>, Svelto.ECS.IEngine, Svelto.ECS.IQueryableNodeEngine, Svelto.Ticker.ITickable, Svelto.Ticker.ITickableBase
+internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<LiftPartAudioNode>, Svelto.ECS.IEngine, Svelto.ECS.IQueryableNodeEngine, Svelto.Ticker.ITickable, Svelto.Ticker.ITickableBase
 {
-	private System.Collections.Generic.Dictionary<int, Svelto.DataStructures.FasterList<bjy>> nodesByOwner = new System.Collections.Generic.Dictionary<int, Svelto.DataStructures.FasterList<bjy>>(20);
+	private System.Collections.Generic.Dictionary<int, Svelto.DataStructures.FasterList<LiftPartAudioNode>> nodesByOwner = new System.Collections.Generic.Dictionary<int, Svelto.DataStructures.FasterList<LiftPartAudioNode>>(20);
 
 	private System.Collections.Generic.Dictionary<int, (float lowering, float lifting, float power)> lastPowers = new System.Collections.Generic.Dictionary<int, (float lowering, float lifting, float power)>(20);
 
 	private Svelto.ECS.IEngineNodeDB nodesDatabase;
 
-	protected override void Add(bjy node)
+	protected override void Add(LiftPartAudioNode node)
 	{
-		if (!nodesByOwner.TryGetValue(node.vrn.__n7cf884d23ab5f6de68945379(), out var nodes))
+		if (!nodesByOwner.TryGetValue(node.owner.GetOwnerId(), out var nodes))
 		{
-			nodes = new Svelto.DataStructures.FasterList<bjy>();
-			nodesByOwner[node.vrn.__n7cf884d23ab5f6de68945379()] = nodes;
+			nodes = new Svelto.DataStructures.FasterList<LiftPartAudioNode>();
+			nodesByOwner[node.owner.GetOwnerId()] = nodes;
 		}
 		nodes.Add(node);
-		UpdateAudio(nodes, node.vrn.__n7cf884d23ab5f6de68945379());
-		node.vro.__ndeef33de057c09cfa13daba1().subscribers += OnStatusChanged;
+		UpdateAudio(nodes, node.owner.GetOwnerId());
+		node.status.GetStatusDispatcher().subscribers += OnStatusChanged;
 	}
 
-	protected override void Remove(bjy node)
+	protected override void Remove(LiftPartAudioNode node)
 	{
-		if (nodesByOwner.TryGetValue(node.vrn.__n7cf884d23ab5f6de68945379(), out var nodes))
+		if (nodesByOwner.TryGetValue(node.owner.GetOwnerId(), out var nodes))
 		{
 			nodes.UnorderredRemove(node);
 		}
-		UpdateAudio(nodes, node.vrn.__n7cf884d23ab5f6de68945379());
-		node.vro.__ndeef33de057c09cfa13daba1().subscribers -= OnStatusChanged;
+		UpdateAudio(nodes, node.owner.GetOwnerId());
+		node.status.GetStatusDispatcher().subscribers -= OnStatusChanged;
 	}
 
-	private void OnStatusChanged(ads signal, int nodeId)
+	private void OnStatusChanged(IPartStatus signal, int nodeId)
 	{
-		if (GetNodesDB().QueryNode<bjy>(nodeId, out var node))
+		if (GetNodesDB().QueryNode<LiftPartAudioNode>(nodeId, out var node))
 		{
-			if (!nodesByOwner.TryGetValue(node.vrn.__n7cf884d23ab5f6de68945379(), out var nodes))
+			if (!nodesByOwner.TryGetValue(node.owner.GetOwnerId(), out var nodes))
 			{
 				nodes.UnorderredRemove(node);
 			}
-			UpdateAudio(nodes, node.vrn.__n7cf884d23ab5f6de68945379());
+			UpdateAudio(nodes, node.owner.GetOwnerId());
 		}
 	}
 
-	private void UpdateAudio(Svelto.DataStructures.FasterList<bjy> nodes, int ownerId)
+	private void UpdateAudio(Svelto.DataStructures.FasterList<LiftPartAudioNode> nodes, int ownerId)
 	{
 		int activeCount = 0;
 		float totalLevel = 0f;
 		for (int i = 0; i < nodes.Count; i++)
 		{
-			bjy node = nodes[i];
-			if (node.vrn.__n7cf884d23ab5f6de68945379() == ownerId && !node.vro.__n10fcd162071b8013c58a92fb())
+			LiftPartAudioNode node = nodes[i];
+			if (node.owner.GetOwnerId() == ownerId && !node.status.IsDisabled())
 			{
 				activeCount++;
-				totalLevel += node.vrp.audioLevel;
+				totalLevel += node.audio.audioLevel;
 			}
 		}
 		PlayLiftAudio(activeCount, totalLevel / activeCount, ownerId);
@@ -62,24 +62,24 @@ internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<bjy>, Svelto
 		{
 			return;
 		}
-		if (GetNodesDB().QueryNode<bzh>(ownerId, out var node))
+		if (GetNodesDB().QueryNode<LiftAudioNode>(ownerId, out var node))
 		{
-			cdt aabo = node.aabo;
-			UnityEngine.GameObject audioGO = node.aabl.audioGO;
+			ILiftAudioComponent liftAudio = node.liftAudio;
+			UnityEngine.GameObject audioGO = node.audioHolder.audioGO;
 			if (activeCount == 0)
 			{
-				Fabric.EventManager.Instance.PostEvent(aabo.playingAudio, Fabric.EventAction.StopSound, null, audioGO);
-				aabo.playingAudio = string.Empty;
+				Fabric.EventManager.Instance.PostEvent(liftAudio.playingAudio, Fabric.EventAction.StopSound, null, audioGO);
+				liftAudio.playingAudio = string.Empty;
 			}
 			else
 			{
-				node.aabp.audioLevel = UnityEngine.Mathf.RoundToInt(averageLevel);
-				string text = StringLookup.Get(-1237802605) + node.aabp.audioLevel;
-				if (text != aabo.playingAudio)
+				node.audio.audioLevel = UnityEngine.Mathf.RoundToInt(averageLevel);
+				string text = StringLookup.Get(-1237802605) + node.audio.audioLevel;
+				if (text != liftAudio.playingAudio)
 				{
-					Fabric.EventManager.Instance.PostEvent(aabo.playingAudio, Fabric.EventAction.StopSound, null, audioGO);
-					aabo.playingAudio = text;
-					Fabric.EventManager.Instance.PostEvent(aabo.playingAudio, Fabric.EventAction.PlaySound, null, audioGO);
+					Fabric.EventManager.Instance.PostEvent(liftAudio.playingAudio, Fabric.EventAction.StopSound, null, audioGO);
+					liftAudio.playingAudio = text;
+					Fabric.EventManager.Instance.PostEvent(liftAudio.playingAudio, Fabric.EventAction.PlaySound, null, audioGO);
 				}
 			}
 		}
@@ -92,18 +92,18 @@ internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<bjy>, Svelto
 
 	public void Tick(float deltaSec)
 	{
-		Svelto.DataStructures.FasterReadOnlyListCast<Svelto.ECS.INode, bzh> nodes = GetNodesDB().QueryNodes<bzh>();
+		Svelto.DataStructures.FasterReadOnlyListCast<Svelto.ECS.INode, LiftAudioNode> nodes = GetNodesDB().QueryNodes<LiftAudioNode>();
 		for (int i = 0; i < nodes.Count; i++)
 		{
-			bzh audioNode = nodes[i];
-			cdt aabo = audioNode.aabo;
-			if (aabo.playingAudio == string.Empty)
+			LiftAudioNode audioNode = nodes[i];
+			ILiftAudioComponent liftAudio = audioNode.liftAudio;
+			if (liftAudio.playingAudio == string.Empty)
 			{
 				continue;
 			}
-			UnityEngine.GameObject audioGO = audioNode.aabl.audioGO;
-			em liftState = audioNode.aabm;
-			float power = audioNode.aabn.power;
+			UnityEngine.GameObject audioGO = audioNode.audioHolder.audioGO;
+			ILiftStateComponent liftState = audioNode.liftState;
+			float power = audioNode.powerState.power;
 			float loweringPower = 0f;
 			float liftingPower = 0f;
 			float currentPower = power;
@@ -118,17 +118,17 @@ internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<bjy>, Svelto
 			lastPowers.TryGetValue(audioNode.ID, out var last);
 			if (loweringPower != last.lowering)
 			{
-				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.Get(-1237802371), loweringPower, audioGO);
+				Fabric.EventManager.Instance.SetParameter(liftAudio.playingAudio, StringLookup.Get(-1237802371), loweringPower, audioGO);
 				last.lowering = loweringPower;
 			}
 			if (liftingPower != last.lifting)
 			{
-				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.Get(-1237802387), liftingPower, audioGO);
+				Fabric.EventManager.Instance.SetParameter(liftAudio.playingAudio, StringLookup.Get(-1237802387), liftingPower, audioGO);
 				last.lifting = liftingPower;
 			}
 			if (currentPower != last.power)
 			{
-				Fabric.EventManager.Instance.SetParameter(aabo.playingAudio, StringLookup.Get(-1237763088), power, audioGO);
+				Fabric.EventManager.Instance.SetParameter(liftAudio.playingAudio, StringLookup.Get(-1237763088), power, audioGO);
 				last.power = currentPower;
 			}
 			lastPowers[audioNode.ID] = last;

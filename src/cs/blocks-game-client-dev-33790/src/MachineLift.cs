@@ -3,7 +3,7 @@ using UnityEngine;
 
 // A machine's lift: whether it is lifting or lowering, its power, the lift audio event it plays and that event's level.
 // The audio plays on the machine's GameObject.
-internal sealed class MachineLift : MonoBehaviour, em, cdt, IPowerState, ILiftAudioLevelComponent, IEntityDescriptorHolder
+internal sealed class MachineLift : MonoBehaviour, ILiftStateComponent, ILiftAudioComponent, IPowerState, ILiftAudioLevelComponent, IEntityDescriptorHolder
 {
 	public float changeRate;
 
@@ -23,5 +23,5 @@ internal sealed class MachineLift : MonoBehaviour, em, cdt, IPowerState, ILiftAu
 
 internal sealed class LiftAudioEntityDescriptor : EntityDescriptor
 {
-	public LiftAudioEntityDescriptor(object[] implementors) : base(new INodeBuilder[] { new NodeBuilder<bzh>() }, implementors) { }
+	public LiftAudioEntityDescriptor(object[] implementors) : base(new INodeBuilder[] { new NodeBuilder<LiftAudioNode>() }, implementors) { }
 }

@@ -1,15 +1,15 @@
-internal sealed class bjy : Svelto.ECS.NodeWithID
+internal sealed class LiftPartAudioNode : Svelto.ECS.NodeWithID
 {
-	public IOwnerIdComponent vrn;
-	public ads vro;
-	public ILiftAudioLevelComponent vrp;
+	public IOwnerIdComponent owner;
+	public IPartStatus status;
+	public ILiftAudioLevelComponent audio;
 }
 
 // A part's status: its change dispatcher, and whether it is disabled.
-internal interface ads
+internal interface IPartStatus
 {
-	Svelto.ECS.Legacy.Dispatcher<ads, int> __ndeef33de057c09cfa13daba1();
-	bool __n10fcd162071b8013c58a92fb();
+	Svelto.ECS.Legacy.Dispatcher<IPartStatus, int> GetStatusDispatcher();
+	bool IsDisabled();
 }
 
 internal interface ILiftAudioLevelComponent

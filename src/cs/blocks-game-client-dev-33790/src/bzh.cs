@@ -1,19 +1,19 @@
-internal sealed class bzh : Svelto.ECS.NodeWithID
+internal sealed class LiftAudioNode : Svelto.ECS.NodeWithID
 {
-	public AudioHolder aabl;
-	public em aabm;
-	public IPowerState aabn;
-	public cdt aabo;
-	public ILiftAudioLevelComponent aabp;
+	public AudioHolder audioHolder;
+	public ILiftStateComponent liftState;
+	public IPowerState powerState;
+	public ILiftAudioComponent liftAudio;
+	public ILiftAudioLevelComponent audio;
 }
 
 // The Fabric event a machine's lift parts play.
-internal interface cdt : IAudioSource
+internal interface ILiftAudioComponent : IAudioSource
 {
 }
 
 // Whether a machine's lift parts are lifting or lowering it.
-internal interface em
+internal interface ILiftStateComponent
 {
 	bool lifting { get; }
 	bool lowering { get; }

@@ -58,9 +58,9 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
                 for (forceIndex = 0; forceIndex < forceNodes.Count; forceIndex++)
                 {
                     forceNode = forceNodes[forceIndex];
-                    if (!forceNode.akxu.__n10fcd162071b8013c58a92fb() && (forceNode.akxv.__n349c62a531982f737ac567df() || forceNode.akxx.forceApplied) && forceNode.akxt.__n7cf884d23ab5f6de68945379() == node.ID)
+                    if (!forceNode.status.IsDisabled() && (forceNode.activeState.IsActive() || forceNode.appliedState.forceApplied) && forceNode.owner.GetOwnerId() == node.ID)
                     {
-                        level = forceNode.akxw.level;
+                        level = forceNode.forceLevel.level;
                         activeLevels[level - 1] = true;
                     }
                 }

@@ -2,13 +2,13 @@ using Svelto.ECS;
 
 internal sealed class ForceNode : NodeWithID
 {
-    public ads akxu;
-    public IForceActiveComponent akxv;
-    public IForceAppliedComponent akxx;
-    public IOwnerIdComponent akxt;
-    public ILevelComponent akxw;
+    public IPartStatus status;
+    public IForceActiveComponent activeState;
+    public IForceAppliedComponent appliedState;
+    public IOwnerIdComponent owner;
+    public ILevelComponent forceLevel;
 }
 
-internal interface IForceActiveComponent { bool __n349c62a531982f737ac567df(); }
+internal interface IForceActiveComponent { bool IsActive(); }
 internal interface IForceAppliedComponent { bool forceApplied { get; } }
 internal interface ILevelComponent { int level { get; } }
