@@ -68,79 +68,79 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
                 config = node.soundConfig;
                 state = node.soundState;
                 audioObject = node.audioHolder.audioGO;
-                for (soundIndex = node.soundConfig.__n2c18af933157a269b1337bb1().Length - 1; soundIndex >= 0; soundIndex--)
+                for (soundIndex = node.soundConfig.GetLoopEvents().Length - 1; soundIndex >= 0; soundIndex--)
                 {
                     if (!anyActive)
                     {
-                        if (state.__n1a7ea8e5a3b1e3f611dbac19()[soundIndex])
+                        if (state.GetSwitchedOn()[soundIndex])
                         {
-                            Fabric.EventManager.Instance.SetParameter(config.__n2c18af933157a269b1337bb1()[soundIndex], StringLookup.Get(-1237763089), 0f, audioObject);
-                            Fabric.EventManager.Instance.SetParameter(config.__n6f60c0d6b8bd888dc7b753d3()[soundIndex], StringLookup.Get(-1237763089), 0f, audioObject);
-                            Fabric.EventManager.Instance.SetParameter(config.__ndeafcf1f6161afff02bd3c62()[soundIndex], StringLookup.Get(-1237763089), 0f, audioObject);
-                            state.__n1a7ea8e5a3b1e3f611dbac19()[soundIndex] = false;
+                            Fabric.EventManager.Instance.SetParameter(config.GetLoopEvents()[soundIndex], StringLookup.Get(-1237763089), 0f, audioObject);
+                            Fabric.EventManager.Instance.SetParameter(config.GetFadedLoopEvents()[soundIndex], StringLookup.Get(-1237763089), 0f, audioObject);
+                            Fabric.EventManager.Instance.SetParameter(config.GetTailEvents()[soundIndex], StringLookup.Get(-1237763089), 0f, audioObject);
+                            state.GetSwitchedOn()[soundIndex] = false;
                         }
                     }
-                    else if (!state.__n1a7ea8e5a3b1e3f611dbac19()[soundIndex])
+                    else if (!state.GetSwitchedOn()[soundIndex])
                     {
-                        Fabric.EventManager.Instance.SetParameter(config.__n2c18af933157a269b1337bb1()[soundIndex], StringLookup.Get(-1237763089), 1f, audioObject);
-                        Fabric.EventManager.Instance.SetParameter(config.__n6f60c0d6b8bd888dc7b753d3()[soundIndex], StringLookup.Get(-1237763089), 1f, audioObject);
-                        Fabric.EventManager.Instance.SetParameter(config.__ndeafcf1f6161afff02bd3c62()[soundIndex], StringLookup.Get(-1237763089), 1f, audioObject);
-                        state.__n1a7ea8e5a3b1e3f611dbac19()[soundIndex] = true;
+                        Fabric.EventManager.Instance.SetParameter(config.GetLoopEvents()[soundIndex], StringLookup.Get(-1237763089), 1f, audioObject);
+                        Fabric.EventManager.Instance.SetParameter(config.GetFadedLoopEvents()[soundIndex], StringLookup.Get(-1237763089), 1f, audioObject);
+                        Fabric.EventManager.Instance.SetParameter(config.GetTailEvents()[soundIndex], StringLookup.Get(-1237763089), 1f, audioObject);
+                        state.GetSwitchedOn()[soundIndex] = true;
                     }
                     if (activeLevels[soundIndex])
                     {
-                        if (!state.__n1050083fe8dd919f3f3537ac()[soundIndex])
+                        if (!state.GetPlaying()[soundIndex])
                         {
-                            state.__nd61b8e988eb6d8eed96cb1d8()[soundIndex] = Time.time;
-                            state.__n1050083fe8dd919f3f3537ac()[soundIndex] = true;
-                            Fabric.EventManager.Instance.PostEvent(config.__n2c18af933157a269b1337bb1()[soundIndex], Fabric.EventAction.PlaySound, null, audioObject);
-                            Fabric.EventManager.Instance.PostEvent(config.__n6f60c0d6b8bd888dc7b753d3()[soundIndex], Fabric.EventAction.PlaySound, null, audioObject);
-                            Fabric.EventManager.Instance.PostEvent(config.__ndeafcf1f6161afff02bd3c62()[soundIndex], Fabric.EventAction.StopSound, null, audioObject);
+                            state.GetChangeTimes()[soundIndex] = Time.time;
+                            state.GetPlaying()[soundIndex] = true;
+                            Fabric.EventManager.Instance.PostEvent(config.GetLoopEvents()[soundIndex], Fabric.EventAction.PlaySound, null, audioObject);
+                            Fabric.EventManager.Instance.PostEvent(config.GetFadedLoopEvents()[soundIndex], Fabric.EventAction.PlaySound, null, audioObject);
+                            Fabric.EventManager.Instance.PostEvent(config.GetTailEvents()[soundIndex], Fabric.EventAction.StopSound, null, audioObject);
                         }
                         anyActive = true;
                     }
-                    else if (state.__n1050083fe8dd919f3f3537ac()[soundIndex])
+                    else if (state.GetPlaying()[soundIndex])
                     {
-                        state.__nd61b8e988eb6d8eed96cb1d8()[soundIndex] = Time.time;
-                        state.__n1050083fe8dd919f3f3537ac()[soundIndex] = false;
-                        Fabric.EventManager.Instance.PostEvent(config.__n2c18af933157a269b1337bb1()[soundIndex], Fabric.EventAction.StopSound, null, audioObject);
-                        Fabric.EventManager.Instance.PostEvent(config.__n6f60c0d6b8bd888dc7b753d3()[soundIndex], Fabric.EventAction.StopSound, null, audioObject);
-                        Fabric.EventManager.Instance.PostEvent(config.__ndeafcf1f6161afff02bd3c62()[soundIndex], Fabric.EventAction.PlaySound, null, audioObject);
+                        state.GetChangeTimes()[soundIndex] = Time.time;
+                        state.GetPlaying()[soundIndex] = false;
+                        Fabric.EventManager.Instance.PostEvent(config.GetLoopEvents()[soundIndex], Fabric.EventAction.StopSound, null, audioObject);
+                        Fabric.EventManager.Instance.PostEvent(config.GetFadedLoopEvents()[soundIndex], Fabric.EventAction.StopSound, null, audioObject);
+                        Fabric.EventManager.Instance.PostEvent(config.GetTailEvents()[soundIndex], Fabric.EventAction.PlaySound, null, audioObject);
                     }
                 }
                 UpdateFadeVolumes(node);
             }
             else
             {
-                var tempTickHistory = node.tickTimer;
-                tempTickHistory.SetFloat(tempTickHistory.GetFloat() - Time.deltaTime);
+                var tickTimer = node.tickTimer;
+                tickTimer.SetFloat(tickTimer.GetFloat() - Time.deltaTime);
             }
         }
     }
 
-    public void UpdateFadeVolumes(SoundNode cubeFireSFXNode)
+    public void UpdateFadeVolumes(SoundNode node)
     {
         {
             float num;
             int index = 0;
-            for (; index < cubeFireSFXNode.soundConfig.__n2c18af933157a269b1337bb1().Length; index++)
+            for (; index < node.soundConfig.GetLoopEvents().Length; index++)
             {
-                var state = cubeFireSFXNode.soundState;
-                var timing = cubeFireSFXNode.soundTiming;
+                var state = node.soundState;
+                var timing = node.soundTiming;
                 num = 0f;
-                if (state.__n1050083fe8dd919f3f3537ac()[index])
+                if (state.GetPlaying()[index])
                 {
-                    num = Mathf.Clamp01((Time.time - state.__nd61b8e988eb6d8eed96cb1d8()[index]) / timing.__na1dd1f54cfcf5823a32012b9());
+                    num = Mathf.Clamp01((Time.time - state.GetChangeTimes()[index]) / timing.GetFadeInTime());
                 }
                 else
                 {
-                    num = Mathf.Clamp01((timing.__nc1adcf238ad3d95b0597f09f() - (Time.time - state.__nd61b8e988eb6d8eed96cb1d8()[index])) / timing.__nc1adcf238ad3d95b0597f09f());
+                    num = Mathf.Clamp01((timing.GetFadeOutTime() - (Time.time - state.GetChangeTimes()[index])) / timing.GetFadeOutTime());
                 }
                 num = Mathf.Clamp01(num);
-                if (num != state.__n2928b48316b91ed5747e00fa()[index])
+                if (num != state.GetFadeVolumes()[index])
                 {
-                    Fabric.EventManager.Instance.SetParameter(cubeFireSFXNode.soundConfig.__n6f60c0d6b8bd888dc7b753d3()[index], StringLookup.Get(-1237802582), num, cubeFireSFXNode.audioHolder.audioGO);
-                    state.__n2928b48316b91ed5747e00fa()[index] = num;
+                    Fabric.EventManager.Instance.SetParameter(node.soundConfig.GetFadedLoopEvents()[index], StringLookup.Get(-1237802582), num, node.audioHolder.audioGO);
+                    state.GetFadeVolumes()[index] = num;
                 }
             }
         }
@@ -149,7 +149,7 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
     private void OnSoundsStopped(IDispatcherHolder _, int senderID)
     {
         int index;
-        SoundConfig cubeFireActions_eventPaths;
+        SoundConfig config;
         GameObject audioGO;
         SoundNode node;
         if (!GetNodesDB().QueryNode<SoundNode>(senderID, out node))
@@ -162,16 +162,16 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
         }
         for (index = 0; index < 6; index++)
         {
-            cubeFireActions_eventPaths = node.soundConfig;
-            var cubeFireSounds_runtimeData = node.soundState;
+            config = node.soundConfig;
+            var state = node.soundState;
             audioGO = node.audioHolder.audioGO;
-            if (cubeFireSounds_runtimeData.__n1050083fe8dd919f3f3537ac()[index])
+            if (state.GetPlaying()[index])
             {
-                cubeFireSounds_runtimeData.__n1050083fe8dd919f3f3537ac()[index] = false;
-                Fabric.EventManager.Instance.PostEvent(cubeFireActions_eventPaths.__n2c18af933157a269b1337bb1()[index], Fabric.EventAction.StopSound, null, audioGO);
-                Fabric.EventManager.Instance.PostEvent(cubeFireActions_eventPaths.__n6f60c0d6b8bd888dc7b753d3()[index], Fabric.EventAction.StopSound, null, audioGO);
+                state.GetPlaying()[index] = false;
+                Fabric.EventManager.Instance.PostEvent(config.GetLoopEvents()[index], Fabric.EventAction.StopSound, null, audioGO);
+                Fabric.EventManager.Instance.PostEvent(config.GetFadedLoopEvents()[index], Fabric.EventAction.StopSound, null, audioGO);
             }
-            Fabric.EventManager.Instance.PostEvent(cubeFireActions_eventPaths.__ndeafcf1f6161afff02bd3c62()[index], Fabric.EventAction.StopSound, null, audioGO);
+            Fabric.EventManager.Instance.PostEvent(config.GetTailEvents()[index], Fabric.EventAction.StopSound, null, audioGO);
         }
     }
 }

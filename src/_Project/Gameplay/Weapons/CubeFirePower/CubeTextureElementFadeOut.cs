@@ -24,20 +24,20 @@ internal sealed class HideOnCloseEngine : SingleNodeEngine<OwnerNode>, IEngine, 
 
     protected override void Add(OwnerNode _object)
     {
-        _object.aazu.GetDispatcher().subscribers += OnStateChanged;
+        _object.stateSource.GetDispatcher().subscribers += OnStateChanged;
     }
 
     protected override void Remove(OwnerNode _object)
     {
-        _object.aazu.GetDispatcher().subscribers -= OnStateChanged;
+        _object.stateSource.GetDispatcher().subscribers -= OnStateChanged;
     }
 
     private void OnStateChanged(IBoolStateSource _, int senderID)
     {
         OwnerNode node = GetNodesDatabase().QueryNode<OwnerNode>(senderID);
-        if (node.aazv.T.gameObject.activeInHierarchy)
+        if (node.transformComponent.T.gameObject.activeInHierarchy)
         {
-            node.aazv.T.gameObject.SetActive(false);
+            node.transformComponent.T.gameObject.SetActive(false);
         }
     }
 }

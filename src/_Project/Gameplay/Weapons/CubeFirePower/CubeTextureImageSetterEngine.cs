@@ -27,6 +27,6 @@ internal sealed class ShieldLifetimeEngine : BaseEngine, IEngine, INodesEngine, 
 
     private void ApplyShieldLifetime(WeaponNode3 weaponNode, WeaponStatsData statsData)
     {
-        weaponNode.akhm.__n2570784fdd911b0d132305bf(statsData.shieldLifetime);
+        weaponNode.weaponBody.__n2570784fdd911b0d132305bf(statsData.shieldLifetime);
     }
 }

@@ -3,8 +3,8 @@ using UnityEngine;
 
 internal sealed class OwnerNode : NodeWithID
 {
-    public IBoolStateSource aazu;
-    public ITransformComponent aazv;
+    public IBoolStateSource stateSource;
+    public ITransformComponent transformComponent;
 }
 
 internal interface ITransformComponent

@@ -5,11 +5,11 @@ internal sealed class SoundConfig
     public string[] fadedLoopEvents = new string[6];
     public string[] tailEvents = new string[6];
 
-    public string[] __n2c18af933157a269b1337bb1() { return loopEvents; }
+    public string[] GetLoopEvents() { return loopEvents; }
 
-    public string[] __n6f60c0d6b8bd888dc7b753d3() { return fadedLoopEvents; }
+    public string[] GetFadedLoopEvents() { return fadedLoopEvents; }
 
-    public string[] __ndeafcf1f6161afff02bd3c62() { return tailEvents; }
+    public string[] GetTailEvents() { return tailEvents; }
 }
 
 // Per force level: whether its events are switched on, whether it plays, when it last changed, and its fade volume.
@@ -20,13 +20,13 @@ internal sealed class SoundState
     readonly float[] _changeTimes = new float[6];
     readonly float[] _fadeVolumes = new float[6];
 
-    public bool[] __n1a7ea8e5a3b1e3f611dbac19() { return _switchedOn; }
+    public bool[] GetSwitchedOn() { return _switchedOn; }
 
-    public bool[] __n1050083fe8dd919f3f3537ac() { return _playing; }
+    public bool[] GetPlaying() { return _playing; }
 
-    public float[] __nd61b8e988eb6d8eed96cb1d8() { return _changeTimes; }
+    public float[] GetChangeTimes() { return _changeTimes; }
 
-    public float[] __n2928b48316b91ed5747e00fa() { return _fadeVolumes; }
+    public float[] GetFadeVolumes() { return _fadeVolumes; }
 }
 
 // Seconds a level's sound takes to fade in and to fade out.
@@ -35,9 +35,9 @@ internal sealed class SoundTiming
     public float fadeInTime = 1f;
     public float fadeOutTime = 1f;
 
-    public float __na1dd1f54cfcf5823a32012b9() { return fadeInTime; }
+    public float GetFadeInTime() { return fadeInTime; }
 
-    public float __nc1adcf238ad3d95b0597f09f() { return fadeOutTime; }
+    public float GetFadeOutTime() { return fadeOutTime; }
 }
 
 // The GameObject a cube's sounds play on.

@@ -2,5 +2,5 @@ using Svelto.ECS;
 
 internal sealed class WeaponNode3 : NodeWithID
 {
-	public WeaponBody akhm;
+	public WeaponBody weaponBody;
 }
