@@ -31,7 +31,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	public void PlatoonMemberLeavingIsRemovedAndTheLastLeavingEndsThePlatoon()
 	{
 		Platoon("Me", "Ann", "Bob");
-		((PlatoonMemberLeftEventHandler)bm.Bound(typeof(axk))).mlh(new Provider(), (name, state) => got = name, null);
+		((PlatoonMemberLeftEventHandler)EventHandlerBindings.Bound(typeof(axk))).mlh(new Provider(), (name, state) => got = name, null);
 		Push("social", 3, new Dictionary<byte, object> { { 1, "Bob" } });
 		Assert.Equal("Bob", got);
 		Assert.Equal(new[] { "Me", "Ann" }, System.Array.ConvertAll(FriendsList.currentPlatoon.GetMembers(), m => m.displayName));
@@ -43,7 +43,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	public void PlatoonMemberStatusChangeIsKept()
 	{
 		Platoon("Me", "Ann");
-		((PlatoonMemberStatusHandler)bm.Bound(typeof(afr))).mlh(new Provider(), (name, change) => got = change.previousState, null);
+		((PlatoonMemberStatusHandler)EventHandlerBindings.Bound(typeof(afr))).mlh(new Provider(), (name, change) => got = change.previousState, null);
 		Push("social", 4, new Dictionary<byte, object> { { 1, "Ann" }, { 3, (int)State.InQueue } });
 		Assert.Equal((State.InQueue, (object)State.Ready), (FriendsList.currentPlatoon.GetMember("Ann").state, got));
 	}
@@ -52,7 +52,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	public void CancelledPlatoonInviteIsForgotten()
 	{
 		FriendsList.alos = "invite from Ann";
-		((PlatoonInviteCancelledHandler)bm.Bound(typeof(IEventMarker))).Subscribe(new Provider(), name => got = name, null);
+		((PlatoonInviteCancelledHandler)EventHandlerBindings.Bound(typeof(IEventMarker))).Subscribe(new Provider(), name => got = name, null);
 		Push("social", 2, new Dictionary<byte, object> { { 19, "Ann" } });
 		Assert.Equal((null, (object)"Ann"), (FriendsList.alos, got));
 	}
@@ -61,7 +61,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	public void FriendInviteAddsAPendingFriend()
 	{
 		FriendsList.alop = new List<Friend>();
-		((FriendInviteEventHandler)bm.Bound(typeof(dtc))).Subscribe(new Provider(), invite => got = invite.Name, null);
+		((FriendInviteEventHandler)EventHandlerBindings.Bound(typeof(dtc))).Subscribe(new Provider(), invite => got = invite.Name, null);
 		var avatar = new Hashtable { { "customAvatar", false }, { "avatarId", 3 } };
 		Push("social", 1, new Dictionary<byte, object> { { 1, "Ann" }, { 31, "Bots" }, { 33, new byte[0] }, { 2, true }, { 9, avatar } });
 		Friend ann = Assert.Single(FriendsList.alop);

@@ -1,5 +1,5 @@
 // The social service layer's messages from the client to itself: a message goes to the observers of the handler bound
-// under its key (bm), if one is.
+// under its key (EventHandlerBindings), if one is.
 internal sealed class WebServicesCleanup
 {
 	static readonly WebServicesCleanup instance = new WebServicesCleanup();
@@ -11,7 +11,7 @@ internal sealed class WebServicesCleanup
 
 	public void DispatchMessage<TKey, T>(T message)
 	{
-		WeakActionPublisher<T> handler = bm.Bound(typeof(TKey)) as WeakActionPublisher<T>;
+		WeakActionPublisher<T> handler = EventHandlerBindings.Bound(typeof(TKey)) as WeakActionPublisher<T>;
 		if (handler != null)
 			handler.Broadcast(message);
 	}

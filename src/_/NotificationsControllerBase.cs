@@ -53,10 +53,10 @@ internal sealed class FriendNotificationsController : NotificationsControllerBas
 {
 	protected override void Subscribe()
 	{
-		events.Subscribe<dtc, dhr>(OnFriendInvite, null);
+		events.Subscribe<dtc, FriendInviteData>(OnFriendInvite, null);
 	}
 
-	void OnFriendInvite(dhr invite)
+	void OnFriendInvite(FriendInviteData invite)
 	{
 		Notify(StringTableBase<StringTable>.Instance.GetString("strFriendInviteReceived").Replace("[PLAYERNAME]", invite.Name));
 	}

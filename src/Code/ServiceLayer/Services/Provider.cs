@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Svelto.ServiceLayer;
 
-// A scope of subscriptions to the social service's events, each event known by the key its handler is bound under (bm):
+// A scope of subscriptions to the social service's events, each event known by the key its handler is bound under (EventHandlerBindings):
 // the observers added through the scope are dropped when it is disposed.
 internal class Provider : IDisposable
 {
@@ -40,7 +40,7 @@ internal class Provider : IDisposable
 
 	static THandler Handler<TEvent, THandler>() where THandler : class
 	{
-		THandler handler = bm.Bound(typeof(TEvent)) as THandler;
+		THandler handler = EventHandlerBindings.Bound(typeof(TEvent)) as THandler;
 		if (handler == null)
 			throw new InvalidOperationException("No handler of " + typeof(TEvent).Name + " events is bound");
 		return handler;

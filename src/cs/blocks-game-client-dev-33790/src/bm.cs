@@ -4,12 +4,12 @@ using System.Collections.Generic;
 // Event handler bindings: each handler is created once and bound under the interface its observers know it by (the
 // latest binding of a key is the one found); the Photon event handlers among those these bindings made are handed to
 // the dispatcher of their client's events.
-internal abstract class bm
+internal abstract class EventHandlerBindings
 {
 	static readonly Dictionary<Type, object> bound = new Dictionary<Type, object>();
 	readonly List<object> made = new List<object>();
 
-	protected void euh<TKey, THandler>() where THandler : new()
+	protected void Bind<TKey, THandler>() where THandler : new()
 	{
 		THandler handler = new THandler();
 		bound[typeof(TKey)] = handler;

@@ -1,33 +1,33 @@
-internal sealed class ServiceBindings : bm, dje, djh
+internal sealed class ServiceBindings : EventHandlerBindings, dje, djh
 {
 	public ServiceBindings()
 	{
-		euh<cat, mq>();
-		euh<axh, box>();
-		euh<cas, cce>();
-		euh<dtc, FriendInviteEventHandler>();
-		euh<awu, csa>();
-		euh<axg, dng>();
-		euh<ju, cor>();
-		euh<tp, chg>();
-		euh<abb, abu>();
-		euh<IEventMarker, PlatoonInviteCancelledHandler>();
-		euh<dqp, amu>();
-		euh<bcw, dqf>();
-		euh<axk, PlatoonMemberLeftEventHandler>();
-		euh<afr, PlatoonMemberStatusHandler>();
-		euh<dni, dfk>();
-		euh<bmf, bbl>();
-		euh<ctb, dhn>();
-		euh<aoa, btc>();
-		euh<bvm, bfj>();
-		euh<aoq, dsz>();
-		euh<adr, aio>();
-		euh<cyu, amv>();
-		euh<ec, auv>();
-		euh<ask, amn>();
-		euh<awt, dku>();
-		euh<fv, dhb>();
-		euh<bny, dvl>();
+		Bind<cat, mq>();
+		Bind<axh, box>();
+		Bind<cas, cce>();
+		Bind<dtc, FriendInviteEventHandler>();
+		Bind<awu, csa>();
+		Bind<axg, dng>();
+		Bind<ju, cor>();
+		Bind<tp, chg>();
+		Bind<abb, abu>();
+		Bind<IEventMarker, PlatoonInviteCancelledHandler>();
+		Bind<dqp, amu>();
+		Bind<bcw, dqf>();
+		Bind<axk, PlatoonMemberLeftEventHandler>();
+		Bind<afr, PlatoonMemberStatusHandler>();
+		Bind<dni, dfk>();
+		Bind<bmf, FriendListUpdatedHandler>();
+		Bind<ctb, dhn>();
+		Bind<aoa, btc>();
+		Bind<bvm, bfj>();
+		Bind<aoq, dsz>();
+		Bind<adr, aio>();
+		Bind<cyu, amv>();
+		Bind<ec, auv>();
+		Bind<ask, amn>();
+		Bind<awt, dku>();
+		Bind<fv, dhb>();
+		Bind<bny, dvl>();
 	}
 }

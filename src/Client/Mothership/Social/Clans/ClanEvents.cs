@@ -94,17 +94,17 @@ internal sealed class ClanInviteReceivedHandler : EventHandlerBase<ClanInviteDat
 
 // The clan and friend-list event handlers, bound under the clan screen's keys and handed to the social events' dispatcher;
 // and the publisher of the changed party to the GUI (GUIMessages).
-internal sealed class ClanEventBindings : bm
+internal sealed class ClanEventBindings : EventHandlerBindings
 {
 	public ClanEventBindings(PhotonEventDispatcher dispatcher)
 	{
-		euh<ClanMembersUpdatedEvent, ClanMembersUpdatedHandler>();
-		euh<ClanLeftEvent, ClanLeftHandler>();
-		euh<ClanInviteReceivedEvent, ClanInviteReceivedHandler>();
-		euh<FriendListUpdatedEvent, bbl>();
-		euh<ClanMemberLeftEvent, ClanMemberLeftHandler>();
-		euh<ClanMemberJoinedEvent, ClanMemberJoinedHandler>();
-		euh<GUIMessages, bbl>();
+		Bind<ClanMembersUpdatedEvent, ClanMembersUpdatedHandler>();
+		Bind<ClanLeftEvent, ClanLeftHandler>();
+		Bind<ClanInviteReceivedEvent, ClanInviteReceivedHandler>();
+		Bind<FriendListUpdatedEvent, FriendListUpdatedHandler>();
+		Bind<ClanMemberLeftEvent, ClanMemberLeftHandler>();
+		Bind<ClanMemberJoinedEvent, ClanMemberJoinedHandler>();
+		Bind<GUIMessages, FriendListUpdatedHandler>();
 		foreach (Type key in new[] { typeof(ClanMembersUpdatedEvent), typeof(ClanLeftEvent), typeof(ClanInviteReceivedEvent), typeof(FriendListUpdatedEvent), typeof(ClanMemberLeftEvent), typeof(ClanMemberJoinedEvent) })
 		{
 			IBattleEventHandler handler = (IBattleEventHandler)Bound(key);
