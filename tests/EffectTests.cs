@@ -260,7 +260,7 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		leg.maxLegLength = 3f;
 		EngineHost.RunFrames(2);
 		Assert.True(leg.legData.grounded);
-		Assert.True(leg.legData.aflm == new Vector3(500f, 0.5f, 0f));
+		Assert.True(leg.legData.footTarget == new Vector3(500f, 0.5f, 0f));
 		ground.transform.position = new Vector3(500f, -5f, 0f);
 		EngineHost.RunFrame();
 		Assert.False(leg.legData.grounded);

@@ -20,16 +20,16 @@ internal sealed class CubeLeg : MonoBehaviour
 internal sealed class LegData
 {
     public bool aflk;
-    public Vector3 aflo;
-    public float aflp;
-    public Vector3 aflq;
+    public Vector3 velocity;
+    public float speed;
+    public Vector3 lastPosition;
     public bool afls;
-    public Vector3 aflm;
-    public Vector3 aflt;
+    public Vector3 footTarget;
+    public Vector3 footPosition;
     public float afln;
     public bool grounded;
 
-    public void afmg(bool isGrounded)
+    public void SetGrounded(bool isGrounded)
     {
         grounded = isGrounded;
     }
@@ -39,7 +39,7 @@ internal sealed class LegMovement
 {
     public float maxSpeed = 1f;
 
-    public float akkx()
+    public float GetMaxSpeed()
     {
         return maxSpeed;
     }

@@ -23,13 +23,13 @@ abstract class LegGroundProbe
     {
         leg.legData.aflk = false;
         legs.Add(leg);
-        LegSystem.kwk (leg);
+        LegSystem.AddLeg (leg);
     }
 
     public virtual void RemoveLeg(CubeLeg leg)
     {
         legs.Remove(leg);
-        LegSystem.kwl(leg);
+        LegSystem.RemoveLeg(leg);
     }
 
     public virtual void Clear()
@@ -39,10 +39,10 @@ abstract class LegGroundProbe
     //updateleg velocity calculations for use later
     protected void UpdateLegVelocity(CubeLeg leg, float deltaTime)
     {
-        leg.legData.aflo = (leg.position - leg.legData.aflq) / deltaTime;
-        leg.legData.aflp = leg.legData.aflo.magnitude;
-        leg.legData.aflq = leg.position;
-        Debug.DrawRay(leg.forcePoint, leg.legData.aflo, Color.yellow);
+        leg.legData.velocity = (leg.position - leg.legData.lastPosition) / deltaTime;
+        leg.legData.speed = leg.legData.velocity.magnitude;
+        leg.legData.lastPosition = leg.position;
+        Debug.DrawRay(leg.forcePoint, leg.legData.velocity, Color.yellow);
     }
 
     protected void ProbeGround(CubeLeg leg, float deltaTime)
@@ -51,40 +51,40 @@ abstract class LegGroundProbe
         {
             bool grounded;
             RaycastHit hitInfo;
-            float normalisedSpeed = Mathf.Clamp01(leg.legData.aflp / leg.movement.akkx());
+            float normalisedSpeed = Mathf.Clamp01(leg.legData.speed / leg.movement.GetMaxSpeed());
 
             //normal
             Vector3 origin = leg.position + leg.forward * leg.footOffsetToLegBase;
             Vector3 direction = leg.down;
             if (!leg.legData.afls)
             {
-                direction += leg.legData.aflo.normalized * leg.validLegRadius * normalisedSpeed;
+                direction += leg.legData.velocity.normalized * leg.validLegRadius * normalisedSpeed;
             }
 
             grounded = RaycastFoot(leg, origin, direction, leg.maxLegLength, out hitInfo, deltaTime);
             if (grounded)
             {
-                leg.legData.afmg(true);
+                leg.legData.SetGrounded(true);
                 groundDistance = Vector3.Distance(origin, hitInfo.point);
                 return;
             }
 
             // diagonal
             origin = leg.position + leg.forward * leg.footOffsetToLegBase * 0.25f;
-            float forwardSpeed = Vector3.Dot(leg.forward, leg.legData.aflo);
-            Vector3 lateralVelocity = leg.legData.aflo - leg.forward * forwardSpeed;
+            float forwardSpeed = Vector3.Dot(leg.forward, leg.legData.velocity);
+            Vector3 lateralVelocity = leg.legData.velocity - leg.forward * forwardSpeed;
             Quaternion rotation = Quaternion.AngleAxis(45f * normalisedSpeed, Vector3.Cross(lateralVelocity.normalized, leg.down));
             Vector3 diagonalDirection = rotation * leg.down;
 
             grounded = RaycastFoot(leg, origin, diagonalDirection, leg.maxLegLength, out hitInfo, deltaTime);
             if (grounded)
             {
-                leg.legData.afmg(true);
+                leg.legData.SetGrounded(true);
                 groundDistance = Vector3.Distance(leg.position, hitInfo.point);
                 return;
             }
         }
-        leg.legData.afmg (false);
+        leg.legData.SetGrounded (false);
         groundDistance = float.MaxValue;
     }
 
@@ -97,10 +97,10 @@ abstract class LegGroundProbe
             {
                 if ((leg.legGraphics.yen && !leg.legGraphics.yeo) || !IsFootWithinRadius(leg, hitInfo.point, leg.validLegRadius, deltaTime))
                 {
-                    leg.legData.aflm = hitInfo.point + leg.legData.aflo * deltaTime;
+                    leg.legData.footTarget = hitInfo.point + leg.legData.velocity * deltaTime;
                     if (leg.legData.afls)
                     {
-                        leg.legData.aflt = leg.legData.aflm;
+                        leg.legData.footPosition = leg.legData.footTarget;
                     }
                 }
                 return true;
@@ -111,7 +111,7 @@ abstract class LegGroundProbe
 
     private bool IsFootWithinRadius(CubeLeg leg, Vector3 point, float radius, float deltaTime)
     {
-        return (leg.position + leg.forward * leg.footOffsetToLegBase + leg.down * leg.legData.afln - leg.legData.aflm + leg.legData.aflo * deltaTime).sqrMagnitude <= radius * radius;
+        return (leg.position + leg.forward * leg.footOffsetToLegBase + leg.down * leg.legData.afln - leg.legData.footTarget + leg.legData.velocity * deltaTime).sqrMagnitude <= radius * radius;
     }
 
     private bool FacesRay(RaycastHit hit, Vector3 direction)

@@ -5,12 +5,12 @@ internal sealed class LegSystem
 {
     internal readonly List<CubeLeg> legs = new List<CubeLeg>();
 
-    public void kwk(CubeLeg leg)
+    public void AddLeg(CubeLeg leg)
     {
         legs.Add(leg);
     }
 
-    public void kwl(CubeLeg leg)
+    public void RemoveLeg(CubeLeg leg)
     {
         legs.Remove(leg);
     }

@@ -44,9 +44,9 @@ internal sealed class StandardLegGroundProbe : LegGroundProbe
 	{
 		foreach (CubeLeg leg in legs)
 		{
-			Vector3 step = leg.legData.aflm - leg.legData.aflt;
-			float reach = leg.movement.akkx() * deltaTime;
-			leg.legData.aflt += step.magnitude > reach ? step.normalized * reach : step;
+			Vector3 step = leg.legData.footTarget - leg.legData.footPosition;
+			float reach = leg.movement.GetMaxSpeed() * deltaTime;
+			leg.legData.footPosition += step.magnitude > reach ? step.normalized * reach : step;
 		}
 	}
 }
