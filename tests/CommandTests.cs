@@ -338,11 +338,11 @@ public class CommandStartupTests
 		var commands = root.container.Build<ICommandBuilder>();
 		var cubes = root.container.Build<CubeInventory>();
 		bool reloaded = false, notified = false;
-		root.container.Build<EquipmentModel>().lfh += () => reloaded = true;
+		root.container.Build<EquipmentModel>().Reloaded += () => reloaded = true;
 		root.container.Build<ItemNotifier>().Schedule(() => notified = true);
-		CommandTests.Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { ybb = 6 }).Execute();
+		CommandTests.Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { itemId = 6 }).Execute();
 		Assert.Equal((1u, 1u), (cubes.GetCubeCount(new CubeTypeID(5)), cubes.GetCubeCount(new CubeTypeID(6))));
-		CommandTests.Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { ybb = 5 }).Execute();
+		CommandTests.Inject(commands.Build<ApplyItemCommand>(), new ItemUseRequest { itemId = 5 }).Execute();
 		Assert.Equal(new object[] { "00000006" }, root.container.Build<InventoryModel>().counts.Keys);
 		Assert.True(reloaded && notified);
 	}

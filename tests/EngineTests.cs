@@ -388,8 +388,8 @@ public class EngineTests : IClassFixture<BattleFixture>
 		Assert.True(gate.ShouldRefresh());
 		root.container.Build<WeaponService>().DispatchEntityDied(1);
 		Assert.False(gate.ShouldRefresh());
-		root.container.Build<EquipmentModel>().lfr();
-		root.container.Build<EquipmentModel>().lfr();
+		root.container.Build<EquipmentModel>().Reload();
+		root.container.Build<EquipmentModel>().Reload();
 		Assert.Equal((3, 1), (ready, changed));
 	}
 

@@ -33,7 +33,7 @@ public class UtilityTests
 		var stat = new InGameStatCommand(new InGameStatCommand(3, InGameStatId.DestroyedCubesInProtection, 40u, 90u).Serialize());
 		Assert.Equal((3, 40u, 90u), (stat.GetSlot(), stat.GetValue(), stat.GetMaximum()));
 		var spin = new WeaponSpinCommand(new WeaponSpinCommand(5, 8, 0.25f, 2f).Serialize()).Parameters;
-		Assert.Equal((5, 8, 0.25f, 2f), (spin.alui, spin.aluj, spin.rzq, spin.rzr));
+		Assert.Equal((5, 8, 0.25f, 2f), (spin.CreatureId, spin.EventId, spin.LerpTime, spin.LerpDuration));
 		var state = new PlayerStatePacket(new PlayerStatePacket(2, -300).Serialize());
 		Assert.Equal((2, -300), (state.kind, state.amount));
 		var map = new NestedMapPacket(new NestedMapPacket(new Dictionary<int, Dictionary<uint, uint>> { { 4, new Dictionary<uint, uint> { { 11, 2 } } } }).Serialize());

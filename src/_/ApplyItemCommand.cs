@@ -23,9 +23,9 @@ sealed class ApplyItemCommand : ICommand, IInjectableCommand
 
     public void Execute()
     {
-        Inventory.koq(_request.ybb);
-        Inventory.koo();
-        Equipment.lfr();
+        Inventory.UseItem(_request.itemId);
+        Inventory.RemoveUsedUpItems();
+        Equipment.Reload();
         Notifier.RunScheduledNow();
     }
 }

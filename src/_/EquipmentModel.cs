@@ -1,13 +1,13 @@
 using System;
 
-// The player's equipment: lfr reloads it, telling the lfh listeners.
+// The player's equipment: Reload reloads it, telling the Reloaded listeners.
 internal sealed class EquipmentModel
 {
-	public event Action lfh;
+	public event Action Reloaded;
 
-	public void lfr()
+	public void Reload()
 	{
-		if (lfh != null)
-			lfh();
+		if (Reloaded != null)
+			Reloaded();
 	}
 }

@@ -7,13 +7,13 @@ internal sealed class InputService
 	static readonly InputService instance = new InputService();
 	readonly Dictionary<string, KeyCode> bindings = new Dictionary<string, KeyCode> { { "Cancel", KeyCode.Escape } };
 
-	public static InputService nrx()
+	public static InputService GetInstance()
 	{
 		return instance;
 	}
 
 	// Whether the key bound to the action is down.
-	public bool nrz(string action)
+	public bool IsActionDown(string action)
 	{
 		KeyCode key;
 		return bindings.TryGetValue(action, out key) && Input.GetKey(key);

@@ -3,7 +3,7 @@ using Svelto.Observer;
 
 sealed class IntObserver : Observer<int>
 {
-	public IntObserver(vl subject) : base(subject)
+	public IntObserver(IntObservable subject) : base(subject)
 	{
 	}
 }

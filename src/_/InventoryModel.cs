@@ -24,14 +24,14 @@ internal sealed class InventoryModel
 	}
 
 	// Uses one of the item.
-	public void koq(uint itemId)
+	public void UseItem(uint itemId)
 	{
 		string key = itemId.ToString("x8");
 		counts[key] = Convert.ToInt32(counts[key]) - 1;
 	}
 
 	// Drops the items that are used up.
-	public void koo()
+	public void RemoveUsedUpItems()
 	{
 		foreach (object itemId in new List<object>(counts.Keys))
 			if (Convert.ToInt32(counts[itemId]) <= 0)

@@ -6,7 +6,7 @@ using Svelto.IoC;
 
 sealed class InvitePartyController
 {
-    [Inject] internal FriendRequestFactory UiState { private get; set; }
+    [Inject] internal FriendRequestFactory RequestFactory { private get; set; }
     [Inject] internal ShortCutManager ShortCuts { private get; set; }
     [Inject] internal BusyService Modals { private get; set; }
 
@@ -70,9 +70,9 @@ sealed class InvitePartyController
         {
             PartyErrorMessage errorMessage = message as PartyErrorMessage;
             _waitingForReply = false;
-            if (errorMessage.abat() == false)
+            if (errorMessage.WasSent() == false)
             {
-                ShowError(errorMessage.abav());
+                ShowError(errorMessage.GetError());
             }
             else
             {
@@ -101,18 +101,18 @@ sealed class InvitePartyController
         _previousShortCutMode = ShortCuts.GetShortCutMode();
         ShortCuts.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
         _view.ShowNoErrorMsg();
-        _view.Show(message.sax);
+        _view.Show(message.slot);
         _focusMessage.Message = MessageType.SetFocus;
         _signalChain.DeepBroadcast(_focusMessage);
     }
 
     public void CheckOutsideClick()
     {
-        bool shouldClose = InputService.nrx().nrz(StringLookup.Get(-1237715600));
+        bool shouldClose = InputService.GetInstance().IsActionDown(StringLookup.Get(-1237715600));
         if (!shouldClose && Input.GetMouseButtonDown(0))
         {
             GameObject hovered = UICamera.hoveredObject;
-            if(hovered == null || !TransformUtility.kne(_view.transform.parent, hovered.transform))
+            if(hovered == null || !TransformUtility.Contains(_view.transform.parent, hovered.transform))
             {
                 shouldClose = true;
             }

@@ -35,7 +35,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
-        ItemSelection.piq((int slot, ItemDescriptor item) =>
+        ItemSelection.AddSelectionListener((int slot, ItemDescriptor item) =>
             {
                 ItemDescriptor selected = (ItemDescriptor)item;
 
@@ -179,7 +179,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
                 required >= 10f)
             {
                 int itemKey = EntityDescriptorFactory.ajeu(_selectedItem);
-                if (_itemSelectionNode.pkr.__n71a8e3a691cb35092dba200a() < required)
+                if (_itemSelectionNode.powerBar.GetPower() < required)
                 {
                     if (!_blockedItems.Contains(itemKey))
                     {
@@ -187,7 +187,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
                         _blockedItems.Add(itemKey);
                     }
                 }
-                else if (_itemSelectionNode.pkr.__n71a8e3a691cb35092dba200a() >= required)
+                else if (_itemSelectionNode.powerBar.GetPower() >= required)
                 {
                     if (_blockedItems.Contains(itemKey))
                     {

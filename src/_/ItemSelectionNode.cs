@@ -2,5 +2,5 @@ using Svelto.ECS;
 
 internal sealed class ItemSelectionNode : NodeWithID
 {
-	public PowerBar pkr;
+	public PowerBar powerBar;
 }

@@ -5,12 +5,12 @@ internal sealed class ItemSelectionService
 {
 	private Action<int, ItemDescriptor> _onItemSelected = delegate { };
 
-	public void piq(Action<int, ItemDescriptor> listener)
+	public void AddSelectionListener(Action<int, ItemDescriptor> listener)
 	{
 		_onItemSelected += listener;
 	}
 
-	public void pir(Action<int, ItemDescriptor> listener)
+	public void RemoveSelectionListener(Action<int, ItemDescriptor> listener)
 	{
 		_onItemSelected -= listener;
 	}

@@ -1,5 +1,5 @@
 // The item the player used.
 internal sealed class ItemUseRequest
 {
-	public uint ybb;
+	public uint itemId;
 }

@@ -25,7 +25,7 @@ sealed class NotificationsBoxInjector : IGameObjectReceiver
 
                     view.InjectController(controller);
                     
-                    controller.__nd175463c866ac3523c912568(view);
+                    controller.Bind(view);
                     
                 } break;
             case NotificationsBoxType.Friend:
@@ -38,7 +38,7 @@ sealed class NotificationsBoxInjector : IGameObjectReceiver
 
                     view.InjectController(controller);
 
-                    controller.__nd175463c866ac3523c912568(view);
+                    controller.Bind(view);
                 } break;
         }
     }

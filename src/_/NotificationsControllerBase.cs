@@ -13,7 +13,7 @@ internal abstract class NotificationsControllerBase : IWaitForFrameworkDestructi
 
 	[Inject] internal ServiceContainer Services { private get; set; }
 
-	public void __nd175463c866ac3523c912568(NotificationsBoxView box)
+	public void Bind(NotificationsBoxView box)
 	{
 		view = box;
 		events = Services.CreateProvider();

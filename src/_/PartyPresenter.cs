@@ -89,11 +89,11 @@ internal sealed class PartyPresenter
 // Opens the invite-to-party popup by the slot clicked.
 internal sealed class ShowPartyInviteMessage
 {
-	public readonly GameObject sax;
+	public readonly GameObject slot;
 
 	public ShowPartyInviteMessage(GameObject slot)
 	{
-		sax = slot;
+		this.slot = slot;
 	}
 }
 
@@ -109,12 +109,12 @@ internal sealed class PartyErrorMessage
 		this.error = error;
 	}
 
-	public bool abat()
+	public bool WasSent()
 	{
 		return sent;
 	}
 
-	public string abav()
+	public string GetError()
 	{
 		return error;
 	}

@@ -6,7 +6,7 @@ internal sealed class PowerBar : MonoBehaviour, IEntityDescriptorHolder
 {
 	public float power;
 
-	public float __n71a8e3a691cb35092dba200a()
+	public float GetPower()
 	{
 		return power;
 	}

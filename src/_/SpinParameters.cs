@@ -1,18 +1,18 @@
 internal struct SpinParameters
 {
-	public int alui;
+	public int CreatureId;
 
-	public int aluj;
+	public int EventId;
 
-	public float rzq;
+	public float LerpTime;
 
-	public float rzr;
+	public float LerpDuration;
 
 	public SpinParameters(int creatureId, int eventId, float lerpTime, float lerpDuration)
 	{
-		alui = creatureId;
-		aluj = eventId;
-		rzq = lerpTime;
-		rzr = lerpDuration;
+		CreatureId = creatureId;
+		EventId = eventId;
+		LerpTime = lerpTime;
+		LerpDuration = lerpDuration;
 	}
 }

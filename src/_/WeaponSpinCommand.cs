@@ -25,10 +25,10 @@ sealed class WeaponSpinCommand : SerializableData
         {
             using (var writer = new BinaryWriter(stream))
             {
-                writer.Write(Parameters.alui);
-                writer.Write(Parameters.aluj);
-                writer.Write(Parameters.rzq);
-                writer.Write(Parameters.rzr);
+                writer.Write(Parameters.CreatureId);
+                writer.Write(Parameters.EventId);
+                writer.Write(Parameters.LerpTime);
+                writer.Write(Parameters.LerpDuration);
 
                 return stream.ToArray();
             }

@@ -1,5 +1,5 @@
 using Svelto.Observer;
 
-internal sealed class vl : Observable<int>
+internal sealed class IntObservable : Observable<int>
 {
 }

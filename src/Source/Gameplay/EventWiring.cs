@@ -145,12 +145,12 @@ sealed class ItemCategoryEngine : IWaitForFrameworkDestruction, IEngine, INodesE
 
     public void OnDependenciesInjected()
     {
-        ItemSelection.piq(OnItemSelected);
+        ItemSelection.AddSelectionListener(OnItemSelected);
     }
 
     public void OnFrameworkDestroyed()
     {
-        ItemSelection.pir(OnItemSelected);
+        ItemSelection.RemoveSelectionListener(OnItemSelected);
     }
 
     void OnItemSelected(int id, ItemDescriptor descriptor)

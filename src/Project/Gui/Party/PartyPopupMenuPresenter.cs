@@ -121,7 +121,7 @@ sealed class PartyPopupMenuPresenter : FriendsPopupBase
 
     internal override void __n3238215a2babb5d4943ebfdd()
     {
-        if(InputService.nrx().nrz(StringLookup.Get(-1237715600)))
+        if(InputService.GetInstance().IsActionDown(StringLookup.Get(-1237715600)))
         {
             OnHide();
         }

@@ -50,7 +50,7 @@ internal abstract class FriendsPopupBase
 
 	internal virtual void __n3238215a2babb5d4943ebfdd()
 	{
-		if (Input.GetMouseButtonDown(0) && (UICamera.hoveredObject == null || !TransformUtility.kne(uwn.transform, UICamera.hoveredObject.transform)))
+		if (Input.GetMouseButtonDown(0) && (UICamera.hoveredObject == null || !TransformUtility.Contains(uwn.transform, UICamera.hoveredObject.transform)))
 			OnHide();
 	}
 }

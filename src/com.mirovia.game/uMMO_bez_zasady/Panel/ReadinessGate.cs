@@ -107,7 +107,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 	void IDependenciesInjectedListener.OnDependenciesInjected()
 	{
 		Loader.AddChunkDamageListener(new Action<ChunkDamageEvent>(OnChunkDamage));
-		EventSource.lfh += new Action(OnEquipmentLoaded);
+		EventSource.Reloaded += new Action(OnEquipmentLoaded);
 		if (!PreferenceStore.sjr(ConfigProvider.GetSkipRefreshPreferenceKey()))
 		{
 			DataStore.AddListener(new Action<int, bool>(OnDataStoreChanged));
@@ -134,7 +134,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 		}
 		if (EventSource != null)
 		{
-			EventSource.lfh -= new Action(OnEquipmentLoaded);
+			EventSource.Reloaded -= new Action(OnEquipmentLoaded);
 		}
 		if (DataStore != null)
 		{
@@ -255,7 +255,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 	{
 		lastEventTime = Time.time;
 		onReady();
-		EventSource.lfh -= new Action(OnEquipmentLoaded);
+		EventSource.Reloaded -= new Action(OnEquipmentLoaded);
 	}
 
 	private void OnChunkDamage(ChunkDamageEvent damage)
