@@ -208,7 +208,7 @@ public class UtilityTests
 	public void CustomRoomHasFixedChannelAndAllowsReconnect()
 	{
 		var room = new CustomRoomSession("room", false, false, false, "", false, "", ChannelPrivacy.Private);
-		Assert.Equal(RoomConfig.wqc, room.GetChannelName());
+		Assert.Equal(RoomConfig.CustomRoomName, room.GetChannelName());
 		Assert.True(room.AllowsReconnect());
 	}
 

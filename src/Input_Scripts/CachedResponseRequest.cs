@@ -25,7 +25,7 @@ internal class CachedResponseRequest : chb<object>
 		}
 		else
 		{
-			AuthenticationCleanup.nii().nil(new OperationSession(this));
+			AuthenticationCleanup.GetInstance().Send(new OperationSession(this));
 		}
 	}
 

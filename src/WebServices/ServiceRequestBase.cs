@@ -49,7 +49,7 @@ namespace WebServices
 
 		public virtual void Execute()
 		{
-			AuthenticationCleanup.nii().nil(new OperationSession(this));
+			AuthenticationCleanup.GetInstance().Send(new OperationSession(this));
 		}
 
 		public bool IsOperationPending()

@@ -20,7 +20,7 @@ internal abstract class CachedRequest<T> : MaintenanceAwareRequest<T>
         }
         else
         {
-            AuthenticationCleanup.nii().nil(new OperationSession(this));
+            AuthenticationCleanup.GetInstance().Send(new OperationSession(this));
         }
     }
 

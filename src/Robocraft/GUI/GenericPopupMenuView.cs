@@ -57,7 +57,7 @@ namespace Robocraft.GUI
 
 		void Update()
 		{
-			controller.__n3238215a2babb5d4943ebfdd();
+			controller.CheckCloseInput();
 		}
 
 		protected override void OnMessage(object message)

@@ -29,33 +29,33 @@ sealed class PartyPopupMenuPresenter : FriendsPopupBase
         corners.y = renderUIwidget.worldCenter.y;
         corners.z = 0;
 
-        uwr(corners);
-        uws();
+        SetPosition(corners);
+        ClearItems();
 
         if(IsMenuItemSelected(PartyPopupMenuItems.CancelPendingInvitation, menuItems))
         {
-            uwt(
+            AddItem(
                 StringTableBase<StringTable>.Instance.GetString("Cancel_Invitation"),
                 "PartyInviteCancel");
         }
 
         if(IsMenuItemSelected(PartyPopupMenuItems.RemoveFromParty, menuItems))
         {
-            uwt(
+            AddItem(
                 StringTableBase<StringTable>.Instance.GetString("Remove_from_Party"),
                 "PartyRemove");
         }
 
         if(IsMenuItemSelected(PartyPopupMenuItems.ChangeAvatar, menuItems))
         {
-            uwt(
+            AddItem(
                 StringTableBase<StringTable>.Instance.GetString("Change_Avatar"),
                 "PartyChangeAvatar");
         }
 
         if(IsMenuItemSelected(PartyPopupMenuItems.LeaveParty, menuItems))
         {
-            uwt(
+            AddItem(
                 StringTableBase<StringTable>.Instance.GetString("Leave_Party"),
                 "PartyLeave");
         }
@@ -111,7 +111,7 @@ sealed class PartyPopupMenuPresenter : FriendsPopupBase
     
     public override void OnHide()
     {
-        if(uwn.gameObject.activeSelf)
+        if(menuView.gameObject.activeSelf)
         {
             ShortcutService.RestoreShortCutMode();
         }
@@ -119,7 +119,7 @@ sealed class PartyPopupMenuPresenter : FriendsPopupBase
         base.OnHide();
     }
 
-    internal override void __n3238215a2babb5d4943ebfdd()
+    internal override void CheckCloseInput()
     {
         if(InputService.GetInstance().IsActionDown(StringLookup.Get(-1237715600)))
         {

@@ -3,7 +3,7 @@ internal sealed class AuthenticationCleanup
 {
 	static AuthenticationCleanup instance;
 
-	public static AuthenticationCleanup nii()
+	public static AuthenticationCleanup GetInstance()
 	{
 		if (instance == null)
 			instance = new AuthenticationCleanup();
@@ -16,7 +16,7 @@ internal sealed class AuthenticationCleanup
 		instance = null;
 	}
 
-	public void nil(OperationSession session)
+	public void Send(OperationSession session)
 	{
 		ServiceLocatorHolder.GetInstance().Register(session);
 	}

@@ -9,7 +9,7 @@ internal sealed class CustomRoomSession : RoomSessionBase, IRoomSession
 	[SpecialName]
 	public string GetChannelName()
 	{
-		return RoomConfig.wqc;
+		return RoomConfig.CustomRoomName;
 	}
 
 	[SpecialName]

@@ -6,11 +6,11 @@ using UnityEngine;
 // shown a click outside it closes it, and so does the social screen closing.
 internal abstract class FriendsPopupBase
 {
-	protected GenericPopupMenuView uwn;
+	protected GenericPopupMenuView menuView;
 
 	internal virtual void OnViewAttached(GenericPopupMenuView view)
 	{
-		uwn = view;
+		menuView = view;
 	}
 
 	internal abstract void OnComponentMessage(GenericComponentMessage message);
@@ -22,35 +22,35 @@ internal abstract class FriendsPopupBase
 			OnHide();
 	}
 
-	protected void uwr(Vector3 position)
+	protected void SetPosition(Vector3 position)
 	{
-		uwn.transform.position = position;
+		menuView.transform.position = position;
 	}
 
-	protected void uws()
+	protected void ClearItems()
 	{
-		uwn.ClearItems();
+		menuView.ClearItems();
 	}
 
-	protected void uwt(string label, string id)
+	protected void AddItem(string label, string id)
 	{
-		uwn.AddItem(label, id);
+		menuView.AddItem(label, id);
 	}
 
 	// Opens the menu, which takes the input while it is shown.
 	protected virtual void DisableShortcuts()
 	{
-		uwn.Show();
+		menuView.Show();
 	}
 
 	public virtual void OnHide()
 	{
-		uwn.Hide();
+		menuView.Hide();
 	}
 
-	internal virtual void __n3238215a2babb5d4943ebfdd()
+	internal virtual void CheckCloseInput()
 	{
-		if (Input.GetMouseButtonDown(0) && (UICamera.hoveredObject == null || !TransformUtility.Contains(uwn.transform, UICamera.hoveredObject.transform)))
+		if (Input.GetMouseButtonDown(0) && (UICamera.hoveredObject == null || !TransformUtility.Contains(menuView.transform, UICamera.hoveredObject.transform)))
 			OnHide();
 	}
 }

@@ -5,7 +5,7 @@ internal sealed class ItemIndex
 {
 	private readonly Dictionary<ItemDescriptor, Dictionary<int, ItemNode>> _items = new Dictionary<ItemDescriptor, Dictionary<int, ItemNode>>();
 
-	public int tzj(ItemDescriptor descriptor, int id, ItemNode node)
+	public int Add(ItemDescriptor descriptor, int id, ItemNode node)
 	{
 		Dictionary<int, ItemNode> items;
 		if (!_items.TryGetValue(descriptor, out items))
@@ -14,7 +14,7 @@ internal sealed class ItemIndex
 		return ActiveCount(items);
 	}
 
-	public int tzk(ItemDescriptor descriptor, int id)
+	public int Remove(ItemDescriptor descriptor, int id)
 	{
 		Dictionary<int, ItemNode> items;
 		if (!_items.TryGetValue(descriptor, out items))

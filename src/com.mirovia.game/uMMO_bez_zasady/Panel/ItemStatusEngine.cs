@@ -33,7 +33,7 @@ internal sealed class ItemStatusEngine : IEngine, INodesEngine, INodeEngine<INod
 		ItemNode itemNode = node as ItemNode;
 		if (itemNode.ownerComponent.__n222e139b3bb237bb6ffca701())
 		{
-			itemIndex.tzj(itemNode.itemComponent.itemDescriptor, itemNode.ID, itemNode);
+			itemIndex.Add(itemNode.itemComponent.itemDescriptor, itemNode.ID, itemNode);
 			nodesById.Add(itemNode.ID, itemNode);
 			itemNode.activeComponent.__n3272678287b2de15deda8e80().NotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
 		}
@@ -44,7 +44,7 @@ internal sealed class ItemStatusEngine : IEngine, INodesEngine, INodeEngine<INod
 		ItemNode itemNode = node as ItemNode;
 		if (itemNode.ownerComponent.__n222e139b3bb237bb6ffca701())
 		{
-			itemIndex.tzk(itemNode.itemComponent.itemDescriptor, itemNode.ID);
+			itemIndex.Remove(itemNode.itemComponent.itemDescriptor, itemNode.ID);
 			nodesById.Remove(itemNode.ID);
 			itemNode.activeComponent.__n3272678287b2de15deda8e80().StopNotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
 		}
@@ -58,12 +58,12 @@ internal sealed class ItemStatusEngine : IEngine, INodesEngine, INodeEngine<INod
 			ItemDescriptor descriptor = val.itemComponent.itemDescriptor;
 			if (isActive)
 			{
-				if (itemIndex.tzj(descriptor, id, val) == 1)
+				if (itemIndex.Add(descriptor, id, val) == 1)
 				{
 					itemContext.Dispatch(ref descriptor);
 				}
 			}
-			else if (itemIndex.tzk(descriptor, id) == 0)
+			else if (itemIndex.Remove(descriptor, id) == 0)
 			{
 				itemSource.Dispatch(ref descriptor);
 			}

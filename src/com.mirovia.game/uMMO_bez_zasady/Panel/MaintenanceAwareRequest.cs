@@ -18,7 +18,7 @@ internal abstract class MaintenanceAwareRequest<T> : ServiceRequestBase<T>
 
 	public override void Execute()
 	{
-		AuthenticationCleanup.nii().nil(new OperationSession(this));
+		AuthenticationCleanup.GetInstance().Send(new OperationSession(this));
 	}
 
 	public override void OnOperationResponse(OperationResponse response)

@@ -19,11 +19,11 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 
 	private Action onDataChanged;
 
-	private EventDispatcher loader;
+	private EventDispatcher damageEvents;
 
 	private ColliderSource targetChecker;
 
-	private EquipmentModel eventSource;
+	private EquipmentModel equipment;
 
 	private IIntBoolEvents dataStore;
 
@@ -106,9 +106,9 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 
 	void IDependenciesInjectedListener.OnDependenciesInjected()
 	{
-		Loader.AddChunkDamageListener(new Action<ChunkDamageEvent>(OnChunkDamage));
-		EventSource.Reloaded += new Action(OnEquipmentLoaded);
-		if (!PreferenceStore.sjr(ConfigProvider.GetSkipRefreshPreferenceKey()))
+		DamageEvents.AddChunkDamageListener(new Action<ChunkDamageEvent>(OnChunkDamage));
+		Equipment.Reloaded += new Action(OnEquipmentLoaded);
+		if (!PreferenceStore.IsOn(ConfigProvider.GetSkipRefreshPreferenceKey()))
 		{
 			DataStore.AddListener(new Action<int, bool>(OnDataStoreChanged));
 		}
@@ -128,13 +128,13 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 
 	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
 	{
-		if (Loader != null)
+		if (DamageEvents != null)
 		{
-			Loader.RemoveChunkDamageListener(new Action<ChunkDamageEvent>(OnChunkDamage));
+			DamageEvents.RemoveChunkDamageListener(new Action<ChunkDamageEvent>(OnChunkDamage));
 		}
-		if (EventSource != null)
+		if (Equipment != null)
 		{
-			EventSource.Reloaded -= new Action(OnEquipmentLoaded);
+			Equipment.Reloaded -= new Action(OnEquipmentLoaded);
 		}
 		if (DataStore != null)
 		{
@@ -147,15 +147,15 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 	}
 
 	[Inject]
-	public EventDispatcher Loader
+	public EventDispatcher DamageEvents
 	{
 		private get
 		{
-			return loader;
+			return damageEvents;
 		}
 		set
 		{
-			loader = value;
+			damageEvents = value;
 		}
 	}
 
@@ -173,15 +173,15 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 	}
 
 	[Inject]
-	public EquipmentModel EventSource
+	public EquipmentModel Equipment
 	{
 		private get
 		{
-			return eventSource;
+			return equipment;
 		}
 		set
 		{
-			eventSource = value;
+			equipment = value;
 		}
 	}
 
@@ -255,7 +255,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 	{
 		lastEventTime = Time.time;
 		onReady();
-		EventSource.Reloaded -= new Action(OnEquipmentLoaded);
+		Equipment.Reloaded -= new Action(OnEquipmentLoaded);
 	}
 
 	private void OnChunkDamage(ChunkDamageEvent damage)

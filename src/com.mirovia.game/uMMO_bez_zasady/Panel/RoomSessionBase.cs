@@ -17,5 +17,5 @@ internal abstract class RoomSessionBase
 
 internal static class RoomConfig
 {
-	public const string wqc = "CustomRoom";
+	public const string CustomRoomName = "CustomRoom";
 }

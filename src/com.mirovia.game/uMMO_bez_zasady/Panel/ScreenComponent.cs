@@ -81,14 +81,14 @@ internal sealed class ScreenComponent : IComponent, IGuiState
 
 	public ScreenResult OnShow()
 	{
-		ScreenRouter.alxc((!ScreenService.IsTutorialShortCutMode()) ? ScreenType.GlobalExit : ScreenType.PilotFashion);
+		ScreenRouter.Open((!ScreenService.IsTutorialShortCutMode()) ? ScreenType.GlobalExit : ScreenType.PilotFashion);
 		onRefresh();
 		return default(ScreenResult);
 	}
 
 	public bool OnHide()
 	{
-		ScreenRouter.alxd();
+		ScreenRouter.Close();
 		return true;
 	}
 
@@ -98,6 +98,6 @@ internal sealed class ScreenComponent : IComponent, IGuiState
 		{
 			return false;
 		}
-		return ScreenRouter.alxe();
+		return ScreenRouter.IsOpen();
 	}
 }

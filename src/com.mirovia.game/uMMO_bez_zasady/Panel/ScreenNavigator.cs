@@ -4,17 +4,17 @@ internal sealed class ScreenNavigator
 {
 	private ScreenType? _openWith;
 
-	public void alxc(ScreenType exit)
+	public void Open(ScreenType exit)
 	{
 		_openWith = exit;
 	}
 
-	public void alxd()
+	public void Close()
 	{
 		_openWith = null;
 	}
 
-	public bool alxe()
+	public bool IsOpen()
 	{
 		return _openWith != null;
 	}

@@ -21,9 +21,9 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 
 	private BusyService loading;
 
-	private ICommandBuilder store;
+	private ICommandBuilder commandBuilder;
 
-	private FriendScreenController channel;
+	private FriendScreenController friendScreen;
 
 	private static Dictionary<string, int> messageCases;
 
@@ -37,16 +37,16 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 
 	[Inject] internal BusyService Loading { private get { return loading; } set { loading = value; } }
 
-	[Inject] internal ICommandBuilder Store { private get { return store; } set { store = value; } }
+	[Inject] internal ICommandBuilder CommandBuilder { private get { return commandBuilder; } set { commandBuilder = value; } }
 
-	[Inject] internal FriendScreenController Channel { private get { return channel; } set { channel = value; } }
+	[Inject] internal FriendScreenController FriendScreen { private get { return friendScreen; } set { friendScreen = value; } }
 
 	internal void OpenFriendMenu(Friend friend)
 	{
-		Vector3 topBagTarget = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(Mathf.Clamp01(UICamera.currentTouch.pos.x / Screen.width), Mathf.Clamp01(UICamera.currentTouch.pos.y / Screen.height), 0f));
-		uwr(topBagTarget);
+		Vector3 menuPosition = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(Mathf.Clamp01(UICamera.currentTouch.pos.x / Screen.width), Mathf.Clamp01(UICamera.currentTouch.pos.y / Screen.height), 0f));
+		SetPosition(menuPosition);
 		selectedFriend = friend;
-		uws();
+		ClearItems();
 		Loading.Show(StringLookup.Get(-1237766693));
 		((IServiceRequestFactory)ServiceFactory).Create<FriendsRequest>().SetAnswer(new ServiceAnswer<FriendsFetchResult>(new Action<FriendsFetchResult>(OnFriendsFetched), new Action<ServiceBehaviour>(OnFriendLookupFailed))).Execute();
 	}
@@ -60,7 +60,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 	private void OnFriendLookupFailed(ServiceBehaviour behaviour)
 	{
 		Loading.Hide();
-		uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237771853)), StringLookup.Get(-1237771863));
+		AddItem(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237771853)), StringLookup.Get(-1237771863));
 		DisableShortcuts();
 	}
 
@@ -74,10 +74,10 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 			{
 				if (response.GetPartySize() <= 0 || !response.IsInParty(selectedFriend.Name) && response.CanInvite())
 				{
-					uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237766658)), StringLookup.Get(-1237766889));
+					AddItem(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237766658)), StringLookup.Get(-1237766889));
 				}
 			}
-			uwt(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237771853)), StringLookup.Get(-1237771863));
+			AddItem(StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237771853)), StringLookup.Get(-1237771863));
 			DisableShortcuts();
 		}), new Action<ServiceBehaviour>(OnFriendLookupFailed))).Execute();
 	}
@@ -103,7 +103,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 				{
 				case 0:
 					SelectFriend(selectedFriend);
-					uwn.Hide();
+					menuView.Hide();
 					break;
 				case 1:
 					pendingAction = StringLookup.Get(-1237771863);
@@ -111,12 +111,12 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 					break;
 				case 2:
 					HideConfirmation();
-					uwn.Hide();
+					menuView.Hide();
 					ExecutePendingAction();
 					break;
 				case 3:
 					HideConfirmation();
-					uwn.Hide();
+					menuView.Hide();
 					pendingAction = string.Empty;
 					break;
 				}
@@ -148,12 +148,12 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 
 	private void ShowConfirmation()
 	{
-		uwn.DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, StringLookup.Get(-1237767128), StringLookup.Get(-1237767104)));
+		menuView.DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, StringLookup.Get(-1237767128), StringLookup.Get(-1237767104)));
 	}
 
 	private void HideConfirmation()
 	{
-		uwn.DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, StringLookup.Get(-1237767128), StringLookup.Get(-1237767104)));
+		menuView.DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, StringLookup.Get(-1237767128), StringLookup.Get(-1237767104)));
 	}
 
 	public void RefreshFriendList(Friend friend)
@@ -162,7 +162,7 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 		IServiceRequest request = ((IServiceRequestFactory)ServiceFactory).Create<FriendLookupRequest, string>(friend.Name).SetAnswer(new ServiceAnswer<IList<Friend>>(new Action<IList<Friend>>((IList<Friend> friends) =>
 		{
 			Loading.Hide();
-			Channel.ForwardSocialMessage(new SocialMessage(SocialMessageType.Refresh, string.Empty, friends));
+			FriendScreen.ForwardSocialMessage(new SocialMessage(SocialMessageType.Refresh, string.Empty, friends));
 		}), new Action<ServiceBehaviour>(OnRefreshFailed)));
 		request.Execute();
 		AnalyticsEvents.LogInviteB();

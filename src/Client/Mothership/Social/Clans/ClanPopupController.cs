@@ -14,7 +14,7 @@ internal sealed class ClanPopupController : FriendsPopupBase
 	public void ShowMemberActions(string name, ClanRole myRole, ClanRole memberRole, bool isPending, bool isInParty)
 	{
 		memberName = name;
-		uws();
+		ClearItems();
 		if (isPending && myRole != ClanRole.Member)
 		{
 			AddAction("ClanAccept");
@@ -33,7 +33,7 @@ internal sealed class ClanPopupController : FriendsPopupBase
 
 	void AddAction(string action)
 	{
-		uwt(StringTableBase<StringTable>.Instance.GetString("str" + action), action);
+		AddItem(StringTableBase<StringTable>.Instance.GetString("str" + action), action);
 	}
 
 	internal override void OnComponentMessage(GenericComponentMessage message)
