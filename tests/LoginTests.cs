@@ -282,7 +282,7 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 		container.Build<NovaEffectSpawner>().SpawnNovaEffect(0, () => ended = true);
 		SupernovaEffect effect = UnityEngine.Object.FindObjectOfType<SupernovaEffect>();
 		Assert.Equal((new Vector3(10, 5, 0), false, LegConstants.IgnoreRaycastLayer, "Enemy"), (effect.transform.position, teamBase.activeSelf, effect.baseRoot.layer, effect.baseRoot.tag));
-		Assert.False(container.Build<ShopService>().amse);
+		Assert.False(container.Build<ShopService>().canOpen);
 		EngineHost.RunFrames(290);
 		Assert.False(ended);
 		EngineHost.RunFrames(20);

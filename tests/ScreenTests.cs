@@ -63,12 +63,12 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	{
 		var fullscreen = Get<FullscreenService>();
 		screens.ShowScreen(GuiScreens.PaintColorSelector);
-		Assert.True(fullscreen.aisl());
+		Assert.True(fullscreen.IsFullscreen());
 		// The fragment holds no caller of the selector's OpenBuildMode (its build mode button); the test calls it as that would.
 		Get<BuildModeScreenPresenter>().OpenBuildMode();
-		Assert.True(screens.IsScreenActive(GuiScreens.BuildMode) && !fullscreen.aisl());
+		Assert.True(screens.IsScreenActive(GuiScreens.BuildMode) && !fullscreen.IsFullscreen());
 		screens.HideCurrentScreen(true);
-		Assert.True(screens.IsScreenActive(GuiScreens.PaintColorSelector) && fullscreen.aisl());
+		Assert.True(screens.IsScreenActive(GuiScreens.PaintColorSelector) && fullscreen.IsFullscreen());
 	}
 
 	[Fact]

@@ -11,7 +11,7 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
 
     public void OnDependenciesInjected()
     {
-        this.WorldSwitch.__nb669a32d1702942c254a6b33(new Action<WorldSwitchMode>(this.OnWorldSwitching));
+        this.WorldSwitch.AddSwitchListener(new Action<WorldSwitchMode>(this.OnWorldSwitching));
         this.awardCommand = this.CreateAwardCommand();
         this.EventDispatcher.AddChunkDamageListener(new Action<ChunkDamageEvent>(this.OnChunkDamage));
         this.MachineEvents.AddEntityDiedListener(new Action<EntityDiedEvent>(this.OnEntityDied));
@@ -19,7 +19,7 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
 
     public void OnFrameworkDestroyed()
     {
-        this.WorldSwitch.__n8205b2ae7aa8a80a0a6be5dc(new Action<WorldSwitchMode>(this.OnWorldSwitching));
+        this.WorldSwitch.RemoveSwitchListener(new Action<WorldSwitchMode>(this.OnWorldSwitching));
         this.awardCommand = null;
         this.EventDispatcher.RemoveChunkDamageListener(new Action<ChunkDamageEvent>(this.OnChunkDamage));
         this.MachineEvents.RemoveEntityDiedListener(new Action<EntityDiedEvent>(this.OnEntityDied));
@@ -27,7 +27,7 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
 
     private void OnWorldSwitching(WorldSwitchMode mode)
     {
-        this.WorldSwitch.__n5899575f1467660b8d73c3d2().Add(this.GetStreakReset());
+        this.WorldSwitch.GetBeforeSwitchActions().Add(this.GetStreakReset());
     }
 
     private void OnEntityDied(EntityDiedEvent deathEvent)

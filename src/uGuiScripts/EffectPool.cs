@@ -6,7 +6,7 @@ internal sealed class EffectPool
 {
 	readonly List<GameObject> playing = new List<GameObject>();
 
-	public void amue(GameObject effect)
+	public void Add(GameObject effect)
 	{
 		playing.Add(effect);
 	}

@@ -1,5 +1,5 @@
 // The in-battle shop: whether it can be opened.
 internal sealed class ShopService
 {
-	public bool amse = true;
+	public bool canOpen = true;
 }

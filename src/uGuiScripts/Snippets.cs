@@ -736,7 +736,7 @@ internal sealed class NovaEffectSpawner {
         UnityEngine.Transform baseTransform;
         int attackerTeam = otherTeam;
         Weapons.SetShortCutMode(ShortCutMode.OnlyEsc);
-        Shop.amse = false;
+        Shop.canOpen = false;
         effectObject = GameObjectFactory.Build(UnityEngine.Resources.Load(StringLookup.Get(-1237811169)) as UnityEngine.GameObject);
         effect = effectObject.GetComponent<SupernovaEffect>();
         ChangeCubeLayer(effectObject.transform);
@@ -746,10 +746,10 @@ internal sealed class NovaEffectSpawner {
         effectObject.transform.localPosition = effect.offsetFromBase;
         effectObject.transform.localRotation = UnityEngine.Quaternion.identity;
         effectObject.transform.parent = baseTransform.parent;
-        Tags.ahco(!Team.IsLocalPlayerTeam(attackerTeam), effect.baseRoot);
+        Tags.TagObjects(!Team.IsLocalPlayerTeam(attackerTeam), effect.baseRoot);
         HideBase(baseTransform);
         effect.StartEffect(dropTeam, callback);
-        Effects.amue(effectObject.gameObject);
+        Effects.Add(effectObject.gameObject);
     }
 
     private static void HideBase(UnityEngine.Transform baseTransform) {

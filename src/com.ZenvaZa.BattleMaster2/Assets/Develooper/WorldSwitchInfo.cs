@@ -27,17 +27,17 @@ internal sealed class WorldSwitchInfo
 		_beforeSwitch.Clear();
 	}
 
-	public void __nb669a32d1702942c254a6b33(Action<WorldSwitchMode> listener)
+	public void AddSwitchListener(Action<WorldSwitchMode> listener)
 	{
 		_onSwitching += listener;
 	}
 
-	public void __n8205b2ae7aa8a80a0a6be5dc(Action<WorldSwitchMode> listener)
+	public void RemoveSwitchListener(Action<WorldSwitchMode> listener)
 	{
 		_onSwitching -= listener;
 	}
 
-	public List<Action> __n5899575f1467660b8d73c3d2()
+	public List<Action> GetBeforeSwitchActions()
 	{
 		return _beforeSwitch;
 	}

@@ -1,17 +1,17 @@
 using System;
 using UnityEngine;
 
-// The application's events for the game's services: afoj listeners are called when the application quits.
+// The application's events for the game's services: AddQuitListener listeners are called when the application quits.
 internal sealed class AppEventService : MonoBehaviour
 {
 	Action _onQuit = delegate { };
 
-	public void afoj(Action listener)
+	public void AddQuitListener(Action listener)
 	{
 		_onQuit += listener;
 	}
 
-	public void afok(Action listener)
+	public void RemoveQuitListener(Action listener)
 	{
 		_onQuit -= listener;
 	}

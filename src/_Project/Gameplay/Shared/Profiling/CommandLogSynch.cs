@@ -12,13 +12,13 @@ internal sealed class SocialCommandScheduler : IWaitForFrameworkDestruction, IDe
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
         TimeTicker.AddTimeListener(OnTimeElapsed);
-        ApplicationEvents.afoj(DispatchCommand);
+        ApplicationEvents.AddQuitListener(DispatchCommand);
     }
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
         TimeTicker.RemoveTimeListener(OnTimeElapsed);
-        ApplicationEvents.afok(DispatchCommand);
+        ApplicationEvents.RemoveQuitListener(DispatchCommand);
     }
 
     [Svelto.IoC.Inject]

@@ -3,12 +3,12 @@ internal sealed class FullscreenService
 {
 	private bool _fullscreen;
 
-	public void aisk(bool fullscreen)
+	public void SetFullscreen(bool fullscreen)
 	{
 		_fullscreen = fullscreen;
 	}
 
-	public bool aisl()
+	public bool IsFullscreen()
 	{
 		return _fullscreen;
 	}

@@ -91,13 +91,13 @@ internal sealed class BuildModeScreenPresenter : Svelto.ES.Legacy.IComponent, IG
 
     public ScreenResult OnShow()
     {
-        FullscreenService.aisk(true);
+        FullscreenService.SetFullscreen(true);
         return ScreenResult.None;
     }
 
     public bool OnHide()
     {
-        FullscreenService.aisk(false);
+        FullscreenService.SetFullscreen(false);
         return true;
     }
 
@@ -107,7 +107,7 @@ internal sealed class BuildModeScreenPresenter : Svelto.ES.Legacy.IComponent, IG
         {
             return false;
         }
-        return FullscreenService.aisl();
+        return FullscreenService.IsFullscreen();
     }
 
     public void OpenBuildMode()
