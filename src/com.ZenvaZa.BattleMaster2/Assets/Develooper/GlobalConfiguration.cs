@@ -17,11 +17,11 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	private GameObject _audioManagerGO;
 	private bool _waitForConnection;
 
-	private SalvageCrateScreenPresenter _loginService;
-	private BusyService _sceneLoader;
+	private SalvageCrateScreenPresenter _crateScreen;
+	private BusyService _busy;
 	private SaveDataService _saveData;
-	private InventoryPresenter _inventoryService;
-	private LeagueBadgeRewardController _currencyService;
+	private InventoryPresenter _inventoryScreen;
+	private LeagueBadgeRewardController _leagueBadgeReward;
 	private HudManager _hudController;
 	private IGameObjectFactory _gameObjectFactory;
 	private CameraRigController _cameraRig;
@@ -30,34 +30,34 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	private MultiplayerSyncService _multiplayerSync;
 	private UserDataStore _experienceTracker;
 	private ResultsScreenController _resultsScreen;
-	private ReviewPromptController _matchmakingQueue;
+	private ReviewPromptController _reviewPrompt;
 	private WorldLoaderService _worldLoader;
 	private HealthService _progressService;
 	private IServiceRequestFactory _serviceRequests;
-	private InventoryService _sessionState;
+	private InventoryService _inventory;
 	private PurchaseRetryTicker _worldSwitcher;
-	private MessageBus _entityPool;
-	private FriendScreenController _audioController;
+	private MessageBus _socialMessages;
+	private FriendScreenController _friendScreen;
 	private PremiumPurchaseHandler _chatService;
-	private CubeInventory _taskDispatcher;
+	private CubeInventory _cubes;
 	private PlayerCharacterService _playerCharacter;
-	private ICubeCatalog _modeSettings;
+	private ICubeCatalog _cubeCatalog;
 	private WorldSwitchInfo _worldSwitchState;
-	private ScreenLoadSequencer _dialogService;
+	private ScreenLoadSequencer _loadSequencer;
 	private ClanSeasonRewardComponent _rewardService;
 	private BattleExperienceService _battleService;
 
 	#region Svelto Injected
 	[Inject]
-	internal SalvageCrateScreenPresenter LoginService {
-		get{ return _loginService; }
-		set{ _loginService = value; }
+	internal SalvageCrateScreenPresenter CrateScreen {
+		get{ return _crateScreen; }
+		set{ _crateScreen = value; }
 	}
 
 	[Inject]
-	internal BusyService SceneLoader {
-		get{ return _sceneLoader; }
-		set{ _sceneLoader = value; }
+	internal BusyService Busy {
+		get{ return _busy; }
+		set{ _busy = value; }
 	}
 
 	[Inject]
@@ -67,15 +67,15 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	}
 
 	[Inject]
-	internal InventoryPresenter InventoryService {
-		get{ return _inventoryService; }
-		set{ _inventoryService = value; }
+	internal InventoryPresenter InventoryScreen {
+		get{ return _inventoryScreen; }
+		set{ _inventoryScreen = value; }
 	}
 
 	[Inject]
-	internal LeagueBadgeRewardController CurrencyService {
-		get{ return _currencyService; }
-		set{ _currencyService = value; }
+	internal LeagueBadgeRewardController LeagueBadgeReward {
+		get{ return _leagueBadgeReward; }
+		set{ _leagueBadgeReward = value; }
 	}
 
 	[Inject]
@@ -127,9 +127,9 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	}
 
 	[Inject]
-	internal ReviewPromptController MatchmakingQueue {
-		private get{ return _matchmakingQueue; }
-		set{ _matchmakingQueue = value; }
+	internal ReviewPromptController ReviewPrompt {
+		private get{ return _reviewPrompt; }
+		set{ _reviewPrompt = value; }
 	}
 
 	[Inject]
@@ -151,9 +151,9 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	}
 
 	[Inject]
-	internal InventoryService SessionState {
-		private get{ return _sessionState; }
-		set{ _sessionState = value; }
+	internal InventoryService Inventory {
+		private get{ return _inventory; }
+		set{ _inventory = value; }
 	}
 
 	[Inject]
@@ -163,15 +163,15 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	}
 
 	[Inject]
-	internal MessageBus EntityPool {
-		private get{ return _entityPool; }
-		set{ _entityPool = value; }
+	internal MessageBus SocialMessages {
+		private get{ return _socialMessages; }
+		set{ _socialMessages = value; }
 	}
 
 	[Inject]
-	internal FriendScreenController AudioController {
-		private get{ return _audioController; }
-		set{ _audioController = value; }
+	internal FriendScreenController FriendScreen {
+		private get{ return _friendScreen; }
+		set{ _friendScreen = value; }
 	}
 
 	[Inject]
@@ -181,9 +181,9 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	}
 
 	[Inject]
-	internal CubeInventory TaskDispatcher {
-		private get{ return _taskDispatcher; }
-		set{ _taskDispatcher = value; }
+	internal CubeInventory Cubes {
+		private get{ return _cubes; }
+		set{ _cubes = value; }
 	}
 
 	[Inject]
@@ -193,9 +193,9 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	}
 
 	[Inject]
-	internal ICubeCatalog ModeSettings {
-		get{ return _modeSettings; }
-		set{ _modeSettings = value; }
+	internal ICubeCatalog CubeCatalog {
+		get{ return _cubeCatalog; }
+		set{ _cubeCatalog = value; }
 	}
 
 	[Inject]
@@ -205,9 +205,9 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	}
 
 	[Inject]
-	internal ScreenLoadSequencer DialogService {
-		private get{ return _dialogService; }
-		set{ _dialogService = value; }
+	internal ScreenLoadSequencer LoadSequencer {
+		private get{ return _loadSequencer; }
+		set{ _loadSequencer = value; }
 	}
 
 	[Inject]
@@ -232,26 +232,26 @@ class GameBootstrap:IWaitForFrameworkInitialization
 	{
 		IsLoading = true;
 
-		SerialTaskCollection task_list = new SerialTaskCollection ();
+		SerialTaskCollection tasks = new SerialTaskCollection ();
 
 		var request = ServiceRequests.Create<LoginDataRequest,string>(Steamworks.SteamUser.GetSteamID().ToString());
-		request.SetAnswer(new ServiceAnswer<LoginDataResponse>(OnGetServerClusterInfo,OnClusterRequestFail));
-		task_list.Add(request);
+		request.SetAnswer(new ServiceAnswer<LoginDataResponse>(OnLoginDataLoaded,OnLoginDataFailed));
+		tasks.Add(request);
 
-		return task_list;
+		return tasks;
 	}
 
 	protected virtual IEnumerator StartupRoutine()
 	{
 		ScreenNavigator.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
 		InitializeWorld();
-		SceneLoader.ShowBusyOverlay();
+		Busy.ShowBusyOverlay();
 
 		yield return ServiceRequests.Create<IStatsRequest>().SetAnswer(new ServiceAnswer<IDictionary<int, WeaponStatsData>>(ErrorDialogueService.ShowServiceError));
 		yield return RewardService.CreateResetRequest();
 
 		RewardService.RequestRewards();
-		EntityPool.Connect();
+		SocialMessages.Connect();
 		WorldLoader.LoadWorld();
 
 		while (!WorldLoader.IsWorldLoaded())
@@ -281,9 +281,9 @@ class GameBootstrap:IWaitForFrameworkInitialization
 		while (IsLoading)
 			yield return null;
 
-		AudioController.HideScreen();
+		FriendScreen.HideScreen();
 
-		yield return LoginService.FetchCratesRoutine(new Action<ServiceBehaviour>(ErrorDialogueService.ShowServiceError));
+		yield return CrateScreen.FetchCratesRoutine(new Action<ServiceBehaviour>(ErrorDialogueService.ShowServiceError));
 
 		yield return WorldSwitcher.CreatePurchaseTask();
 
@@ -321,15 +321,15 @@ class GameBootstrap:IWaitForFrameworkInitialization
 
 	protected bool AreServicesReady()
 	{
-		if (!LoginService.HasScreen ()) return false;
+		if (!CrateScreen.HasScreen ()) return false;
 		if (!WorldLoader.IsWorldLoaded ()) return false;
-		if (!InventoryService.IsReady ()) return false;
-		if (!CurrencyService.CanShowBadge ()) return false;
+		if (!InventoryScreen.IsReady ()) return false;
+		if (!LeagueBadgeReward.CanShowBadge ()) return false;
 		if (!PlayerCharacter.IsLoaded())
 			return false;
-		if(!ModeSettings.IsLoaded())
+		if(!CubeCatalog.IsLoaded())
 			return false;
-		if(!EntityPool.IsConnected())
+		if(!SocialMessages.IsConnected())
 			return false;
 		if(!RewardService.IsDataLoaded())
 			return false;
@@ -341,7 +341,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 
 	protected void InitializeWorld()
 	{
-		SceneLoader.Show(StringLookup.Get(-1237774206));
+		Busy.Show(StringLookup.Get(-1237774206));
 		CameraRig.Reset();
 	}
 
@@ -353,21 +353,21 @@ class GameBootstrap:IWaitForFrameworkInitialization
 
 	protected void HideLoadingScreen()
 	{
-		SceneLoader.Hide();
+		Busy.Hide();
 	}
 
-	private void OnGetServerClusterInfo(LoginDataResponse response)
+	private void OnLoginDataLoaded(LoginDataResponse response)
 	{
 		StringBuilder msg = new StringBuilder();
-		string type_name;
-		var upgrade_weapon_uses = response.GetStatistics();
+		string statName;
+		var statistics = response.GetStatistics();
 		msg = new StringBuilder();
-		foreach(var v in upgrade_weapon_uses)
+		foreach(var v in statistics)
 		{
-			type_name = v.Key.ToString();
-			float update_uses = Convert.ToSingle( v.Value);
-			msg.AppendLine(type_name);
-			AnalyticsEvents.LogFloatEvent(type_name, update_uses);
+			statName = v.Key.ToString();
+			float statValue = Convert.ToSingle( v.Value);
+			msg.AppendLine(statName);
+			AnalyticsEvents.LogFloatEvent(statName, statValue);
 		}
 
 		if (msg.Length > 0) 
@@ -375,12 +375,12 @@ class GameBootstrap:IWaitForFrameworkInitialization
 			ResultsScreen.Show (msg.ToString ());
 			HideLoadingScreen ();
 			ScreenNavigator.ShowScreen (GuiScreens.BundleAwardDialog);
-			ResultsScreen.Dialog.Submit.onClick.Add (new EventDelegate(() => ActivateRequestBundleAwardService (response.GetRewardData ())));
+			ResultsScreen.Dialog.Submit.onClick.Add (new EventDelegate(() => RunBundleAwardSequence (response.GetRewardData ())));
 		} 
 		else if (response.GetPendingRewards().Length > 0) 
 		{
 			HideLoadingScreen ();
-			ActivateRequestBundleAwardService (response.GetRewardData ());
+			RunBundleAwardSequence (response.GetRewardData ());
 		} 
 		else 
 		{
@@ -388,25 +388,25 @@ class GameBootstrap:IWaitForFrameworkInitialization
 		}
 	}
 
-	private void OnClusterRequestFail(ServiceBehaviour behaviour)
+	private void OnLoginDataFailed(ServiceBehaviour behaviour)
 	{
 		IsLoading = false;
 	}
 
-	private void ActivateRequestBundleAwardService(Dictionary<string, object> data)
+	private void RunBundleAwardSequence(Dictionary<string, object> data)
 	{
-		DialogService.RunSequence(
+		LoadSequencer.RunSequence(
 			data,
 			InitializeWorld,
-			ActivateServerClusterInterface);
+			ShowGarage);
 	}
 
 	private void SetupHud(Action onReady)
 	{
 		InitializeWorld();
-		SessionState.SelectItem(null);
+		Inventory.SelectItem(null);
 		ChatService.SetTransferred(true);
-		TaskDispatcher.RefreshInventory(() => HudController.Prepare(() =>
+		Cubes.RefreshInventory(() => HudController.Prepare(() =>
 		{
 			HudController.ApplyLayout();
 			HudController.Show();
@@ -439,37 +439,37 @@ class GameBootstrap:IWaitForFrameworkInitialization
 				yield return null;
 		}
 
-		if (LoginService.HasCurrentCrate())
+		if (CrateScreen.HasCurrentCrate())
 		{
-			LoginService.OpenScreen(0);
+			CrateScreen.OpenScreen(0);
 			Utility.Console.LogWarning(StringLookup.Get(-1237773748));
 
-			while (LoginService.IsActive())
+			while (CrateScreen.IsActive())
 				yield return null;
 		}
 
 		Utility.Console.LogWarning(StringLookup.Get(-1237773945));
-		MatchmakingQueue.TryShowReviewPopup();
+		ReviewPrompt.TryShowReviewPopup();
 		Utility.Console.LogWarning(StringLookup.Get(-1237773912));
 
-		while (MatchmakingQueue.IsReviewOpen())
+		while (ReviewPrompt.IsReviewOpen())
 			yield return null;
 
-		if (InventoryService.HasPendingItems())
+		if (InventoryScreen.HasPendingItems())
 		{
-			InventoryService.ShowPendingItems();
+			InventoryScreen.ShowPendingItems();
 			Utility.Console.LogWarning(StringLookup.Get(-1237773844));
 
-			while (InventoryService.IsInteractive())
+			while (InventoryScreen.IsInteractive())
 				yield return null;
 		}
 
-		if (CurrencyService.HasNewBadge())
+		if (LeagueBadgeReward.HasNewBadge())
 		{
-			CurrencyService.OnShow();
+			LeagueBadgeReward.OnShow();
 			Utility.Console.LogWarning(StringLookup.Get(-1237774041));
 
-			while (CurrencyService.IsActive())
+			while (LeagueBadgeReward.IsActive())
 				yield return null;
 		}
 
@@ -482,7 +482,7 @@ class GameBootstrap:IWaitForFrameworkInitialization
 		}
 	}
 
-	private void ActivateServerClusterInterface()
+	private void ShowGarage()
 	{
 		SetupHud(() => ScreenNavigator.ShowScreen(GuiScreens.Garage));
 	}

@@ -5,11 +5,11 @@ internal sealed class ScreenLoadSequencer
 {
     private IGuiScreenController _screenNavigator;
 
-    private SalvageCrateScreenPresenter _networkService;
+    private SalvageCrateScreenPresenter _crateScreen;
 
     private ProfileService2 _profileService;
 
-    private BusyService _saveService;
+    private BusyService _busy;
 
     public ScreenLoadSequencer()
     {
@@ -29,15 +29,15 @@ internal sealed class ScreenLoadSequencer
     }
 
     [Svelto.IoC.Inject]
-    public SalvageCrateScreenPresenter NetworkService
+    public SalvageCrateScreenPresenter CrateScreen
     {
         private get
         {
-            return _networkService;
+            return _crateScreen;
         }
         set
         {
-            _networkService = value;
+            _crateScreen = value;
         }
     }
 
@@ -55,15 +55,15 @@ internal sealed class ScreenLoadSequencer
     }
 
     [Svelto.IoC.Inject]
-    public BusyService SaveService
+    public BusyService Busy
     {
         private get
         {
-            return _saveService;
+            return _busy;
         }
         set
         {
-            _saveService = value;
+            _busy = value;
         }
     }
 
@@ -74,14 +74,14 @@ internal sealed class ScreenLoadSequencer
 
     private System.Collections.IEnumerator LoadSequence(Dictionary<string, object> dataToLoad, System.Action onStart, System.Action onComplete)
     {
-        yield return NetworkService.FetchCratesRoutine(delegate (ServiceBehaviour behaviour)
+        yield return CrateScreen.FetchCratesRoutine(delegate (ServiceBehaviour behaviour)
         {
             ErrorDialogueService.ShowServiceError(behaviour, onStart);
         });
-        if (NetworkService.HasCurrentCrate())
+        if (CrateScreen.HasCurrentCrate())
         {
-            NetworkService.OpenScreen(0);
-            while (NetworkService.IsActive())
+            CrateScreen.OpenScreen(0);
+            while (CrateScreen.IsActive())
             {
                 yield return null;
             }
