@@ -63,8 +63,7 @@ sealed class InvitePartyController
         }
         else if (message is ShowPartyInviteMessage)
         {
-            ShowPartyInviteMessage showMessage = message as ShowPartyInviteMessage;
-            ShowView(showMessage);
+            ShowView(message as ShowPartyInviteMessage);
         }
         else if (message is PartyErrorMessage)
         {

@@ -58,7 +58,7 @@ internal sealed class LiftAudioEngine : Svelto.ECS.SingleNodeEngine<LiftPartAudi
 
 	private void PlayLiftAudio(int activeCount, float averageLevel, int ownerId)
 	{
-		if ((UnityEngine.Object)Fabric.EventManager.Instance == (UnityEngine.Object)null)
+		if (Fabric.EventManager.Instance == null)
 		{
 			return;
 		}

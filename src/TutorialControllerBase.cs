@@ -366,10 +366,7 @@ internal abstract class TutorialControllerBase : aqf, IPlayMakerInputsReceiver, 
 		a(delegate(PlayMakerInputs commandArgs)
 		{
 			string eventName = commandArgs.GetInputParameters<string>();
-			System.DateTime utcNow = System.DateTime.UtcNow;
-			System.TimeSpan timeSpan = utcNow - lastSessionStart;
-			double totalHours = timeSpan.TotalHours;
-			if (totalHours < 24.0)
+			if ((System.DateTime.UtcNow - lastSessionStart).TotalHours < 24.0)
 			{
 				AnalyticsEvents.LogFlagChanged(eventName, true);
 				AnalyticsEvents.RecordFirstLaunch();
@@ -480,8 +477,7 @@ internal abstract class TutorialControllerBase : aqf, IPlayMakerInputsReceiver, 
 	{
 		OnBeforeRequest();
 		PlayMaker.ResetTutorialRobotRequestInputParameters inputParameters = request.GetInputParameters<PlayMaker.ResetTutorialRobotRequestInputParameters>();
-		int stage = inputParameters.stage;
-		ResetTutorialRobotRequest resetRequest = RequestFactory.Create<ResetTutorialRobotRequest, ResetTutorialRobotData>(new ResetTutorialRobotData(stage));
+		ResetTutorialRobotRequest resetRequest = RequestFactory.Create<ResetTutorialRobotRequest, ResetTutorialRobotData>(new ResetTutorialRobotData(inputParameters.stage));
 		resetRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<uint>(delegate
 		{
 			OnAfterRequest();

@@ -107,7 +107,7 @@ internal sealed class UShortValue : ValueWrapper
 				SetValue((ushort)((UIntValue)source).GetValue());
 				break;
 			case 23:
-				SetValue(Convert.ToUInt16((object)((EnumWrapper)source).GetEnum()));
+				SetValue(Convert.ToUInt16(((EnumWrapper)source).GetEnum()));
 				break;
 			case 16:
 				SetValue(Convert.ToUInt16(((StringValue)source).GetValue()));

@@ -188,8 +188,7 @@ internal static class AnalyticsEvents {
             flagText = StringLookup.Get(-1237732352);
         }
 
-        string label = flagText;
-        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237732316), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237732316), flagText, (int)value);
     }
 
     public static void LogFlagUintB(uint value, bool flag) {
@@ -201,8 +200,7 @@ internal static class AnalyticsEvents {
             flagText = StringLookup.Get(-1237732352);
         }
 
-        string label = flagText;
-        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237732311), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237732311), flagText, (int)value);
     }
 
     public static void LogFlagUintC(uint value, bool flag) {
@@ -214,8 +212,7 @@ internal static class AnalyticsEvents {
             flagText = StringLookup.Get(-1237732352);
         }
 
-        string label = flagText;
-        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237732262), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237732262), flagText, (int)value);
     }
 
     public static void LogStringOne(string name) {
@@ -496,8 +493,7 @@ internal static class AnalyticsEvents {
             flagText = StringLookup.Get(-1237732352);
         }
 
-        string label = flagText;
-        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237733842), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237733842), flagText, (int)value);
     }
 
     public static void LogUintFlagB(uint value, bool flag) {
@@ -509,8 +505,7 @@ internal static class AnalyticsEvents {
             flagText = StringLookup.Get(-1237732352);
         }
 
-        string label = flagText;
-        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237733796), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237733796), flagText, (int)value);
     }
 
     public static void LogUintFlagC(uint value, bool flag) {
@@ -522,8 +517,7 @@ internal static class AnalyticsEvents {
             flagText = StringLookup.Get(-1237732352);
         }
 
-        string label = flagText;
-        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237734709), label, (int)value);
+        Analytics.SendEvent(StringLookup.Get(-1237732297), StringLookup.Get(-1237734709), flagText, (int)value);
     }
 
     public static void LogUintD(uint value) {
