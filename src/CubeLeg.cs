@@ -16,7 +16,8 @@ internal sealed class CubeLeg : MonoBehaviour
     public Vector3 forcePoint { get { return transform.position; } }
 }
 
-// A leg's state: velocity (aflo), speed (aflp), last position (aflq), foot target (aflm, aflt) and whether it stands on ground.
+// A leg's state: its velocity, speed and last position, the ground point its foot steps to and where the foot is, and whether it
+// stands on ground.
 internal sealed class LegData
 {
     public bool aflk;

@@ -1,6 +1,6 @@
 using System;
 
-// The player's equipment: Reload reloads it, telling the Reloaded listeners.
+// The player's equipment: reloading it tells the Reloaded listeners.
 internal sealed class EquipmentModel
 {
 	public event Action Reloaded;

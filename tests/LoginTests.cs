@@ -260,7 +260,7 @@ public class LoginTests : IDisposable
 	}
 }
 
-// Pieces of uGuiScripts/Snippets.cs as the main context builds them.
+// Pieces of uGuiScripts/AnalyticsEvents.cs as the main context builds them.
 public class SnippetTests : IClassFixture<MainContextFixture>
 {
 	readonly Svelto.Context.ContextContainer container;

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// The application's events for the game's services: AddQuitListener listeners are called when the application quits.
+// The application's events for the game's services: the quit listeners are called when the application quits.
 internal sealed class AppEventService : MonoBehaviour
 {
 	Action _onQuit = delegate { };
