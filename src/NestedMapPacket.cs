@@ -32,14 +32,14 @@ internal class NestedMapPacket : SerializableData
 			using (BinaryWriter binaryWriter = new BinaryWriter(memoryStream))
 			{
 				binaryWriter.Write(Convert.ToByte(GetEntries().Count));
-				foreach (KeyValuePair<int, Dictionary<uint, uint>> current in GetEntries())
+				foreach (KeyValuePair<int, Dictionary<uint, uint>> entry in GetEntries())
 				{
-					binaryWriter.Write(Convert.ToByte(current.Key));
-					binaryWriter.Write(current.Value.Keys.Count);
-					foreach (KeyValuePair<uint, uint> current2 in current.Value)
+					binaryWriter.Write(Convert.ToByte(entry.Key));
+					binaryWriter.Write(entry.Value.Keys.Count);
+					foreach (KeyValuePair<uint, uint> pair in entry.Value)
 					{
-						binaryWriter.Write(current2.Key);
-						binaryWriter.Write(current2.Value);
+						binaryWriter.Write(pair.Key);
+						binaryWriter.Write(pair.Value);
 					}
 				}
 				return memoryStream.ToArray();
@@ -54,18 +54,18 @@ internal class NestedMapPacket : SerializableData
 		{
 			using (BinaryReader binaryReader = new BinaryReader(memoryStream))
 			{
-				int num = Convert.ToInt32(binaryReader.ReadByte());
-				for (int i = 0; i < num; i++)
+				int entryCount = Convert.ToInt32(binaryReader.ReadByte());
+				for (int i = 0; i < entryCount; i++)
 				{
 					int key = Convert.ToInt32(binaryReader.ReadByte());
 					Dictionary<uint, uint> dictionary = new Dictionary<uint, uint>();
 					GetEntries().Add(key, dictionary);
-					int num2 = binaryReader.ReadInt32();
-					for (int j = 0; j < num2; j++)
+					int pairCount = binaryReader.ReadInt32();
+					for (int j = 0; j < pairCount; j++)
 					{
-						uint num3 = binaryReader.ReadUInt32();
-						uint num4 = binaryReader.ReadUInt32();
-						dictionary.Add(num3, num4);
+						uint pairKey = binaryReader.ReadUInt32();
+						uint pairValue = binaryReader.ReadUInt32();
+						dictionary.Add(pairKey, pairValue);
 					}
 				}
 			}

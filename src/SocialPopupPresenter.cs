@@ -96,10 +96,10 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 				dictionary.Add(StringLookup.Get(-1237767159), 3);
 				messageCases = dictionary;
 			}
-			int num;
-			if (messageCases.TryGetValue(originator, out num))
+			int caseIndex;
+			if (messageCases.TryGetValue(originator, out caseIndex))
 			{
-				switch (num)
+				switch (caseIndex)
 				{
 				case 0:
 					SelectFriend(selectedFriend);
@@ -135,10 +135,10 @@ internal sealed class SocialPopupPresenter : FriendsPopupBase
 				dictionary.Add(StringLookup.Get(-1237771863), 0);
 				pendingActionCases = dictionary;
 			}
-			int num;
-			if (pendingActionCases.TryGetValue(value, out num))
+			int caseIndex;
+			if (pendingActionCases.TryGetValue(value, out caseIndex))
 			{
-				if (num == 0)
+				if (caseIndex == 0)
 				{
 					RefreshFriendList(selectedFriend);
 				}

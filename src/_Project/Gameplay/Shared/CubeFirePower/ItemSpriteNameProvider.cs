@@ -26,9 +26,9 @@ internal sealed class ItemSpriteNameProvider : Svelto.Context.IWaitForFrameworkI
 
     public string GetSpriteName(ItemCategory category, ItemSize size)
     {
-        string empty = string.Empty;
-        _spriteNames[category].TryGetValue(size, out empty);
-        return empty;
+        string spriteName = string.Empty;
+        _spriteNames[category].TryGetValue(size, out spriteName);
+        return spriteName;
     }
 
     public string GetSpriteNameByIds(int category, int size)
@@ -52,9 +52,9 @@ internal sealed class ItemSpriteNameProvider : Svelto.Context.IWaitForFrameworkI
     private void BuildSpriteNames()
     {
         ItemDescriptor itemDescriptor;
-        ItemCategory key;
+        ItemCategory category;
         CubeTypeData cubeTypeData;
-        ItemSize key2;
+        ItemSize size;
         using (List<CubeTypeID>.Enumerator enumerator = CubeData.GetAllCubeTypeIds().GetEnumerator())
         {
             while (enumerator.MoveNext())
@@ -69,15 +69,15 @@ internal sealed class ItemSpriteNameProvider : Svelto.Context.IWaitForFrameworkI
                 {
                     continue;
                 }
-                key = itemDescriptor.itemCategory;
-                key2 = itemDescriptor.itemSize;
-                if (!_spriteNames.ContainsKey(key))
+                category = itemDescriptor.itemCategory;
+                size = itemDescriptor.itemSize;
+                if (!_spriteNames.ContainsKey(category))
                 {
-                    _spriteNames.Add(key, new Dictionary<ItemSize, string>());
+                    _spriteNames.Add(category, new Dictionary<ItemSize, string>());
                 }
-                if (!_spriteNames[key].ContainsKey(key2))
+                if (!_spriteNames[category].ContainsKey(size))
                 {
-                    _spriteNames[key].Add(key2, cubeTypeData.spriteName);
+                    _spriteNames[category].Add(size, cubeTypeData.spriteName);
                 }
             }
         }

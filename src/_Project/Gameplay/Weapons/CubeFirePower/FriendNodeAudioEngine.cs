@@ -121,26 +121,26 @@ internal sealed class FriendNodeAudioEngine : SingleNodeEngine<SoundNode>, IEngi
     public void UpdateFadeVolumes(SoundNode node)
     {
         {
-            float num;
+            float volume;
             int index = 0;
             for (; index < node.soundConfig.GetLoopEvents().Length; index++)
             {
                 var state = node.soundState;
                 var timing = node.soundTiming;
-                num = 0f;
+                volume = 0f;
                 if (state.GetPlaying()[index])
                 {
-                    num = Mathf.Clamp01((Time.time - state.GetChangeTimes()[index]) / timing.GetFadeInTime());
+                    volume = Mathf.Clamp01((Time.time - state.GetChangeTimes()[index]) / timing.GetFadeInTime());
                 }
                 else
                 {
-                    num = Mathf.Clamp01((timing.GetFadeOutTime() - (Time.time - state.GetChangeTimes()[index])) / timing.GetFadeOutTime());
+                    volume = Mathf.Clamp01((timing.GetFadeOutTime() - (Time.time - state.GetChangeTimes()[index])) / timing.GetFadeOutTime());
                 }
-                num = Mathf.Clamp01(num);
-                if (num != state.GetFadeVolumes()[index])
+                volume = Mathf.Clamp01(volume);
+                if (volume != state.GetFadeVolumes()[index])
                 {
-                    Fabric.EventManager.Instance.SetParameter(node.soundConfig.GetFadedLoopEvents()[index], StringLookup.Get(-1237802582), num, node.audioHolder.audioGO);
-                    state.GetFadeVolumes()[index] = num;
+                    Fabric.EventManager.Instance.SetParameter(node.soundConfig.GetFadedLoopEvents()[index], StringLookup.Get(-1237802582), volume, node.audioHolder.audioGO);
+                    state.GetFadeVolumes()[index] = volume;
                 }
             }
         }
