@@ -18,7 +18,7 @@ sealed class EnterBattleEventHandler : LobbyEventHandlerBase<BattleEnterInfo>, I
         return LobbyEventCode.EnterBattle;
     }
 
-    protected override void __n5f808cacc6c539c98c00823f(ExitGames.Client.Photon.EventData eventData)
+    protected override void HandleEvent(ExitGames.Client.Photon.EventData eventData)
     {
         ExitGames.Client.Photon.Hashtable playerTable;
 

@@ -22,7 +22,7 @@ internal abstract class EventHandlerBindings
 		{
 			IBattleEventHandler eventHandler = handler as IBattleEventHandler;
 			if (eventHandler != null)
-				dispatcher.Add((byte)eventHandler.__n3b0e03de3cdce1d11ff001b8(), eventHandler.__n5f808cacc6c539c98c00823f);
+				dispatcher.Add((byte)eventHandler.GetHandledEventCode(), eventHandler.HandleEvent);
 		}
 	}
 

@@ -9,7 +9,7 @@ internal sealed class FriendListUpdatedHandler : EventHandlerBase<FriendListResp
 		return SocialEventCode.FriendListUpdated;
 	}
 
-	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+	protected override void HandleEvent(EventData eventData)
 	{
 		Broadcast(LoadFriendListRequest.Parse(eventData.Parameters));
 	}

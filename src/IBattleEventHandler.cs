@@ -3,9 +3,9 @@ using ExitGames.Client.Photon;
 // A handler of Photon events: the event dispatcher of its client calls it with every event of its code.
 internal interface IBattleEventHandler
 {
-	int __n3b0e03de3cdce1d11ff001b8();
+	int GetHandledEventCode();
 
-	void __n5f808cacc6c539c98c00823f(EventData eventData);
+	void HandleEvent(EventData eventData);
 }
 
 // The interfaces event handlers are known by.
@@ -15,7 +15,7 @@ internal interface ISubmissionEngine<T1, T2> { }
 internal interface IInternalSocialEventsEngines { }
 internal interface ISocialEventHandler { }
 internal interface IEventMarker { }
-internal interface dtc { }
+internal interface FriendInviteReceivedEvent { }
 internal interface ILobbyEventHandler { }
 internal interface IRegisterable { }
 internal interface IInternalSinglePlayerEventsEngine { }

@@ -5,7 +5,7 @@ internal abstract class LobbyEventHandlerBase<T> : WeakActionPublisher<T>
 {
 	public abstract LobbyEventCode GetEventCode();
 
-	public override int __n3b0e03de3cdce1d11ff001b8()
+	public override int GetHandledEventCode()
 	{
 		return (byte)GetEventCode();
 	}

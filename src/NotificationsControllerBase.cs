@@ -53,7 +53,7 @@ internal sealed class FriendNotificationsController : NotificationsControllerBas
 {
 	protected override void Subscribe()
 	{
-		events.Subscribe<dtc, FriendInviteData>(OnFriendInvite, null);
+		events.Subscribe<FriendInviteReceivedEvent, FriendInviteData>(OnFriendInvite, null);
 	}
 
 	void OnFriendInvite(FriendInviteData invite)

@@ -8,7 +8,7 @@ internal abstract class PlayerEventHandler<T> : WeakActionPublisher<T>
 	{
 	}
 
-	public override int __n3b0e03de3cdce1d11ff001b8()
+	public override int GetHandledEventCode()
 	{
 		return (byte)GetEventCode();
 	}

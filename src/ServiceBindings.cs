@@ -5,7 +5,7 @@ internal sealed class ServiceBindings : EventHandlerBindings, dje, djh
 		Bind<cat, mq>();
 		Bind<axh, box>();
 		Bind<cas, cce>();
-		Bind<dtc, FriendInviteEventHandler>();
+		Bind<FriendInviteReceivedEvent, FriendInviteEventHandler>();
 		Bind<awu, csa>();
 		Bind<axg, dng>();
 		Bind<ju, cor>();

@@ -3,29 +3,29 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 // Base of the Photon event handlers: the code of the event handled, the hook that reads it, and the observers it notifies.
-internal abstract class abz<T> : IBattleEventHandler
+internal abstract class PhotonEventPublisher<T> : IBattleEventHandler
 {
 	readonly List<T> observers = new List<T>();
 	readonly List<Provider> scopes = new List<Provider>();
 
-	public abstract int __n3b0e03de3cdce1d11ff001b8();
+	public abstract int GetHandledEventCode();
 
-	protected abstract void __n5f808cacc6c539c98c00823f(EventData eventData);
+	protected abstract void HandleEvent(EventData eventData);
 
-	void IBattleEventHandler.__n5f808cacc6c539c98c00823f(EventData eventData)
+	void IBattleEventHandler.HandleEvent(EventData eventData)
 	{
-		__n5f808cacc6c539c98c00823f(eventData);
+		HandleEvent(eventData);
 	}
 
 	// Adds an observer; the provider is the scope it subscribes from.
-	internal void mlh(Provider provider, T observer, Action<Exception> onException)
+	internal void AddObserver(Provider provider, T observer, Action<Exception> onException)
 	{
 		observers.Add(observer);
 		scopes.Add(provider);
 	}
 
 	// Drops the observers added from a scope.
-	internal void mlj(Provider provider)
+	internal void RemoveObservers(Provider provider)
 	{
 		for (int i = observers.Count - 1; i >= 0; i--)
 			if (scopes[i] == provider)
@@ -35,7 +35,7 @@ internal abstract class abz<T> : IBattleEventHandler
 			}
 	}
 
-	protected IEnumerable<T> mli()
+	protected IEnumerable<T> GetObservers()
 	{
 		return observers.ToArray();
 	}

@@ -31,7 +31,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	public void PlatoonMemberLeavingIsRemovedAndTheLastLeavingEndsThePlatoon()
 	{
 		Platoon("Me", "Ann", "Bob");
-		((PlatoonMemberLeftEventHandler)EventHandlerBindings.Bound(typeof(axk))).mlh(new Provider(), (name, state) => got = name, null);
+		((PlatoonMemberLeftEventHandler)EventHandlerBindings.Bound(typeof(axk))).AddObserver(new Provider(), (name, state) => got = name, null);
 		Push("social", 3, new Dictionary<byte, object> { { 1, "Bob" } });
 		Assert.Equal("Bob", got);
 		Assert.Equal(new[] { "Me", "Ann" }, System.Array.ConvertAll(FriendsList.currentPlatoon.GetMembers(), m => m.displayName));
@@ -43,7 +43,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	public void PlatoonMemberStatusChangeIsKept()
 	{
 		Platoon("Me", "Ann");
-		((PlatoonMemberStatusHandler)EventHandlerBindings.Bound(typeof(afr))).mlh(new Provider(), (name, change) => got = change.previousState, null);
+		((PlatoonMemberStatusHandler)EventHandlerBindings.Bound(typeof(afr))).AddObserver(new Provider(), (name, change) => got = change.previousState, null);
 		Push("social", 4, new Dictionary<byte, object> { { 1, "Ann" }, { 3, (int)State.InQueue } });
 		Assert.Equal((State.InQueue, (object)State.Ready), (FriendsList.currentPlatoon.GetMember("Ann").state, got));
 	}
@@ -61,7 +61,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	public void FriendInviteAddsAPendingFriend()
 	{
 		FriendsList.alop = new List<Friend>();
-		((FriendInviteEventHandler)EventHandlerBindings.Bound(typeof(dtc))).Subscribe(new Provider(), invite => got = invite.Name, null);
+		((FriendInviteEventHandler)EventHandlerBindings.Bound(typeof(FriendInviteReceivedEvent))).Subscribe(new Provider(), invite => got = invite.Name, null);
 		var avatar = new Hashtable { { "customAvatar", false }, { "avatarId", 3 } };
 		Push("social", 1, new Dictionary<byte, object> { { 1, "Ann" }, { 31, "Bots" }, { 33, new byte[0] }, { 2, true }, { 9, avatar } });
 		Friend ann = Assert.Single(FriendsList.alop);
@@ -71,7 +71,7 @@ public class EventTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void ConnectionTestTellsObserversTheHostAndSettings()
 	{
-		root.container.Build<LobbyEventHandler>().mlh(new Provider(), (host, config) => got = (host.Address, host.Port, config.Settings["timeout"]), null);
+		root.container.Build<LobbyEventHandler>().AddObserver(new Provider(), (host, config) => got = (host.Address, host.Port, config.Settings["timeout"]), null);
 		Push("social", 11, new Dictionary<byte, object> { { 6, "test.robots.test" }, { 7, 5070 }, { 23, new Hashtable { { "timeout", 9 } } } });
 		Assert.Equal(("test.robots.test", 5070, (object)9), got);
 	}

@@ -108,12 +108,12 @@ public class SessionCheckTests
 		Assert.True(EngineHost.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<GenericErrorDialogue>()) != null && dialog.isOpen, 100));
 		Assert.Equal("Session expired", dialog.Shown.GetTitle());
 		var told = new List<string>();
-		((ClanMemberJoinedHandler)EventHandlerBindings.Bound(typeof(ClanMemberJoinedEvent))).mlh(new Provider(), (members, joined) => told.Add("first"), null);
+		((ClanMemberJoinedHandler)EventHandlerBindings.Bound(typeof(ClanMemberJoinedEvent))).AddObserver(new Provider(), (members, joined) => told.Add("first"), null);
 		dialog.Shown.GetConfirmAction()();
 		EngineHost.RunFrame();
 		Assert.True(checking.container.Build<InventoryModel>().loadingShown);
 		Assert.NotSame(checking, MainCompositionRoot.current);
-		((ClanMemberJoinedHandler)EventHandlerBindings.Bound(typeof(ClanMemberJoinedEvent))).mlh(new Provider(), (members, joined) => told.Add("second"), null);
+		((ClanMemberJoinedHandler)EventHandlerBindings.Bound(typeof(ClanMemberJoinedEvent))).AddObserver(new Provider(), (members, joined) => told.Add("second"), null);
 		Server.Get("social").Push(new EventData { Code = 24, Parameters = { { 1, "Cid" }, { 35, new[] { "Cid" } }, { 36, new[] { 0 } }, { 37, new int[1] }, { 38, new bool[1] }, { 39, new[] { true } } } });
 		EngineHost.RunFrame();
 		Assert.Equal(new[] { "second" }, told);

@@ -4,7 +4,7 @@ internal abstract class PhotonEventHandlerBase<TKey, TValue> : PhotonEventHandle
 {
 	public abstract SocialEventCode GetEventCode();
 
-	public override int __n3b0e03de3cdce1d11ff001b8()
+	public override int GetHandledEventCode()
 	{
 		return (byte)this.GetEventCode();
 	}

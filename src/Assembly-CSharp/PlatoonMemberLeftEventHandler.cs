@@ -12,7 +12,7 @@ internal sealed class PlatoonMemberLeftEventHandler : PhotonEventHandlerBase<str
 		return SocialEventCode.PlatoonMemberLeft;
 	}
 
-	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+	protected override void HandleEvent(EventData eventData)
 	{
 		string text = (string)eventData.Parameters[1];
 		if (!FriendsList.currentPlatoon.IsInParty(text))

@@ -12,7 +12,7 @@ internal sealed class SpawnRobotErrorEventHandler : PlayerEventHandler<string>, 
 		return SinglePlayerEventCode.SpawnRobotError;
 	}
 
-	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+	protected override void HandleEvent(EventData eventData)
 	{
 		string eventMsg = string.Empty;
 		base.Broadcast(eventMsg);

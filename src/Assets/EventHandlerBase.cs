@@ -5,7 +5,7 @@ internal abstract class EventHandlerBase<T> : WeakActionPublisher<T>
 {
 	public abstract SocialEventCode GetEventCode();
 
-	public override int __n3b0e03de3cdce1d11ff001b8()
+	public override int GetHandledEventCode()
 	{
 		return (byte)GetEventCode();
 	}

@@ -12,7 +12,7 @@ internal sealed class PlatoonInviteCancelledHandler : EventHandlerBase<string>, 
         return SocialEventCode.PlatoonInviteCancelled;
     }
 
-    protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+    protected override void HandleEvent(EventData eventData)
     {
         string playerName = (string)eventData.Parameters[19];
         FriendsList.alos = null;

@@ -264,7 +264,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 
 	private void AddEventHandler<T>(PhotonEventDispatcher dispatcher, T handler) where T : IBattleEventHandler
 	{
-		dispatcher.Add((byte)handler.__n3b0e03de3cdce1d11ff001b8(), handler.__n5f808cacc6c539c98c00823f);
+		dispatcher.Add((byte)handler.GetHandledEventCode(), handler.HandleEvent);
 		container.Bind<T>().AsInstance(handler);
 	}
 

@@ -2,7 +2,7 @@ using ExitGames.Client.Photon;
 
 internal sealed class ExperienceUpdateListener : PlayerEventHandler<int>, IBattleEventHandler, IEventHandler<int>, IEventTarget
 {
-    protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+    protected override void HandleEvent(EventData eventData)
     {
         int experience = (int)eventData.Parameters[8];
         Broadcast(experience);

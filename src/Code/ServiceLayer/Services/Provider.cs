@@ -10,19 +10,19 @@ internal class Provider : IDisposable
 
 	public void Subscribe<TEvent>(Action observer, Action<ServiceBehaviour> onError)
 	{
-		Add(Handler<TEvent, abz<Action>>(), observer);
+		Add(Handler<TEvent, PhotonEventPublisher<Action>>(), observer);
 	}
 
 	public void Subscribe<TEvent, T>(Action<T> observer, Action<ServiceBehaviour> onError)
 	{
 		WeakActionPublisher<T> handler = Handler<TEvent, WeakActionPublisher<T>>();
 		handler.Subscribe(this, observer, null);
-		unsubscribers.Add(() => handler.mlj(this));
+		unsubscribers.Add(() => handler.RemoveObservers(this));
 	}
 
 	public void Subscribe<TEvent, T1, T2>(Action<T1, T2> observer, Action<ServiceBehaviour> onError)
 	{
-		Add(Handler<TEvent, abz<Action<T1, T2>>>(), observer);
+		Add(Handler<TEvent, PhotonEventPublisher<Action<T1, T2>>>(), observer);
 	}
 
 	public void Dispose()
@@ -32,10 +32,10 @@ internal class Provider : IDisposable
 		unsubscribers.Clear();
 	}
 
-	void Add<T>(abz<T> handler, T observer)
+	void Add<T>(PhotonEventPublisher<T> handler, T observer)
 	{
-		handler.mlh(this, observer, null);
-		unsubscribers.Add(() => handler.mlj(this));
+		handler.AddObserver(this, observer, null);
+		unsubscribers.Add(() => handler.RemoveObservers(this));
 	}
 
 	static THandler Handler<TEvent, THandler>() where THandler : class

@@ -29,7 +29,7 @@ internal sealed class ClanMembersUpdatedHandler : PhotonEventHandlerBase<ClanMem
 		return SocialEventCode.ClanMembersUpdated;
 	}
 
-	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+	protected override void HandleEvent(EventData eventData)
 	{
 		NotifyObservers(ClanDataSnapshot.ParseMembers(eventData.Parameters), new PlayerFilterCriteria((string)eventData[40], (bool?)eventData[41], null));
 	}
@@ -39,7 +39,7 @@ internal sealed class ClanMembersUpdatedHandler : PhotonEventHandlerBase<ClanMem
 // when it left).
 internal abstract class ClanMemberChangeHandler : PhotonEventHandlerBase<ClanMember[], ClanMember>
 {
-	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+	protected override void HandleEvent(EventData eventData)
 	{
 		ClanMember[] members = ClanDataSnapshot.ParseMembers(eventData.Parameters);
 		FriendsList.SetMembers(members);
@@ -64,16 +64,16 @@ internal sealed class ClanMemberLeftHandler : ClanMemberChangeHandler
 }
 
 // The player is no longer in a clan.
-internal sealed class ClanLeftHandler : abz<Action>
+internal sealed class ClanLeftHandler : PhotonEventPublisher<Action>
 {
-	public override int __n3b0e03de3cdce1d11ff001b8()
+	public override int GetHandledEventCode()
 	{
 		return (int)SocialEventCode.ClanLeft;
 	}
 
-	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+	protected override void HandleEvent(EventData eventData)
 	{
-		foreach (Action observer in mli())
+		foreach (Action observer in GetObservers())
 			observer();
 	}
 }
@@ -86,7 +86,7 @@ internal sealed class ClanInviteReceivedHandler : EventHandlerBase<ClanInviteDat
 		return SocialEventCode.ClanInviteReceived;
 	}
 
-	protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+	protected override void HandleEvent(EventData eventData)
 	{
 		Broadcast(new ClanInviteData((string)eventData[31]));
 	}
@@ -108,7 +108,7 @@ internal sealed class ClanEventBindings : EventHandlerBindings
 		foreach (Type key in new[] { typeof(ClanMembersUpdatedEvent), typeof(ClanLeftEvent), typeof(ClanInviteReceivedEvent), typeof(FriendListUpdatedEvent), typeof(ClanMemberLeftEvent), typeof(ClanMemberJoinedEvent) })
 		{
 			IBattleEventHandler handler = (IBattleEventHandler)Bound(key);
-			dispatcher.Add((byte)handler.__n3b0e03de3cdce1d11ff001b8(), handler.__n5f808cacc6c539c98c00823f);
+			dispatcher.Add((byte)handler.GetHandledEventCode(), handler.HandleEvent);
 		}
 	}
 }

@@ -10,7 +10,7 @@ internal sealed class LobbyEventHandler : EventHandlerGeneric<Host, NetworkConfi
         return LobbyEventCode.StartConnectionTest;
     }
 
-    protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+    protected override void HandleEvent(EventData eventData)
     {
         Dictionary<byte, object> dictionary = eventData.Parameters;
         string host = (string) dictionary[6];

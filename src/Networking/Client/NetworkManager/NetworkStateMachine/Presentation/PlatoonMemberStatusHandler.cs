@@ -9,7 +9,7 @@ internal sealed class PlatoonMemberStatusHandler : PhotonEventHandlerBase<string
         return SocialEventCode.PlatoonMemberStatusChanged;
     }
 
-    protected override void __n5f808cacc6c539c98c00823f(EventData eventData)
+    protected override void HandleEvent(EventData eventData)
     {
         if (FriendsList.currentPlatoon.IsInPlatoon())
         {

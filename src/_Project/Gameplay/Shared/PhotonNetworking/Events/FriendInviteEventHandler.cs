@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
-internal sealed class FriendInviteEventHandler : EventHandlerBase<FriendInviteData>, IBattleEventHandler, IEventHandler<FriendInviteData>, dtc
+internal sealed class FriendInviteEventHandler : EventHandlerBase<FriendInviteData>, IBattleEventHandler, IEventHandler<FriendInviteData>, FriendInviteReceivedEvent
 {
     public FriendInviteEventHandler() : base()
     {
@@ -13,7 +13,7 @@ internal sealed class FriendInviteEventHandler : EventHandlerBase<FriendInviteDa
         return SocialServiceLayer.Photon.SocialEventCode.FriendInviteReceived;
     }
 
-    protected override void __n5f808cacc6c539c98c00823f(EventData data)
+    protected override void HandleEvent(EventData data)
     {
         string inviterName = (string)data.Parameters[1];
         string clanName = (string)data.Parameters[31];
