@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 
-sealed class FetchUserIdRequest : MaintenanceAwareRequest<uint>, IServiceRequest<uint>, drk
+sealed class FetchUserIdRequest : MaintenanceAwareRequest<uint>, IServiceRequest<uint>, IFetchUserIdRequest
 {
     uint _id;
 

@@ -47,7 +47,7 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<LoadThumbnailRequest, LoadThumbnailRequest, ThumbnailData>();
 		AddRelation<IInventoryRequest, GetInventoryRequest>();
 		AddRelation<IPreviousBattleRequest, PreviousBattlesRequest, string>();
-		AddRelation<drk, FetchUserIdRequest, uint>();
+		AddRelation<IFetchUserIdRequest, FetchUserIdRequest, uint>();
 		AddRelation<IRequestDone, PhotonAuthRequest, string>();
 		AddRelation<IClanLogoRequest, ClanLogoRequest, IDictionary<string, ClanInfo>>();
 		AddRelation<IBoolValueRequest, BoolValueRequest>();
@@ -58,9 +58,9 @@ internal sealed class GameWebServicesRequestFactory : ServiceRequestFactory, IPl
 		AddRelation<ISaveFileRequest, SaveFileRequest, byte[]>();
 		AddRelation<IPlayerDataRequest, PlayerDataRequest>();
 		AddRelation<ServerTimeRequest, ServerTimeRequest2>();
-		AddRelation<coc, SucceedAnswerRequest>();
+		AddRelation<ISavedScreenshotRequest, SucceedAnswerRequest>();
 		AddRelation<IPlayerStatusRequest, PlayerStatusRequest>();
-		AddRelation<cwo, UploadLoadoutRequest, ProfileData2>();
+		AddRelation<IUploadLoadoutRequest, UploadLoadoutRequest, ProfileData2>();
 		AddRelation<IPlayerListRequest, GetFriendNamesRequest>();
 		AddRelation<IFriendsDataRequest, FriendIdsRequest>();
 		AddRelation<IMemberRequest, ProfileRequest, string>();

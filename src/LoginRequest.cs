@@ -8,7 +8,7 @@ using Svelto.Tasks;
 // answer's "Url" is the page's address to open.
 internal sealed class LoginRequest
 {
-	public ITaskRoutine xsm(string username, bool steam, ulong steamId, string buildNo, string page, Action<Dictionary<string, object>, string> onSuccess, Action<Exception> onError)
+	public ITaskRoutine RequestPage(string username, bool steam, ulong steamId, string buildNo, string page, Action<Dictionary<string, object>, string> onSuccess, Action<Exception> onError)
 	{
 		ITaskRoutine task = TaskRunner.Instance.AllocateNewTaskRoutine().SetEnumerator(Request(username, steam, steamId, buildNo, page, onSuccess, onError));
 		task.Start();

@@ -24,11 +24,11 @@ internal abstract class PhotonRequest<T> : ServiceRequestBase<T>
 }
 
 // Its third argument is the operation code, and its answer is the response itself.
-internal abstract class chb<T> : ServiceRequestBase<T>
+internal abstract class RawResponseRequest<T> : ServiceRequestBase<T>
 {
 	readonly byte operationCode;
 
-	protected chb(string errorTitle, string errorBody, int operationCode) : base(errorTitle, errorBody, 0)
+	protected RawResponseRequest(string errorTitle, string errorBody, int operationCode) : base(errorTitle, errorBody, 0)
 	{
 		this.operationCode = (byte)operationCode;
 	}

@@ -41,7 +41,7 @@ sealed class SteamLoginController : ILoginOverlay
 
     //Service Interface methods
 
-    void apm.__n0f6f47e5b5266c6f8236fa63(string url) //open steam overlay
+    void IWebPageOverlay.OpenPage(string url) //open steam overlay
     {
         if (this._callback == null)
             this._callback = Callback<GameOverlayActivated_t>.Create(delegate(GameOverlayActivated_t overlay)
@@ -57,18 +57,18 @@ sealed class SteamLoginController : ILoginOverlay
         ShowGameLoading();
         this._enabled = true;
         var steamReady = SteamService.GetInstance().IsReady();
-        this._task = new LoginRequest().xsm(Authentication.User.Instance().Username, steamReady, steamReady ? SteamUser.GetSteamID().m_SteamID : 0, Authentication.User.Instance().UserBuildNo, url,
+        this._task = new LoginRequest().RequestPage(Authentication.User.Instance().Username, steamReady, steamReady ? SteamUser.GetSteamID().m_SteamID : 0, Authentication.User.Instance().UserBuildNo, url,
                 (eventData, tag) => { SteamFriends.ActivateGameOverlayToWebPage(tag); }, OnError);
     }
 
-    void apm.__n08f0fd0921899bb4101b3925()
+    void IWebPageOverlay.Close()
     {
         this._enabled = false;
         this._task.Stop();
         HideGameLoading();
     }
 
-    bool apm.__nc042e04fc6a069052371373e()
+    bool IWebPageOverlay.IsOpen()
     {
      return this._enabled;
     }

@@ -1,6 +1,6 @@
 using Svelto.ServiceLayer;
 
-sealed class SucceedAnswerRequest : IServiceRequest, IAnswerOnComplete<RequestResult>, coc
+sealed class SucceedAnswerRequest : IServiceRequest, IAnswerOnComplete<RequestResult>, ISavedScreenshotRequest
 {
     IServiceAnswer<RequestResult> _sa;
     

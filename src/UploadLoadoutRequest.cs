@@ -3,7 +3,7 @@ using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 using UnityEngine;
 
-sealed class UploadLoadoutRequest : PhotonRequestBase, IServiceRequest<ProfileData2>, cwo
+sealed class UploadLoadoutRequest : PhotonRequestBase, IServiceRequest<ProfileData2>, IUploadLoadoutRequest
 {
     ProfileData2 _missionToken;
 

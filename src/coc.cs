@@ -1,5 +1,5 @@
 using Svelto.ServiceLayer;
 
-internal interface coc : IServiceRequest, IAnswerOnComplete<RequestResult>
+internal interface ISavedScreenshotRequest : IServiceRequest, IAnswerOnComplete<RequestResult>
 {
 }

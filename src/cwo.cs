@@ -1,5 +1,5 @@
 using Svelto.ServiceLayer;
 
-internal interface cwo : IServiceRequest, IServiceRequest<ProfileData2>
+internal interface IUploadLoadoutRequest : IServiceRequest, IServiceRequest<ProfileData2>
 {
 }

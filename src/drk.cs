@@ -1,5 +1,5 @@
 using Svelto.ServiceLayer;
 
-internal interface drk : IServiceRequest, IServiceRequest<uint>, IAnswerOnComplete<uint>
+internal interface IFetchUserIdRequest : IServiceRequest, IServiceRequest<uint>, IAnswerOnComplete<uint>
 {
 }

@@ -298,7 +298,7 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 			var overlay = (SteamLoginController)container.Build<OverlayFactoryProvider>().CreateOverlay();
 			int closed = 0;
 			overlay.AddLoginListener(() => closed++);
-			((apm)overlay).__n0f6f47e5b5266c6f8236fa63("shop");
+			((IWebPageOverlay)overlay).OpenPage("shop");
 			EngineHost.RunFrames(4);
 			Assert.Equal("https://robots.test/shop?steam=76561198000000042", SteamFriends.OverlayPage);
 			SteamAPI.HostCloseOverlay();
@@ -310,9 +310,9 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void WithoutSteamTheOverlayOpensThePageInTheBrowser()
 	{
-		apm overlay = container.Build<OverlayFactoryProvider>().CreateOverlay();
-		overlay.__n0f6f47e5b5266c6f8236fa63("https://robots.test/shop");
-		Assert.True(overlay.__nc042e04fc6a069052371373e());
+		IWebPageOverlay overlay = container.Build<OverlayFactoryProvider>().CreateOverlay();
+		overlay.OpenPage("https://robots.test/shop");
+		Assert.True(overlay.IsOpen());
 		Assert.Equal("https://robots.test/shop", EngineHost.OpenedUrls.Last());
 	}
 

@@ -292,7 +292,7 @@ public class RequestTests
 	public void UserIdIsFetched()
 	{
 		ws.On(39, r => Reply((43, (int)r.Parameters[43] + 1)));
-		Assert.Equal(43u, Ask<drk, uint>(() => factory.Create<drk, uint>(42)));
+		Assert.Equal(43u, Ask<IFetchUserIdRequest, uint>(() => factory.Create<IFetchUserIdRequest, uint>(42)));
 	}
 
 	[Fact]
@@ -462,8 +462,8 @@ public class RequestTests
 		var image = new byte[] { 1, 2, 3 };
 		Assert.Same(image, Ask<ISaveFileRequest, byte[]>(() => factory.Create<ISaveFileRequest, byte[]>(image)));
 		Assert.Equal(image, File.ReadAllBytes("screenshot.jpg"));
-		RequestResult first = Ask<coc, RequestResult>(factory.Create<coc>);
-		RequestResult second = Ask<coc, RequestResult>(factory.Create<coc>);
+		RequestResult first = Ask<ISavedScreenshotRequest, RequestResult>(factory.Create<ISavedScreenshotRequest>);
+		RequestResult second = Ask<ISavedScreenshotRequest, RequestResult>(factory.Create<ISavedScreenshotRequest>);
 		Assert.Equal((true, false), (first.IsNew, second.IsNew));
 		Assert.Same(image, second.Data);
 		File.Delete("screenshot.jpg");
@@ -624,7 +624,7 @@ public class RequestTests
 	public void LoadoutUploadCarriesTheClientHash()
 	{
 		ws.On(90, r => Reply());
-		factory.Create<cwo, ProfileData2>(new ProfileData2 { ffo = 1, ffp = 2, ffq = 3 }).Execute();
+		factory.Create<IUploadLoadoutRequest, ProfileData2>(new ProfileData2 { ffo = 1, ffp = 2, ffq = 3 }).Execute();
 		EngineHost.RunFrame();
 		var sent = ws.Received[0].Parameters;
 		Assert.Equal((1, 2, 3, "3f9a1c27"), (sent[43], sent[97], sent[98], sent[99]));

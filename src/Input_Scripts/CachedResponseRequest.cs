@@ -4,7 +4,7 @@ using Svelto.Tasks;
 using System.Collections.Generic;
 using UnityEngine;
 
-internal class CachedResponseRequest : chb<object>
+internal class CachedResponseRequest : RawResponseRequest<object>
 {
 	private static Dictionary<string, OperationResponse> cachedResponses = new Dictionary<string, OperationResponse>();
 

@@ -1,4 +1,4 @@
-// The overlay the login and the shop show the game's site in (apm, under the name the overlay factory gives it).
-internal interface ILoginOverlay : apm
+// The overlay the login and the shop show the game's site in (IWebPageOverlay, under the name the overlay factory gives it).
+internal interface ILoginOverlay : IWebPageOverlay
 {
 }

@@ -11,18 +11,18 @@ internal sealed class LoginOverlay : ILoginOverlay
 		_overlay.SetActive(false);
 	}
 
-	void apm.__n0f6f47e5b5266c6f8236fa63(string url)
+	void IWebPageOverlay.OpenPage(string url)
 	{
 		_overlay.SetActive(true);
 		Application.OpenURL(url);
 	}
 
-	void apm.__n08f0fd0921899bb4101b3925()
+	void IWebPageOverlay.Close()
 	{
 		_overlay.SetActive(false);
 	}
 
-	bool apm.__nc042e04fc6a069052371373e()
+	bool IWebPageOverlay.IsOpen()
 	{
 		return _overlay.activeSelf;
 	}
