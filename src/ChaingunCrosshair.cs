@@ -1,7 +1,7 @@
 using Simulation.Hardware.Weapons;
 using UnityEngine;
 
-internal sealed class ChaingunCrosshair: xc
+internal sealed class ChaingunCrosshair: CrosshairBase
 {
     ChaingunCrosshairInfo chainGunCrosshairInfo;  //local reference to crosshair info for rotation and alpha update
 
@@ -26,7 +26,7 @@ internal sealed class ChaingunCrosshair: xc
     
     void SpinBarrelAndUpdateAlpha() 
     {
-        float spinRate = kwz.vfr;
+        float spinRate = ChaingunSpin.rate;
         chainGunCrosshairInfo.rotatingPart.Rotate(new Vector3(0, 0, spinRate * chainGunCrosshairInfo.rotationSpeed * Time.deltaTime));
 
         Color color = chainGunCrosshairInfo.blurredSprite.color;

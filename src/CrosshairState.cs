@@ -4,7 +4,7 @@ using Svelto.Ticker;
 internal sealed class CrosshairState : ITickable
 {
 	internal CrosshairType crosshairType;
-	internal xc crosshair;
+	internal CrosshairBase crosshair;
 	internal bool nanoBeamTargetFound;
 	internal bool noFire;
 
@@ -18,7 +18,7 @@ internal sealed class CrosshairState : ITickable
 		nanoBeamTargetFound = found;
 	}
 
-	public void vhj(bool blocked)
+	public void SetNoFire(bool blocked)
 	{
 		noFire = blocked;
 	}

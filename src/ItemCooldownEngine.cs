@@ -40,7 +40,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
                 ItemDescriptor selected = (ItemDescriptor)item;
 
                 _selectedItem = selected;
-                Hud.vhj(false);
+                Hud.SetNoFire(false);
             }
         );
     }
@@ -95,7 +95,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
             ItemDescriptor descriptor = (ItemDescriptor)item;
 
             if (_selectedItem.Equals(descriptor))
-                Hud.vhj(false);
+                Hud.SetNoFire(false);
         }
     }
 
@@ -106,7 +106,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
             ItemDescriptor descriptor = item as ItemDescriptor;
 
             if (_selectedItem.Equals(descriptor))
-                Hud.vhj(true);
+                Hud.SetNoFire(true);
         }
     }
 
@@ -124,7 +124,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
                     {
                         int itemKey = EntityDescriptorFactory.ajeu(_selectedItem);
                         _cooldownEndTimes[itemKey] = UnityEngine.Time.realtimeSinceStartup + node.cooldownComponent.GetCooldown();
-                        Hud.vhj(true);
+                        Hud.SetNoFire(true);
                         break;
                     }
                 }
@@ -151,7 +151,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
                 {
                     if (!_blockedItems.Contains(entry.Key))
                     {
-                        Hud.vhj(false);
+                        Hud.SetNoFire(false);
                     }
 
                     _expiredItems.Add(entry.Key);
@@ -183,7 +183,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
                 {
                     if (!_blockedItems.Contains(itemKey))
                     {
-                        Hud.vhj(true);
+                        Hud.SetNoFire(true);
                         _blockedItems.Add(itemKey);
                     }
                 }
@@ -193,7 +193,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
                     {
                         if (!_cooldownEndTimes.ContainsKey(itemKey))
                         {
-                            Hud.vhj(false);
+                            Hud.SetNoFire(false);
                         }
                         _blockedItems.Remove(itemKey);
                     }

@@ -1,5 +1,5 @@
 // The chaingun barrels' current spin rate, shared with the HUD.
-internal static class kwz
+internal static class ChaingunSpin
 {
-	internal static float vfr;
+	internal static float rate;
 }

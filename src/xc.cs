@@ -1,13 +1,13 @@
 using UnityEngine;
 
 // Base of the HUD crosshairs: each frame it shows the crosshair's normal look, or its no-fire look while firing is blocked.
-internal abstract class xc
+internal abstract class CrosshairBase
 {
 	readonly GameObject _default;
 	readonly GameObject _noFire;
 	readonly CrosshairState _state;
 
-	internal xc(GameObject defaultState, GameObject damageState, GameObject shieldHitState, GameObject noFireState, GameObject extraState, CrosshairState state, CrosshairWidget widget, float attenuatorBuffDuration)
+	internal CrosshairBase(GameObject defaultState, GameObject damageState, GameObject shieldHitState, GameObject noFireState, GameObject extraState, CrosshairState state, CrosshairWidget widget, float attenuatorBuffDuration)
 	{
 		_default = defaultState;
 		_noFire = noFireState;

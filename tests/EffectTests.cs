@@ -45,13 +45,13 @@ public class EffectTests : IClassFixture<MainContextFixture>
 		widget.chaingunCrosshairInfo = info;
 		var state = Get<CrosshairState>();
 		state.crosshair = new ChaingunCrosshair(widget, state, 0f);
-		kwz.vfr = 0.5f;
-		state.vhj(true);
+		ChaingunSpin.rate = 0.5f;
+		state.SetNoFire(true);
 		EngineHost.RunFrame();
 		Assert.Equal((0.25f, 0.75f), (info.blurredSprite.color.a, info.baseSprite.color.a));
 		Assert.True(info.rotatingPart.right == Quaternion.Euler(0f, 0f, 0.5f) * Vector3.right);
 		Assert.True(info.NoFire.activeSelf && !info.Default.activeSelf);
-		kwz.vfr = 3f;
+		ChaingunSpin.rate = 3f;
 		EngineHost.RunFrame();
 		Assert.Equal((1f, 0f), (info.blurredSprite.color.a, info.baseSprite.color.a));
 		state.crosshair = null;
