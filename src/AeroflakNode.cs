@@ -2,9 +2,9 @@ using Svelto.ECS;
 
 internal sealed class AeroflakNode : NodeWithID
 {
-	public AmmoPart alve;
+	public AmmoPart ammo;
 
-	public WeaponView alvf;
+	public WeaponView view;
 
-	public WeaponBody alvg;
+	public WeaponBody body;
 }

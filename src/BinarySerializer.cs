@@ -43,14 +43,14 @@ internal static class BinarySerializer
 		}
 	}
 
-	public static short jkx(float value, PackingMode mode)
+	public static short CompressFloat(float value, PackingMode mode)
 	{
 		if (mode == PackingMode.FullRange)
 			return BitConverter.HalfToInt16Bits((Half)value);
 		return (short)Math.Clamp(Math.Round(value * Scale(mode)), short.MinValue, short.MaxValue);
 	}
 
-	public static float jky(short value, PackingMode mode)
+	public static float DecompressFloat(short value, PackingMode mode)
 	{
 		if (mode == PackingMode.FullRange)
 			return (float)BitConverter.Int16BitsToHalf(value);
@@ -59,24 +59,24 @@ internal static class BinarySerializer
 
 	public static PackedVector CompressVector(Vector3 v, PackingMode mode)
 	{
-		return new PackedVector { Packed0 = jkx(v.x, mode), Packed1 = jkx(v.y, mode), Packed2 = jkx(v.z, mode) };
+		return new PackedVector { Packed0 = CompressFloat(v.x, mode), Packed1 = CompressFloat(v.y, mode), Packed2 = CompressFloat(v.z, mode) };
 	}
 
 	public static Vector3 DecompressVector(PackedVector p, PackingMode mode)
 	{
-		return new Vector3(jky(p.Packed0, mode), jky(p.Packed1, mode), jky(p.Packed2, mode));
+		return new Vector3(DecompressFloat(p.Packed0, mode), DecompressFloat(p.Packed1, mode), DecompressFloat(p.Packed2, mode));
 	}
 
 	// Only x, y and z travel: the rotation is sent with w >= 0 (q and -q are the same rotation) and w is rebuilt.
 	public static PackedQuaternion CompressQuaternion(Quaternion q, PackingMode mode)
 	{
 		float sign = q.w < 0f ? -1f : 1f;
-		return new PackedQuaternion { Packed0 = jkx(q.x * sign, mode), Packed1 = jkx(q.y * sign, mode), Packed2 = jkx(q.z * sign, mode) };
+		return new PackedQuaternion { Packed0 = CompressFloat(q.x * sign, mode), Packed1 = CompressFloat(q.y * sign, mode), Packed2 = CompressFloat(q.z * sign, mode) };
 	}
 
 	public static Quaternion DecompressQuaternion(PackedQuaternion p, PackingMode mode)
 	{
-		float x = jky(p.Packed0, mode), y = jky(p.Packed1, mode), z = jky(p.Packed2, mode);
+		float x = DecompressFloat(p.Packed0, mode), y = DecompressFloat(p.Packed1, mode), z = DecompressFloat(p.Packed2, mode);
 		return new Quaternion(x, y, z, (float)Math.Sqrt(Math.Max(0f, 1f - x * x - y * y - z * z)));
 	}
 }

@@ -70,9 +70,9 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
         else if (node is CooldownNode)
         {
             CooldownNode cooldownNode = node as CooldownNode;
-            if (cooldownNode.ownerComponent.__n222e139b3bb237bb6ffca701())
+            if (cooldownNode.ownerComponent.IsLocalPlayer())
             {
-                _localPlayerId = cooldownNode.ownerComponent.__n7cf884d23ab5f6de68945379();
+                _localPlayerId = cooldownNode.ownerComponent.GetOwnerId();
             }
         }
     }
@@ -118,11 +118,11 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
             for (int i = 0; i < nodes.Count; i++)
             {
                 CooldownNode node = nodes[i];
-                if (node.ownerComponent.__n7cf884d23ab5f6de68945379() == playerId)
+                if (node.ownerComponent.GetOwnerId() == playerId)
                 {
                     if (node.itemComponent.itemDescriptor.Equals(_selectedItem) && node.cooldownComponent.GetCooldown() > 1f)
                     {
-                        int itemKey = EntityDescriptorFactory.ajeu(_selectedItem);
+                        int itemKey = EntityDescriptorFactory.GetItemId(_selectedItem);
                         _cooldownEndTimes[itemKey] = UnityEngine.Time.realtimeSinceStartup + node.cooldownComponent.GetCooldown();
                         Hud.SetNoFire(true);
                         break;
@@ -144,7 +144,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
                 int category;
                 int size;
 
-                EntityDescriptorFactory.ajev(entry.Key, out category, out size);
+                EntityDescriptorFactory.SplitItemId(entry.Key, out category, out size);
                 if (UnityEngine.Time.realtimeSinceStartup >= entry.Value &&
                     _selectedItem.itemCategory == (ItemCategory)category &&
                     _selectedItem.itemSize == (ItemSize)size)
@@ -170,7 +170,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
         for (int i = 0; i < nodes.Count; i++)
         {
             CooldownNode node = nodes[i];
-            float required = node.manaCostComponent.__nfbe79b20e723ac75dc5350c1();
+            float required = node.manaCostComponent.GetManaCost();
             if (_selectedItem.itemCategory == ItemCategory.Chaingun)
             {
                 required *= UnityEngine.Time.deltaTime;
@@ -178,7 +178,7 @@ sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, INodesEngine, IQ
             if (node.itemComponent.itemDescriptor.Equals(_selectedItem) &&
                 required >= 10f)
             {
-                int itemKey = EntityDescriptorFactory.ajeu(_selectedItem);
+                int itemKey = EntityDescriptorFactory.GetItemId(_selectedItem);
                 if (_itemSelectionNode.powerBar.GetPower() < required)
                 {
                     if (!_blockedItems.Contains(itemKey))

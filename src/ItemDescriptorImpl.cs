@@ -20,6 +20,6 @@ internal class ItemDescriptorImpl : ItemDescriptor
 
 	public override int GetHashCode()
 	{
-		return EntityDescriptorFactory.ajeu(itemCategory, itemSize);
+		return EntityDescriptorFactory.GetItemId(itemCategory, itemSize);
 	}
 }

@@ -27,7 +27,7 @@ internal sealed class ItemIndex
 	{
 		int active = 0;
 		foreach (ItemNode item in items.Values)
-			if (item.activeComponent.__n3272678287b2de15deda8e80().value)
+			if (item.activeComponent.GetActiveDispatcher().value)
 				active++;
 		return active;
 	}

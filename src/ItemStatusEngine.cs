@@ -31,29 +31,29 @@ internal sealed class ItemStatusEngine : IEngine, INodesEngine, INodeEngine<INod
 	public void Add(INode node)
 	{
 		ItemNode itemNode = node as ItemNode;
-		if (itemNode.ownerComponent.__n222e139b3bb237bb6ffca701())
+		if (itemNode.ownerComponent.IsLocalPlayer())
 		{
 			itemIndex.Add(itemNode.itemComponent.itemDescriptor, itemNode.ID, itemNode);
 			nodesById.Add(itemNode.ID, itemNode);
-			itemNode.activeComponent.__n3272678287b2de15deda8e80().NotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
+			itemNode.activeComponent.GetActiveDispatcher().NotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
 		}
 	}
 
 	public void Remove(INode node)
 	{
 		ItemNode itemNode = node as ItemNode;
-		if (itemNode.ownerComponent.__n222e139b3bb237bb6ffca701())
+		if (itemNode.ownerComponent.IsLocalPlayer())
 		{
 			itemIndex.Remove(itemNode.itemComponent.itemDescriptor, itemNode.ID);
 			nodesById.Remove(itemNode.ID);
-			itemNode.activeComponent.__n3272678287b2de15deda8e80().StopNotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
+			itemNode.activeComponent.GetActiveDispatcher().StopNotifyOnDataChange(new Action<int, bool>(OnItemDataChanged));
 		}
 	}
 
 	private void OnItemDataChanged(int id, bool isActive)
 	{
 		ItemNode val = nodesById[id];
-		if (val.ownerComponent.__n222e139b3bb237bb6ffca701())
+		if (val.ownerComponent.IsLocalPlayer())
 		{
 			ItemDescriptor descriptor = val.itemComponent.itemDescriptor;
 			if (isActive)

@@ -36,13 +36,13 @@ sealed class PlacementData : SerializableData
         {
             using (BinaryWriter writer = new BinaryWriter(m))
             {
-                writer.Write(BinarySerializer.jkx(Position.x, BinarySerializer.PackingMode.TwoDecimals));
-                writer.Write(BinarySerializer.jkx(Position.y, BinarySerializer.PackingMode.TwoDecimals));
-                writer.Write(BinarySerializer.jkx(Position.z, BinarySerializer.PackingMode.TwoDecimals));
+                writer.Write(BinarySerializer.CompressFloat(Position.x, BinarySerializer.PackingMode.TwoDecimals));
+                writer.Write(BinarySerializer.CompressFloat(Position.y, BinarySerializer.PackingMode.TwoDecimals));
+                writer.Write(BinarySerializer.CompressFloat(Position.z, BinarySerializer.PackingMode.TwoDecimals));
 
-                writer.Write(BinarySerializer.jkx(Normal.x, BinarySerializer.PackingMode.TwoDecimals));
-                writer.Write(BinarySerializer.jkx(Normal.y, BinarySerializer.PackingMode.TwoDecimals));
-                writer.Write(BinarySerializer.jkx(Normal.z, BinarySerializer.PackingMode.TwoDecimals));
+                writer.Write(BinarySerializer.CompressFloat(Normal.x, BinarySerializer.PackingMode.TwoDecimals));
+                writer.Write(BinarySerializer.CompressFloat(Normal.y, BinarySerializer.PackingMode.TwoDecimals));
+                writer.Write(BinarySerializer.CompressFloat(Normal.z, BinarySerializer.PackingMode.TwoDecimals));
 
                 writer.Write((byte)GroupId);
                 writer.Write((byte)Level);
@@ -62,13 +62,13 @@ sealed class PlacementData : SerializableData
         {
             using (BinaryReader reader = new BinaryReader(m))
             {
-                Position.x = BinarySerializer.jky(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
-                Position.y = BinarySerializer.jky(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
-                Position.z = BinarySerializer.jky(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
+                Position.x = BinarySerializer.DecompressFloat(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
+                Position.y = BinarySerializer.DecompressFloat(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
+                Position.z = BinarySerializer.DecompressFloat(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
 
-                Normal.x = BinarySerializer.jky(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
-                Normal.y = BinarySerializer.jky(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
-                Normal.z = BinarySerializer.jky(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
+                Normal.x = BinarySerializer.DecompressFloat(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
+                Normal.y = BinarySerializer.DecompressFloat(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
+                Normal.z = BinarySerializer.DecompressFloat(reader.ReadInt16(), BinarySerializer.PackingMode.TwoDecimals);
 
                 GroupId     = reader.ReadByte();
                 Level       = reader.ReadByte();

@@ -60,6 +60,7 @@ internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStat
 
 	void IFloatHolder.SetCooldown(float value) { cooldown = value; }
 
+	// The power one use of the item costs.
 	public float GetManaCost() { return manaCost; }
 
 	public void SetManaCost(float value) { manaCost = value; }
@@ -73,28 +74,25 @@ internal sealed class WeaponBody : MonoBehaviour, OwnerPart, InventoryRef, IStat
 		return _descriptorDispatcher ?? (_descriptorDispatcher = new Dispatcher<IItemStats, ItemDescriptor>(this));
 	}
 
-	public void __n2467bb673ff433b464c84360(float value) { smartRotationCooldown = value; }
+	public void SetSmartRotationCooldown(float value) { smartRotationCooldown = value; }
 
-	public void __n6e6496aabd83370f505475b3(float value) { smartRotationExtraCooldownTime = value; }
+	public void SetSmartRotationExtraCooldownTime(float value) { smartRotationExtraCooldownTime = value; }
 
-	public void __nb0fbd66221e5dafd17910ed2(int value) { smartRotationMaxStacks = value; }
+	public void SetSmartRotationMaxStacks(int value) { smartRotationMaxStacks = value; }
 
-	public void __nca3df625ef937da640eefc43(float value) { countdownTime = value; }
+	public void SetCountdownTime(float value) { countdownTime = value; }
 
-	public void __n56bf5bbc8733c3bfd3cf4e85(float value) { stunTime = value; }
+	public void SetStunTime(float value) { stunTime = value; }
 
-	public void __nf0781f8d2ffebea37e957b8f(float value) { stunRadius = value; }
+	public void SetStunRadius(float value) { stunRadius = value; }
 
-	public void __n2570784fdd911b0d132305bf(float value) { shieldLifetime = value; }
+	public void SetShieldLifetime(float value) { shieldLifetime = value; }
 
 	// A shot's damage is shared by its projectiles.
 	public float GetProjectilesPerShot() { return projectilesPerShot; }
 
-	// The power one use of the item costs.
-	public float __nfbe79b20e723ac75dc5350c1() { return manaCost; }
-
 	// Whether the item is active, told with the item's entity id (its GameObject's) when it changes.
-	public DispatchOnChange<bool> __n3272678287b2de15deda8e80()
+	public DispatchOnChange<bool> GetActiveDispatcher()
 	{
 		return _active ?? (_active = new DispatchOnChange<bool>(gameObject.GetInstanceID()));
 	}

@@ -11,7 +11,7 @@ internal sealed class WeaponStatsEngine : BaseEngine, Svelto.ECS.IEngine, Svelto
 	public void Add(Svelto.ECS.INode node)
 	{
 		VehicleNode2 vehicleNode = node as VehicleNode2;
-		WeaponStatsData data = xzf[EntityDescriptorFactory.ajeu(vehicleNode.itemComponent.itemDescriptor)];
+		WeaponStatsData data = WeaponStats[EntityDescriptorFactory.GetItemId(vehicleNode.itemComponent.itemDescriptor)];
 		ApplyStats(vehicleNode, data);
 	}
 
@@ -21,8 +21,8 @@ internal sealed class WeaponStatsEngine : BaseEngine, Svelto.ECS.IEngine, Svelto
 
 	private void ApplyStats(VehicleNode2 vehicleNode, WeaponStatsData data)
 	{
-		vehicleNode.countdownComponent.__nca3df625ef937da640eefc43(data.countdownTime);
-		vehicleNode.stunTimeComponent.__n56bf5bbc8733c3bfd3cf4e85(data.stunTime);
-		vehicleNode.stunRadiusComponent.__nf0781f8d2ffebea37e957b8f(data.stunRadius);
+		vehicleNode.countdownComponent.SetCountdownTime(data.countdownTime);
+		vehicleNode.stunTimeComponent.SetStunTime(data.stunTime);
+		vehicleNode.stunRadiusComponent.SetStunRadius(data.stunRadius);
 	}
 }

@@ -53,7 +53,7 @@ public sealed class BattleFixture : IDisposable
 	{
 		EngineHost.Reset();
 		FriendListState.CachedWeaponStats = null;
-		var stats = EngineTests.Stats.ToDictionary(s => EntityDescriptorFactory.ajeu(s.Item1, s.Item2).ToString(), s => s.Item3);
+		var stats = EngineTests.Stats.ToDictionary(s => EntityDescriptorFactory.GetItemId(s.Item1, s.Item2).ToString(), s => s.Item3);
 		root = MainContextFixture.Start(server => server.On(47, r => new OperationResponse { Parameters = { [1] = stats } }));
 	}
 
@@ -121,7 +121,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		Assert.True(!laser.greyOutInTutorial && cubes.IsCubeTypeUnlocked(new CubeTypeID(1)));
 		Assert.Contains(new CubeTypeID(0x1f), cubes.GetAllCubeTypeIds());
 		Assert.Equal((1u, 40u), (cubes.GetCubeTypeId(Resources.Load("Laser") as GameObject).ID, cubes.GetCubeTypeId(new GameObject("Cube40")).ID));
-		Assert.Equal(ItemSize.Small, cubes.GetItemDescriptorByIndex(EntityDescriptorFactory.ajeu(ItemCategory.LaserCannon, ItemSize.Small)).itemSize);
+		Assert.Equal(ItemSize.Small, cubes.GetItemDescriptorByIndex(EntityDescriptorFactory.GetItemId(ItemCategory.LaserCannon, ItemSize.Small)).itemSize);
 	}
 
 	[Fact]
@@ -355,8 +355,8 @@ public class EngineTests : IClassFixture<BattleFixture>
 	{
 		var shield = new ItemDescriptorImpl(ItemCategory.ShieldModule, ItemSize.Large);
 		var crosshair = root.container.Build<CrosshairState>();
-		var first = Weapon<FullEntityDescriptorHolder>(shield).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
-		var second = Weapon<FullEntityDescriptorHolder>(shield).GetComponent<WeaponBody>().__n3272678287b2de15deda8e80();
+		var first = Weapon<FullEntityDescriptorHolder>(shield).GetComponent<WeaponBody>().GetActiveDispatcher();
+		var second = Weapon<FullEntityDescriptorHolder>(shield).GetComponent<WeaponBody>().GetActiveDispatcher();
 		root.container.Build<ItemSelectionService>().SelectItem(0, shield);
 		first.value = true;
 		Assert.True(crosshair.noFire);
@@ -514,7 +514,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		var aim = laser.GetComponent<WeaponAimingMonoBehaviour>();
 		aim.hits[aim.hitCount++] = new CastHit { hit = true, targetType = TargetType.Player, targetId = hit.EntityId, point = new Vector3(1, 2, 53), cube = new HitCube { cell = hit.Parts[0].gridPosition } };
 		int id = laser.GetInstanceID();
-		aim.__n550dac346a9af191debdc803().Dispatch(ref id);
+		aim.GetHitsDispatcher().Dispatch(ref id);
 		EngineHost.RunFrame();
 		var sent = Server.Get("game").Received[0];
 		var attack = new auh();

@@ -118,7 +118,7 @@ public class ScreenTests : IClassFixture<MainContextFixture>, IDisposable
 	[Fact]
 	public void WeaponBarShowsTheLoadedOrderThenTheOtherWeaponsAndSavesThemAllAsThePlayerReordersIt()
 	{
-		int Key(ItemCategory category) { return EntityDescriptorFactory.ajeu(category, ItemSize.Small); }
+		int Key(ItemCategory category) { return EntityDescriptorFactory.GetItemId(category, ItemSize.Small); }
 		ChunkDamageEntry Cube(byte x, ItemCategory category) { return new ChunkDamageEntry(new Byte3(x, 0, 0), new PersistentCubeData { itemData = new ItemDescriptorImpl(category, ItemSize.Small) }); }
 		int rocketKey = Key(ItemCategory.RocketLauncher), chaingunKey = Key(ItemCategory.Chaingun), laserKey = Key(ItemCategory.LaserCannon);
 		ws.On(98, r => Reply((60, new[] { rocketKey, chaingunKey })));
@@ -350,7 +350,7 @@ public class ScreenStartupTests : IDisposable
 	{
 		var sprites = MainContextFixture.Start().container.Build<ItemSpriteNameProvider>();
 		Assert.Equal("rocket", sprites.GetSpriteNameForItem(new ItemDescriptorImpl(ItemCategory.RocketLauncher, ItemSize.Medium)));
-		Assert.Equal("Laser_Small", sprites.GetSpriteNameForCode(EntityDescriptorFactory.ajeu(ItemCategory.LaserCannon, ItemSize.Small)));
+		Assert.Equal("Laser_Small", sprites.GetSpriteNameForCode(EntityDescriptorFactory.GetItemId(ItemCategory.LaserCannon, ItemSize.Small)));
 		Assert.Equal("Laser_Mega", sprites.GetSpriteName(ItemCategory.LaserCannon, ItemSize.Mega));
 		Assert.Null(sprites.GetSpriteName(ItemCategory.RocketLauncher, ItemSize.Small));
 	}

@@ -151,9 +151,9 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 		cubeInfo.level = cubeInfoData.GetLevel();
 		cubeInfo.displayStats = cubeInfoData.GetAdditionalDisplayStats();
 		cubeInfo.itemData = cubeInfoData.GetItemData();
-		if (cubeInfo.itemData != null && !this._cubeTypeIds.ContainsKey(EntityDescriptorFactory.ajeu(cubeInfo.itemData)))
+		if (cubeInfo.itemData != null && !this._cubeTypeIds.ContainsKey(EntityDescriptorFactory.GetItemId(cubeInfo.itemData)))
 		{
-			this._cubeTypeIds.Add(EntityDescriptorFactory.ajeu(cubeInfo.itemData), cubeId);
+			this._cubeTypeIds.Add(EntityDescriptorFactory.GetItemId(cubeInfo.itemData), cubeId);
 		}
 	}
 

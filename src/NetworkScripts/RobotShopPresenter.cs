@@ -40,12 +40,12 @@ internal sealed class RobotLayout : SerializableData
 				binaryWriter.Write((byte)SecondaryCount);
 				for (int index = 0; index < PartCount; index++)
 				{
-					binaryWriter.Write(BinarySerializer.jkx(Positions[index].x, BinarySerializer.PackingMode.Position));
-					binaryWriter.Write(BinarySerializer.jkx(Positions[index].y, BinarySerializer.PackingMode.Position));
-					binaryWriter.Write(BinarySerializer.jkx(Positions[index].z, BinarySerializer.PackingMode.Position));
-					binaryWriter.Write(BinarySerializer.jkx(Scales[index].x, BinarySerializer.PackingMode.Scale));
-					binaryWriter.Write(BinarySerializer.jkx(Scales[index].y, BinarySerializer.PackingMode.Scale));
-					binaryWriter.Write(BinarySerializer.jkx(Scales[index].z, BinarySerializer.PackingMode.Scale));
+					binaryWriter.Write(BinarySerializer.CompressFloat(Positions[index].x, BinarySerializer.PackingMode.Position));
+					binaryWriter.Write(BinarySerializer.CompressFloat(Positions[index].y, BinarySerializer.PackingMode.Position));
+					binaryWriter.Write(BinarySerializer.CompressFloat(Positions[index].z, BinarySerializer.PackingMode.Position));
+					binaryWriter.Write(BinarySerializer.CompressFloat(Scales[index].x, BinarySerializer.PackingMode.Scale));
+					binaryWriter.Write(BinarySerializer.CompressFloat(Scales[index].y, BinarySerializer.PackingMode.Scale));
+					binaryWriter.Write(BinarySerializer.CompressFloat(Scales[index].z, BinarySerializer.PackingMode.Scale));
 					byte flags = 0;
 					flags |= (byte)(IsVisible[index] ? 1 : 0);
 					flags |= (byte)((IsLocked[index] ? 1 : 0) << 1);
@@ -81,12 +81,12 @@ internal sealed class RobotLayout : SerializableData
 				{
 					UnityEngine.Vector3 position = UnityEngine.Vector3.zero;
 					UnityEngine.Vector3 scale = UnityEngine.Vector3.zero;
-					position.x = BinarySerializer.jky(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Position);
-					position.y = BinarySerializer.jky(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Position);
-					position.z = BinarySerializer.jky(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Position);
-					scale.x = BinarySerializer.jky(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Scale);
-					scale.y = BinarySerializer.jky(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Scale);
-					scale.z = BinarySerializer.jky(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Scale);
+					position.x = BinarySerializer.DecompressFloat(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Position);
+					position.y = BinarySerializer.DecompressFloat(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Position);
+					position.z = BinarySerializer.DecompressFloat(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Position);
+					scale.x = BinarySerializer.DecompressFloat(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Scale);
+					scale.y = BinarySerializer.DecompressFloat(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Scale);
+					scale.z = BinarySerializer.DecompressFloat(binaryReader.ReadInt16(), BinarySerializer.PackingMode.Scale);
 					byte flags = binaryReader.ReadByte();
 					bool isVisible = (flags & 1) != 0;
 					bool isLocked = (flags >> 1 & 1) != 0;

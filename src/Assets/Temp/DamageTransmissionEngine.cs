@@ -110,22 +110,22 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
 
     protected override void Add(PlacementData2 node)
     {
-        node.Input.__n550dac346a9af191debdc803().subscribers += new Action<InputPart, int>(this.OnHit);
+        node.Input.GetHitsDispatcher().subscribers += new Action<InputPart, int>(this.OnHit);
     }
 
     protected override void Remove(PlacementData2 node)
     {
-        node.Input.__n550dac346a9af191debdc803().subscribers -= new Action<InputPart, int>(this.OnHit);
+        node.Input.GetHitsDispatcher().subscribers -= new Action<InputPart, int>(this.OnHit);
     }
 
     private void OnHit(InputPart input, int nodeId)
     {
         PlacementData2 node;
-        if (this.GetNodesDB().QueryNode<PlacementData2>(nodeId, out node) && node.Physics.__n79a82aa3c7d4e94d8f76a6e8())
+        if (this.GetNodesDB().QueryNode<PlacementData2>(nodeId, out node) && node.Physics.IsLocalOrMainPlayer())
         {
             Vector3 tipPosition = node.Health.CubeTransform.position;
-            CastHit[] hits = input.__n373624ec89a6d24b3f512977();
-            int hitCount = input.__n8263c265f219a07e2dd158f8();
+            CastHit[] hits = input.GetHits();
+            int hitCount = input.GetHitCount();
             for (int i = 0; i < hitCount; i++)
             {
                 CastHit hit = hits[i];
@@ -153,7 +153,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
                 {
                     Vector3 vector = GridCoordinates.CellToWorld(this.blocks[0].Cell, hitInfo.sjm, hitInfo.sjj);
                     Vector3 offset = hitInfo.sjk - vector;
-                    this.attackData.rra(node.Health.CubeTransform.position, hitInfo.sjk, offset, hitInfo.sjl, node.Physics.__n7cf884d23ab5f6de68945379(), node.Ammo.itemDescriptor, this.blocks, this.AmmoProvider.xjq(), 0);
+                    this.attackData.rra(node.Health.CubeTransform.position, hitInfo.sjk, offset, hitInfo.sjl, node.Physics.GetOwnerId(), node.Ammo.itemDescriptor, this.blocks, this.AmmoProvider.xjq(), 0);
                     this.ExecuteTargetingCommand(hitInfo.sjj, this.attackData);
                 }
             }

@@ -89,7 +89,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 					BuildDescriptorEntity(partTransform);
 					if (!builtModuleDescriptors.Contains(itemDescriptor))
 					{
-						EntityFactory.BuildEntityGroup(EntityDescriptorFactory.ajeu(itemDescriptor.itemCategory, itemDescriptor.itemSize), new ActorEntityDescriptor(new object[] { new AmountHolder() }));
+						EntityFactory.BuildEntityGroup(EntityDescriptorFactory.GetItemId(itemDescriptor.itemCategory, itemDescriptor.itemSize), new ActorEntityDescriptor(new object[] { new AmountHolder() }));
 						builtModuleDescriptors.Add(itemDescriptor);
 					}
 				}

@@ -11,8 +11,8 @@ sealed class WeaponStatsEngine2 : BaseEngine, IEngine, INodesEngine, INodeEngine
 
     public void Add(INode newNode) {
         ItemSlotNode node = newNode as ItemSlotNode;
-        int weaponType = EntityDescriptorFactory.ajeu(node.Owner.itemDescriptor);
-        WeaponStatsData weaponCalculatedStats = xzf[weaponType];
+        int weaponType = EntityDescriptorFactory.GetItemId(node.Owner.itemDescriptor);
+        WeaponStatsData weaponCalculatedStats = WeaponStats[weaponType];
 
         UpdateWeaponStats(node, weaponCalculatedStats);
     }

@@ -77,7 +77,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
         ItemDescriptor itemDescriptor = entry.GetCubeInfo().aosa;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
-            int itemKey = EntityDescriptorFactory.ajeu(itemDescriptor);
+            int itemKey = EntityDescriptorFactory.GetItemId(itemDescriptor);
             if (!orderedItems.Contains(itemKey))
             {
                 if (hasOrderedItems)
@@ -103,7 +103,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
         {
             if (ItemCountService.CountCubes(itemDescriptor) == 0u)
             {
-                int itemKey = EntityDescriptorFactory.ajeu(itemDescriptor);
+                int itemKey = EntityDescriptorFactory.GetItemId(itemDescriptor);
                 orderedItems.Remove(itemKey);
                 UpdateHasOrderedItems();
             }

@@ -35,12 +35,12 @@ namespace Simulation.Hardware.Weapons
 			gridPosition = position;
 		}
 
-		public bool __n222e139b3bb237bb6ffca701() { return isLocalPlayer; }
+		public bool IsLocalPlayer() { return isLocalPlayer; }
 
-		public bool __n02e7e96fefbd5095f311cf70() { return isMainPlayer && !isLocalPlayer; }
+		public bool IsRemoteMainPlayer() { return isMainPlayer && !isLocalPlayer; }
 
-		public bool __n79a82aa3c7d4e94d8f76a6e8() { return isLocalPlayer || isMainPlayer; }
+		public bool IsLocalOrMainPlayer() { return isLocalPlayer || isMainPlayer; }
 
-		public int __n7cf884d23ab5f6de68945379() { return playerId; }
+		public int GetOwnerId() { return playerId; }
 	}
 }

@@ -37,13 +37,13 @@ namespace Simulation.Hardware.Weapons
 
 		public int GetCurrentFireLocator() { return currentFireLocator; }
 
-		public Dispatcher<InputPart, int> __n550dac346a9af191debdc803()
+		public Dispatcher<InputPart, int> GetHitsDispatcher()
 		{
 			return _hitsDispatcher ?? (_hitsDispatcher = new Dispatcher<InputPart, int>(this));
 		}
 
-		public CastHit[] __n373624ec89a6d24b3f512977() { return hits; }
+		public CastHit[] GetHits() { return hits; }
 
-		public int __n8263c265f219a07e2dd158f8() { return hitCount; }
+		public int GetHitCount() { return hitCount; }
 	}
 }

@@ -10,11 +10,11 @@ internal static class AimDirectionHelper
 
         if (!aimInfo.aimComponent.IsAimOutOfRange()
             && !aimInfo.aimComponent.IsAimBlocked()
-            && (aimInfo.ownerComponent.__n222e139b3bb237bb6ffca701() || aimInfo.ownerComponent.__n02e7e96fefbd5095f311cf70()))
+            && (aimInfo.ownerComponent.IsLocalPlayer() || aimInfo.ownerComponent.IsRemoteMainPlayer()))
         {
             finalVector = (aimInfo.aimComponent.GetAimPoint() - startPos).normalized;
         }
-        else if (!aimInfo.ownerComponent.__n02e7e96fefbd5095f311cf70() && !aimInfo.ownerComponent.__n222e139b3bb237bb6ffca701())
+        else if (!aimInfo.ownerComponent.IsRemoteMainPlayer() && !aimInfo.ownerComponent.IsLocalPlayer())
         {
             finalVector = aimInfo.aimComponent.GetAimDirection();
         }
@@ -23,7 +23,7 @@ internal static class AimDirectionHelper
             finalVector = aimInfo.transformComponent.GetWeaponTransform().forward;
         }
 
-        if (aimInfo.ownerComponent.__n222e139b3bb237bb6ffca701() || aimInfo.ownerComponent.__n02e7e96fefbd5095f311cf70())
+        if (aimInfo.ownerComponent.IsLocalPlayer() || aimInfo.ownerComponent.IsRemoteMainPlayer())
         {
             finalVector = CalculateDirectionWithTotalAccuracy(finalVector, aimInfo.accuracyComponent.totalAccuracy);
         }

@@ -45,7 +45,7 @@ internal sealed class ItemSpriteNameProvider : Svelto.Context.IWaitForFrameworkI
     {
         int category;
         int size;
-        EntityDescriptorFactory.ajev(itemId, out category, out size);
+        EntityDescriptorFactory.SplitItemId(itemId, out category, out size);
         return GetSpriteNameByIds(category, size);
     }
 

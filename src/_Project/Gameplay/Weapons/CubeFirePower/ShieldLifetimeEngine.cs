@@ -17,7 +17,7 @@ internal sealed class ShieldLifetimeEngine : BaseEngine, IEngine, INodesEngine, 
     public void Add(INode node)
     {
         WeaponNode3 obj = node as WeaponNode3;
-        WeaponStatsData weaponStatsData = xzf[EntityDescriptorFactory.ajeu(ItemCategory.ShieldModule, ItemSize.Medium)];
+        WeaponStatsData weaponStatsData = WeaponStats[EntityDescriptorFactory.GetItemId(ItemCategory.ShieldModule, ItemSize.Medium)];
         ApplyShieldLifetime(obj, weaponStatsData);
     }
 
@@ -27,6 +27,6 @@ internal sealed class ShieldLifetimeEngine : BaseEngine, IEngine, INodesEngine, 
 
     private void ApplyShieldLifetime(WeaponNode3 weaponNode, WeaponStatsData statsData)
     {
-        weaponNode.weaponBody.__n2570784fdd911b0d132305bf(statsData.shieldLifetime);
+        weaponNode.weaponBody.SetShieldLifetime(statsData.shieldLifetime);
     }
 }

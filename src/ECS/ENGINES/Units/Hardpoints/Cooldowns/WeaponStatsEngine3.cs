@@ -26,7 +26,7 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
     public void Add(INode obj)
     {
         var node = obj as PlayerNode2;
-        var stats = xzf[EntityDescriptorFactory.ajeu(node.itemComponent.itemDescriptor)];
+        var stats = WeaponStats[EntityDescriptorFactory.GetItemId(node.itemComponent.itemDescriptor)];
         SetupWeaponStats(node, stats);
     }
 
@@ -44,9 +44,9 @@ sealed class WeaponStatsEngine3 : BaseEngine, INodesEngine, IQueryableNodeEngine
         SetupManaCost(manaComponent, stats);
         IItemStats cooldownComponent = node.cooldownComponent;
         SetupCooldown(cooldownComponent, stats, itemDescriptor);
-        node.smartRotationComponent.__n2467bb673ff433b464c84360(stats.smartRotationCooldown);
-        node.smartRotationComponent.__n6e6496aabd83370f505475b3(stats.smartRotationExtraCooldownTime);
-        node.smartRotationComponent.__nb0fbd66221e5dafd17910ed2(stats.smartRotationMaxStacks);
+        node.smartRotationComponent.SetSmartRotationCooldown(stats.smartRotationCooldown);
+        node.smartRotationComponent.SetSmartRotationExtraCooldownTime(stats.smartRotationExtraCooldownTime);
+        node.smartRotationComponent.SetSmartRotationMaxStacks(stats.smartRotationMaxStacks);
     }
 
     private void SetupWeaponValues(
