@@ -12,7 +12,7 @@ internal sealed class AddFriendController
 
 	[Inject] internal FriendRequestFactory Requests { private get; set; }
 
-	public void afmv(AddFriendView addFriendView)
+	public void SetView(AddFriendView addFriendView)
 	{
 		view = addFriendView;
 	}

@@ -10,12 +10,12 @@ internal sealed class ChannelInfo
 		this.privacy = privacy;
 	}
 
-	public string __nd75dd6ebaf0b44968dacb873()
+	public string GetName()
 	{
 		return name;
 	}
 
-	public ChannelPrivacy __n565954dd98f8f6430fce8a8f()
+	public ChannelPrivacy GetPrivacy()
 	{
 		return privacy;
 	}

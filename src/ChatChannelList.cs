@@ -58,7 +58,7 @@ internal sealed class ChatChannelList : IServiceBehaviourHost
 
 	public void Leave(string name, ChannelPrivacy privacy)
 	{
-		ChannelInfo channel = channels.Find(c => c.__nd75dd6ebaf0b44968dacb873() == name && c.__n565954dd98f8f6430fce8a8f() == privacy);
+		ChannelInfo channel = channels.Find(c => c.GetName() == name && c.GetPrivacy() == privacy);
 		if (channel != null)
 			RequestFactory.Create<LeaveChannelRequest, ChannelInfo>(channel).SetAnswer(new ServiceAnswer<ChannelInfo>(left => channels.Remove(left), ErrorDialogueService.ShowServiceError)).Execute();
 	}
@@ -88,8 +88,8 @@ internal abstract class ChannelRequest : SocialRequest<ChannelInfo, ChannelInfo>
 	protected override OperationRequest CreateOperationRequest()
 	{
 		OperationRequest request = new OperationRequest();
-		request.Parameters[1] = parameter.__nd75dd6ebaf0b44968dacb873();
-		request.Parameters[2] = (int)parameter.__n565954dd98f8f6430fce8a8f();
+		request.Parameters[1] = parameter.GetName();
+		request.Parameters[2] = (int)parameter.GetPrivacy();
 		return request;
 	}
 

@@ -5,7 +5,7 @@ internal sealed class EditableTextController
 {
 	public EditableTextFieldView view;
 
-	public void abyh(EditableTextFieldView fieldView)
+	public void SetView(EditableTextFieldView fieldView)
 	{
 		view = fieldView;
 	}

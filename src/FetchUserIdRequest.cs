@@ -27,9 +27,9 @@ sealed class FetchUserIdRequest : MaintenanceAwareRequest<uint>, IServiceRequest
         return operationRequest;
     }
 
-    protected override uint ParseResponse(OperationResponse attributes)
+    protected override uint ParseResponse(OperationResponse response)
     {
-        var value = (int) attributes.Parameters[(byte) 43];
+        var value = (int) response.Parameters[(byte) 43];
         return System.Convert.ToUInt32(value);
     }
 }

@@ -4,6 +4,6 @@ using System.Collections.Generic;
 internal static class FriendsData
 {
 	public static byte[] SavedData;
-	public static bool kvs;
-	public static HashSet<uint> kvt;
+	public static bool IsSavedDataNew;
+	public static HashSet<uint> FriendIds;
 }

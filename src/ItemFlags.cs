@@ -1,13 +1,13 @@
 struct ItemFlags
 {
-    public readonly bool CanFire;
-    public readonly bool CanHit;
-    public readonly bool CanPierce;
+    public readonly bool MuteAll;
+    public readonly bool LocalChat;
+    public readonly bool Whisper;
 
-    public ItemFlags(bool canFire, bool canHit, bool canPierce)
+    public ItemFlags(bool muteAll, bool localChat, bool whisper)
     {
-        CanFire = canFire;
-        CanHit = canHit;
-        CanPierce = canPierce;
+        MuteAll = muteAll;
+        LocalChat = localChat;
+        Whisper = whisper;
     }
 }

@@ -11,8 +11,8 @@ sealed class SucceedAnswerRequest : IServiceRequest, IAnswerOnComplete<RequestRe
 
     public void Execute()
     {
-        var requestResult = new RequestResult(FriendsData.SavedData, FriendsData.kvs);
-        FriendsData.kvs = false;
+        var requestResult = new RequestResult(FriendsData.SavedData, FriendsData.IsSavedDataNew);
+        FriendsData.IsSavedDataNew = false;
         if (_sa != null && _sa.succeed != null)
             _sa.succeed(requestResult);
     }

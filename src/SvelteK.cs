@@ -27,9 +27,9 @@ internal sealed class PlayerStatusRequest : MaintenanceAwareRequest<PartState>, 
     protected override PartState ParseResponse(OperationResponse response)
     {
         Hashtable data = (Hashtable)response.Parameters[69];
-        bool firstFlag = Convert.ToBoolean(data[StringLookup.Get(-1237797250)]);
-        int value = Convert.ToInt32(data[StringLookup.Get(-1237797269)]);
-        bool secondFlag = Convert.ToBoolean(data[StringLookup.Get(-1237797492)]);
-        return new PartState(firstFlag, value, secondFlag);
+        bool isActive = Convert.ToBoolean(data[StringLookup.Get(-1237797250)]);
+        int slot = Convert.ToInt32(data[StringLookup.Get(-1237797269)]);
+        bool isHighlighted = Convert.ToBoolean(data[StringLookup.Get(-1237797492)]);
+        return new PartState(isActive, slot, isHighlighted);
     }
 }

@@ -391,7 +391,7 @@ internal abstract class TutorialControllerBase : aqf, IPlayMakerInputsReceiver, 
 
 	bool aqf.__ne60aab86c2b696fc2e011e74()
 	{
-		if (itemFlags.CanFire)
+		if (itemFlags.MuteAll)
 		{
 			return true;
 		}

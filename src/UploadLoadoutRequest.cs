@@ -5,17 +5,17 @@ using UnityEngine;
 
 sealed class UploadLoadoutRequest : PhotonRequestBase, IServiceRequest<ProfileData2>, IUploadLoadoutRequest
 {
-    ProfileData2 _missionToken;
+    ProfileData2 _loadout;
 
     public UploadLoadoutRequest() : base(StringLookup.Get(-1237759928), StringLookup.Get(-1237797204), 0)
     {}
 
-    public void Inject(ProfileData2 missionToken)
+    public void Inject(ProfileData2 loadout)
     {
-        _missionToken = new ProfileData2();
-        _missionToken.ffo = missionToken.ffo;
-        _missionToken.ffp = missionToken.ffp;
-        _missionToken.ffq = missionToken.ffq;
+        _loadout = new ProfileData2();
+        _loadout.ffo = loadout.ffo;
+        _loadout.ffp = loadout.ffp;
+        _loadout.ffq = loadout.ffq;
     }
 
     protected override byte GetOperationCode() { return 90; }
@@ -25,9 +25,9 @@ sealed class UploadLoadoutRequest : PhotonRequestBase, IServiceRequest<ProfileDa
         var operationRequest = new OperationRequest();
         operationRequest.OperationCode = GetOperationCode();
         operationRequest.Parameters = new Dictionary<byte, object>();
-        operationRequest.Parameters[(byte) 43] = _missionToken.ffo;
-        operationRequest.Parameters[(byte) 97] = _missionToken.ffp;
-        operationRequest.Parameters[(byte) 98] = _missionToken.ffq;
+        operationRequest.Parameters[(byte) 43] = _loadout.ffo;
+        operationRequest.Parameters[(byte) 97] = _loadout.ffp;
+        operationRequest.Parameters[(byte) 98] = _loadout.ffq;
         operationRequest.Parameters[(byte) 99] = GetClientHashCode();
 		return operationRequest;
     }

@@ -1,8 +1,8 @@
 internal sealed class CounterSet
 {
-    public int FirstValue;
+    public int BattlesPlayed;
 
-    public int SecondValue;
+    public int BattlesWon;
 
-    public int alzd;
+    public int ChestsOpened;
 }

@@ -24,8 +24,8 @@ internal sealed class EditableTextFieldViewInitializer : IGameObjectReceiver
     public void SetGameObject(GameObject gameObject)
     {
         Mothership.GUI.Clan.EditableTextFieldView component = gameObject.GetComponent<Mothership.GUI.Clan.EditableTextFieldView>();
-        EditableTextController command = Container.Inject<EditableTextController>(new EditableTextController());
-        component.InjectController(command);
-        command.abyh(component);
+        EditableTextController controller = Container.Inject<EditableTextController>(new EditableTextController());
+        component.InjectController(controller);
+        controller.SetView(component);
     }
 }

@@ -40,9 +40,9 @@ internal sealed class AddFriendViewInitializer : IGameObjectReceiver
     public void SetGameObject(GameObject gameObject)
     {
         Mothership.AddFriendView component = gameObject.GetComponent<Mothership.AddFriendView>();
-        AddFriendController command = Container.Inject<AddFriendController>(new AddFriendController());
-        component.InjectController(command);
-        command.afmv(component);
+        AddFriendController controller = Container.Inject<AddFriendController>(new AddFriendController());
+        component.InjectController(controller);
+        controller.SetView(component);
         GuiComponent guiComponent = GuiFactory.Build(GUIComponentType.Button, null, component.inviteFriendButton, true);
         guiComponent.logic.SetName(StringLookup.Get(-1237765816));
         guiComponent.logic.Initialize();

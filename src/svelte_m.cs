@@ -77,13 +77,13 @@ internal sealed class ChatFilterPopupController
     private static string GetChannelDisplayName(ChannelInfo channel)
     {
         string result;
-        if (channel.__n565954dd98f8f6430fce8a8f() == ChannelPrivacy.Private)
+        if (channel.GetPrivacy() == ChannelPrivacy.Private)
         {
-            result = string.Format(StringLookup.Get(-1237741695), channel.__nd75dd6ebaf0b44968dacb873());
+            result = string.Format(StringLookup.Get(-1237741695), channel.GetName());
         }
         else
         {
-            result = channel.__nd75dd6ebaf0b44968dacb873();
+            result = channel.GetName();
         }
         return result;
     }

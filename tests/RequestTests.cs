@@ -117,7 +117,7 @@ public class RequestTests
 		ws.On(5, r => Reply((1, new Dictionary<string, Hashtable> { { "stats", Table(("battlesPlayed", 10), ("battlesWon", 4), ("chestsOpened", 2)) } })));
 		Ask<IPlayerStatsRequest, CounterSet>(factory.Create<IPlayerStatsRequest>);
 		CounterSet cached = Ask<IPlayerStatsRequest, CounterSet>(factory.Create<IPlayerStatsRequest>);
-		Assert.Equal((10, 4, 2), (cached.FirstValue, cached.SecondValue, cached.alzd));
+		Assert.Equal((10, 4, 2), (cached.BattlesPlayed, cached.BattlesWon, cached.ChestsOpened));
 		Assert.Single(ws.Received);
 	}
 
@@ -660,8 +660,8 @@ public class RequestTests
 	public void FriendIdsComeFromTheLoadedData()
 	{
 		Assert.Throws<Exception>(() => factory.Create<IFriendsDataRequest>().SetAnswer(new ServiceAnswer<HashSet<uint>>((HashSet<uint> ids) => { })).Execute());
-		FriendsData.kvt = new HashSet<uint> { 3, 5 };
-		Assert.Same(FriendsData.kvt, Ask<IFriendsDataRequest, HashSet<uint>>(factory.Create<IFriendsDataRequest>));
+		FriendsData.FriendIds = new HashSet<uint> { 3, 5 };
+		Assert.Same(FriendsData.FriendIds, Ask<IFriendsDataRequest, HashSet<uint>>(factory.Create<IFriendsDataRequest>));
 	}
 
 	[Fact]
@@ -678,7 +678,7 @@ public class RequestTests
 		Ask<IVoidServiceRequest, ItemFlags>(factory.Create<IVoidServiceRequest>);
 		var request = factory.Create<IVoidServiceRequest>();
 		ItemFlags flags = Ask<IVoidServiceRequest, ItemFlags>(() => request);
-		Assert.Equal((true, true, false), (flags.CanFire, flags.CanHit, flags.CanPierce));
+		Assert.Equal((true, true, false), (flags.MuteAll, flags.LocalChat, flags.Whisper));
 		Assert.Single(ws.Received);
 		request.ClearCachedFlags();
 		Ask<IVoidServiceRequest, ItemFlags>(factory.Create<IVoidServiceRequest>);

@@ -107,7 +107,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		mode.OnActivate();
 		EngineHost.RunFrames(3);
 		Assert.Equal(("1", (int)ChannelPrivacy.Battle), ((string)ws.Received[0].Parameters[1], (int)ws.Received[0].Parameters[2]));
-		Assert.Equal("1", channels.GetChannel<ChannelInfo>(channels.GetChannelCount() - 1).__nd75dd6ebaf0b44968dacb873());
+		Assert.Equal("1", channels.GetChannel<ChannelInfo>(channels.GetChannelCount() - 1).GetName());
 		mode.OnDeactivate();
 		EngineHost.RunFrames(3);
 		Assert.Equal(175, ws.Received[1].OperationCode);

@@ -30,7 +30,7 @@ internal sealed class SaveFileRequest : IServiceRequest, IAnswerOnComplete<byte[
         }
 
         FriendsData.SavedData = screenshot;
-        FriendsData.kvs = true;
+        FriendsData.IsSavedDataNew = true;
 
         if (answer != null && answer.succeed != null)
         {

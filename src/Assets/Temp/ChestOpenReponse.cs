@@ -82,9 +82,9 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
         if (FriendListState.CachedStats.hnl != null)
         {
             CounterSet cached = new CounterSet();
-            cached.FirstValue = FriendListState.CachedStats.hnl.Value;
-            cached.SecondValue = FriendListState.CachedStats.hnm.Value;
-            cached.alzd = FriendListState.CachedStats.hnn.Value;
+            cached.BattlesPlayed = FriendListState.CachedStats.hnl.Value;
+            cached.BattlesWon = FriendListState.CachedStats.hnm.Value;
+            cached.ChestsOpened = FriendListState.CachedStats.hnn.Value;
             this.SetDone(true);
             this.SetProgress(1f);
             if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
@@ -128,13 +128,13 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
     {
         CounterSet stats = this.ParseStats((Dictionary<string, Hashtable>)response.Parameters[1]);
         FriendListState.CachedStatsData = (Dictionary<string, Hashtable>)response.Parameters[1];
-        FriendListState.CachedStats.hnl = (new int?(stats.FirstValue));
-        FriendListState.CachedStats.hnm = (new int?(stats.SecondValue));
-        FriendListState.CachedStats.hnn = (new int?(stats.alzd));
+        FriendListState.CachedStats.hnl = (new int?(stats.BattlesPlayed));
+        FriendListState.CachedStats.hnm = (new int?(stats.BattlesWon));
+        FriendListState.CachedStats.hnn = (new int?(stats.ChestsOpened));
         CounterSet result = new CounterSet();
-        result.FirstValue = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
-        result.SecondValue = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);
-        result.alzd = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761660)]);
+        result.BattlesPlayed = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
+        result.BattlesWon = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);
+        result.ChestsOpened = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761660)]);
         this.SetDone(true);
         this.SetProgress(1f);
         if (this.onComplete != null)
@@ -149,9 +149,9 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
         CounterSet stats = new CounterSet();
         if (data.ContainsKey(StringLookup.Get(-1237761472)))
         {
-            stats.FirstValue = Convert.ToInt32(data[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
-            stats.SecondValue = Convert.ToInt32(data[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);
-            stats.alzd = Convert.ToInt32(data[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761660)]);
+            stats.BattlesPlayed = Convert.ToInt32(data[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
+            stats.BattlesWon = Convert.ToInt32(data[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);
+            stats.ChestsOpened = Convert.ToInt32(data[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761660)]);
         }
         return stats;
     }

@@ -7,11 +7,11 @@ internal sealed class FriendIdsRequest : IServiceRequest, IAnswerOnComplete<Hash
 
     public void Execute()
     {
-        if (FriendsData.kvt == null)
+        if (FriendsData.FriendIds == null)
         {
             throw new System.Exception(StringLookup.Get(-1237759073));
         }
-        _answer.succeed(FriendsData.kvt);
+        _answer.succeed(FriendsData.FriendIds);
     }
 
     public IServiceRequest SetAnswer(IServiceAnswer<HashSet<uint>> answer)
