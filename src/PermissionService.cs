@@ -1,7 +1,7 @@
 // What the player may do: only a logged-in player enters the game's modes.
 internal sealed class PermissionService
 {
-	public bool aaos()
+	public bool CanEnterGameModes()
 	{
 		return !string.IsNullOrEmpty(Authentication.User.Instance().Username);
 	}

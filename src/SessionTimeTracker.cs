@@ -6,34 +6,34 @@ using UnityEngine;
 
 sealed class SessionTimeTracker : IWaitForFrameworkDestruction, IDependenciesInjectedListener, ITickable
 {
-    string                      _contender;
-    float                       _totalTime = -1f;
+    string                      _currentScreen;
+    float                       _screenTime = -1f;
 
     [Inject]
-    internal IGuiScreenController Store { private get; set; }
+    internal IGuiScreenController Screens { private get; set; }
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
-        this.Store.AddScreenChangedListener(screen => CountUp());
+        this.Screens.AddScreenChangedListener(screen => OnScreenChanged());
     }
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        _contender = this.Store.GetCurrentScreenName();
-        if (_contender != null)
-            AnalyticsEvents.LogStringStringCount(StringLookup.Get(-1237733281), _contender, Mathf.CeilToInt(_totalTime / 60f));
+        _currentScreen = this.Screens.GetCurrentScreenName();
+        if (_currentScreen != null)
+            AnalyticsEvents.LogStringStringCount(StringLookup.Get(-1237733281), _currentScreen, Mathf.CeilToInt(_screenTime / 60f));
     }
 
-    void CountUp()
+    void OnScreenChanged()
     {
-        if (_contender != null)
-            AnalyticsEvents.LogStringStringCount(StringLookup.Get(-1237733281), _contender, Mathf.CeilToInt(_totalTime / 60f));
-        _totalTime = 0f;
-        _contender = this.Store.GetCurrentScreenName();
+        if (_currentScreen != null)
+            AnalyticsEvents.LogStringStringCount(StringLookup.Get(-1237733281), _currentScreen, Mathf.CeilToInt(_screenTime / 60f));
+        _screenTime = 0f;
+        _currentScreen = this.Screens.GetCurrentScreenName();
     }
 
     public void Tick(float deltaSec)
     {
-        _totalTime += deltaSec;
+        _screenTime += deltaSec;
     }
 }

@@ -2,9 +2,9 @@ internal class TestModeScreenComponent : Svelto.ES.Legacy.IComponent, IGuiState,
 {
     private ConfigProvider _config;
 
-    private ICommandBuilder _containerFactory;
+    private ICommandBuilder _commandFactory;
 
-    private IGuiScreenController _viewModel;
+    private IGuiScreenController _screenController;
 
     private PermissionService _permissions;
 
@@ -26,28 +26,28 @@ internal class TestModeScreenComponent : Svelto.ES.Legacy.IComponent, IGuiState,
     }
 
     [Svelto.IoC.Inject]
-    public ICommandBuilder ContainerFactory
+    public ICommandBuilder CommandFactory
     {
         protected get
         {
-            return _containerFactory;
+            return _commandFactory;
         }
         set
         {
-            _containerFactory = value;
+            _commandFactory = value;
         }
     }
 
     [Svelto.IoC.Inject]
-    public IGuiScreenController ViewModel
+    public IGuiScreenController ScreenController
     {
         private get
         {
-            return _viewModel;
+            return _screenController;
         }
         set
         {
-            _viewModel = value;
+            _screenController = value;
         }
     }
 
@@ -110,7 +110,7 @@ internal class TestModeScreenComponent : Svelto.ES.Legacy.IComponent, IGuiState,
 
     public virtual ScreenResult OnShow()
     {
-        if (Permissions.aaos())
+        if (Permissions.CanEnterGameModes())
         {
             EnterTestMode();
             return ScreenResult.None;
@@ -125,7 +125,7 @@ internal class TestModeScreenComponent : Svelto.ES.Legacy.IComponent, IGuiState,
 
     protected void EnterTestMode()
     {
-        MatchParameters command = new MatchParameters(StringLookup.Get(-1237768517), false, GameModeType.TestMode);
-        ContainerFactory.Build<TestModeCommand>().Inject(command).Execute();
+        MatchParameters match = new MatchParameters(StringLookup.Get(-1237768517), false, GameModeType.TestMode);
+        CommandFactory.Build<TestModeCommand>().Inject(match).Execute();
     }
 }

@@ -19,7 +19,7 @@ internal sealed class DailyBonusCheckCommand : TestModeScreenComponent
 
 	public override ScreenResult OnShow()
 	{
-		if (this.Permissions.aaos())
+		if (this.Permissions.CanEnterGameModes())
 		{
 			this.RequestLastLoginTime();
 			return ScreenResult.None;
@@ -39,7 +39,7 @@ internal sealed class DailyBonusCheckCommand : TestModeScreenComponent
 				isReturningPlayer = true;
 			}
 			GameModeRequest playerReturning = new GameModeRequest("IsReturningPlayer", false, GameModeType.TestMode, isReturningPlayer);
-			this.ContainerFactory.Build<GameModeCommand>().Inject(playerReturning).Execute();
+			this.CommandFactory.Build<GameModeCommand>().Inject(playerReturning).Execute();
 		}, delegate(ServiceBehaviour behaviour)
 		{
 			Utility.Console.Log("Login Error");

@@ -10,7 +10,7 @@ sealed class LoadPlayerDataCommand : ICommand
 {
 	public void Execute()
 	{
-		if (PreconditionChecker.aaos())
+		if (PreconditionChecker.CanEnterGameModes())
 		{
 			LoadingOverlay.Show(StringLookup.Get(-1237774219));
 
