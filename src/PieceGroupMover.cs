@@ -26,51 +26,51 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
     //this method is an event that can be called when the build grid has been modified,
     //so that the engine working with the build grid can refresh their internal states
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void AddMovedListener(Action<Int3> a) //SUBSCRIBE
+    public void AddMovedListener(Action<Int3> listener) //SUBSCRIBE
     {
-        _onMoved += a;
+        _onMoved += listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void RemoveMovedListener(Action<Int3> a) //UNSUBSCRIBE
+    public void RemoveMovedListener(Action<Int3> listener) //UNSUBSCRIBE
     {
-        _onMoved -= a;
+        _onMoved -= listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void AddGroupChangedListener(Action<HashSet<ChunkDamageEntry>> a) //SUBSCRIBE
+    public void AddGroupChangedListener(Action<HashSet<ChunkDamageEntry>> listener) //SUBSCRIBE
     {
-        _onGroupChanged += a;
+        _onGroupChanged += listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void RemoveGroupChangedListener(Action<HashSet<ChunkDamageEntry>> a) //UNSUBSCRIBE
+    public void RemoveGroupChangedListener(Action<HashSet<ChunkDamageEntry>> listener) //UNSUBSCRIBE
     {
-        _onGroupChanged -= a;
+        _onGroupChanged -= listener;
     }
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
     }
 
-    public bool CanPlaceAll(HashSet<ChunkDamageEntry> a, Int3 b)  //check if there is space when moving the a node blocks by the b value
+    public bool CanPlaceAll(HashSet<ChunkDamageEntry> group, Int3 offset)  //check if there is space when moving the a node blocks by the b value
     {
-        foreach (ChunkDamageEntry node in a)
+        foreach (ChunkDamageEntry node in group)
         {
-            Int3 target = (Int3)node.gridPosition + b;
+            Int3 target = (Int3)node.gridPosition + offset;
             if (!this.Grid.IsInBuildZone(target))
                 return false;
         }
         return true;
     }
 
-    public void MoveGroup(HashSet<ChunkDamageEntry> a, Int3 b)
+    public void MoveGroup(HashSet<ChunkDamageEntry> group, Int3 offset)
     {
         this._nodes.Clear();
         List<ChunkDamageEntry> leaving = new List<ChunkDamageEntry>();
-        foreach (ChunkDamageEntry key in a)
+        foreach (ChunkDamageEntry key in group)
         {
-            Int3 target = (Int3)key.gridPosition + b;
+            Int3 target = (Int3)key.gridPosition + offset;
             if (!this.Grid.IsInBuildZone(target))
                 leaving.Add(key); // add nodes which go outside of the build zone
             else
@@ -79,20 +79,20 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
         foreach (ChunkDamageEntry node in leaving)
             this.NodeStore.RemoveEntry(node);   //also deletes nodes that are going outside of build zone
         leaving = null;
-        this.ApplyOffset(b);
+        this.ApplyOffset(offset);
     }
 
     // No checks on the position and node removal
-    public void SetGroup(HashSet<ChunkDamageEntry> a, Int3 b)
+    public void SetGroup(HashSet<ChunkDamageEntry> group, Int3 offset)
     {
-        this._nodes = new FasterList<ChunkDamageEntry>((ICollection<ChunkDamageEntry>)a);
-        this.ApplyOffset(b);
+        this._nodes = new FasterList<ChunkDamageEntry>((ICollection<ChunkDamageEntry>)group);
+        this.ApplyOffset(offset);
     }
 
-    private void ApplyOffset(Int3 move_value)
+    private void ApplyOffset(Int3 offset)
     {
         _gameObjects.Clear();
-        Vector3 move_vector = GridCoordinates.OffsetToLocal(move_value, TargetType.Player);
+        Vector3 offsetVector = GridCoordinates.OffsetToLocal(offset, TargetType.Player);
         for (int index = 0; index < this._nodes.Count; ++index)
         {
             ChunkDamageEntry node = _nodes[index];
@@ -104,36 +104,36 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
         {
             ChunkDamageEntry node = _nodes[index];
             GameObject source = this._gameObjects[index];
-            node.gridPosition = node.gridPosition + move_value;                      //applying the move vector to every node within the to-be-moved set
-            source.transform.position += move_vector;              //applying physical motion to the GameObject instances as well.
+            node.gridPosition = node.gridPosition + offset;                      //applying the move vector to every node within the to-be-moved set
+            source.transform.position += offsetVector;              //applying physical motion to the GameObject instances as well.
             this.Grid.SetCube(node.gridPosition, node, source);   //registering the post-move positions
         }
-        _onMoved.Invoke(move_value);
+        _onMoved.Invoke(offset);
         _onGroupChanged.Invoke(this.Grid.GetEntries());
     }
 
-    public bool CanPlaceWithShape(HashSet<ChunkDamageEntry> a, Int3 b)
+    public bool CanPlaceWithShape(HashSet<ChunkDamageEntry> group, Int3 offset)
     {
-        if (a.Count == 0)
+        if (group.Count == 0)
             return false;
         bool flag = true;
-        foreach (ChunkDamageEntry key in a)
+        foreach (ChunkDamageEntry key in group)
         {
             Int3 origin = (Int3)key.gridPosition;
-            Int3 target = origin + b;
+            Int3 target = origin + offset;
             if (!this.Grid.IsInBuildZone(target))
                 return false;
-            ShapeData getNodeConnectionData = this.ShapeSource.GetShape(key);
-            if (!this.Grid.IsInBuildZone(target + getNodeConnectionData.min) && !this.IsBlocked(origin, getNodeConnectionData.min))
+            ShapeData shape = this.ShapeSource.GetShape(key);
+            if (!this.Grid.IsInBuildZone(target + shape.min) && !this.IsBlocked(origin, shape.min))
                 return false;
-            if (!this.Grid.IsInBuildZone(target + getNodeConnectionData.max) && !this.IsBlocked(origin, getNodeConnectionData.max))
+            if (!this.Grid.IsInBuildZone(target + shape.max) && !this.IsBlocked(origin, shape.max))
                 return false;
         }
         return flag;
     }
 
-    private bool IsBlocked(Int3 vec1, Int3 vec2)
+    private bool IsBlocked(Int3 origin, Int3 offset)
     {
-        return !this.Grid.IsInBuildZone(vec1 + vec2);
+        return !this.Grid.IsInBuildZone(origin + offset);
     }
 }

@@ -10,7 +10,7 @@ sealed class SteamLoginController : ILoginOverlay
 {
     Callback<GameOverlayActivated_t> _callback;
 
-    bool _enabled = false;
+    bool _isOpen = false;
 
     GameObject       _loading;
     ITaskRoutine     _task;
@@ -28,15 +28,15 @@ sealed class SteamLoginController : ILoginOverlay
 
     // Event methods
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void AddLoginListener(Action a)
+    public void AddLoginListener(Action listener)
     {
-        _eventSteamOverlayToggled += a;
+        _eventSteamOverlayToggled += listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void RemoveLoginListener(Action a)
+    public void RemoveLoginListener(Action listener)
     {
-        _eventSteamOverlayToggled -= a;
+        _eventSteamOverlayToggled -= listener;
     }
 
     //Service Interface methods
@@ -55,7 +55,7 @@ sealed class SteamLoginController : ILoginOverlay
             });
 
         ShowGameLoading();
-        this._enabled = true;
+        this._isOpen = true;
         var steamReady = SteamService.GetInstance().IsReady();
         this._task = new LoginRequest().RequestPage(Authentication.User.Instance().Username, steamReady, steamReady ? SteamUser.GetSteamID().m_SteamID : 0, Authentication.User.Instance().UserBuildNo, url,
                 (eventData, tag) => { SteamFriends.ActivateGameOverlayToWebPage(tag); }, OnError);
@@ -63,14 +63,14 @@ sealed class SteamLoginController : ILoginOverlay
 
     void IWebPageOverlay.Close()
     {
-        this._enabled = false;
+        this._isOpen = false;
         this._task.Stop();
         HideGameLoading();
     }
 
     bool IWebPageOverlay.IsOpen()
     {
-     return this._enabled;
+     return this._isOpen;
     }
 
     [Inject]

@@ -71,20 +71,20 @@ namespace Login
 		{
 			this._loginFunnel.ServerStatusChecked();
 			this.ChangeLoginState("#StringCheckingServerStatus");
-			string text = string.Empty;
+			string lastRegion = string.Empty;
 			if (ConfigStore.HasSingleton())
 			{
-				ConfigStore.TryGetLastKnownRegion(PhotonRegionsManager.BEST_INITIALCONNECT_REGION_KEY, out text);
+				ConfigStore.TryGetLastKnownRegion(PhotonRegionsManager.BEST_INITIALCONNECT_REGION_KEY, out lastRegion);
 			}
-			string text2;
-			if (CoroutineUtility.TryGetItem<string>("maintenance", out text2) && text2 == "on" && text != PhotonRegionsManager.SOUTH_AMERICA_TOURNAMENT)
+			string maintenance;
+			if (CoroutineUtility.TryGetItem<string>("maintenance", out maintenance) && maintenance == "on" && lastRegion != PhotonRegionsManager.SOUTH_AMERICA_TOURNAMENT)
 			{
-				string value;
-				if (!CoroutineUtility.TryGetItem<string>("MaintenanceMsg", out value))
+				string maintenanceMessage;
+				if (!CoroutineUtility.TryGetItem<string>("MaintenanceMsg", out maintenanceMessage))
 				{
-					value = StringTableBase<StringTable>.Instance.GetString("#ServerDown");
+					maintenanceMessage = StringTableBase<StringTable>.Instance.GetString("#ServerDown");
 				}
-				string errorMessage = string.Format("#ServerDownMessage {0}", value);
+				string errorMessage = string.Format("#ServerDownMessage {0}", maintenanceMessage);
 				this._errorMustQuit = true;
 				this._errorMessage = errorMessage;
 			}
@@ -154,18 +154,18 @@ namespace Login
 		private static void ValidateScreenResolution()
 		{
 			Resolution[] resolutions = Screen.resolutions;
-			bool flag = false;
+			bool resolutionSupported = false;
 			for (int i = 0; i < resolutions.Length; i++)
 			{
 				Resolution resolution = resolutions[i];
 				Resolution currentResolution = Screen.currentResolution;
 				if (currentResolution.width == resolution.width && currentResolution.height == resolution.height && currentResolution.refreshRate == resolution.refreshRate && Screen.width >= 800)
 				{
-					flag = true;
+					resolutionSupported = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!resolutionSupported)
 			{
 				Screen.SetResolution(1024, 768, false);
 			}
@@ -289,8 +289,8 @@ namespace Login
 			string token = data["Token"] as string;
 			bool developer = (bool)data["Developer"];
 			List<object> outfitCosmeticIdData = data["OutfitCosmeticIdData"] as List<object>;
-			string text = data["Color"] as string;
-			User.Initialize(this._username, text, token, developer, outfitCosmeticIdData);
+			string color = data["Color"] as string;
+			User.Initialize(this._username, color, token, developer, outfitCosmeticIdData);
 			this.ChangeLoginState("#StringLoggingIn");
 			this._loginFunnel.Authenticated();
 			this.ShowLoadingScreen(true);
@@ -520,17 +520,17 @@ namespace Login
 			UserDataStore.SetSixthEntry(data.SixthEntry);
 			UserDataStore.SetSecondEntry(data.SecondEntry);
 			UserDataStore.SetFourthEntry(data.FourthEntry);
-			int num = CheckGameVersion.EmbeddedVersion();
-			string str;
-			if (num == -1)
+			int embeddedVersion = CheckGameVersion.EmbeddedVersion();
+			string buildNo;
+			if (embeddedVersion == -1)
 			{
-				str = "Unknown";
+				buildNo = "Unknown";
 			}
 			else
 			{
-				str = Convert.ToString(num);
+				buildNo = Convert.ToString(embeddedVersion);
 			}
-			string str2 = str;
+			string str2 = buildNo;
 			string text;
 			if (ABTest.AbGroupName == null)
 			{
