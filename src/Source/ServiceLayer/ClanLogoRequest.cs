@@ -121,7 +121,7 @@ sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IS
     }
 }
 
-sealed class PausableTaskPool : sy
+sealed class PausableTaskPool : IPausableTaskPool
 {
     ThreadSafeQueue<PausableTask> _pool = new ThreadSafeQueue<PausableTask>();
 

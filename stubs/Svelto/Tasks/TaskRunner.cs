@@ -13,7 +13,7 @@ public sealed class TaskRunner
 	RunnerBehaviour _runner;
 	public static TaskRunner Instance { get { return _instance ?? (_instance = new TaskRunner()); } }
 	// Where Run takes its routines from (a pooled routine goes back once it has run); without one each Run gets a new routine.
-	public sy taskPool { get; set; }
+	public IPausableTaskPool taskPool { get; set; }
 	internal RunnerBehaviour runner
 	{
 		get
@@ -41,12 +41,12 @@ namespace Svelto.Tasks
 	// A routine the runner steps once per frame until its enumerator is done or it is stopped; it can be restarted.
 	public sealed class PausableTask : ITaskRoutine, IEnumerator
 	{
-		readonly sy _pool;
+		readonly IPausableTaskPool _pool;
 		readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
 		IEnumerator _enumerator;
 		bool _running;
 		internal bool scheduled;
-		public PausableTask(sy pool) { _pool = pool; }
+		public PausableTask(IPausableTaskPool pool) { _pool = pool; }
 		public object Current { get { return null; } }
 		public ITaskRoutine SetEnumerator(IEnumerator enumerator)
 		{

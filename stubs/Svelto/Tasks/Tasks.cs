@@ -14,7 +14,7 @@ namespace Svelto.Tasks
 		void Stop();
 	}
 	// The pool a PausableTask goes back to once it has run.
-	public interface sy
+	public interface IPausableTaskPool
 	{
 		ITaskRoutine Rent();
 		void Return(PausableTask task);
