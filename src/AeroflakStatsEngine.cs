@@ -15,15 +15,12 @@ sealed class AeroflakStatsEngine : BaseEngine, IEngine, INodesEngine, INodeEngin
     public void Add(INode node)
     {
         var aeroflakNode = node as AeroflakNode;
-        WeaponStatsData stats = WeaponStats[EntityDescriptorFactory.GetItemId(aeroflakNode.ammo.itemDescriptor)];
-        ApplyStats(aeroflakNode, stats);
+        ApplyStats(aeroflakNode, WeaponStats[EntityDescriptorFactory.GetItemId(aeroflakNode.ammo.itemDescriptor)]);
     }
 
     void ApplyStats(AeroflakNode node, WeaponStatsData stats)
     {
-        WeaponView view = node.view;
-        WeaponBody body = node.body;
-        ApplyAeroflakStats(view, body, stats);
+        ApplyAeroflakStats(node.view, node.body, stats);
     }
 
     void ApplyAeroflakStats(WeaponView view, WeaponBody body, WeaponStatsData stats)

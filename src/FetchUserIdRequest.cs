@@ -20,7 +20,7 @@ sealed class FetchUserIdRequest : MaintenanceAwareRequest<uint>, IServiceRequest
     protected override OperationRequest CreateOperationRequest()
     {   
         var parameters         = new Dictionary<byte, object>();
-        parameters[(byte) 43]   = System.Convert.ToInt32(_id);
+        parameters[43]   = System.Convert.ToInt32(_id);
         var operationRequest = new OperationRequest();
         operationRequest.Parameters = parameters;
         operationRequest.OperationCode = GetOperationCode();
@@ -29,7 +29,6 @@ sealed class FetchUserIdRequest : MaintenanceAwareRequest<uint>, IServiceRequest
 
     protected override uint ParseResponse(OperationResponse response)
     {
-        var value = (int) response.Parameters[(byte) 43];
-        return System.Convert.ToUInt32(value);
+        return System.Convert.ToUInt32((int) response.Parameters[43]);
     }
 }

@@ -53,7 +53,7 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
     {
     }
 
-    public bool CanPlaceAll(HashSet<ChunkDamageEntry> group, Int3 offset)  //check if there is space when moving the a node blocks by the b value
+    public bool CanPlaceAll(HashSet<ChunkDamageEntry> group, Int3 offset)  //check if there is space when moving the group node blocks by the offset value
     {
         foreach (ChunkDamageEntry node in group)
         {
@@ -85,7 +85,7 @@ sealed class PieceGroupMover : IDependenciesInjectedListener
     // No checks on the position and node removal
     public void SetGroup(HashSet<ChunkDamageEntry> group, Int3 offset)
     {
-        this._nodes = new FasterList<ChunkDamageEntry>((ICollection<ChunkDamageEntry>)group);
+        this._nodes = new FasterList<ChunkDamageEntry>(group);
         this.ApplyOffset(offset);
     }
 

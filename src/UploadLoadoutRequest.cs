@@ -25,10 +25,10 @@ sealed class UploadLoadoutRequest : PhotonRequestBase, IServiceRequest<ProfileDa
         var operationRequest = new OperationRequest();
         operationRequest.OperationCode = GetOperationCode();
         operationRequest.Parameters = new Dictionary<byte, object>();
-        operationRequest.Parameters[(byte) 43] = _loadout.ffo;
-        operationRequest.Parameters[(byte) 97] = _loadout.ffp;
-        operationRequest.Parameters[(byte) 98] = _loadout.ffq;
-        operationRequest.Parameters[(byte) 99] = GetClientHashCode();
+        operationRequest.Parameters[43] = _loadout.ffo;
+        operationRequest.Parameters[97] = _loadout.ffp;
+        operationRequest.Parameters[98] = _loadout.ffq;
+        operationRequest.Parameters[99] = GetClientHashCode();
 		return operationRequest;
     }
 

@@ -321,8 +321,7 @@ namespace Login
 			}, delegate(string status)
 			{
 				this.ShowLoadingScreen(false);
-				string errorMessage = "#ServerGenericError " + status;
-				this._errorMessage = errorMessage;
+				this._errorMessage = "#ServerGenericError " + status;
 			});
 		}
 
@@ -491,7 +490,6 @@ namespace Login
 
 		private void OnServiceError(ServiceBehaviour behaviour)
 		{
-			Login login = this;
 			string errorMessage;
 			if (behaviour.exceptionThrown != null)
 			{
@@ -501,13 +499,12 @@ namespace Login
 			{
 				errorMessage = behaviour.errorBody;
 			}
-			login._errorMessage = errorMessage;
+			this._errorMessage = errorMessage;
 		}
 
 		private void OnLoadQualityLevelDataComplete(QualityLevelResponse data)
 		{
-			AutoQualityChooser autoQualityChooser = new AutoQualityChooser();
-			autoQualityChooser.CalculateQualityLevels(data.BenchmarkGraphicsData, data.BenchmarkLowMetric);
+			new AutoQualityChooser().CalculateQualityLevels(data.BenchmarkGraphicsData, data.BenchmarkLowMetric);
 		}
 
 		private void OnValidateUserSuccessful(ValidateUserResponse data)
@@ -530,17 +527,15 @@ namespace Login
 			{
 				buildNo = Convert.ToString(embeddedVersion);
 			}
-			string str2 = buildNo;
-			string text;
+			string buildNoWithVip;
 			if (ABTest.AbGroupName == null)
 			{
-				text = str2;
+				buildNoWithVip = buildNo;
 			}
 			else
 			{
-				text = string.Format("{0} [{1}]", str2, ABTest.AbGroupName);
+				buildNoWithVip = string.Format("{0} [{1}]", buildNo, ABTest.AbGroupName);
 			}
-			string buildNoWithVip = text;
 			User.SetUserBuildNo(buildNoWithVip);
 			AnalyticsEvents.LogRaw(buildNoWithVip, this._username);
 			AnalyticsEvents.SetAnalyticsEnabled(data.AnalyticsEnabled);
@@ -596,8 +591,7 @@ namespace Login
 		{
 			if (Input.GetKey(KeyCode.Escape))
 			{
-				bool activeInHierarchy = this.loadingScreen.gameObject.activeInHierarchy;
-				if (!activeInHierarchy)
+				if (!this.loadingScreen.gameObject.activeInHierarchy)
 				{
 					this._pauseMenu.Enable();
 				}
