@@ -260,7 +260,7 @@ internal sealed class ReadinessGate : Svelto.Context.IWaitForFrameworkDestructio
 
 	private void OnChunkDamage(ChunkDamageEvent damage)
 	{
-		if (damage.adgr)
+		if (damage.shotByLocalPlayer)
 		{
 			lastEventTime = Time.time;
 			onReady();

@@ -382,7 +382,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		EngineHost.RunFrame();
 		EngineHost.FixedDeltaTime = 1f / 60f;
 		Assert.True(gate.ShouldRefresh());
-		root.container.Build<EventDispatcher>().DispatchChunkDamage(new ChunkDamageEvent { adgr = true, playerHit = 2 });
+		root.container.Build<EventDispatcher>().DispatchChunkDamage(new ChunkDamageEvent { shotByLocalPlayer = true, playerHit = 2 });
 		Assert.False(gate.ShouldRefresh());
 		((PlayerDeathNotifier)root.container.Build<IIntBoolEvents>()).Notify(4, true);
 		Assert.True(gate.ShouldRefresh());
@@ -548,7 +548,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		Player(4, Vector3.zero);
 		Server.Get("game").Received.Clear();
 		var events = root.container.Build<EventDispatcher>();
-		void Hit(bool kills) { events.DispatchChunkDamage(new ChunkDamageEvent { adgr = true, adgn = 1, playerHit = 4, adgu = 20, adgs = kills }); }
+		void Hit(bool kills) { events.DispatchChunkDamage(new ChunkDamageEvent { shotByLocalPlayer = true, shooterId = 1, playerHit = 4, damage = 20, machineDestroyed = kills }); }
 		Hit(true);
 		Hit(false);
 		root.container.Build<WeaponService>().DispatchEntityDied(1);
@@ -591,7 +591,7 @@ public class AutoHealTests
 		root.enginesRoot.BuildEntity(2, bot.BuildDescriptorType(null));
 		EngineHost.FixedDeltaTime = 0.5f;
 		EngineHost.RunFrames(5);
-		var hit = new ChunkDamageEvent { playerHit = 5, adgu = 500 };
+		var hit = new ChunkDamageEvent { playerHit = 5, damage = 500 };
 		for (int i = 0; i < 50; i++) hit.destroyedPixelInfo.Add(machine.Parts[i]);
 		root.container.Build<EventDispatcher>().DispatchChunkDamage(hit);
 		EngineHost.RunFrames(3);

@@ -371,7 +371,7 @@ public class UtilityContextTests : IClassFixture<MainContextFixture>
 		Battle.Enter((1, 1), (4, 2));
 		Battle.Spawn(root, new EntityDiedEvent { targetId = 4 }, new GameObject("Machine"));
 		var events = root.container.Build<EventDispatcher>();
-		var hit = new ChunkDamageEvent { adgr = true, playerHit = 4 };
+		var hit = new ChunkDamageEvent { shotByLocalPlayer = true, playerHit = 4 };
 		hit.destroyedPixelInfo.Add(new ChunkDamageEntry(new Byte3(), new PersistentCubeData { cubeType = new CubeTypeID(5) }));
 		hit.destroyedPixelInfo.Add(new ChunkDamageEntry(new Byte3(), new PersistentCubeData { cubeType = new CubeTypeID(5) }));
 		events.DispatchChunkDamage(hit);
@@ -380,7 +380,7 @@ public class UtilityContextTests : IClassFixture<MainContextFixture>
 		EngineHost.RunFrames(4 * 60 + 5);
 		Assert.Equal(2u, Awarded(0)[4][5]);
 		events.DispatchChunkDamage(hit);
-		events.DispatchChunkDamage(new ChunkDamageEvent { adgr = true, playerHit = 4, adgs = true, destroyedPixelInfo = hit.destroyedPixelInfo });
+		events.DispatchChunkDamage(new ChunkDamageEvent { shotByLocalPlayer = true, playerHit = 4, machineDestroyed = true, destroyedPixelInfo = hit.destroyedPixelInfo });
 		Assert.Equal(2u, Awarded(2)[4][5]);
 	}
 

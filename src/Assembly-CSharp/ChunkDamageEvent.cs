@@ -10,17 +10,17 @@ internal sealed class ChunkDamageEvent
 	public FasterList<ChunkDamageEntry> damagedPixelInfo = new FasterList<ChunkDamageEntry>();
 
 	// The shooter.
-	public int adgn;
+	public int shooterId;
 
 	// The player whose machine was hit.
 	public int playerHit;
 
 	// The damage dealt.
-	public uint adgu;
+	public uint damage;
 
 	// Whether the local player shot.
-	public bool adgr;
+	public bool shotByLocalPlayer;
 
 	// Whether the hit destroyed the machine.
-	public bool adgs;
+	public bool machineDestroyed;
 }

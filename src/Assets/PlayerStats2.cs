@@ -22,7 +22,7 @@ internal sealed class PlayerStats2
 
 	internal void OnChunkDamage(ChunkDamageEvent damage)
 	{
-		health[(TargetType.Player, damage.playerHit)] -= (int)damage.adgu;
+		health[(TargetType.Player, damage.playerHit)] -= (int)damage.damage;
 	}
 
 	public bool IsTargetActive(TargetType type, int id)

@@ -40,15 +40,15 @@ internal sealed class WorldSwitchCoordinator : ContextBehaviour, IWaitForFramewo
 
     private void OnChunkDamage(ChunkDamageEvent damageEvent)
     {
-        if (damageEvent.adgr)
+        if (damageEvent.shotByLocalPlayer)
         {
-            uint amount = this.ReconStreak.GetClockCycles(damageEvent.adgn, damageEvent.adgu);
+            uint amount = this.ReconStreak.GetClockCycles(damageEvent.shooterId, damageEvent.damage);
             if (amount > 0u)
             {
-                this.awardCommand.SetParameters(damageEvent.adgn, damageEvent.playerHit, amount, BuildModeType.Recon);
+                this.awardCommand.SetParameters(damageEvent.shooterId, damageEvent.playerHit, amount, BuildModeType.Recon);
                 this.awardCommand.Execute();
             }
-            if (damageEvent.adgs)
+            if (damageEvent.machineDestroyed)
             {
                 this.ReconStreak.AddKill();
             }

@@ -29,12 +29,12 @@ internal sealed class DestroyedCubeAwardEngine : CubeAwardQueueBase, ITickable, 
 
 	private void OnChunkDamage(ChunkDamageEvent damage)
 	{
-		if (!damage.adgr || damage.destroyedPixelInfo.Count == 0)
+		if (!damage.shotByLocalPlayer || damage.destroyedPixelInfo.Count == 0)
 			return;
 		Dictionary<int, Dictionary<uint, uint>> cubeCounts = new Dictionary<int, Dictionary<uint, uint>>();
 		CountCubes(damage.playerHit, damage.destroyedPixelInfo, cubeCounts);
 		EnqueueAward(new CubeAwardItem(cubeCounts));
-		if (damage.adgs)
+		if (damage.machineDestroyed)
 			Observables.GetObservable<CubeObservable>().Dispatch(ref damage.playerHit);
 	}
 
