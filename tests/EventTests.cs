@@ -51,20 +51,20 @@ public class EventTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void CancelledPlatoonInviteIsForgotten()
 	{
-		FriendsList.alos = "invite from Ann";
+		FriendsList.pendingPlatoonInvite = "invite from Ann";
 		((PlatoonInviteCancelledHandler)EventHandlerBindings.Bound(typeof(IEventMarker))).Subscribe(new Provider(), name => got = name, null);
 		Push("social", 2, new Dictionary<byte, object> { { 19, "Ann" } });
-		Assert.Equal((null, (object)"Ann"), (FriendsList.alos, got));
+		Assert.Equal((null, (object)"Ann"), (FriendsList.pendingPlatoonInvite, got));
 	}
 
 	[Fact]
 	public void FriendInviteAddsAPendingFriend()
 	{
-		FriendsList.alop = new List<Friend>();
+		FriendsList.friends = new List<Friend>();
 		((FriendInviteEventHandler)EventHandlerBindings.Bound(typeof(FriendInviteReceivedEvent))).Subscribe(new Provider(), invite => got = invite.Name, null);
 		var avatar = new Hashtable { { "customAvatar", false }, { "avatarId", 3 } };
 		Push("social", 1, new Dictionary<byte, object> { { 1, "Ann" }, { 31, "Bots" }, { 33, new byte[0] }, { 2, true }, { 9, avatar } });
-		Friend ann = Assert.Single(FriendsList.alop);
+		Friend ann = Assert.Single(FriendsList.friends);
 		Assert.Equal(("Ann", FriendInviteStatus.InvitePending, true, "Bots", (object)"Ann"), (ann.Name, ann.InviteStatus, ann.IsOnline, ann.ClanName, got));
 	}
 

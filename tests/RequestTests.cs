@@ -366,7 +366,7 @@ public class RequestTests
 		Assert.True(EngineHost.RunUntil(() => atlas != null, 10));
 		Assert.Equal(18, atlas.Atlas.width);
 		Assert.Equal(8f / 18f, atlas.Rects["Bolts"].width, 3);
-		Assert.Same(atlas, FriendsList.alpc);
+		Assert.Same(atlas, FriendsList.clanLogos);
 		Assert.Equal("clan-logos", ws.Received[0].Parameters[2]);
 	}
 

@@ -313,7 +313,7 @@ public class SocialScreenTests : IClassFixture<MainContextFixture>
 		var boxes = Get<Svelto.Context.UnityContext>().GetComponentsInChildren<NotificationsBoxView>(true);
 		var (clan, friend) = (boxes[0], boxes[1]);
 		Push(22, new Dictionary<byte, object> { { 31, "Bolts" } });
-		FriendsList.alop = new List<Friend>();
+		FriendsList.friends = new List<Friend>();
 		var avatar = new ExitGames.Client.Photon.Hashtable { { "customAvatar", false }, { "avatarId", 0 } };
 		Push(1, new Dictionary<byte, object> { { 1, "Ann" }, { 31, null }, { 33, new byte[0] }, { 2, true }, { 9, avatar } });
 		Assert.Equal(new[] { "You are invited to join the clan Bolts" }, Rows(clan.notifications));

@@ -6,12 +6,12 @@ using SocialServiceLayer;
 internal static class FriendsList
 {
 	public static ClanInfo mPlayerClanInfo;
-	public static Dictionary<string, object> aloq;
+	public static Dictionary<string, object> serverSettings;
 	public static readonly Dictionary<string, ClanMember> Members = new Dictionary<string, ClanMember>();
-	public static ClanLogoAtlas alpc;
+	public static ClanLogoAtlas clanLogos;
 	public static FriendListResponse currentPlatoon = new FriendListResponse();
-	public static List<Friend> alop = new List<Friend>();
-	public static object alos;
+	public static List<Friend> friends = new List<Friend>();
+	public static object pendingPlatoonInvite;
 
 	// The player's clan's members, as the clan was loaded or last changed.
 	public static void SetMembers(ClanMember[] members)

@@ -15,7 +15,7 @@ internal sealed class PlatoonInviteCancelledHandler : EventHandlerBase<string>, 
     protected override void HandleEvent(EventData eventData)
     {
         string playerName = (string)eventData.Parameters[19];
-        FriendsList.alos = null;
+        FriendsList.pendingPlatoonInvite = null;
         this.Broadcast(playerName);
     }
 }

@@ -17,9 +17,9 @@ internal sealed class ConfigRequest : ParameterizedRequest<Dictionary<string, ob
 
     public override void Execute()
     {
-        if (FriendsList.aloq != null)
+        if (FriendsList.serverSettings != null)
         {
-            this.GetAnswer().succeed(FriendsList.aloq);
+            this.GetAnswer().succeed(FriendsList.serverSettings);
         }
         else
         {
@@ -38,7 +38,7 @@ internal sealed class ConfigRequest : ParameterizedRequest<Dictionary<string, ob
     protected override Dictionary<string, object> ParseResponse(OperationResponse response)
     {
         Dictionary<string, object> dictionary = (Dictionary<string, object>)response.Parameters[30];
-        FriendsList.aloq = dictionary;
+        FriendsList.serverSettings = dictionary;
         return dictionary;
     }
 }

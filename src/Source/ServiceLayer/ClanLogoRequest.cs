@@ -90,8 +90,8 @@ sealed partial class ClanLogoRequest : IServiceRequest, IAbstractTask, ITask, IS
                 ReadOnlyDictionary<string, Rect> rects;
                 Texture2D atlas;
                 TextureAtlasPacker.Pack(_logos, out atlas, out rects);
-                FriendsList.alpc = new ClanLogoAtlas(atlas, rects);
-                OnLogosLoaded(FriendsList.alpc);
+                FriendsList.clanLogos = new ClanLogoAtlas(atlas, rects);
+                OnLogosLoaded(FriendsList.clanLogos);
             };
             TaskRunnerExtensions.Run(tasks);
         }

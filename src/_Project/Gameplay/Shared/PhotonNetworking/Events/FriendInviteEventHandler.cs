@@ -19,29 +19,29 @@ internal sealed class FriendInviteEventHandler : EventHandlerBase<FriendInviteDa
         string clanName = (string)data.Parameters[31];
         byte[] array = (byte[])data.Parameters[33];
         int index = -1;
-        for (int i = 0; i < FriendsList.alop.Count; i++)
+        for (int i = 0; i < FriendsList.friends.Count; i++)
         {
-            if (FriendsList.alop[i].Name == inviterName)
+            if (FriendsList.friends[i].Name == inviterName)
             {
                 Utility.Console.LogWarning(StringLookup.Get(-1237782510));
-                FriendsList.alop[i].InviteStatus = FriendInviteStatus.InvitePending;
+                FriendsList.friends[i].InviteStatus = FriendInviteStatus.InvitePending;
                 index = i;
                 break;
             }
         }
         if (index == -1)
         {
-            FriendsList.alop.Add(new Friend(inviterName, FriendInviteStatus.InvitePending));
-            index = FriendsList.alop.Count - 1;
+            FriendsList.friends.Add(new Friend(inviterName, FriendInviteStatus.InvitePending));
+            index = FriendsList.friends.Count - 1;
         }
-        FriendsList.alop[index].IsOnline = (bool)data.Parameters[2];
+        FriendsList.friends[index].IsOnline = (bool)data.Parameters[2];
         Hashtable hashtable = (Hashtable)data.Parameters[9];
-        FriendsList.alop[index].annj(new AvatarInfo((bool)hashtable[StringLookup.Get(-1237742442)], (int)hashtable[StringLookup.Get(-1237742429)]));
+        FriendsList.friends[index].annj(new AvatarInfo((bool)hashtable[StringLookup.Get(-1237742442)], (int)hashtable[StringLookup.Get(-1237742429)]));
         if (clanName != null)
         {
-            FriendsList.alop[index].ClanName = clanName;
+            FriendsList.friends[index].ClanName = clanName;
         }
-        FriendInviteData result = new FriendInviteData(inviterName, FriendsList.alop.AsReadOnly());
+        FriendInviteData result = new FriendInviteData(inviterName, FriendsList.friends.AsReadOnly());
         Broadcast(result);
     }
 }
