@@ -2,5 +2,5 @@ using Svelto.ECS;
 
 internal sealed class ClusterNode : NodeWithID
 {
-	public AttachedWeapon AttachedBow;
+	public AttachedWeapon TeamBase;
 }

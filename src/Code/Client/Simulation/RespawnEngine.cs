@@ -89,7 +89,7 @@ sealed class RespawnEngine : IWaitForFrameworkDestruction, IEngine, INodesEngine
     {
         for (int i = 0; i < clusters.Count; i++)
         {
-            AttachedWeapon teamBase = clusters[i].AttachedBow;
+            AttachedWeapon teamBase = clusters[i].TeamBase;
             if (teamBase.GetTeamId() == teamId)
             {
                 return teamBase;
