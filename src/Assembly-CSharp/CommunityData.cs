@@ -4,34 +4,34 @@ using System.Collections.Generic;
 // limits of the shop's categories) and three figures, the first of which is the shop's cost factor.
 internal sealed class CommunityData
 {
-	public readonly int[] CompletedInnings;
-	public readonly float CurrentTargetScore;
+	public readonly int[] CategoryCpuLimits;
+	public readonly float CostFactor;
 	public readonly float BallsLeft;
 	public readonly float RunsScored;
 
-	public CommunityData(int[] completedInnings, float currentTargetScore, float ballsLeft, float runsScored)
+	public CommunityData(int[] categoryCpuLimits, float costFactor, float ballsLeft, float runsScored)
 	{
-		CompletedInnings = completedInnings;
-		CurrentTargetScore = currentTargetScore;
+		CategoryCpuLimits = categoryCpuLimits;
+		CostFactor = costFactor;
 		BallsLeft = ballsLeft;
 		RunsScored = runsScored;
 	}
 
-	public CommunityData(CommunityData other) : this((int[])other.CompletedInnings.Clone(), other.CurrentTargetScore, other.BallsLeft, other.RunsScored)
+	public CommunityData(CommunityData other) : this((int[])other.CategoryCpuLimits.Clone(), other.CostFactor, other.BallsLeft, other.RunsScored)
 	{
 	}
 
 	public List<CategoryEntry> GetCategories()
 	{
 		List<CategoryEntry> categories = new List<CategoryEntry>();
-		foreach (int cpuLimit in CompletedInnings)
+		foreach (int cpuLimit in CategoryCpuLimits)
 			categories.Add(new CategoryEntry(cpuLimit));
 		return categories;
 	}
 
 	public float GetCostFactor()
 	{
-		return CurrentTargetScore;
+		return CostFactor;
 	}
 }
 

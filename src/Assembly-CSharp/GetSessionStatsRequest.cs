@@ -22,7 +22,7 @@ internal sealed class GetSessionStatsRequest : MaintenanceAwareRequest<Community
 			{
 				base.GetAnswer().succeed(new CommunityData(FriendListState.cricketMatchScore));
 			}
-			this.OnCricketMatchScoreUpdated();
+			this.MarkLoaded();
 		}
 		else
 		{
@@ -41,16 +41,16 @@ internal sealed class GetSessionStatsRequest : MaintenanceAwareRequest<Community
 	protected override CommunityData ParseResponse(OperationResponse result)
 	{
 		Hashtable hashtable = (Hashtable)result[110];
-		int[] completedInnings = (int[])hashtable["ci"];
-		float currentTargetScore = (float)hashtable["cts"];
+		int[] categoryCpuLimits = (int[])hashtable["ci"];
+		float costFactor = (float)hashtable["cts"];
 		float ballsLeft = (float)hashtable["bl"];
 		float runsScored = (float)hashtable["rs"];
-		FriendListState.cricketMatchScore = new CommunityData(completedInnings, currentTargetScore, ballsLeft, runsScored);
-		this.OnCricketMatchScoreUpdated();
+		FriendListState.cricketMatchScore = new CommunityData(categoryCpuLimits, costFactor, ballsLeft, runsScored);
+		this.MarkLoaded();
 		return new CommunityData(FriendListState.cricketMatchScore);
 	}
 
-	private void OnCricketMatchScoreUpdated()
+	private void MarkLoaded()
 	{
 		this.SetIsDone(true);
 		this.SetProgress(1f);
