@@ -1,16 +1,16 @@
 internal sealed class MatchParameters
 {
-	public MatchParameters(string level, bool MPLevel)
+	public MatchParameters(string level, bool isMultiplayer)
 	{
 		this.SetName(level);
-		this.SetIsEnabled(MPLevel);
-		this.SetIsHidden(false);
+		this.SetIsMultiplayer(isMultiplayer);
+		this.SetIsTutorial(false);
 	}
 
-	public MatchParameters(string level, bool MPLevel, GameModeType gameMode)
+	public MatchParameters(string level, bool isMultiplayer, GameModeType gameMode)
 	{
 		this.SetName(level);
-		this.SetIsEnabled(MPLevel);
+		this.SetIsMultiplayer(isMultiplayer);
 		this.SetGameMode(gameMode);
 	}
 
@@ -24,14 +24,14 @@ internal sealed class MatchParameters
 		this._level = level;
 	}
 
-	public bool IsEnabled()
+	public bool IsMultiplayer()
 	{
-		return this._isOnline;
+		return this._isMultiplayer;
 	}
 
-	private void SetIsEnabled(bool isOnline)
+	private void SetIsMultiplayer(bool isMultiplayer)
 	{
-		this._isOnline = isOnline;
+		this._isMultiplayer = isMultiplayer;
 	}
 
 	public GameModeType GetGameMode()
@@ -44,19 +44,19 @@ internal sealed class MatchParameters
 		this._gameMode = gameMode;
 	}
 
-	public bool IsHidden()
+	public bool IsTutorial()
 	{
 		return this._isTutorial;
 	}
 
-	private void SetIsHidden(bool isTutorial)
+	private void SetIsTutorial(bool isTutorial)
 	{
 		this._isTutorial = isTutorial;
 	}
 
 	private string _level;
 
-	private bool _isOnline;
+	private bool _isMultiplayer;
 
 	private GameModeType _gameMode;
 

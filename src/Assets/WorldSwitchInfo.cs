@@ -51,6 +51,6 @@ internal sealed class WorldSwitchInfo
 	{
 		if (_match == null)
 			return WorldSwitchMode.Mothership;
-		return _match.IsEnabled() ? WorldSwitchMode.SimulationMP : WorldSwitchMode.SimulationSP;
+		return _match.IsMultiplayer() ? WorldSwitchMode.SimulationMP : WorldSwitchMode.SimulationSP;
 	}
 }
