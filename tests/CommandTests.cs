@@ -97,7 +97,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void PairIsAppliedToHealthAndShield()
 	{
-		var ids = new PairedIdArgs { firstId = 11, secondId = 12 };
+		var ids = new PairedIdArgs { healthTargetId = 11, shieldTargetId = 12 };
 		commands.Build<ApplyPairCommand>().Inject(ref ids).Execute();
 		Assert.Equal((11u, 12u), (root.container.Build<HealthService>().targetId, root.container.Build<ShieldService>().targetId));
 	}

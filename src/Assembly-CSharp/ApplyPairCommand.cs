@@ -8,14 +8,14 @@ internal sealed class ApplyPairCommand : ICommand, IInjectableCommandWithStruct<
 	}
 
 	[Inject]
-	public ShieldService SecondaryTarget
+	public ShieldService Shield
 	{
 		private get;
 		set;
 	}
 
 	[Inject]
-	public HealthService PrimaryTarget
+	public HealthService Health
 	{
 		private get;
 		set;
@@ -23,18 +23,18 @@ internal sealed class ApplyPairCommand : ICommand, IInjectableCommandWithStruct<
 
 	public void Execute()
 	{
-		this.PrimaryTarget.Apply(this.primaryId);
-		this.SecondaryTarget.Apply(this.secondaryId);
+		this.Health.Apply(this.healthTargetId);
+		this.Shield.Apply(this.shieldTargetId);
 	}
 
 	public ICommand Inject(ref PairedIdArgs args)
 	{
-		this.primaryId = args.firstId;
-		this.secondaryId = args.secondId;
+		this.healthTargetId = args.healthTargetId;
+		this.shieldTargetId = args.shieldTargetId;
 		return this;
 	}
 
-	private uint primaryId;
+	private uint healthTargetId;
 
-	private uint secondaryId;
+	private uint shieldTargetId;
 }

@@ -1,5 +1,5 @@
 internal struct PairedIdArgs
 {
-	public uint firstId;
-	public uint secondId;
+	public uint healthTargetId;
+	public uint shieldTargetId;
 }
