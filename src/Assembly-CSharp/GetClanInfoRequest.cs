@@ -40,10 +40,10 @@ internal sealed class GetClanInfoRequest : ParameterizedRequest<ClanInfo>, IServ
 		{
 			return null;
 		}
-		string text = (string)result.Parameters[31];
-		string text2 = (string)result.Parameters[32];
-		ClanType joinTypeInGame = (ClanType)(int)result.Parameters[34];
-		FriendsList.mPlayerClanInfo = new ClanInfo(text, text2, joinTypeInGame, 1);
+		string clanName = (string)result.Parameters[31];
+		string clanDescription = (string)result.Parameters[32];
+		ClanType clanType = (ClanType)(int)result.Parameters[34];
+		FriendsList.mPlayerClanInfo = new ClanInfo(clanName, clanDescription, clanType, 1);
 		return FriendsList.mPlayerClanInfo;
 	}
 

@@ -14,8 +14,8 @@ internal sealed class PlatoonMemberLeftEventHandler : PhotonEventHandlerBase<str
 
 	protected override void HandleEvent(EventData eventData)
 	{
-		string text = (string)eventData.Parameters[1];
-		if (!FriendsList.currentPlatoon.IsInParty(text))
+		string memberName = (string)eventData.Parameters[1];
+		if (!FriendsList.currentPlatoon.IsInParty(memberName))
 		{
 			return;
 		}
@@ -23,7 +23,7 @@ internal sealed class PlatoonMemberLeftEventHandler : PhotonEventHandlerBase<str
 		for (int i = 0; i < FriendsList.currentPlatoon.GetMembers().Length; i++)
 		{
 			PartyStatus member = FriendsList.currentPlatoon.GetMembers()[i];
-			if (member.displayName == text)
+			if (member.displayName == memberName)
 			{
 				state = member.state;
 				break;
@@ -31,13 +31,13 @@ internal sealed class PlatoonMemberLeftEventHandler : PhotonEventHandlerBase<str
 		}
 		if (FriendsList.currentPlatoon.GetPartySize() > 2)
 		{
-			FriendsList.currentPlatoon.RemoveMemberByName(text);
+			FriendsList.currentPlatoon.RemoveMemberByName(memberName);
 		}
 		else
 		{
 			FriendsList.currentPlatoon = new FriendListResponse();
 		}
-		base.NotifyObservers(text, state);
+		base.NotifyObservers(memberName, state);
 		WebServicesCleanup.GetInstance().DispatchMessage<GUIMessages, FriendListResponse>((FriendListResponse)FriendsList.currentPlatoon.Clone());
 	}
 }

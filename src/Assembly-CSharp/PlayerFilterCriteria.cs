@@ -1,15 +1,15 @@
 internal sealed class PlayerFilterCriteria
 {
-	public readonly string Label;
+	public readonly string OrderBy;
 
-	public readonly bool? IsActive;
+	public readonly bool? OrderAscending;
 
-	public readonly ClanRole? Tier;
+	public readonly ClanRole? MinimumRole;
 
 	public PlayerFilterCriteria(string fieldToOrderBy, bool? orderAsc, ClanRole? minimumTeamRole)
 	{
-		this.Label = fieldToOrderBy;
-		this.IsActive = orderAsc;
-		this.Tier = minimumTeamRole;
+		this.OrderBy = fieldToOrderBy;
+		this.OrderAscending = orderAsc;
+		this.MinimumRole = minimumTeamRole;
 	}
 }
