@@ -5,25 +5,25 @@ internal sealed class PositionedItemList
 {
 	public PositionedItemList()
 	{
-		this.trackedMessageParts = new FasterList<PlacedItem>();
-		this.trackedMessagePartsKeyMap = new Dictionary<Byte3, PlacedItem>();
+		this.items = new FasterList<PlacedItem>();
+		this.itemsByKey = new Dictionary<Byte3, PlacedItem>();
 	}
 
 	public int GetCount()
 	{
-		return this.trackedMessageParts.Count;
+		return this.items.Count;
 	}
 
 	public FasterReadOnlyList<PlacedItem> GetReadOnlyItems()
 	{
-		return this.trackedMessageParts.AsReadOnly();
+		return this.items.AsReadOnly();
 	}
 
 	public PlacedItem this[int index]
 	{
 		get
 		{
-			return this.trackedMessageParts[index];
+			return this.items[index];
 		}
 	}
 
@@ -31,39 +31,39 @@ internal sealed class PositionedItemList
 	{
 		get
 		{
-			return this.trackedMessagePartsKeyMap[groupKey];
+			return this.itemsByKey[groupKey];
 		}
 	}
 
 	public bool TryAdd(PlacedItem group)
 	{
-		if (this.trackedMessagePartsKeyMap.ContainsKey(group.groupKey))
+		if (this.itemsByKey.ContainsKey(group.groupKey))
 		{
 			return false;
 		}
-		this.trackedMessageParts.Add(group);
-		this.trackedMessagePartsKeyMap.Add(group.groupKey, group);
+		this.items.Add(group);
+		this.itemsByKey.Add(group.groupKey, group);
 		return true;
 	}
 
 	public void RemoveItem(PlacedItem group)
 	{
-		this.trackedMessageParts.Remove(group);
-		this.trackedMessagePartsKeyMap.Remove(group.groupKey);
+		this.items.Remove(group);
+		this.itemsByKey.Remove(group.groupKey);
 	}
 
 	public void RemoveItemAt(int index)
 	{
-		this.trackedMessagePartsKeyMap.Remove(this.trackedMessageParts[index].groupKey);
-		this.trackedMessageParts.RemoveAt(index);
+		this.itemsByKey.Remove(this.items[index].groupKey);
+		this.items.RemoveAt(index);
 	}
 
 	public bool ContainsPosition(Byte3 key)
 	{
-		return this.trackedMessagePartsKeyMap.ContainsKey(key);
+		return this.itemsByKey.ContainsKey(key);
 	}
 
-	private FasterList<PlacedItem> trackedMessageParts;
+	private FasterList<PlacedItem> items;
 
-	private Dictionary<Byte3, PlacedItem> trackedMessagePartsKeyMap;
+	private Dictionary<Byte3, PlacedItem> itemsByKey;
 }

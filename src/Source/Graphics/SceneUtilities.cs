@@ -214,7 +214,7 @@ static partial class SceneUtilities
         {
             return true;
         }
-        Vector3 size = context.Dimensions.mdu;
+        Vector3 size = context.Dimensions.Size;
         float rayLength = distance + size.y * 0.5f;
         bool hit = Physics.Raycast(rigidbody.worldCenterOfMass, Vector3.down, rayLength, LegConstants.GroundLayerMask);
         if (!hit)

@@ -234,7 +234,7 @@ static class CubeFaceUtility
     public static Byte3 GetNeighbourPosition(CubeFace face, int size, Byte3 position)
     {
         Vector3 direction = FaceToDirection(face).ToVector3();
-        Vector3 offset = PlacedItem.aktl(size) * direction;
+        Vector3 offset = PlacedItem.NeighbourDistance(size) * direction;
         return position + new Byte3(offset);
     }
 }

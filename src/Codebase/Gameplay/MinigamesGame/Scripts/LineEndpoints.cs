@@ -6,5 +6,5 @@ internal sealed class LineEndpoints
     public Transform To;
     public Vector3 FromPosition;
     public Vector3 ToPosition;
-    public Vector3 mdu { get { return ToPosition - FromPosition; } }
+    public Vector3 Size { get { return ToPosition - FromPosition; } }
 }

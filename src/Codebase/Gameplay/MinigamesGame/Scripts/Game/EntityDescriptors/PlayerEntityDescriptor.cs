@@ -2,7 +2,7 @@ using Svelto.ECS;
 
 internal sealed class PlayerEntityDescriptor : EntityDescriptor
 {
-    private static readonly INodeBuilder[] _inodebuilder = {
+    private static readonly INodeBuilder[] _nodeBuilders = {
         new NodeBuilder<HealthNode2>(),
         new NodeBuilder<PlayerNode2>(),
         new NodeBuilder<MovementNode>(),
@@ -23,7 +23,7 @@ internal sealed class PlayerEntityDescriptor : EntityDescriptor
         new NodeBuilder<CooldownNode>(),
         new NodeBuilder<ProgressNode>()};
 
-    public PlayerEntityDescriptor(object[] me) : base(_inodebuilder, me)
+    public PlayerEntityDescriptor(object[] implementors) : base(_nodeBuilders, implementors)
     {
     }
 }
