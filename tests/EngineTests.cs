@@ -517,7 +517,7 @@ public class EngineTests : IClassFixture<BattleFixture>
 		aim.GetHitsDispatcher().Dispatch(ref id);
 		EngineHost.RunFrame();
 		var sent = Server.Get("game").Received[0];
-		var attack = new auh();
+		var attack = new ShotDamageData();
 		attack.Deserialize((byte[])sent.Parameters[245]);
 		Assert.Equal((byte)NetworkEvent.HitPlayer, sent.Parameters[244]);
 		Assert.Equal((1, ItemCategory.LaserCannon, 4, 75), (attack.shooterId, attack.item.itemCategory, attack.blocks[0].CubeTypeId, attack.blocks[0].Damage));

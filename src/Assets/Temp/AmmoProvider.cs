@@ -3,7 +3,7 @@ internal sealed class AmmoProvider
 {
 	private int _lastShot;
 
-	public int xjq()
+	public int NextShotId()
 	{
 		return ++_lastShot;
 	}

@@ -20,11 +20,11 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
 
     private HitEffects weaponTargets;
 
-    private TargetRegistry targetNodes;
+    private TargetRegistry cubeDamage;
 
     private ICommandBuilder containerBuilder;
 
-    private AmmoProvider ammoProvider;
+    private AmmoProvider shotIds;
 
     private IEngineNodeDB nodesDatabase;
 
@@ -32,9 +32,9 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
 
     private List<BlockData> blocks = new List<BlockData>();
 
-    private Dictionary<int, axu> hitInfoByTarget = new Dictionary<int, axu>();
+    private Dictionary<int, TargetHit> hitInfoByTarget = new Dictionary<int, TargetHit>();
 
-    private auh attackData = new auh();
+    private ShotDamageData shotDamage = new ShotDamageData();
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
@@ -70,15 +70,15 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
     }
 
     [Svelto.IoC.Inject]
-    internal TargetRegistry TargetNodes
+    internal TargetRegistry CubeDamage
     {
         private get
         {
-            return this.targetNodes;
+            return this.cubeDamage;
         }
         set
         {
-            this.targetNodes = value;
+            this.cubeDamage = value;
         }
     }
 
@@ -96,15 +96,15 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
     }
 
     [Svelto.IoC.Inject]
-    internal AmmoProvider AmmoProvider
+    internal AmmoProvider ShotIds
     {
         get
         {
-            return this.ammoProvider;
+            return this.shotIds;
         }
         private set
         {
-            this.ammoProvider = value;
+            this.shotIds = value;
         }
     }
 
@@ -144,17 +144,17 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
         {
             Dictionary<ChunkDamageEntry, int> value = enumerator.Current.Value;
             int key = enumerator.Current.Key;
-            axu hitInfo = this.hitInfoByTarget[key];
+            TargetHit hitInfo = this.hitInfoByTarget[key];
             if (value.Count > 0)
             {
                 this.blocks.Clear();
-                this.TargetNodes.vdr(key, value, ref this.blocks);
+                this.CubeDamage.AddDamagedBlocks(key, value, ref this.blocks);
                 if (this.blocks.Count > 0)
                 {
-                    Vector3 vector = GridCoordinates.CellToWorld(this.blocks[0].Cell, hitInfo.sjm, hitInfo.sjj);
-                    Vector3 offset = hitInfo.sjk - vector;
-                    this.attackData.rra(node.Health.CubeTransform.position, hitInfo.sjk, offset, hitInfo.sjl, node.Physics.GetOwnerId(), node.Ammo.itemDescriptor, this.blocks, this.AmmoProvider.xjq(), 0);
-                    this.ExecuteTargetingCommand(hitInfo.sjj, this.attackData);
+                    Vector3 vector = GridCoordinates.CellToWorld(this.blocks[0].Cell, hitInfo.rigidbody, hitInfo.targetType);
+                    Vector3 offset = hitInfo.hitPoint - vector;
+                    this.shotDamage.Set(node.Health.CubeTransform.position, hitInfo.hitPoint, offset, hitInfo.hitNormal, node.Physics.GetOwnerId(), node.Ammo.itemDescriptor, this.blocks, this.ShotIds.NextShotId(), 0);
+                    this.ExecuteTargetingCommand(hitInfo.targetType, this.shotDamage);
                 }
             }
         }
@@ -177,13 +177,13 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
                 Vector3 hitPoint = hit.point;
                 Vector3 hitNormal = hit.normal;
                 Rigidbody rigidbody = this.Rigidbodies.GetRigidbody(targetType, targetId);
-                this.hitInfoByTarget.Add(targetId, new axu(targetType, hitPoint, hitNormal, rigidbody, grid));
+                this.hitInfoByTarget.Add(targetId, new TargetHit(targetType, hitPoint, hitNormal, rigidbody, grid));
             }
-            this.TargetNodes.vdo(blockData, count, node.Animation, ref dictionary);
+            this.CubeDamage.AddCubeDamage(blockData, count, node.Animation, ref dictionary);
         }
     }
 
-    private void ExecuteTargetingCommand(TargetType targetType, auh data)
+    private void ExecuteTargetingCommand(TargetType targetType, ShotDamageData data)
     {
         if (targetType == TargetType.Player)
         {

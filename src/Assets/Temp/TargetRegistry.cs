@@ -4,7 +4,7 @@ using UnityEngine;
 // The damage a shot deals to the cubes of a target: protonium cubes take the weapon's protonium damage scale.
 internal sealed class TargetRegistry
 {
-	public void vdo(ChunkDamageEntry cube, int damage, IStatsModifiers weapon, ref Dictionary<ChunkDamageEntry, int> damageByCube)
+	public void AddCubeDamage(ChunkDamageEntry cube, int damage, IStatsModifiers weapon, ref Dictionary<ChunkDamageEntry, int> damageByCube)
 	{
 		if (cube.GetCubeInfo().protoniumCube)
 			damage = Mathf.CeilToInt(damage * weapon.GetProtoniumDamageScale());
@@ -14,7 +14,7 @@ internal sealed class TargetRegistry
 	}
 
 	// The damaged cubes as blocks: cube type, cell and damage.
-	public void vdr(int targetId, Dictionary<ChunkDamageEntry, int> damageByCube, ref List<BlockData> blocks)
+	public void AddDamagedBlocks(int targetId, Dictionary<ChunkDamageEntry, int> damageByCube, ref List<BlockData> blocks)
 	{
 		foreach (KeyValuePair<ChunkDamageEntry, int> cube in damageByCube)
 			blocks.Add(new BlockData { CubeTypeId = (int)cube.Key.GetCubeInfo().cubeType.ID, Cell = cube.Key.gridPosition, Damage = cube.Value, BlockActive = true });

@@ -5,14 +5,14 @@ using Svelto.IoC;
 // Reports a shot's damage to a target to the game server, under the event of the target's kind.
 internal abstract class TargetingCommand : ICommand
 {
-	private auh _attack;
+	private ShotDamageData _attack;
 
 	[Inject]
 	internal INetworkEventSink Events { private get; set; }
 
 	protected abstract NetworkEvent Event { get; }
 
-	public ICommand Inject(auh attack)
+	public ICommand Inject(ShotDamageData attack)
 	{
 		_attack = attack;
 		return this;

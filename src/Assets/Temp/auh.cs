@@ -4,7 +4,7 @@ using UnityEngine;
 
 // A shot's damage to one target, as sent to the game server: where it was fired from, where and how it hit, the shooter,
 // the weapon, the damaged cubes (type, cell, damage), the shot's number and its hit index.
-internal sealed class auh : SerializableData
+internal sealed class ShotDamageData : SerializableData
 {
 	public Vector3 origin;
 	public Vector3 hitPoint;
@@ -16,7 +16,7 @@ internal sealed class auh : SerializableData
 	public int shotId;
 	public int hitIndex;
 
-	public void rra(Vector3 origin, Vector3 hitPoint, Vector3 offset, Vector3 normal, int shooterId, ItemDescriptor item, List<BlockData> blocks, int shotId, int hitIndex)
+	public void Set(Vector3 origin, Vector3 hitPoint, Vector3 offset, Vector3 normal, int shooterId, ItemDescriptor item, List<BlockData> blocks, int shotId, int hitIndex)
 	{
 		this.origin = origin;
 		this.hitPoint = hitPoint;

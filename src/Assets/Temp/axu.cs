@@ -2,20 +2,20 @@ using Simulation.Hardware.Weapons;
 using UnityEngine;
 
 // Where a shot hit one target: the target's kind, the point and the surface's normal, the target's rigidbody and grid.
-internal sealed class axu
+internal sealed class TargetHit
 {
-	public readonly TargetType sjj;
-	public readonly Vector3 sjk;
-	public readonly Vector3 sjl;
-	public readonly Rigidbody sjm;
+	public readonly TargetType targetType;
+	public readonly Vector3 hitPoint;
+	public readonly Vector3 hitNormal;
+	public readonly Rigidbody rigidbody;
 	public readonly GridService grid;
 
-	public axu(TargetType targetType, Vector3 hitPoint, Vector3 hitNormal, Rigidbody rigidbody, GridService grid)
+	public TargetHit(TargetType targetType, Vector3 hitPoint, Vector3 hitNormal, Rigidbody rigidbody, GridService grid)
 	{
-		sjj = targetType;
-		sjk = hitPoint;
-		sjl = hitNormal;
-		sjm = rigidbody;
+		this.targetType = targetType;
+		this.hitPoint = hitPoint;
+		this.hitNormal = hitNormal;
+		this.rigidbody = rigidbody;
 		this.grid = grid;
 	}
 }
