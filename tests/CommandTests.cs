@@ -89,7 +89,7 @@ public class CommandTests : IClassFixture<MainContextFixture>
 	[Fact]
 	public void SentBlueprintEarnsClockCycles()
 	{
-		Inject(commands.Build<BuildAttackCommand>(), new AttackPayload { ijh = 5, targetId = 1 }).Execute();
+		Inject(commands.Build<BuildAttackCommand>(), new AttackPayload { playerId = 5, targetId = 1 }).Execute();
 		var award = Sent(NetworkEvent.AwardClockCyclesRequest, new ClockCyclesAwardData(0, 0f));
 		Assert.Equal((5, 3f, BuildModeType.SendBlueprint), (award.playerId, award.clockCycles, award.buildModeType));
 	}
@@ -219,8 +219,8 @@ public class CommandTests : IClassFixture<MainContextFixture>
 		Battle.Spawn(root, new EntityDiedEvent { targetId = 9 }, new GameObject("Machine"), (cube, new PersistentCubeData()));
 		var ids = new List<int>();
 		root.container.Build<InstanceDispatcher>().dispatched += ids.Add;
-		Inject(commands.Build<DispatchInstanceIdCommand>(), new CommandPayload { oby = 9, obz = at }).Execute();
-		Inject(commands.Build<DispatchInstanceIdCommand>(), new CommandPayload { oby = 8, obz = at }).Execute();
+		Inject(commands.Build<DispatchInstanceIdCommand>(), new CommandPayload { playerId = 9, gridPosition = at }).Execute();
+		Inject(commands.Build<DispatchInstanceIdCommand>(), new CommandPayload { playerId = 8, gridPosition = at }).Execute();
 		Assert.Equal(new[] { cube.GetInstanceID() }, ids);
 	}
 

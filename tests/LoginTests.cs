@@ -320,7 +320,7 @@ public class SnippetTests : IClassFixture<MainContextFixture>
 	public void StopNanoBeamSendsItsPayloadToTheGameServer()
 	{
 		byte[] payload = { 9, 0, 0, 0, 1, 2, 3 };
-		((IInjectableCommand<object>)container.Build<ICommandBuilder>().Build<StopNanoBeamCommand>()).Inject(new CommandPayload { oby = 9, obz = new Byte3(1, 2, 3) }).Execute();
+		((IInjectableCommand<object>)container.Build<ICommandBuilder>().Build<StopNanoBeamCommand>()).Inject(new CommandPayload { playerId = 9, gridPosition = new Byte3(1, 2, 3) }).Execute();
 		EngineHost.RunFrame();
 		OperationRequest sent = Server.Get("game").Received.Last();
 		Assert.Equal((byte)NetworkEvent.StopNanoBeam, sent.Parameters[244]);

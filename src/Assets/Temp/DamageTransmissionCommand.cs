@@ -13,7 +13,7 @@ internal sealed class DispatchInstanceIdCommand : ICommand, IInjectableCommand, 
 
     private AudioService audioPlayer;
 
-    private PrefabFactory gameObjectFactory;
+    private PrefabFactory spawnedCubes;
 
     private InstanceDispatcher instanceIdDispatcher;
 
@@ -59,15 +59,15 @@ internal sealed class DispatchInstanceIdCommand : ICommand, IInjectableCommand, 
     }
 
     [Svelto.IoC.Inject]
-    public PrefabFactory GameObjectFactory
+    public PrefabFactory SpawnedCubes
     {
         private get
         {
-            return this.gameObjectFactory;
+            return this.spawnedCubes;
         }
         set
         {
-            this.gameObjectFactory = value;
+            this.spawnedCubes = value;
         }
     }
 
@@ -92,9 +92,9 @@ internal sealed class DispatchInstanceIdCommand : ICommand, IInjectableCommand, 
 
     public void Execute()
     {
-        int id = this.payload.oby;
-        Byte3 position = this.payload.obz;
-        UnityEngine.GameObject gameObject = this.GameObjectFactory.aacu(position, id);
+        int playerId = this.payload.playerId;
+        Byte3 position = this.payload.gridPosition;
+        UnityEngine.GameObject gameObject = this.SpawnedCubes.FindCube(position, playerId);
         if (!this.IsMissing(gameObject))
         {
             int instanceID = gameObject.GetInstanceID();

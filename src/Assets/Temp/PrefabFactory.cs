@@ -12,9 +12,9 @@ internal sealed class PrefabFactory
 			built[(spawned.targetId, part.gridPosition)] = spawned.Context.CubeGrid.GetCubeObject(part.gridPosition);
 	}
 
-	public GameObject aacu(Byte3 position, int id)
+	public GameObject FindCube(Byte3 position, int playerId)
 	{
 		GameObject gameObject;
-		return built.TryGetValue((id, position), out gameObject) ? gameObject : null;
+		return built.TryGetValue((playerId, position), out gameObject) ? gameObject : null;
 	}
 }

@@ -11,7 +11,7 @@ internal sealed class BuildAttackCommand : ICommand, IInjectableCommand, IInject
     public BuildAttackCommand() {}
 
     [Svelto.IoC.Inject]
-    public ICommandBuilder ResolverService
+    public ICommandBuilder CommandBuilder
     {
         private get
         {
@@ -31,7 +31,7 @@ internal sealed class BuildAttackCommand : ICommand, IInjectableCommand, IInject
 
     public void Execute()
     {
-        AttackMessage value = new AttackMessage(this.payload.ijh, this.payload.acil(), 1u, BuildModeType.SendBlueprint);
-        this.ResolverService.Build<AwardClockCyclesCommand>().Inject(ref value).Execute();
+        AttackMessage value = new AttackMessage(this.payload.playerId, this.payload.GetTargetId(), 1u, BuildModeType.SendBlueprint);
+        this.CommandBuilder.Build<AwardClockCyclesCommand>().Inject(ref value).Execute();
     }
 }
