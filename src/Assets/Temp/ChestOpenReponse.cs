@@ -79,12 +79,12 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
         {
             FriendListState.CachedStats = new StatsSnapshot();
         }
-        if (FriendListState.CachedStats.hnl != null)
+        if (FriendListState.CachedStats.FirstValue != null)
         {
             CounterSet cached = new CounterSet();
-            cached.BattlesPlayed = FriendListState.CachedStats.hnl.Value;
-            cached.BattlesWon = FriendListState.CachedStats.hnm.Value;
-            cached.ChestsOpened = FriendListState.CachedStats.hnn.Value;
+            cached.BattlesPlayed = FriendListState.CachedStats.FirstValue.Value;
+            cached.BattlesWon = FriendListState.CachedStats.SecondValue.Value;
+            cached.ChestsOpened = FriendListState.CachedStats.ThirdValue.Value;
             this.SetDone(true);
             this.SetProgress(1f);
             if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
@@ -119,18 +119,18 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
     public void ResetCache()
     {
         FriendListState.CachedStatsData = null;
-        FriendListState.CachedStats.hnl = null;
-        FriendListState.CachedStats.hnm = null;
-        FriendListState.CachedStats.hnn = null;
+        FriendListState.CachedStats.FirstValue = null;
+        FriendListState.CachedStats.SecondValue = null;
+        FriendListState.CachedStats.ThirdValue = null;
     }
 
     protected override CounterSet ParseResponse(OperationResponse response)
     {
         CounterSet stats = this.ParseStats((Dictionary<string, Hashtable>)response.Parameters[1]);
         FriendListState.CachedStatsData = (Dictionary<string, Hashtable>)response.Parameters[1];
-        FriendListState.CachedStats.hnl = (new int?(stats.BattlesPlayed));
-        FriendListState.CachedStats.hnm = (new int?(stats.BattlesWon));
-        FriendListState.CachedStats.hnn = (new int?(stats.ChestsOpened));
+        FriendListState.CachedStats.FirstValue = (new int?(stats.BattlesPlayed));
+        FriendListState.CachedStats.SecondValue = (new int?(stats.BattlesWon));
+        FriendListState.CachedStats.ThirdValue = (new int?(stats.ChestsOpened));
         CounterSet result = new CounterSet();
         result.BattlesPlayed = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
         result.BattlesWon = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);

@@ -95,31 +95,31 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
         Dictionary<uint, CubeRarityData> dictionary = new Dictionary<uint, CubeRarityData>();
         foreach (KeyValuePair<string, Hashtable> current in (Dictionary<string, Hashtable>)response.Parameters[1])
         {
-            uint rarity;
-            if (!uint.TryParse(current.Key, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out rarity))
+            uint cubeId;
+            if (!uint.TryParse(current.Key, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out cubeId))
             {
                 throw new Exception(StringLookup.Get(-1237760020));
             }
             Hashtable hashtable = current.Value;
             try
             {
-                CubeRarity r;
+                CubeRarity rarity;
                 string text = Convert.ToString(hashtable[StringLookup.Get(-1237760200)]);
                 if (text.Equals(StringLookup.Get(-1237760211)))
                 {
-                    r = CubeRarity.Common;
+                    rarity = CubeRarity.Common;
                 }
                 else if (text.Equals(StringLookup.Get(-1237760174)))
                 {
-                    r = CubeRarity.Uncommon;
+                    rarity = CubeRarity.Uncommon;
                 }
                 else if (text.Equals(StringLookup.Get(-1237760191)))
                 {
-                    r = CubeRarity.Rare;
+                    rarity = CubeRarity.Rare;
                 }
                 else if (text.Equals(StringLookup.Get(-1237760140)))
                 {
-                    r = CubeRarity.Epic;
+                    rarity = CubeRarity.Epic;
                 }
                 else
                 {
@@ -127,7 +127,7 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
                     {
                         throw new Exception(StringLookup.Get(-1237760145));
                     }
-                    r = CubeRarity.Legendary;
+                    rarity = CubeRarity.Legendary;
                 }
                 uint maximumCost = Convert.ToUInt32(hashtable[StringLookup.Get(-1237760328)]);
                 uint minimumCost = Convert.ToUInt32(hashtable[StringLookup.Get(-1237760340)]);
@@ -136,12 +136,12 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
                 bool canDropInPvE = Convert.ToBoolean(hashtable[StringLookup.Get(-1237760270)]);
                 bool canDropInPvP = Convert.ToBoolean(hashtable[StringLookup.Get(-1237760276)]);
                 string tid = Convert.ToString(hashtable[StringLookup.Get(-1237760494)]);
-                CubeRarityData value = new CubeRarityData(tid, r, maximumCost, minimumCost, numberOfCubesPerCube, canDrop, canDropInPvE, canDropInPvP);
-                dictionary.Add(rarity, value);
+                CubeRarityData value = new CubeRarityData(tid, rarity, maximumCost, minimumCost, numberOfCubesPerCube, canDrop, canDropInPvE, canDropInPvP);
+                dictionary.Add(cubeId, value);
             }
             catch (Exception e)
             {
-                throw new Exception(StringLookup.Get(-1237760507) + rarity, e);
+                throw new Exception(StringLookup.Get(-1237760507) + cubeId, e);
             }
         }
         FriendListState.CachedCubeRarities = dictionary;

@@ -70,7 +70,7 @@ internal sealed class GameModeAvailabilityController : IWaitForFrameworkDestruct
             return GameModeAvailabilityState.PlatoonLocked;
         }
         GameModeAvailabilityState state;
-        if (this.ProgressionStore.lby().alze >= 5u)
+        if (this.ProgressionStore.GetProgression().level >= 5u)
         {
             state = GameModeAvailabilityState.Available;
         }

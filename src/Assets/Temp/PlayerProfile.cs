@@ -11,10 +11,10 @@ internal sealed class PlayerProfile : IDependenciesInjectedListener
 
 	public void OnDependenciesInjected()
 	{
-		RequestFactory.Create<PlayerProgressionRequest>().SetAnswer(new ServiceAnswer<uint>(level => progression.alze = level, ErrorDialogueService.ShowServiceError)).Execute();
+		RequestFactory.Create<PlayerProgressionRequest>().SetAnswer(new ServiceAnswer<uint>(level => progression.level = level, ErrorDialogueService.ShowServiceError)).Execute();
 	}
 
-	public PlayerProgression lby()
+	public PlayerProgression GetProgression()
 	{
 		return progression;
 	}
@@ -22,7 +22,7 @@ internal sealed class PlayerProfile : IDependenciesInjectedListener
 
 internal sealed class PlayerProgression
 {
-	public uint alze;
+	public uint level;
 }
 
 // The player's level (parameter 2).

@@ -1,6 +1,6 @@
 internal sealed class StatsSnapshot
 {
-	public int? hnl;
-	public int? hnm;
-	public int? hnn;
+	public int? FirstValue;
+	public int? SecondValue;
+	public int? ThirdValue;
 }
