@@ -25,7 +25,7 @@ internal sealed class Friend
 		InviteStatus = inviteStatus;
 	}
 
-	public void annj(AvatarInfo avatarInfo)
+	public void SetAvatar(AvatarInfo avatarInfo)
 	{
 		avatar = avatarInfo;
 	}

@@ -36,7 +36,7 @@ internal sealed class FriendInviteEventHandler : EventHandlerBase<FriendInviteDa
         }
         FriendsList.friends[index].IsOnline = (bool)data.Parameters[2];
         Hashtable hashtable = (Hashtable)data.Parameters[9];
-        FriendsList.friends[index].annj(new AvatarInfo((bool)hashtable[StringLookup.Get(-1237742442)], (int)hashtable[StringLookup.Get(-1237742429)]));
+        FriendsList.friends[index].SetAvatar(new AvatarInfo((bool)hashtable[StringLookup.Get(-1237742442)], (int)hashtable[StringLookup.Get(-1237742429)]));
         if (clanName != null)
         {
             FriendsList.friends[index].ClanName = clanName;
