@@ -15,12 +15,12 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
     private CreateClanDispatcher createClanDispatcher;
     private MyClanDispatcher myClanDispatcher;
     private MembersListDispatcher membersListDispatcher;
-    private ClanRequestsDispatcher privateClanRequestsDispatcher;
-    private ClanViewState launchDeserializedData;
+    private ClanRequestsDispatcher clanRequestsDispatcher;
+    private ClanViewState savedViewState;
     private bool hasClan;
-    private ClanMember[] memberInfoArray;
+    private ClanMember[] clanMembers;
     private Provider clanServiceLayerScope;
-    private BubbleSignal<PopupSignalType> viewClanRequests;
+    private BubbleSignal<PopupSignalType> playerCardSignal;
     private bool pendingClanInvite;
     private string viewedClanTag = string.Empty;
     private ClanRole myRole = ClanRole.Leader;
@@ -38,11 +38,11 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
     [Inject]
     internal ClanPopupController MemberActions { private get; set; }
     [Inject]
-    internal ICommandBuilder TaskBuilder { private get; set; }
+    internal ICommandBuilder CommandBuilder { private get; set; }
     [Inject]
-    internal ServiceContainer TaskRunnerProvider { private get; set; }
+    internal ServiceContainer ServiceContainer { private get; set; }
     [Inject]
-    internal IAvatarLoader ClanEventsHub { private get; set; }
+    internal IAvatarLoader AvatarLoader { private get; set; }
     [Inject]
     internal SocialScreenManager SocialScreens { private get; set; }
 
@@ -63,19 +63,19 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
 
     public override void SaveState()
     {
-        launchDeserializedData = new ClanViewState(viewedClanTag, hasClan, viewMode);
+        savedViewState = new ClanViewState(viewedClanTag, hasClan, viewMode);
     }
 
     public override void RestoreState()
     {
-        if (launchDeserializedData == null) return;
+        if (savedViewState == null) return;
 
-        viewedClanTag = launchDeserializedData.Name;
-        hasClan = launchDeserializedData.HasClan;
-        viewMode = launchDeserializedData.ViewMode;    
+        viewedClanTag = savedViewState.Name;
+        hasClan = savedViewState.HasClan;
+        viewMode = savedViewState.ViewMode;    
 
         SetViewAndRequestData(false);
-        launchDeserializedData = null;
+        savedViewState = null;
     }
 
     public override void HandleSocialMessage(SocialMessage evt)
@@ -112,31 +112,31 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         }
     }
 
-    public override void HandleGenericMessage(GenericComponentMessage a)
+    public override void HandleGenericMessage(GenericComponentMessage message)
     {
-        if (a.Message == MessageType.ButtonClicked)
+        if (message.Message == MessageType.ButtonClicked)
         {
-            if (a.Originator == "CreateClanButton")
+            if (message.Originator == "CreateClanButton")
                 ShowLeaveClanPopup();
-            else if (a.Originator == "ButtonSendRequest")
-                RequestClanDetails();
-            else if (a.Originator == "ButtonCreateClan")
-                ShowClanList();
-            else if (a.Originator == "ConfirmLeaveClanButton")
+            else if (message.Originator == "ButtonSendRequest")
+                RequestToJoinClan();
+            else if (message.Originator == "ButtonCreateClan")
+                ShowLeaveConfirmationScreen();
+            else if (message.Originator == "ConfirmLeaveClanButton")
                 ConfirmLeaveClanButtonClicked();
-            else if (a.Originator == "CancelLeaveClanButton")
+            else if (message.Originator == "CancelLeaveClanButton")
                 CancelLeaveClanButtonClicked();
         }
-        else if (a.Message == MessageType.FinishedLoading)
+        else if (message.Message == MessageType.FinishedLoading)
         {
-            if (a.Originator == "YourClanOuterController" || a.Target == "ClanScreenTabs2017_You Clan")
+            if (message.Originator == "YourClanOuterController" || message.Target == "ClanScreenTabs2017_You Clan")
             {
                 SetViewAndRequestData(false);
             }
         }
-        else if (a.Message == MessageType.ButtonWithinListClicked)
+        else if (message.Message == MessageType.ButtonWithinListClicked)
         {
-            GenericListComponent.ClickWithinListValue data = a.Data.UnpackData<GenericListComponent.ClickWithinListValue>();
+            GenericListComponent.ClickWithinListValue data = message.Data.UnpackData<GenericListComponent.ClickWithinListValue>();
 
             if (data.key == "ViewMemberClicked")
             {
@@ -149,11 +149,11 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         }
     }
 
-    public override void HandleMessage(object a)
+    public override void HandleMessage(object message)
     {
-        if (a is SocialReceivedPartyInviteMessage)
+        if (message is SocialReceivedPartyInviteMessage)
         {
-            SocialReceivedPartyInviteMessage messageData = a as SocialReceivedPartyInviteMessage;
+            SocialReceivedPartyInviteMessage messageData = message as SocialReceivedPartyInviteMessage;
             if (pendingClanInvite != messageData.pendingInvite)
             {
                 pendingClanInvite = messageData.pendingInvite;
@@ -166,41 +166,41 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         }
     }
 
-    public void RequestClanDetails()
+    public void RequestToJoinClan()
     {
         LoadingOverlay.Show("Loading");
 
         IAcceptClanInviteRequest acceptInviteRequest = ServiceRequestFactory.Create<IAcceptClanInviteRequest>();
         acceptInviteRequest.Inject(viewedClanTag);
-        acceptInviteRequest.SetAnswer(new ServiceAnswer<ClanDataSnapshot>(OnInviteClanSuccess, OnAcceptInviteError)).Execute();
+        acceptInviteRequest.SetAnswer(new ServiceAnswer<ClanDataSnapshot>(OnAcceptInviteSuccess, OnAcceptInviteError)).Execute();
     }
 
     public void OpenClanByName(string clanName)
     {
         SocialBus.Publish(new SocialMessage(SocialMessageType.SingleTabOnTopBackClicked, string.Empty, new TabBackData(false, false)));
         SocialBus.Broadcast<InvitationsLoaded>(new InvitationsLoaded(null));
-        launchDeserializedData = null;
+        savedViewState = null;
         hasClan = true;
         viewedClanTag = clanName;
         viewMode = ClanViewMode.YourClan;
         SocialBus.Publish(new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.YourClan)));
         SocialBus.Publish(new SocialMessage(SocialMessageType.ConfigureYourClanData, string.Empty, null));
         ParentView.BubbleMessageUp(new SocialMessage(SocialMessageType.ClanJoined, string.Empty, null));
-        TaskBuilder.Build<OpenClanCommand>().Inject(clanName).Execute();
+        CommandBuilder.Build<OpenClanCommand>().Inject(clanName).Execute();
     }
 
-    public void ShowClanList()
+    public void ShowLeaveConfirmationScreen()
     {
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, "ClanLeaveConfirmationScreenManager", "YourClanOuterController"));
     }
 
     public override void Initialize()
     {
-        clanServiceLayerScope = TaskRunnerProvider.CreateProvider();
+        clanServiceLayerScope = ServiceContainer.CreateProvider();
         createClanDispatcher = new CreateClanDispatcher(ServiceRequestFactory, clanServiceLayerScope);
-        myClanDispatcher = new MyClanDispatcher(ServiceRequestFactory, clanServiceLayerScope, ClanEventsHub);
+        myClanDispatcher = new MyClanDispatcher(ServiceRequestFactory, clanServiceLayerScope, AvatarLoader);
         membersListDispatcher = new MembersListDispatcher(ServiceRequestFactory, clanServiceLayerScope);
-        privateClanRequestsDispatcher = new ClanRequestsDispatcher(ServiceRequestFactory, clanServiceLayerScope);
+        clanRequestsDispatcher = new ClanRequestsDispatcher(ServiceRequestFactory, clanServiceLayerScope);
         viewMode = ClanViewMode.NoClan;
 
         SocialScreens.RegisterDispatchers(new List<BaseSocialViewDispatcher> { membersListDispatcher });
@@ -211,8 +211,8 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
     public override void OnClanViewReady(ClanSectionViewBase dispatcherView)
     {
         YourClanView yourClanView = dispatcherView as YourClanView;
-        viewClanRequests = new BubbleSignal<PopupSignalType>(dispatcherView.transform);
-        ClanViewBinder.Bind(yourClanView, createClanDispatcher, myClanDispatcher, membersListDispatcher, privateClanRequestsDispatcher);
+        playerCardSignal = new BubbleSignal<PopupSignalType>(dispatcherView.transform);
+        ClanViewBinder.Bind(yourClanView, createClanDispatcher, myClanDispatcher, membersListDispatcher, clanRequestsDispatcher);
 
         SubscribeToClanEvents();
         AddSignalListeners();
@@ -222,7 +222,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
 
     private void AddSignalListeners()
     {
-        privateClanRequestsDispatcher.AddRefreshListener(RefreshClansScreen);
+        clanRequestsDispatcher.AddRefreshListener(RefreshClansScreen);
         createClanDispatcher.onDataChanged += RefreshClansScreen;
         myClanDispatcher.AddRefreshListener(RefreshClansScreen);
     }
@@ -253,7 +253,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
 
     private void ViewMemberClicked(string clickedMemberName)
     {
-        viewClanRequests.TargetedDispatch<FriendSelectedEvent>(new FriendSelectedEvent(clickedMemberName));
+        playerCardSignal.TargetedDispatch<FriendSelectedEvent>(new FriendSelectedEvent(clickedMemberName));
     }
 
     private void OnClanInviteReceived(ClanInviteData invite)
@@ -280,7 +280,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
     private void OnClanMembersUpdated(ClanMember[] clanMemberInfos, PlayerFilterCriteria criteria)
     {
         bool userIsInClan = false;
-        memberInfoArray = clanMemberInfos;
+        clanMembers = clanMemberInfos;
 
         foreach (var member in clanMemberInfos)
         {
@@ -333,7 +333,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         tasks.Add(createClanDispatcher.GetLoadTask());
         tasks.Add(myClanDispatcher.GetLoadTask());
         tasks.Add(membersListDispatcher.GetLoadTask());
-        tasks.Add(privateClanRequestsDispatcher.GetLoadTask());
+        tasks.Add(clanRequestsDispatcher.GetLoadTask());
         yield return tasks;
 
         LoadingOverlay.Hide();
@@ -345,7 +345,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         createClanDispatcher.SetClanView(viewMode, viewedClanTag);
         myClanDispatcher.SetClanView(viewMode, viewedClanTag);
         membersListDispatcher.SetClanView(viewMode, viewedClanTag);
-        privateClanRequestsDispatcher.SetClanView(viewMode, viewedClanTag);
+        clanRequestsDispatcher.SetClanView(viewMode, viewedClanTag);
     }
 
     private ITask LoadData()
@@ -363,7 +363,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
 
                     ILoadClanInfoRequest clanInfoRequest = ServiceRequestFactory.Create<ILoadClanInfoRequest>();
                     clanInfoRequest.Inject(viewedClanTag);
-                    clanInfoRequest.SetAnswer(new ServiceAnswer<ClanDataSnapshot>(onReceivedClanData,
+                    clanInfoRequest.SetAnswer(new ServiceAnswer<ClanDataSnapshot>(OnClanInfoReceived,
                         (ServiceBehaviour errorBehaviour) =>
                         {
                             ConfirmationDialogData dialog = new ConfirmationDialogData(errorBehaviour.errorTitle, errorBehaviour.errorBody, Localization.Get("MODALOKDIALOG_OK_BUTTON_LABEL"));
@@ -426,10 +426,10 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         }
     }
 
-    private void onReceivedClanData(ClanDataSnapshot a)
+    private void OnClanInfoReceived(ClanDataSnapshot clanData)
     {
-        int aValue = a.Clan.ClanSize;
-        SocialServiceLayer.ClanType c = a.Clan.ClanType;
+        int clanSize = clanData.Clan.ClanSize;
+        SocialServiceLayer.ClanType clanType = clanData.Clan.ClanType;
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, "ClansScreenManager", "LeaveClanButton"));
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "ButtonLeaveClan"));
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "AwaitingClanVerification"));
@@ -437,10 +437,10 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, "ClansScreenManager", "ClanJoinText"));
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "CreateClanButton"));
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "ButtonCreateClan"));
-        if (c != SocialServiceLayer.ClanType.Closed)
+        if (clanType != SocialServiceLayer.ClanType.Closed)
         {
             DispatchGenericMessage(new GenericComponentMessage(MessageType.Show, "ClansScreenManager", "ButtonSendRequest"));
-            if (hasClan || aValue >= 50)
+            if (hasClan || clanSize >= 50)
             {
                 DispatchGenericMessage(new GenericComponentMessage(MessageType.Disable, "ClansScreenManager", "ButtonSendRequest"));
             }
@@ -466,13 +466,13 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         ClanRole memberRole = ClanRole.Member;
         bool isPending = false;
         bool isInParty = false;
-        for (int i = 0; i < memberInfoArray.Length; i++)
+        for (int i = 0; i < clanMembers.Length; i++)
         {
-            if (memberInfoArray[i].Name == clickedMemberName)
+            if (clanMembers[i].Name == clickedMemberName)
             {
-                memberRole = memberInfoArray[i].GetRole();
-                isPending = memberInfoArray[i].GetStatus() == ClanMemberStatus.Pending;
-                isInParty = memberInfoArray[i].IsInParty();
+                memberRole = clanMembers[i].GetRole();
+                isPending = clanMembers[i].GetStatus() == ClanMemberStatus.Pending;
+                isInParty = clanMembers[i].IsInParty();
                 break;
             }
         }
@@ -502,10 +502,10 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
     {
         if (clanData != null)
         {
-            int num = clanData.MemberEntries.Length;
-            memberInfoArray = new ClanMember[clanData.MemberEntries.Length];
+            int memberCount = clanData.MemberEntries.Length;
+            clanMembers = new ClanMember[clanData.MemberEntries.Length];
             
-            Array.Copy(clanData.MemberEntries, memberInfoArray, clanData.MemberEntries.Length);
+            Array.Copy(clanData.MemberEntries, clanMembers, clanData.MemberEntries.Length);
             hasClan = true;
             myRole = ClanRole.Member;
 
@@ -516,7 +516,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
                     myRole = clanData.MemberEntries[i].GetRole();
                 }
             }
-            if (num >= 50)
+            if (memberCount >= 50)
             {
                 DispatchGenericMessage(new GenericComponentMessage(MessageType.Disable, "ClansScreenManager", "ButtonCreateClan"));
             }
@@ -564,18 +564,18 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         }
     }
 
-    private void OnLeaveClanError(ServiceBehaviour a)
+    private void OnLeaveClanError(ServiceBehaviour behaviour)
     {
         LoadingOverlay.Hide();
 
-        ConfirmationDialogData dialog = new ConfirmationDialogData(a.errorTitle, a.errorBody, Localization.Get("MODALOKDIALOG_OK_BUTTON_LABEL"));
+        ConfirmationDialogData dialog = new ConfirmationDialogData(behaviour.errorTitle, behaviour.errorBody, Localization.Get("MODALOKDIALOG_OK_BUTTON_LABEL"));
         ErrorDialogueService.ShowError(dialog, null, true);
     }
 
-    private void OnAcceptInviteError(ServiceBehaviour a)
+    private void OnAcceptInviteError(ServiceBehaviour behaviour)
     {
         LoadingOverlay.Hide();
-        SocialErrorCode errorCode = (SocialErrorCode)a.errorCode;
+        SocialErrorCode errorCode = (SocialErrorCode)behaviour.errorCode;
         bool showError = true;
         switch (errorCode)
         {
@@ -602,10 +602,10 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         }
     }
 
-    private void OnInviteClanSuccess(ClanDataSnapshot a)
+    private void OnAcceptInviteSuccess(ClanDataSnapshot clan)
     {
         LoadingOverlay.Hide();
-        OpenClanByName(a.Clan.ClanName);
+        OpenClanByName(clan.Clan.ClanName);
     }
 
     private void OnLeaveClanSuccess()
@@ -619,7 +619,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
 
         ParentView.BubbleMessageUp(new SocialMessage(SocialMessageType.ClanLeft, string.Empty, null));
 
-        TaskBuilder.Build<ResetCommand>().Execute();
+        CommandBuilder.Build<ResetCommand>().Execute();
 
         LoadingOverlay.Hide();
     }
