@@ -6,6 +6,6 @@ internal sealed partial class FriendListCommands
 		if (whitelistOnly)
 			ShowWhitelistNotOnDialog(username);
 		else
-			WhitelistLoginAccess(username);
+			LookUpAndAddFriend(username);
 	}
 }

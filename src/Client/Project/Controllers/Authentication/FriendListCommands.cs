@@ -13,23 +13,23 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
     ChatLog log { get; set; }
     FriendRequestFactory friendRequests { get; set; }
     DialogPresenter dialogs { get; set; }
-    ICommandBuilder session { get; set; }
+    ICommandBuilder commandBuilder { get; set; }
 
     void IDependenciesInjectedListener.OnDependenciesInjected()
     {
         commands.RegisterCommand(
                         StringLookup.Get(-1237722475), ChatCommandRegistry.Command.Access.Developer, Localization.Get(StringLookup.Get(-1237722471)),
-            ValidatorFunction,
+            AddFriendCommand,
             0, int.MaxValue);
         commands.RegisterCommand(StringLookup.Get(-1237722436), ChatCommandRegistry.Command.Access.Developer, Localization.Get(StringLookup.Get(-1237722462)),
-            LogoutFunc,
+            RemoveFriendCommand,
             0, int.MaxValue);
         commands.RegisterCommand(StringLookup.Get(-1237722425), ChatCommandRegistry.Command.Access.Developer, Localization.Get(StringLookup.Get(-1237722384)),
-            StatusFunc, 0,
+            ListFriendsCommand, 0,
             int.MaxValue);
 
         requests.Create<IPlayerListRequest>()
-            .SetAnswer(new ServiceAnswer<HashSet<string>>(RefreshLoginPermissions, Crash
+            .SetAnswer(new ServiceAnswer<HashSet<string>>(SetFriendNames, OnFriendNamesFailed
             )).Execute();
     }
 
@@ -77,10 +77,10 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
 
 
     [Inject]
-    internal ICommandBuilder Session
+    internal ICommandBuilder CommandBuilder
     {
-        private get { return session; }
-        set { session = value; }
+        private get { return commandBuilder; }
+        set { commandBuilder = value; }
     }
 
     public void OnFrameworkDestroyed()
@@ -92,46 +92,46 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
 
     public bool IsKnownFriend(string tag)
     {
-        return _accessTags.Contains(tag);
+        return _friendNames.Contains(tag);
     }
 
-    private void RefreshLoginPermissions(HashSet<string> tags)
+    private void SetFriendNames(HashSet<string> tags)
     {
-        _accessTags = tags;
+        _friendNames = tags;
     }
 
-    private void CancelAuthentication(ServiceBehaviour originalBehaviour)
+    private void OnFriendLookupFailed(ServiceBehaviour originalBehaviour)
     {
         ServiceBehaviour behaviour = originalBehaviour;
         behaviour.SetAlternativeBehaviour(() => { }, StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237744788)));
         ErrorDialogueService.ShowServiceError(originalBehaviour);
     }
 
-    private void GetPresence(string username)
+    private void AddFriend(string username)
     {
         requests.Create<AddFriendRequest, string>(username)
-            .SetAnswer(new ServiceAnswer<SelectionState2>(GetUserPresence, OnRequestFailed)).Execute();
+            .SetAnswer(new ServiceAnswer<SelectionState2>(OnFriendAdded, OnRequestFailed)).Execute();
     }
 
-    private void GetUserPresence(SelectionState2 presence)
+    private void OnFriendAdded(SelectionState2 state)
     {
-        if (presence.Succeeded)
+        if (state.Succeeded)
         {
-            _accessTags = presence.FriendNames;
+            _friendNames = state.FriendNames;
             log.AddMessage(StringLookup.Get(-1237722731));
         }
         else
         {
-            commands.PrintError(presence.FailureReason);
+            commands.PrintError(state.FailureReason);
         }
     }
 
-    private bool LogoutFunc(string args)
+    private bool RemoveFriendCommand(string args)
     {
         if (string.IsNullOrEmpty(args))
             return false;
         string username = args.Split(' ')[0];
-        if (!_accessTags.Contains(username))
+        if (!_friendNames.Contains(username))
         {
             commands.PrintError(StringLookup.Get(-1237722718));
             return true;
@@ -141,15 +141,15 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
         return true;
     }
 
-    private bool StatusFunc(string args)
+    private bool ListFriendsCommand(string args)
     {
-        if (_accessTags.Count > 0)
+        if (_friendNames.Count > 0)
         {
             StringBuilder builder = new StringBuilder();
             builder.Append(Localization.Get(StringLookup.Get(-1237722649)));
             builder.Append(' ');
             bool first = true;
-            foreach (string name in _accessTags)
+            foreach (string name in _friendNames)
             {
                 if (!first)
                     builder.Append(StringLookup.Get(-1237739551));
@@ -166,7 +166,7 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
         return true;
     }
 
-    private bool ValidatorFunction(string args)
+    private bool AddFriendCommand(string args)
     {
         if (string.IsNullOrEmpty(args))
             return false;
@@ -176,7 +176,7 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
             commands.PrintError(StringLookup.Get(-1237722608));
             return true;
         }
-        if (_accessTags.Contains(username))
+        if (_friendNames.Contains(username))
         {
             commands.PrintError(StringLookup.Get(-1237722576));
             return true;
@@ -195,17 +195,17 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
         var logout = Localization.Get(StringLookup.Get(-1237743646));
         var cancel = Localization.Get(StringLookup.Get(-1237744788));
 
-        Action action = () => { WhitelistLoginAccess(message); };
-        Action logoutAction = () => { };
-        ConfirmationDialogData welcomePresentationArgs =
-            new ConfirmationDialogData(whitelistHead, ok, logout, cancel, action, logoutAction);
-        dialogs.Show(welcomePresentationArgs);
+        Action action = () => { LookUpAndAddFriend(message); };
+        Action cancelAction = () => { };
+        ConfirmationDialogData dialog =
+            new ConfirmationDialogData(whitelistHead, ok, logout, cancel, action, cancelAction);
+        dialogs.Show(dialog);
     }
 
-    private void WhitelistLoginAccess(string username)
+    private void LookUpAndAddFriend(string username)
     {
         IServiceRequest request = friendRequests.Create<FriendLookupRequest, string>(username)
-            .SetAnswer(new ServiceAnswer<IList<Friend>>(answer => { GetPresence(username); }, CancelAuthentication));
+            .SetAnswer(new ServiceAnswer<IList<Friend>>(answer => { AddFriend(username); }, OnFriendLookupFailed));
         request.Execute();
     }
 
@@ -226,7 +226,7 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
     {
         if (state.Succeeded)
         {
-            _accessTags = state.FriendNames;
+            _friendNames = state.FriendNames;
             log.AddMessage(StringLookup.Get(-1237722673));
         }
         else
@@ -240,11 +240,11 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
         ErrorDialogueService.ShowServiceError(behaviour);
     }
 
-    private void Crash(ServiceBehaviour behaviour)
+    private void OnFriendNamesFailed(ServiceBehaviour behaviour)
     {
         ErrorLogger.Log(behaviour.errorTitle, behaviour.errorBody, null, null);
         Utility.Console.LogError(behaviour.errorTitle + StringLookup.Get(-1237730255) + behaviour.errorBody, true);
     }
 
-    private HashSet<string> _accessTags = new HashSet<string>(StringComparer.CurrentCultureIgnoreCase);
+    private HashSet<string> _friendNames = new HashSet<string>(StringComparer.CurrentCultureIgnoreCase);
 }
