@@ -38,7 +38,7 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 		return 78;
 	}
 
-	public void MarkAsLoaded()
+	public void ForceReload()
 	{
 		forceReload = true;
 	}
