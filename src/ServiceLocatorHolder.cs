@@ -25,7 +25,7 @@ sealed class ServiceLocatorHolder
 
     public void Register(OperationSession session)
     {
-        _registry.wuf(session);
+        _registry.StartSession(session);
     }
 
     public DefaultServiceRegistry GetRegistry()
@@ -40,6 +40,6 @@ sealed class ServiceLocatorHolder
 
     internal static void Reset()
     {
-        GetInstance()._registry.wuq();
+        GetInstance()._registry.Disconnect();
     }
 }

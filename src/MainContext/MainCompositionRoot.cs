@@ -419,7 +419,7 @@ internal sealed class MainCompositionRoot : ICompositionRoot
 		if (current == this)
 			current = null;
 		ServiceLayerCleanup.GetInstance().GetPeer().EventReceived -= events.Dispatch;
-		singlePlayer.wuq();
+		singlePlayer.Disconnect();
 	}
 }
 

@@ -3,6 +3,6 @@ internal static class NetworkCleanup
 {
 	public static void ClearTask()
 	{
-		ServiceLayerCleanup.GetInstance().GetPeer().wuq();
+		ServiceLayerCleanup.GetInstance().GetPeer().Disconnect();
 	}
 }

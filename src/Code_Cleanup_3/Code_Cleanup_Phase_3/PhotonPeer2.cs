@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 // The game's Photon client: connects with the settings its subclass gives, sends the operations of the sessions
-// registered with it (wuf) and hands each response to the session whose request id it carries; wuq drops everything.
+// registered with it (StartSession) and hands each response to the session whose request id it carries; Disconnect drops everything.
 internal abstract class PhotonPeer2 : IPhotonPeerListener
 {
 	bool customTypesRegistered;
@@ -39,7 +39,7 @@ internal abstract class PhotonPeer2 : IPhotonPeerListener
 		customTypesRegistered = true;
 	}
 
-	public void wuf(OperationSession session)
+	public void StartSession(OperationSession session)
 	{
 		session.SetPeer(this);
 		sessions[session.GetRequestId()] = session;
@@ -49,7 +49,7 @@ internal abstract class PhotonPeer2 : IPhotonPeerListener
 			Connect();
 	}
 
-	public void wuq()
+	public void Disconnect()
 	{
 		sessions.Clear();
 		peer.Disconnect();
