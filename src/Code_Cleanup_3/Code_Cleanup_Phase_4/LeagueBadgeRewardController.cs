@@ -9,7 +9,7 @@ internal sealed class LeagueBadgeRewardController : Svelto.Context.IWaitForFrame
 	private PartState partState;
 	private IGuiScreenController navigator;
 	private IServiceRequestFactory requestFactory;
-	private CubeInventory rewardService;
+	private CubeInventory cubeInventory;
 
 	void Svelto.Context.IWaitForFrameworkInitialization.OnFrameworkInitialized()
 	{
@@ -48,15 +48,15 @@ internal sealed class LeagueBadgeRewardController : Svelto.Context.IWaitForFrame
 	}
 
 	[Svelto.IoC.Inject]
-	public CubeInventory RewardService
+	public CubeInventory CubeInventory
 	{
 		private get
 		{
-			return rewardService;
+			return cubeInventory;
 		}
 		set
 		{
-			rewardService = value;
+			cubeInventory = value;
 		}
 	}
 
@@ -123,7 +123,7 @@ internal sealed class LeagueBadgeRewardController : Svelto.Context.IWaitForFrame
 		partState = state;
 		if (partState.IsHighlighted)
 		{
-			RewardService.RefreshInventory(delegate
+			CubeInventory.RefreshInventory(delegate
 			{
 				OnInventoryRefreshed();
 			});

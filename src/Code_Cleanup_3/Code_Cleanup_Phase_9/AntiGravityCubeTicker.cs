@@ -46,18 +46,18 @@ internal sealed class AntiGravityCubeTicker : Svelto.ES.Legacy.IComponent, ITick
 		{
 			return cube == null;
 		});
-		int num = 0;
+		int activeCount = 0;
 		for (int i = 0; i < cubes.Count; i++)
 		{
 			CubeAntiGravity cube = cubes[i];
 			if (cube.gameObject.activeSelf)
 			{
-				num++;
+				activeCount++;
 			}
 		}
-		if (activeCubeCount != num)
+		if (activeCubeCount != activeCount)
 		{
-			UpdateHeliumCount(num);
+			UpdateHeliumCount(activeCount);
 			ApplyFunctionalsEnabled();
 		}
 	}
