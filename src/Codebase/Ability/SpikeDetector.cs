@@ -5,59 +5,59 @@ internal static class SpikeDetector
 {
     public static bool CanProceed()
     {
-        if (isUpdating())
+        if (isThrottled())
         {
             return false;
         }
 
-        if (throttleExecution)
+        if (clearSamples)
         {
-            lastFrameMillis.Clear();
-            throttleExecution = false;
+            callTimes.Clear();
+            clearSamples = false;
         }
 
         if (hasSpike())
         {
-            throttleNextFrame();
+            startThrottle();
             return false;
         }
 
         return true;
     }
 
-    private static void throttleNextFrame()
+    private static void startThrottle()
     {
         throttlingCount++;
-        LAST_EXPLICIT_THROTTLE = Time.realtimeSinceStartup;
-        throttleExecution = true;
+        lastThrottleTime = Time.realtimeSinceStartup;
+        clearSamples = true;
     }
 
-    private static bool isUpdating()
+    private static bool isThrottled()
     {
-        return Time.realtimeSinceStartup - LAST_EXPLICIT_THROTTLE < 10f * throttlingCount;
+        return Time.realtimeSinceStartup - lastThrottleTime < 10f * throttlingCount;
     }
 
     private static bool hasSpike()
     {
         bool spike = false;
-        lastFrameMillis.Add(Time.realtimeSinceStartup);
+        callTimes.Add(Time.realtimeSinceStartup);
 
-        if (lastFrameMillis.Count >= NUMBER_OF_SAMPLES)
+        if (callTimes.Count >= NUMBER_OF_SAMPLES)
         {
-            if (lastFrameMillis[3] - lastFrameMillis[0] <= MAX_SAMPLE_TIME)
+            if (callTimes[3] - callTimes[0] <= MAX_SAMPLE_TIME)
             {
                 spike = true;
             }
-            lastFrameMillis.RemoveAt(0);
+            callTimes.RemoveAt(0);
         }
 
         return spike;
     }
 
-    private static List<float> lastFrameMillis = new List<float>();
+    private static List<float> callTimes = new List<float>();
     private static int throttlingCount = 0;
-    private static float LAST_EXPLICIT_THROTTLE = 0f;
-    private static bool throttleExecution = false;
+    private static float lastThrottleTime = 0f;
+    private static bool clearSamples = false;
     private const int NUMBER_OF_SAMPLES = 4;
     private const float MAX_SAMPLE_TIME = 4f;
 }
