@@ -16,14 +16,12 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 
 	int ICubeTypeRepository.GetCubeCountById(uint shortId)
 	{
-		CubeTypeID key = new CubeTypeID(shortId);
-		return this._cubeTypesData[key].cubeData.shields;
+		return this._cubeTypesData[new CubeTypeID(shortId)].cubeData.shields;
 	}
 
 	int ICubeTypeRepository.GetCubeHealthById(uint shortId)
 	{
-		CubeTypeID key = new CubeTypeID(shortId);
-		return this._cubeTypesData[key].cubeData.health;
+		return this._cubeTypesData[new CubeTypeID(shortId)].cubeData.health;
 	}
 
 	[Inject]
@@ -66,7 +64,6 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 	private void ReceiveInfoFromService()
 	{
 		CubeDataRequest cubeDataRequest = this.RequestFactory.Create<CubeDataRequest>();
-		CubeDataRequest serviceRequest = cubeDataRequest;
 		Action<ReadOnlyDictionary<CubeTypeID, CubeDefinition>> onComplete = delegate(ReadOnlyDictionary<CubeTypeID, CubeDefinition> cubesInfo)
 		{
 			using (ReadOnlyDictionary<CubeTypeID, CubeDefinition>.DictionaryEnumerator enumerator = cubesInfo.GetEnumerator())
@@ -79,7 +76,7 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 						PersistentCubeData cubeInfo = this._cubeTypesData[cubeInfoData.Key].cubeData;
 						CubeDefinition value = cubeInfoData.Value;
 						cubeInfo.cloneOfCube = value.GetCloneOf();
-						if (cubeInfo.cloneOfCube == 0U)
+						if (cubeInfo.cloneOfCube == CubeTypeID.NULL)
 						{
 							this.PopulateCubeInfo(cubeInfo, value, cubeInfoData.Key);
 							cubeInfo.InitConnections();
@@ -93,7 +90,7 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 					else
 					{
 						CubeDefinition value2 = cubeInfoData.Value;
-						if (value2.GetCloneOf() != 0U)
+						if (value2.GetCloneOf() != CubeTypeID.NULL)
 						{
 							CubeTypeData cubeTypeData = this._cubeTypesData[new CubeTypeID(value2.GetCloneOf())];
 							CubeTypeData cubeTypeData2 = new CubeTypeData(cubeTypeData);
@@ -120,7 +117,7 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 		{
 			ErrorDialogueService.ShowServiceError(behaviour);
 		};
-		serviceRequest.SetAnswer(new ServiceAnswer<ReadOnlyDictionary<CubeTypeID, CubeDefinition>>(onComplete, onError));
+		cubeDataRequest.SetAnswer(new ServiceAnswer<ReadOnlyDictionary<CubeTypeID, CubeDefinition>>(onComplete, onError));
 		cubeDataRequest.Execute();
 	}
 
@@ -233,8 +230,7 @@ internal sealed class CubeTypeRepository : ICubeTypeRepository
 	{
 		CubeTypeID cubeTypeID;
 		this._cubeTypeIds.TryGetValue(itemId, out cubeTypeID);
-		CubeTypeData cubeTypeInfo = this.GetCubeTypeData(cubeTypeID);
-		return cubeTypeInfo.cubeData.itemData;
+		return this.GetCubeTypeData(cubeTypeID).cubeData.itemData;
 	}
 
 	public int GetCubeCategoryById(uint shortId)
