@@ -49,8 +49,7 @@ internal sealed class AntiGravityCubeTicker : Svelto.ES.Legacy.IComponent, ITick
 		int activeCount = 0;
 		for (int i = 0; i < cubes.Count; i++)
 		{
-			CubeAntiGravity cube = cubes[i];
-			if (cube.gameObject.activeSelf)
+			if (cubes[i].gameObject.activeSelf)
 			{
 				activeCount++;
 			}

@@ -70,9 +70,7 @@ internal sealed class GarageThumbnailLoader : IWaitForFrameworkDestruction, IDep
 	public static string BuildCacheKey(string slotName)
 	{
 		HashAlgorithm hashAlgorithm = new SHA1CryptoServiceProvider();
-		string username = Authentication.User.Instance().Username;
-		byte[] usernameBytes = Encoding.UTF8.GetBytes(username);
-		byte[] hash = hashAlgorithm.ComputeHash(usernameBytes);
+		byte[] hash = hashAlgorithm.ComputeHash(Encoding.UTF8.GetBytes(Authentication.User.Instance().Username));
 		hashAlgorithm.Clear();
 		keyBuilder.Length = 0;
 		keyBuilder.Append(StringLookup.Get(-1237773565));
@@ -103,8 +101,7 @@ internal sealed class GarageThumbnailLoader : IWaitForFrameworkDestruction, IDep
 	{
 		if (!isPending)
 		{
-			string cacheKey = BuildCacheKey(slotId.ToString());
-			Storage.LoadThumbnail(cacheKey, delegate(Texture2D texture)
+			Storage.LoadThumbnail(BuildCacheKey(slotId.ToString()), delegate(Texture2D texture)
 			{
 				OnThumbnailLoaded(slotId, texture);
 			}, ThumbnailType.Garage);
@@ -148,8 +145,7 @@ internal sealed class GarageThumbnailLoader : IWaitForFrameworkDestruction, IDep
 
 	private void SendSaveRequest(UniqueSlotIdentifier slotId, uint version, uint hash)
 	{
-		SaveData saveData = new SaveData(slotId, version, hash);
-		SaveRequest saveRequest = RequestFactory.Create<SaveRequest, SaveData>(saveData);
+		SaveRequest saveRequest = RequestFactory.Create<SaveRequest, SaveData>(new SaveData(slotId, version, hash));
 		saveRequest.SetAnswer(new ServiceAnswer(delegate
 		{
 		}));

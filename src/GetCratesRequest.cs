@@ -67,8 +67,7 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 			List<CrateData> crates = new List<CrateData>();
 			for (int i = 0; i < FriendListState.CachedCrates.Count; i++)
 			{
-				CrateData item = FriendListState.CachedCrates[i];
-				crates.Add(item);
+				crates.Add(FriendListState.CachedCrates[i]);
 			}
 			SetDone(true);
 			GetAnswer().succeed(crates);
@@ -80,14 +79,9 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 		OperationRequest operationRequest = new OperationRequest();
 		operationRequest.OperationCode = GetOperationCode();
 		Console.Log(StringLookup.Get(-1237761766));
-		string[] item = new string[0];
-		byte byte1 = 84;
-		string[] crateIds = item;
-		byte byte2 = 90;
-		bool includeAll = true;
 		System.Collections.Generic.Dictionary<byte, object> parameters = new System.Collections.Generic.Dictionary<byte, object>();
-		parameters.Add(byte1, crateIds);
-		parameters.Add(byte2, includeAll);
+		parameters.Add(84, new string[0]);
+		parameters.Add(90, true);
 		operationRequest.Parameters = parameters;
 		return operationRequest;
 	}
@@ -95,8 +89,7 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 	protected override List<CrateData> ParseResponse(OperationResponse response)
 	{
 		List<CrateData> crates = new List<CrateData>();
-		byte[] crateBytes = (byte[])response[84];
-		crates = CrateSerializer.Deserialize(crateBytes);
+		crates = CrateSerializer.Deserialize((byte[])response[84]);
 		crates.Sort(delegate(CrateData first, CrateData second)
 		{
 			if (first.Source == CrateSource.Tutorial || first.Source == CrateSource.LevelUp)
@@ -112,8 +105,7 @@ internal sealed class GetCratesRequest : MaintenanceAwareRequest<List<CrateData>
 		FriendListState.CachedCrates = new List<CrateData>();
 		for (int i = 0; i < crates.Count; i++)
 		{
-			CrateData item = crates[i];
-			FriendListState.CachedCrates.Add(item);
+			FriendListState.CachedCrates.Add(crates[i]);
 		}
 		SetDone(true);
 		return crates;

@@ -179,8 +179,7 @@ internal sealed class HardwareEntityBuilder : IWaitForFrameworkDestruction, IDep
 		WeaponAimingMonoBehaviour aiming = weaponTransform.GetComponent<WeaponAimingMonoBehaviour>();
 		if (aiming != null)
 		{
-			GameObject rigidbodyObject = SceneUtilities.FindParentRigidbodyObject(weaponTransform);
-			aiming.SetWeaponRaycast(rigidbodyObject.GetComponent<WeaponRaycast>());
+			aiming.SetWeaponRaycast(SceneUtilities.FindParentRigidbodyObject(weaponTransform).GetComponent<WeaponRaycast>());
 		}
 	}
 }

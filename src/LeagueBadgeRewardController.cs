@@ -96,8 +96,7 @@ internal sealed class LeagueBadgeRewardController : Svelto.Context.IWaitForFrame
 
 	public bool CanShowBadge()
 	{
-		bool expected = true;
-		return BadgeScreen != null && IsReady == expected;
+		return BadgeScreen != null && IsReady;
 	}
 
 	public CursorMode GetCursorMode()

@@ -33,13 +33,11 @@ internal sealed class DailyBonusCheckCommand : TestModeScreenComponent
 		lastLoginTime.SetAnswer(new ServiceAnswer<DateTime>(delegate(DateTime result)
 		{
 			bool isReturningPlayer = false;
-			double totalHours = (DateTime.UtcNow - result).TotalHours;
-			if (totalHours < 24.0)
+			if ((DateTime.UtcNow - result).TotalHours < 24.0)
 			{
 				isReturningPlayer = true;
 			}
-			GameModeRequest playerReturning = new GameModeRequest("IsReturningPlayer", false, GameModeType.TestMode, isReturningPlayer);
-			this.CommandFactory.Build<GameModeCommand>().Inject(playerReturning).Execute();
+			this.CommandFactory.Build<GameModeCommand>().Inject(new GameModeRequest("IsReturningPlayer", false, GameModeType.TestMode, isReturningPlayer)).Execute();
 		}, delegate(ServiceBehaviour behaviour)
 		{
 			Utility.Console.Log("Login Error");

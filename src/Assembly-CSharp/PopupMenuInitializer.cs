@@ -63,8 +63,7 @@ internal sealed class PopupMenuInitializer : IGameObjectReceiver
 	public void SetGameObject(GameObject playerOptions)
 	{
 		GenericPopupMenuView component = playerOptions.GetComponent<GenericPopupMenuView>();
-		PopupMenuType popupMenuType = component.popupMenuType;
-		switch (popupMenuType)
+		switch (component.popupMenuType)
 		{
 		case PopupMenuType.Clan:
 			component.SetViewName("ClanView");

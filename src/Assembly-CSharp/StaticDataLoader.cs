@@ -36,8 +36,7 @@ internal sealed class StaticDataLoader : IDependenciesInjectedListener
 
 	private void RetrieveServiceReply()
 	{
-		IServiceRequest serviceRequest = this.RequestFactory.Create<IServiceAnswerSink>().SetAnswer(new ServiceAnswer<ServiceReply>(new Action<ServiceReply>(this.OnServiceReplyRetrieved)));
-		serviceRequest.Execute();
+		this.RequestFactory.Create<IServiceAnswerSink>().SetAnswer(new ServiceAnswer<ServiceReply>(new Action<ServiceReply>(this.OnServiceReplyRetrieved))).Execute();
 	}
 
 	private static ServiceReply s_ServiceReply;

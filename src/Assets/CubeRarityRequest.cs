@@ -136,8 +136,7 @@ internal sealed class CubeRarityRequest : MaintenanceAwareRequest<ReadOnlyDictio
                 bool canDropInPvE = Convert.ToBoolean(hashtable[StringLookup.Get(-1237760270)]);
                 bool canDropInPvP = Convert.ToBoolean(hashtable[StringLookup.Get(-1237760276)]);
                 string tid = Convert.ToString(hashtable[StringLookup.Get(-1237760494)]);
-                CubeRarityData value = new CubeRarityData(tid, rarity, maximumCost, minimumCost, numberOfCubesPerCube, canDrop, canDropInPvE, canDropInPvP);
-                dictionary.Add(cubeId, value);
+                dictionary.Add(cubeId, new CubeRarityData(tid, rarity, maximumCost, minimumCost, numberOfCubesPerCube, canDrop, canDropInPvE, canDropInPvP));
             }
             catch (Exception e)
             {

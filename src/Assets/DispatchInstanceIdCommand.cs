@@ -92,9 +92,7 @@ internal sealed class DispatchInstanceIdCommand : ICommand, IInjectableCommand, 
 
     public void Execute()
     {
-        int playerId = this.payload.playerId;
-        Byte3 position = this.payload.gridPosition;
-        UnityEngine.GameObject gameObject = this.SpawnedCubes.FindCube(position, playerId);
+        UnityEngine.GameObject gameObject = this.SpawnedCubes.FindCube(this.payload.gridPosition, this.payload.playerId);
         if (!this.IsMissing(gameObject))
         {
             int instanceID = gameObject.GetInstanceID();

@@ -128,9 +128,9 @@ internal sealed class PlayerStatsRequest2 : MaintenanceAwareRequest<CounterSet>,
     {
         CounterSet stats = this.ParseStats((Dictionary<string, Hashtable>)response.Parameters[1]);
         FriendListState.CachedStatsData = (Dictionary<string, Hashtable>)response.Parameters[1];
-        FriendListState.CachedStats.FirstValue = (new int?(stats.BattlesPlayed));
-        FriendListState.CachedStats.SecondValue = (new int?(stats.BattlesWon));
-        FriendListState.CachedStats.ThirdValue = (new int?(stats.ChestsOpened));
+        FriendListState.CachedStats.FirstValue = stats.BattlesPlayed;
+        FriendListState.CachedStats.SecondValue = stats.BattlesWon;
+        FriendListState.CachedStats.ThirdValue = stats.ChestsOpened;
         CounterSet result = new CounterSet();
         result.BattlesPlayed = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761412)]);
         result.BattlesWon = Convert.ToInt32(FriendListState.CachedStatsData[StringLookup.Get(-1237761472)][StringLookup.Get(-1237761439)]);

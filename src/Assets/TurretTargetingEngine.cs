@@ -128,8 +128,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
             int hitCount = input.GetHitCount();
             for (int i = 0; i < hitCount; i++)
             {
-                CastHit hit = hits[i];
-                this.AccumulateHit(node, tipPosition, hit);
+                this.AccumulateHit(node, tipPosition, hits[i]);
             }
             this.DispatchDamage(node);
             this.damageByTarget.Clear();
@@ -151,8 +150,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
                 this.CubeDamage.AddDamagedBlocks(key, value, ref this.blocks);
                 if (this.blocks.Count > 0)
                 {
-                    Vector3 vector = GridCoordinates.CellToWorld(this.blocks[0].Cell, hitInfo.rigidbody, hitInfo.targetType);
-                    Vector3 offset = hitInfo.hitPoint - vector;
+                    Vector3 offset = hitInfo.hitPoint - GridCoordinates.CellToWorld(this.blocks[0].Cell, hitInfo.rigidbody, hitInfo.targetType);
                     this.shotDamage.Set(node.Health.CubeTransform.position, hitInfo.hitPoint, offset, hitInfo.hitNormal, node.Physics.GetOwnerId(), node.Ammo.itemDescriptor, this.blocks, this.ShotIds.NextShotId(), 0);
                     this.ExecuteTargetingCommand(hitInfo.targetType, this.shotDamage);
                 }
@@ -174,10 +172,7 @@ internal sealed class TurretTargetingEngine : SingleNodeEngine<PlacementData2>, 
             {
                 dictionary = new Dictionary<ChunkDamageEntry, int>();
                 this.damageByTarget.Add(targetId, dictionary);
-                Vector3 hitPoint = hit.point;
-                Vector3 hitNormal = hit.normal;
-                Rigidbody rigidbody = this.Rigidbodies.GetRigidbody(targetType, targetId);
-                this.hitInfoByTarget.Add(targetId, new TargetHit(targetType, hitPoint, hitNormal, rigidbody, grid));
+                this.hitInfoByTarget.Add(targetId, new TargetHit(targetType, hit.point, hit.normal, this.Rigidbodies.GetRigidbody(targetType, targetId), grid));
             }
             this.CubeDamage.AddCubeDamage(blockData, count, node.Animation, ref dictionary);
         }

@@ -241,7 +241,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         clanServiceLayerScope.Subscribe<ClanMemberLeftEvent, ClanMember[], ClanMember>(OnMemberLeft, null);
         clanServiceLayerScope.Subscribe<ClanMemberJoinedEvent, ClanMember[], ClanMember>((ClanMember[] members, ClanMember joinedMember) =>
         {
-            Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.StringEvents[131], Fabric.EventAction.PlaySound, null, ((UnityEngine.Component)ParentView).gameObject);
+            Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.StringEvents[131], Fabric.EventAction.PlaySound, null, ParentView.gameObject);
             OnClanMembersUpdated(members, null);
         }, null);
     }
@@ -269,8 +269,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         hasClan = false;
         viewedClanTag = string.Empty;
         viewMode = ClanViewMode.NoClan;
-        var data = new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.CreateClan));
-        SocialMessenger.Publish(data);
+        SocialMessenger.Publish(new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.CreateClan)));
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "CreateClanButton"));
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "ButtonCreateClan"));
         DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, "ClansScreenManager", "ButtonSendRequest"));
@@ -614,8 +613,7 @@ internal sealed class ClanPresenter : BaseClanSectionsDispatcher, IWaitForFramew
         viewedClanTag = string.Empty;
         viewMode = ClanViewMode.NoClan;
         LoadData();
-        var data = new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.CreateClan));
-        SocialMessenger.Publish(data);
+        SocialMessenger.Publish(new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.CreateClan)));
 
         ParentView.BubbleMessageUp(new SocialMessage(SocialMessageType.ClanLeft, string.Empty, null));
 

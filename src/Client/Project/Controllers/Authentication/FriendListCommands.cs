@@ -102,8 +102,7 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
 
     private void OnFriendLookupFailed(ServiceBehaviour originalBehaviour)
     {
-        ServiceBehaviour behaviour = originalBehaviour;
-        behaviour.SetAlternativeBehaviour(() => { }, StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237744788)));
+        originalBehaviour.SetAlternativeBehaviour(() => { }, StringTableBase<StringTable>.Instance.GetString(StringLookup.Get(-1237744788)));
         ErrorDialogueService.ShowServiceError(originalBehaviour);
     }
 
@@ -189,24 +188,20 @@ internal sealed partial class FriendListCommands : IWaitForFrameworkDestruction,
 
     void ShowWhitelistNotOnDialog(string arg)
     {
-        var message = arg;
         var whitelistHead = Localization.Get(StringLookup.Get(-1237722535));
         var ok = Localization.Get(StringLookup.Get(-1237722500));
         var logout = Localization.Get(StringLookup.Get(-1237743646));
         var cancel = Localization.Get(StringLookup.Get(-1237744788));
 
-        Action action = () => { LookUpAndAddFriend(message); };
+        Action action = () => { LookUpAndAddFriend(arg); };
         Action cancelAction = () => { };
-        ConfirmationDialogData dialog =
-            new ConfirmationDialogData(whitelistHead, ok, logout, cancel, action, cancelAction);
-        dialogs.Show(dialog);
+        dialogs.Show(new ConfirmationDialogData(whitelistHead, ok, logout, cancel, action, cancelAction));
     }
 
     private void LookUpAndAddFriend(string username)
     {
-        IServiceRequest request = friendRequests.Create<FriendLookupRequest, string>(username)
-            .SetAnswer(new ServiceAnswer<IList<Friend>>(answer => { AddFriend(username); }, OnFriendLookupFailed));
-        request.Execute();
+        friendRequests.Create<FriendLookupRequest, string>(username)
+            .SetAnswer(new ServiceAnswer<IList<Friend>>(answer => { AddFriend(username); }, OnFriendLookupFailed)).Execute();
     }
 
     private void ShowError(ServiceBehaviour behaviour, string username)

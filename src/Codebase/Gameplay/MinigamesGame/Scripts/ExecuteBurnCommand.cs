@@ -19,8 +19,7 @@ internal sealed class ExecuteBurnCommand : ICommand, Svelto.Command.Dispatcher.I
         if (Registry.Contains(_data.targetId))
         {
             float elapsed = (Time.time - _data.startTime) * 0.5f;
-            BurnEffect effect = Registry.Get(_data.targetId);
-            effect.Burn(elapsed);
+            Registry.Get(_data.targetId).Burn(elapsed);
         }
     }
 

@@ -124,10 +124,8 @@ internal sealed class TargetPool : IDependenciesInjectedListener, ITickable, ITi
         indicator.transform.parent = localBody.transform;
         indicator.transform.localPosition = localBody.centerOfMass;
 
-        int targetId = TargetLookup.GetNodeId(TargetType.Player, id);
-        _targetBodies[id] = RigidbodyProvider.GetRigidbody(TargetType.Player, targetId);
-        Vector3 targetCenter = _targetBodies[id].worldCenterOfMass;
-        indicator.transform.LookAt(targetCenter, Vector3.up);
+        _targetBodies[id] = RigidbodyProvider.GetRigidbody(TargetType.Player, TargetLookup.GetNodeId(TargetType.Player, id));
+        indicator.transform.LookAt(_targetBodies[id].worldCenterOfMass, Vector3.up);
         indicator.SetActive(true);
 
         return indicator;
@@ -141,8 +139,7 @@ internal sealed class TargetPool : IDependenciesInjectedListener, ITickable, ITi
             Vector3 targetCenter = _targetBodies[pair.Key].worldCenterOfMass;
             indicator.transform.LookAt(targetCenter, Camera.main.transform.right);
 
-            float alignment = Vector3.Dot(indicator.transform.forward, Camera.main.transform.right);
-            if (Mathf.Abs(alignment) > _alignmentThreshold)
+            if (Mathf.Abs(Vector3.Dot(indicator.transform.forward, Camera.main.transform.right)) > _alignmentThreshold)
                 indicator.transform.LookAt(targetCenter, Camera.main.transform.up);
         }
     }
