@@ -28,11 +28,6 @@ internal sealed class PersistentCubeData
 	public string[] displayStats;
 	public ItemDescriptor itemData;
 
-	public ItemDescriptor aosa
-	{
-		get { return itemData; }
-	}
-
 	// A cube whose prefab gave it no connection points joins its neighbours on all six faces.
 	public void InitConnections()
 	{

@@ -74,7 +74,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void OnCubeAdded(ChunkDamageEntry entry)
     {
-        ItemDescriptor itemDescriptor = entry.GetCubeInfo().aosa;
+        ItemDescriptor itemDescriptor = entry.GetCubeInfo().itemData;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
             int itemKey = EntityDescriptorFactory.GetItemId(itemDescriptor);
@@ -98,7 +98,7 @@ sealed class WeaponOrderingController : IWaitForFrameworkDestruction, IDependenc
 
     void OnCubeRemoved(ChunkDamageEntry entry)
     {
-        ItemDescriptor itemDescriptor = entry.GetCubeInfo().aosa;
+        ItemDescriptor itemDescriptor = entry.GetCubeInfo().itemData;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
             if (ItemCountService.CountCubes(itemDescriptor) == 0u)

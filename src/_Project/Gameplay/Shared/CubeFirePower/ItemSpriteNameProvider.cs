@@ -60,7 +60,7 @@ internal sealed class ItemSpriteNameProvider : Svelto.Context.IWaitForFrameworkI
             while (enumerator.MoveNext())
             {
                 cubeTypeData = CubeData.GetCubeTypeData((CubeTypeID)enumerator.Current.ID);
-                itemDescriptor = cubeTypeData.cubeData.aosa;
+                itemDescriptor = cubeTypeData.cubeData.itemData;
                 if (itemDescriptor == null)
                 {
                     continue;
