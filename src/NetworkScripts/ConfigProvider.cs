@@ -14,7 +14,7 @@ internal class ConfigProvider : MonoBehaviour
 	public static bool IsRefreshOnBattleEventsEnabled()
 	{
 		bool enabled;
-		CoroutineUtility.ztd("RefreshOnBattleEvents", out enabled);
+		CoroutineUtility.TryGetItem("RefreshOnBattleEvents", out enabled);
 		return enabled;
 	}
 

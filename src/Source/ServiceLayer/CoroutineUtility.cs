@@ -35,11 +35,6 @@ internal static class CoroutineUtility
 
 	public static bool TryGetItem<T>(string key, out T value)
 	{
-		return ztd(key, out value);
-	}
-
-	public static bool ztd<T>(string key, out T value)
-	{
 		if (items == null)
 			Read((TextAsset)Resources.Load("config/client_config"));
 		string text;
