@@ -165,10 +165,10 @@ internal sealed class PurchaseRetryTicker : ITickable
 
         if (donatedCubes != null)
         {
-            RewardStore.ntj(donatedCubes);
+            RewardStore.AddRewards(donatedCubes);
         }
 
-        while (RewardStore.__nc042e04fc6a069052371373e())
+        while (RewardStore.IsBusy())
         {
             yield return null;
         }

@@ -10,7 +10,7 @@ internal sealed class ProfileService2
 	internal readonly Dictionary<string, object> rewards = new Dictionary<string, object>();
 	bool _busy;
 
-	public void ntj(Dictionary<string, object> rewardData)
+	public void AddRewards(Dictionary<string, object> rewardData)
 	{
 		foreach (KeyValuePair<string, object> reward in rewardData)
 			rewards[reward.Key] = reward.Value;
@@ -18,7 +18,7 @@ internal sealed class ProfileService2
 		Inventory.Refresh(() => _busy = false);
 	}
 
-	public bool __nc042e04fc6a069052371373e()
+	public bool IsBusy()
 	{
 		return _busy;
 	}

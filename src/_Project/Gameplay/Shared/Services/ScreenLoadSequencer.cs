@@ -88,9 +88,9 @@ internal sealed class ScreenLoadSequencer
         }
         if (dataToLoad.Count > 0)
         {
-            ProfileService.ntj(dataToLoad);
+            ProfileService.AddRewards(dataToLoad);
         }
-        while (ProfileService.__nc042e04fc6a069052371373e())
+        while (ProfileService.IsBusy())
         {
             yield return null;
         }
